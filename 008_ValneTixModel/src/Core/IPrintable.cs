@@ -1,0 +1,7 @@
+namespace ValneTix.Model.Core
+{
+	/// <summary>
+	/// Lets an item record whether it was printed.
+	/// </summary>
+	public interface IPrintable { bool IsPrinted { get; set; } }
+}

@@ -1,0 +1,10 @@
+using ValneTix.Common;
+using ValneTix.Model.Core;
+
+namespace ValneTix.Model.Repository
+{
+    public interface IUnitOfWorkFactory
+    {
+        IUnitOfWork CreateUnitOfWork();
+    }
+}
