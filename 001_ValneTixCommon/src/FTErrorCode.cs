@@ -151,6 +151,13 @@ namespace ValneTix.Common
 		VSM_NotImportFile,
 		VSM_TournamentMismatch,
 		VSM_EventMismatch,
-		VSM_InvalidData
+		VSM_InvalidData,
+		/// <summary>
+		/// An error with no more specific code.
+		/// </summary>
+		Unknown,
+		UnableToConvertRusaToFtx,
+		UnableToExportUsfaResults,
+		DatabaseVersionUpgradeFailed
 	}
 }

@@ -149,6 +149,8 @@ namespace ValneTix.Common
 		CsvTeamFencerNoMemNum,
 		CsvTeamFencerNotFoundByMemNum,
 		CsvTeamFencerNoName,
-		CsvTeamFencerNotFoundByName
+		CsvTeamFencerNotFoundByName,
+		BirthdateVerified,
+		BirthdateNotVerified
 	}
 }

@@ -22,13 +22,13 @@ namespace ValneTix.Common
         /// <summary>
         /// Target sheet for the Set/Resize/Delete calls; while it is null those calls do nothing.
         /// </summary>
-        private Sheet m_curSheet;
+        private ISheet m_curSheet;
 
         /// <summary>
         /// Styles are cached by a key string so each combination is created in the workbook only
         /// once.
         /// </summary>
-        private Dictionary<string, CellStyle> m_styles = new Dictionary<string, CellStyle>();
+        private Dictionary<string, ICellStyle> m_styles = new Dictionary<string, ICellStyle>();
 
         /// <summary>
         /// Construct a blank sheet.
@@ -90,7 +90,7 @@ namespace ValneTix.Common
         public void CreateWorksheet(string name, bool bSetCurrent)
         {
             // Replace anything bad with a space. Also limit to 31 characters.
-            Sheet sheet = m_workbook.CreateSheet(CreateSafeSheetName(name));
+            ISheet sheet = m_workbook.CreateSheet(CreateSafeSheetName(name));
             if (bSetCurrent)
             {
                 m_curSheet = sheet;
@@ -161,7 +161,7 @@ namespace ValneTix.Common
         /// </summary>
         public void SetCellValue(int colNum, int rowNum, string val)
         {
-            Cell c = GetCell(colNum, rowNum);
+            ICell c = GetCell(colNum, rowNum);
             if (c != null)
             {
                 c.SetCellValue(val);
@@ -181,7 +181,7 @@ namespace ValneTix.Common
         /// </summary>
         protected void SetCellValue(int colNum, int rowNum, int val)
         {
-            Cell c = GetCell(colNum, rowNum);
+            ICell c = GetCell(colNum, rowNum);
             if (c != null)
             {
                 c.SetCellValue(val);
@@ -201,7 +201,7 @@ namespace ValneTix.Common
         /// </summary>
         protected void SetCellValue(int colNum, int rowNum, float val)
         {
-            Cell c = GetCell(colNum, rowNum);
+            ICell c = GetCell(colNum, rowNum);
             if (c != null)
             {
                 c.SetCellValue(val);
@@ -221,7 +221,7 @@ namespace ValneTix.Common
         /// </summary>
         protected void SetCellValue(int colNum, int rowNum, uint val)
         {
-            Cell c = GetCell(colNum, rowNum);
+            ICell c = GetCell(colNum, rowNum);
             if (c != null)
             {
                 c.SetCellValue(val);
@@ -256,40 +256,40 @@ namespace ValneTix.Common
             // to the workbook.
             if (!m_styles.ContainsKey(key))
             {
-                CellStyle style = m_workbook.CreateCellStyle();
+                ICellStyle style = m_workbook.CreateCellStyle();
                 if (bCenter)
                 {
-                    style.Alignment = HorizontalAlignment.CENTER;
+                    style.Alignment = HorizontalAlignment.Center;
                 }
                 if (bTopBorder)
                 {
-                    style.BorderTop = CellBorderType.THIN;
+                    style.BorderTop = BorderStyle.Thin;
                 }
                 if (bBottomBorder)
                 {
-                    style.BorderBottom = CellBorderType.THIN;
+                    style.BorderBottom = BorderStyle.Thin;
                 }
                 if (bLeftBorder)
                 {
-                    style.BorderLeft = CellBorderType.THIN;
-                    style.BorderRight = CellBorderType.THIN;
+                    style.BorderLeft = BorderStyle.Thin;
+                    style.BorderRight = BorderStyle.Thin;
                 }
                 if (bRightBorder)
                 {
-                    style.BorderRight = CellBorderType.THIN;
+                    style.BorderRight = BorderStyle.Thin;
                 }
                 if (bBold)
                 {
-                    Font font = m_workbook.CreateFont();
-                    font.Boldweight = (short)FontBoldWeight.BOLD;
+                    IFont font = m_workbook.CreateFont();
+                    font.Boldweight = (short)FontBoldWeight.Bold;
                     style.SetFont(font);
                 }
                 if (bFillBlack)
                 {
-                    style.FillPattern = FillPatternType.SOLID_FOREGROUND;
+                    style.FillPattern = FillPattern.SolidForeground;
                     // Solid fill uses the foreground colour; only the background colour is set to
                     // black here.
-                    style.FillBackgroundColor = new HSSFColor.BLACK().GetIndex();
+                    style.FillBackgroundColor = HSSFColor.Black.Index;
                 }
                 m_styles.Add(key, style);
             }
@@ -302,7 +302,7 @@ namespace ValneTix.Common
         /// </summary>
         protected void SetCellStyle(int colNum, int rowNum, string styleKey)
         {
-            Cell c = GetCell(colNum, rowNum);
+            ICell c = GetCell(colNum, rowNum);
             // An unknown style key is ignored, leaving the cell style as it was.
             if ((c != null) && m_styles.ContainsKey(styleKey))
             {
@@ -346,7 +346,7 @@ namespace ValneTix.Common
                 {
                     // Get the row and remove it manually after the shift.
                     // (per http://stackoverflow.com/questions/11989156/phasing-out-row-shift-when-deleting-a-row-in-apache-poi)
-                    Row rowToRemove = m_curSheet.GetRow(r);
+                    IRow rowToRemove = m_curSheet.GetRow(r);
                     if (rowToRemove != null)
                     {
                         m_curSheet.RemoveRow(rowToRemove);
@@ -359,18 +359,18 @@ namespace ValneTix.Common
         /// Rows and columns are 1-based; missing rows and cells are created so a write always has a
         /// target. Returns null only when no sheet is current.
         /// </summary>
-        private Cell GetCell(int colNum, int rowNum)
+        private ICell GetCell(int colNum, int rowNum)
         {
             if (m_curSheet == null)
             {
                 return null;
             }
-            Row row = m_curSheet.GetRow(rowNum - 1);
+            IRow row = m_curSheet.GetRow(rowNum - 1);
             if (row == null)
             {
                 row = m_curSheet.CreateRow(rowNum - 1);
             }
-            Cell cell = row.GetCell(colNum - 1);
+            ICell cell = row.GetCell(colNum - 1);
             if (cell == null)
             {
                 cell = row.CreateCell(colNum - 1);

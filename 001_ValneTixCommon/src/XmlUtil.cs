@@ -129,7 +129,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get an optional value
         /// </summary>
-        public static string GetOptionalString(XElement parent, string name, string defVal, bool bAttribute)
+        public static string GetOptionalString(XElement parent, string name, string defVal, bool bAttribute = false)
         {
             string value = null;
             if (bAttribute)
@@ -155,7 +155,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get a string value
         /// </summary>
-        public static string GetString(XElement parent, string name, bool bAttribute)
+        public static string GetString(XElement parent, string name, bool bAttribute = false)
         {
             string value = null;
             if (bAttribute)
@@ -176,7 +176,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get an optional int value
         /// </summary>
-        public static int GetOptionalInt(XElement parent, string name, int defVal, bool bAttribute)
+        public static int GetOptionalInt(XElement parent, string name, int defVal, bool bAttribute = false)
         {
             string value = null;
             if (bAttribute)
@@ -211,7 +211,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get an optional int nullable
         /// </summary>
-        public static int? GetOptionalIntNullable(XElement parent, string name, bool bAttribute)
+        public static int? GetOptionalIntNullable(XElement parent, string name, bool bAttribute = false)
         {
             string value = null;
             if (bAttribute)
@@ -371,7 +371,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get a bool value
         /// </summary>
-        public static bool GetBool(XElement parent, string name, bool bAttribute)
+        public static bool GetBool(XElement parent, string name, bool bAttribute = false)
         {
             if (bAttribute)
             {
@@ -388,7 +388,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get an optional DateTime value
         /// </summary>
-        public static DateTime? GetOptionalDateTime(XElement parent, string name, bool bAttribute)
+        public static DateTime? GetOptionalDateTime(XElement parent, string name, bool bAttribute = false)
         {
             string value = null;
             if (bAttribute)
@@ -420,7 +420,7 @@ namespace ValneTix.Common
         /// <summary>
         /// Get a DateTime value
         /// </summary>
-        public static DateTime GetDateTime(XElement parent, string name, bool bAttribute)
+        public static DateTime GetDateTime(XElement parent, string name, bool bAttribute = false)
         {
             if (bAttribute)
             {

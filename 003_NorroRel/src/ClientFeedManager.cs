@@ -8,7 +8,7 @@ namespace NorroRel
     using ValneTix.Api.v1;
     using ValneTix.Common;
     using log4net;
-    using ValneTix.Flags;
+    using BeldaZo;
     using NorroRel.Rendering;
     using System.Web;
 
@@ -134,17 +134,17 @@ namespace NorroRel
             {
                 s_renderers = new Dictionary<FeedItemType, IFeedItemRenderer>();
 
-                s_renderers.Add( FeedItemType.CheckIn, new CheckInStatusRenderer() );
+                s_renderers.Add( FeedItemType.CheckInList, new CheckInStatusRenderer() );
                 s_renderers.Add( FeedItemType.EventFormat, new EventFormatRenderer() );
-                s_renderers.Add( FeedItemType.NoShows, new NoShowRenderer() );
+                s_renderers.Add( FeedItemType.NoShowList, new NoShowRenderer() );
                 // NotReady and PoolSeeding each get their own RoundSeedingRenderer instance.
-                s_renderers.Add( FeedItemType.NotReady, new RoundSeedingRenderer() );
-                s_renderers.Add( FeedItemType.PoolStripAssignments, new CompPoolStripAssignmentsRenderer() );
+                s_renderers.Add( FeedItemType.InitialSeeding, new RoundSeedingRenderer() );
+                s_renderers.Add( FeedItemType.CompPoolStripAssignments, new CompPoolStripAssignmentsRenderer() );
                 s_renderers.Add( FeedItemType.PoolScores, new PoolScoresRenderer() );
                 s_renderers.Add( FeedItemType.PoolSummary, new PoolSummaryRenderer() );
-                s_renderers.Add( FeedItemType.PoolSeeding, new RoundSeedingRenderer() );
-                s_renderers.Add( FeedItemType.ElimStripAssignments, new CompElimStripAssignmentsRenderer() );
-                s_renderers.Add( FeedItemType.ElimTableau, new ElimTableauRenderer() );
+                s_renderers.Add( FeedItemType.RoundSeeding, new RoundSeedingRenderer() );
+                s_renderers.Add( FeedItemType.CompDEStripAssignments, new CompElimStripAssignmentsRenderer() );
+                s_renderers.Add( FeedItemType.DETableau, new ElimTableauRenderer() );
                 s_renderers.Add( FeedItemType.ResultsSoFar, new ResultsSoFarRenderer() );
                 s_renderers.Add( FeedItemType.FinalResults, new FinalResultsRenderer() );
                 s_renderers.Add( FeedItemType.Announcement, new AnnouncementRenderer() );
@@ -152,7 +152,7 @@ namespace NorroRel
                 s_renderers.Add( FeedItemType.RefStripAssignments, new RefStripAssignmentsRenderer() );
                 s_renderers.Add( FeedItemType.FencersByCountry, new FencersByCountryRenderer() );
                 s_renderers.Add( FeedItemType.TemporaryPoolResults, new TemporaryPoolResultsRenderer() );
-                s_renderers.Add( FeedItemType.CallRoom, new CallRoomBoutsRenderer() );
+                s_renderers.Add( FeedItemType.CallRoomBouts, new CallRoomBoutsRenderer() );
             }
         }
 
@@ -614,7 +614,7 @@ namespace NorroRel
 
             // Referee assignments and call room are exclusive modes checked before any event is
             // examined. Ref assignments win if both flags are set.
-            if ((f.DisplayOptions & FeedDisplayOptions.ShowRefAssignments) != 0)
+            if ((f.DisplayOptions & FeedDisplayOption.ShowRefereeStrips) != 0)
             {
                 // Display refs only, no other events, and don't do any other activities
                 items.Add(new ItemInfo(FeedItemType.RefStripAssignments, null, Priority.High));
@@ -622,9 +622,9 @@ namespace NorroRel
                 return items;
             }
 
-            if ((f.DisplayOptions & FeedDisplayOptions.ShowCallRoom) != 0)
+            if ((f.DisplayOptions & FeedDisplayOption.ShowCallRoom) != 0)
             {
-                items.Add(new ItemInfo(FeedItemType.CallRoom, null, Priority.High));
+                items.Add(new ItemInfo(FeedItemType.CallRoomBouts, null, Priority.High));
                 FeedState = "Items to be displayed:\nCall Room";
                 return items;
             }
@@ -688,16 +688,16 @@ namespace NorroRel
         {
             switch (itype)
             {
-                case FeedItemType.CheckIn: feedState.Append("Check-in list"); break;
-                case FeedItemType.NoShows: feedState.Append("Absent competitors list"); break;
-                case FeedItemType.NotReady: feedState.Append("Initial seeding"); break;
-                case FeedItemType.PoolSeeding: feedState.Append("Round seeding"); break;
+                case FeedItemType.CheckInList: feedState.Append("Check-in list"); break;
+                case FeedItemType.NoShowList: feedState.Append("Absent competitors list"); break;
+                case FeedItemType.InitialSeeding: feedState.Append("Initial seeding"); break;
+                case FeedItemType.RoundSeeding: feedState.Append("Round seeding"); break;
                 case FeedItemType.PoolSummary: feedState.Append("Pool assignment summary"); break;
-                case FeedItemType.PoolStripAssignments: feedState.Append("Competitor pool strip assignments"); break;
+                case FeedItemType.CompPoolStripAssignments: feedState.Append("Competitor pool strip assignments"); break;
                 case FeedItemType.PoolScores: feedState.Append("Pool scores"); break;
                 case FeedItemType.RefStripAssignments: feedState.Append("Referee strip assignments"); break;
-                case FeedItemType.ElimTableau: feedState.Append("DE tableau"); break;
-                case FeedItemType.ElimStripAssignments: feedState.Append("Competitor DE strip assignments"); break;
+                case FeedItemType.DETableau: feedState.Append("DE tableau"); break;
+                case FeedItemType.CompDEStripAssignments: feedState.Append("Competitor DE strip assignments"); break;
                 case FeedItemType.EventFormat: feedState.Append("Event format"); break;
                 case FeedItemType.ResultsSoFar: feedState.Append("Results so far"); break;
                 case FeedItemType.FinalResults: feedState.Append("Final results"); break;
@@ -705,7 +705,7 @@ namespace NorroRel
                 case FeedItemType.TeamMatch: feedState.Append("Team match"); break;
                 case FeedItemType.FencersByCountry: feedState.Append("Fencers by country"); break;
                 case FeedItemType.TemporaryPoolResults: feedState.Append("Temporary pool results"); break;
-                case FeedItemType.CallRoom: feedState.Append("Call room bouts"); break;
+                case FeedItemType.CallRoomBouts: feedState.Append("Call room bouts"); break;
             }
         }
 
@@ -739,96 +739,96 @@ namespace NorroRel
             feedState.AppendFormat("[{0}]: ", fev.EventID);
 
             // If no events are being fenced today, just show basic info
-            var fevtToday = f.Events.All(e => e.State == EventState.NotFenced);
+            var fevtToday = f.Events.All(e => e.State == EventState.NotFencedToday);
             if (fevtToday == true)
             {
                 feedState.AppendLine("No events fenced today, showing basic info");
                 AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                AddIfNotOmitted(FeedItemType.NotReady, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                AddIfNotOmitted(FeedItemType.InitialSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                 return;
             }
 
             switch (fev.State)
             {
-                case EventState.NotFenced:
+                case EventState.NotFencedToday:
                     feedState.AppendLine("Not fenced today");
                     // nothing usefult to do
                     break;
-                case EventState.CheckInOpen:
+                case EventState.RegistrationOpen:
                     feedState.AppendLine("Check-in open");
-                    AddIfNotOmitted(FeedItemType.CheckIn, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.CheckInList, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.NotReady, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.InitialSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     break;
-                case EventState.CheckInClosedNoDNF:
+                case EventState.RegistrationClosedNoneAbsent:
                     feedState.AppendLine("Check-in closed with no absent competitors");
-                    AddIfNotOmitted(FeedItemType.NotReady, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.InitialSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     break;
-                case EventState.CheckInClosedHaveDNF:
+                case EventState.RegistrationClosed:
                     feedState.AppendLine("Check-in closed with absent competitors");
-                    AddIfNotOmitted(FeedItemType.NoShows, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.NotReady, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.NoShowList, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.InitialSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     break;
-                case EventState.StrippingAndPooling:
+                case EventState.SetupPools:
                     feedState.AppendLine("Setting-up pools");
-                    AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.EventFormat, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     break;
-                case EventState.PoolsWithNoScores:
+                case EventState.PoolsNoScores:
                     feedState.AppendLine("Pools underway, no scores entered");
-                    AddIfNotOmitted(FeedItemType.PoolStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    if ((f.DisplayOptions & FeedDisplayOptions.ShowFullCatSummary) != 0)
+                    AddIfNotOmitted(FeedItemType.CompPoolStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    if ((f.DisplayOptions & FeedDisplayOption.ShowPoolsWithoutScores) != 0)
                         AddIfNotOmitted(FeedItemType.PoolScores, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                         AddIfNotOmitted(FeedItemType.PoolSummary, f.OmittedItems, items, fev, Priority.Medium, feedState);
 
-                    AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNames) != 0)
+                    AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInPools) != 0)
                         AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.EventFormat, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     break;
-                case EventState.PoolScoringInProgress:
+                case EventState.PoolsWithScores:
                     feedState.AppendLine("Pools underway, some scores entered");
                     AddIfNotOmitted(FeedItemType.PoolScores, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.TemporaryPoolResults, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    if ((f.DisplayOptions & FeedDisplayOptions.ShowFullCatSummary) == 0)
+                    if ((f.DisplayOptions & FeedDisplayOption.ShowPoolsWithoutScores) == 0)
                         AddIfNotOmitted(FeedItemType.PoolSummary, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNames) != 0)
+                    if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInPools) != 0)
                         AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.EventFormat, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     break;
-                case EventState.WaitingForUpdate:
+                case EventState.EliminationHeld:
                     feedState.AppendLine("DE tableau posting delayed");
                     if (fev.LastRoundIsElim)
-                        AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                        AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
                         AddIfNotOmitted(FeedItemType.PoolScores, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                        AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                        AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.WaitingForElimStart:
+                case EventState.EliminationNoStripsNoRSF:
                     feedState.AppendLine("DEs underway, no strips assigned, no results so far");
-                    AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     if (fev.RoundNum == 1)
                         AddIfNotOmitted(FeedItemType.EventFormat, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     if (fev.IsTeamEvent)
                         AddIfNotOmitted(FeedItemType.TeamMatch, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
-                        if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNamesInElims) != 0)
+                        if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInDEs) != 0)
                             AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.OkayForStandingsNoResults:
+                case EventState.EliminationNoStripsWithRSF:
                     feedState.AppendLine("DEs underway, no strips assigned, has results so far");
-                    AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
 
                     // If round seeding is set to be omitted, add ResultsSoFar to the list
-                    if ((f.OmittedItems & FeedItemType.PoolSeeding) != 0)
+                    if ((f.OmittedItems & FeedItemType.RoundSeeding) != 0)
                         AddIfNotOmitted(FeedItemType.ResultsSoFar, f.OmittedItems, items, fev, Priority.Medium, feedState);
 
                     if (fev.RoundNum == 1)
@@ -838,33 +838,33 @@ namespace NorroRel
                         AddIfNotOmitted(FeedItemType.TeamMatch, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
-                        if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNamesInElims) != 0)
+                        if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInDEs) != 0)
                             AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.WaitingForElimResults:
+                case EventState.EliminationNoScoresNoRSF:
                     feedState.AppendLine("DEs underway, no scores entered, no results so far");
-                    AddIfNotOmitted(FeedItemType.ElimStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.CompDEStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     if (fev.RoundNum == 1)
                         AddIfNotOmitted(FeedItemType.EventFormat, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     if (fev.IsTeamEvent)
                         AddIfNotOmitted(FeedItemType.TeamMatch, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
-                        if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNamesInElims) != 0)
+                        if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInDEs) != 0)
                             AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.OkayForStandingsHaveResults:
+                case EventState.EliminationNoScoresWithRSF:
                     feedState.AppendLine("DEs underway, no scores entered, has results so far");
-                    AddIfNotOmitted(FeedItemType.ElimStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.PoolSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.CompDEStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.RoundSeeding, f.OmittedItems, items, fev, Priority.Medium, feedState);
 
                     // If round seeding is set to be omitted, add ResultsSoFar to the list
-                    if ((f.OmittedItems & FeedItemType.PoolSeeding) != 0)
+                    if ((f.OmittedItems & FeedItemType.RoundSeeding) != 0)
                         AddIfNotOmitted(FeedItemType.ResultsSoFar, f.OmittedItems, items, fev, Priority.Medium, feedState);
 
                     if (fev.RoundNum == 1)
@@ -873,36 +873,36 @@ namespace NorroRel
                         AddIfNotOmitted(FeedItemType.TeamMatch, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
-                        if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNamesInElims) != 0)
+                        if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInDEs) != 0)
                             AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.ElimScoringInProgressNoResults:
+                case EventState.EliminationWithScoresNoRSF:
                     feedState.AppendLine("DEs underway, some scores entered, no results so far");
-                    AddIfNotOmitted(FeedItemType.ElimStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.CompDEStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     if (fev.IsTeamEvent)
                         AddIfNotOmitted(FeedItemType.TeamMatch, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
-                        if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNamesInElims) != 0)
+                        if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInDEs) != 0)
                             AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.ElimScoringInProgressHaveResults:
+                case EventState.EliminationWithScoresWithRSF:
                     feedState.AppendLine("DEs underway, some scores entered, and results so far available");
-                    AddIfNotOmitted(FeedItemType.ElimStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
-                    AddIfNotOmitted(FeedItemType.ElimTableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.CompDEStripAssignments, f.OmittedItems, items, fev, Priority.Medium, feedState);
+                    AddIfNotOmitted(FeedItemType.DETableau, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     AddIfNotOmitted(FeedItemType.ResultsSoFar, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     if (fev.IsTeamEvent)
                         AddIfNotOmitted(FeedItemType.TeamMatch, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     else
                     {
-                        if ((f.DisplayOptions & FeedDisplayOptions.ShowCountryNamesInElims) != 0)
+                        if ((f.DisplayOptions & FeedDisplayOption.ShowFencersByCountryInDEs) != 0)
                             AddIfNotOmitted(FeedItemType.FencersByCountry, f.OmittedItems, items, fev, Priority.Medium, feedState);
                     }
                     break;
-                case EventState.PostingResults:
+                case EventState.Finished:
                     feedState.AppendLine("Finished");
                     // Final results are Medium for the first 30 minutes after the round starts,
                     // then drop to Low. Once that happens they show only when no other event in
@@ -910,7 +910,7 @@ namespace NorroRel
                     AddIfNotOmitted(FeedItemType.FinalResults, f.OmittedItems, items, fev, (fev.MinsSinceRoundStart < 30) ? Priority.Medium : Priority.Low, feedState);
                     break;
                 // A Final event adds no items and no state text.
-                case EventState.Final:
+                case EventState.Unknown:
                     break;
             }
         }

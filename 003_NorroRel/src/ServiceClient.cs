@@ -45,7 +45,7 @@ namespace NorroRel
 				url = String.Format(s_serverRemoteUrl, serverName);
 			// ServerName stays null for a local connection.
 			s_serverName = serverName; // Save the server name so we can pass it to other monitors
-			s_selbeNo = SelbeNoFactory.GetServiceV1(url, "YOUR_API_KEY");
+			s_selbeNo = SelbeNoFactory.GetServiceV1(url, "13345bf0-28cb-4096-af00-89a76ba201f9");
 		}
 
         public static String ServerName

@@ -17,7 +17,7 @@ namespace ValneTix.Data
         {
             string script = GetFromResources(resourceScript);
             if (script.Length == 0)
-                throw new FTException(FTErrorCode.ResourceMissing);
+                throw new FTException(FTErrorCode.MemDB_UnableToLoadSqlScript);
             // Batches split only on "GO" followed by CRLF, so a script saved with LF-only line
             // endings runs as one batch.
             var commands = script.Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -68,7 +68,7 @@ namespace ValneTix.Data
                         return reader.ReadToEnd();
             }
             // A missing resource yields an empty string, which ProcessScript turns into
-            // ResourceMissing.
+            // MemDB_UnableToLoadSqlScript.
             return "";
         }
     }

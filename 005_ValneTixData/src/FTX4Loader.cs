@@ -49,7 +49,7 @@ namespace ValneTix.Data
 			XDocument doc = XDocument.Load( fname );
 			m_root = XmlUtil.GetElement( doc , "ValneTixData" );
 			if ( m_root == null ) {
-				throw new FTException( FTErrorCode.CorruptFileComponent );
+				throw new FTException( FTErrorCode.FTX4Loader_MissingData );
 			}
 
 			// Only versions from 4.5 up to the writer's current version are accepted. Newer files
@@ -57,10 +57,10 @@ namespace ValneTix.Data
 			// required.
 			Version ver = new Version( XmlUtil.GetString( m_root , "version" , true ) );
 			if ( ver > FTX4Writer.FTX4FileVersion ) {
-				throw new FTException( FTErrorCode.FileVersionTooNew );
+				throw new FTException( FTErrorCode.FTX4Loader_FileNewerVersion );
 			}
 			if ( ver < new Version( 4, 5 ) ) {
-				throw new FTException( FTErrorCode.FileVersionTooOld );
+				throw new FTException( FTErrorCode.FTX4Loader_UnsupportedOldVersion );
 			}
 
 			XElement tournEl = XmlUtil.GetElement( m_root , "Tournament" ,false );
@@ -621,8 +621,8 @@ namespace ValneTix.Data
 		/// <summary>
 		/// Builds the seed strategy from the event's SeedStrategy element. Both point lists and
 		/// NumProt are read for every type, so they must be present even for types that ignore
-		/// them. For FromEvents only, the seed event IDs are returned through the out parameters
-		/// and must be resolved later. All other types return 0 in both.
+		/// them. The seed event IDs are returned through the out parameters (0 when unset) and
+		/// must be resolved later.
 		/// </summary>
 		SeedStrategy LoadSeedStrategy( XElement eventElement , out long seedByEventID , out long seedByEventID2 )
 		{
@@ -637,54 +637,13 @@ namespace ValneTix.Data
 			seedByEventID = 0;
 			seedByEventID2 = 0;
 
-			// An undefined name makes Enum.Parse throw before the switch. The default branch is
-			// reached only by defined values that have no case here.
+			// An undefined name makes Enum.Parse throw. The writer writes every part of the
+			// strategy whatever its type, so every part is read back; the seed events are written
+			// as "" when unset, which reads as 0.
 			SeedStrategyType type = (SeedStrategyType) Enum.Parse( typeof( SeedStrategyType ) , typeStr );
-			switch ( type ) {
-				case SeedStrategyType.ProtectionList:
-					return new SeedStrategy( SeedStrategyType.ProtectionList , null , 0 , null , null , null );
-				case SeedStrategyType.Protection:
-					return new SeedStrategy( SeedStrategyType.Protection , plist1 , numProt , null , null , null );
-				case SeedStrategyType.CombinedProt:
-					return new SeedStrategy( SeedStrategyType.CombinedProt , plist1 , numProt , null , null , null );
-				case SeedStrategyType.TotalProtection:
-					return new SeedStrategy( SeedStrategyType.TotalProtection , plist1 , numProt , null , null , null );
-				case SeedStrategyType.ByTotalRank:
-					return new SeedStrategy( SeedStrategyType.ByTotalRank , plist1 , 0 , null , null , null );
-				case SeedStrategyType.ByTotalRank2:
-					return new SeedStrategy( SeedStrategyType.ByTotalRank2 , plist1 , 0 , null , null , null );
-				case SeedStrategyType.WorldCupSeeding:
-					return new SeedStrategy( SeedStrategyType.WorldCupSeeding , null , 0 , null , null , null );
-				case SeedStrategyType.Refs:
-					return new SeedStrategy( SeedStrategyType.Refs , plist1 , numProt , plist2 , null , null );
-				case SeedStrategyType.RefsProt:
-					return new SeedStrategy( SeedStrategyType.RefsProt , plist1 , numProt , plist2 , null , null );
-				case SeedStrategyType.Preseeded:
-					return new SeedStrategy( SeedStrategyType.Preseeded , null , 0 , null , null , null );
-				case SeedStrategyType.CombinedRank:
-					return new SeedStrategy( SeedStrategyType.CombinedRank , null , 0 , null , null , null );
-				case SeedStrategyType.HalfPieceQual:
-					return new SeedStrategy( SeedStrategyType.HalfPieceQual , plist1 , 0 , null , null , null );
-				case SeedStrategyType.FullPieceQual:
-					return new SeedStrategy( SeedStrategyType.FullPieceQual , plist1 , 0 , null , null , null );
-				case SeedStrategyType.Fencing:
-					return new SeedStrategy( SeedStrategyType.Fencing , plist1 , 0 , null , null , null );
-				case SeedStrategyType.RandomPool:
-					return new SeedStrategy( SeedStrategyType.RandomPool , null , 0 , null , null , null );
-				case SeedStrategyType.TotalSum:
-					return new SeedStrategy( SeedStrategyType.TotalSum , null , 0 , null , null , null );
-				case SeedStrategyType.FromEvents:
-					// SeedFromEventID is read as an int and widened to long, so IDs above int
-					// range do not fit here.
-					seedByEventID = XmlUtil.GetInt( ssEl , "SeedFromEventID" , false );
-					seedByEventID2 = XmlUtil.GetOptionalInt( ssEl , "SeedFromEventID2" , 0 , false );
-					return new SeedStrategy( SeedStrategyType.FromEvents , null , 0 , null , null , null );
-				case SeedStrategyType.Random:
-					return new SeedStrategy( SeedStrategyType.Random , null , 0 , null , null , null );
-				default:
-					s_log.Error( "Unknown seed strategy: " + type.ToString() );
-					throw new FTException( FTErrorCode.CorruptValueInComponent );
-			}
+			seedByEventID = XmlUtil.GetOptionalInt( ssEl , "SeedFromEventID" , 0 , false );
+			seedByEventID2 = XmlUtil.GetOptionalInt( ssEl , "SeedFromEventID2" , 0 , false );
+			return new SeedStrategy( type , plist1 , numProt , plist2 , null , null );
 		}
 
 		void LoadTimeMarks( XElement eventElement , FencingEvent ev )
@@ -922,7 +881,7 @@ namespace ValneTix.Data
 					rnd = new EliminationRound( EliminationType.Promote , ev , num , seeds , guid );
 					break;
 				default:
-					throw new FTException( FTErrorCode.CorruptFileComponent );
+					throw new FTException( FTErrorCode.FTX4Loader_MissingData );
 				}
 
 				// The round is added to the event before its private state is set. The
@@ -1483,7 +1442,7 @@ namespace ValneTix.Data
 						int winnerID = XmlUtil.GetInt( boutEl , "WinnerNextBoutQID" , false );
 						int loserID = XmlUtil.GetInt( boutEl , "LoserNextBoutQID" , false );
 						EliminationBout bout = er.GetBoutByQuickID( boutQID );
-						if ( bout == null ) { throw new FTException( FTErrorCode.CorruptFileComponent ); }
+						if ( bout == null ) { throw new FTException( FTErrorCode.FTX4Loader_MissingData ); }
 						bout.WinnerNextBout = er.GetBoutByQuickID( winnerID );
 						bout.LoserNextBout = er.GetBoutByQuickID( loserID );
 					}

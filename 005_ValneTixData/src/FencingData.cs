@@ -34,7 +34,7 @@ namespace ValneTix.Data
     /// method on that type, with the Type object as the Invoke target. Throws when no match is
     /// found, and throws AmbiguousMatchException from reflection when the name is overloaded.
     /// </summary>
-    public static void CallPrivateFunc(object obj, string funcName, params object[] args)
+    public static void CallPrivateFunc(this object obj, string funcName, params object[] args)
     {
       Type t;
       // FlattenHierarchy only widens static lookups; private members of base classes are never
@@ -64,7 +64,7 @@ namespace ValneTix.Data
     /// Reads a non-public field by name, searching the runtime type first and then each base type.
     /// The cast to T throws if the stored value has a different type.
     /// </summary>
-    public static T GetPrivateField<T>(object obj, string fieldName)
+    public static T GetPrivateField<T>(this object obj, string fieldName)
     {
       Type t = obj.GetType();
 
@@ -89,7 +89,7 @@ namespace ValneTix.Data
     /// Writes a non-public field using the same base-type walk as GetPrivateField; val must be
     /// assignable to the field's type or SetValue throws.
     /// </summary>
-    public static void SetPrivateField<T>(object obj, string fieldName, T val)
+    public static void SetPrivateField<T>(this object obj, string fieldName, T val)
     {
       Type t = obj.GetType();
 

@@ -69,6 +69,7 @@ namespace ValneTix.Data
                 IoC.Register<MemoryODFMessageVersionRepository, IODFMessageVersionRepository>(true);
                 IoC.Register<MemoryBoutActionRepository, IBoutActionRepository>(true);
                 IoC.Register<MemoryABCTeamResultSetRepository, IABCTeamResultSetRepository>(true);
+                IoC.Register<MemoryRemoteMonitorConfigRepository, IRemoteMonitorConfigRepository>(true);
             }
             catch { }
 
@@ -87,7 +88,7 @@ namespace ValneTix.Data
             {
                 s_log.Error("Unable to connect to SQL Compact database file " + dbFile, e);
                 // The original exception is logged but not attached to FTException.
-                throw new FTException(FTErrorCode.CantConnectToDatabase);
+                throw new FTException(FTErrorCode.MemDB_UnableToConnectToSqlCe);
             }
 
             // TestConnection returns true only when the file could not be opened for an
@@ -108,7 +109,7 @@ namespace ValneTix.Data
         /// the two recognised errors. InitDatabase reads true as "create a new database". Sharing
         /// violations and engine-upgrade requests are retried. The loop runs for tries = 10 down to
         /// 0, which is 11 attempts with a one-second pause after each failure except the last. That
-        /// adds up to about ten seconds before TooManyDatabaseConnectionAttempts is thrown.
+        /// adds up to about ten seconds before MemDB_FileInUse is thrown.
         /// </summary>
         private static bool TestConnection(string connStr)
         {
@@ -171,7 +172,7 @@ namespace ValneTix.Data
                         if (tries == 0)
                         {
                             s_log.Error("The database file is in use by another process!  Rebooting your computer may fix this.");
-                            throw new FTException(FTErrorCode.TooManyDatabaseConnectionAttempts, e);
+                            throw new FTException(FTErrorCode.MemDB_FileInUse, e);
                         }
 
                         Thread.Sleep(1000); // To give another process a chance to close the file
@@ -185,7 +186,7 @@ namespace ValneTix.Data
         /// <summary>
         /// Opens the file and keeps the connection in m_sqlConn, then reads the version history.
         /// The newest row by ApplyDate decides the version. An empty table means the file is not
-        /// one of these databases (InvalidDatabaseLocation). An older version is upgraded, and a
+        /// one of these databases (MemDB_MissingDatabaseInfo). An older version is upgraded, and a
         /// newer one is refused.
         /// </summary>
         private void OpenExistingDatabase([NotNull] string connStr)
@@ -223,7 +224,7 @@ namespace ValneTix.Data
 
                 if (dbInfoList.Count == 0)
                 {
-                    throw new FTException(FTErrorCode.InvalidDatabaseLocation);
+                    throw new FTException(FTErrorCode.MemDB_MissingDatabaseInfo);
                 }
                 // Rows are sorted by ApplyDate descending, so First() is the most recently applied
                 // entry.
@@ -245,7 +246,7 @@ namespace ValneTix.Data
                     // This indicates that you have opened a database that is for a newer version
                     // of ValneTix.  In this case, you need to install the newer version to
                     // use the database.
-                    throw new FTException(FTErrorCode.DatabaseVersionTooNew);
+                    throw new FTException(FTErrorCode.Database_NeedUpgradeApp);
 
                 }            
             }
@@ -965,7 +966,7 @@ namespace ValneTix.Data
             catch (Exception e)
             {
                 createdDatabase = false;
-                resp.ShowError(FTErrorCode.ResetDatabaseCreateNewFailed);
+                resp.ShowError(FTErrorCode.ResetDB_CreateFailed);
                 s_log.Error("Create new database failed", e);
             }
 
@@ -996,7 +997,7 @@ namespace ValneTix.Data
                 catch (Exception e)
                 {
                     restoredOldDatabase = false;
-                    resp.ShowError(FTErrorCode.ResetDatabaseRestoreBackupFailed);
+                    resp.ShowError(FTErrorCode.ResetDB_RestoreFailed);
                     s_log.Error("Restore database backup failed", e);
                 }
             }
@@ -1023,7 +1024,7 @@ namespace ValneTix.Data
             }
             catch (Exception e)
             {
-                resp.ShowError(FTErrorCode.ResetDatabaseReconnectFailed);
+                resp.ShowError(FTErrorCode.ResetDB_ReconnectFailed);
                 s_log.Error("Reconnect to old database failed", e);
                 resp.ExitAppImmediately();
             }

@@ -88,12 +88,12 @@ namespace ValneTix.Data
             try
             {
                 // Any failure here, including the specific codes TestConnection raises, comes back
-                // as ServerDbNotFound.
+                // as NHibernate_UnableToConnectToSqlServer.
                 TestConnection(serverInst, userName, password);
             }
             catch // Any problem makes this seem broken
             {
-                throw new FTException(FTErrorCode.ServerDbNotFound);
+                throw new FTException(FTErrorCode.NHibernate_UnableToConnectToSqlServer);
             }
 
             InitializeNHibernate(serverInst, userName, password);
@@ -167,19 +167,19 @@ namespace ValneTix.Data
                 // order, so a login failure wins over the other two cases.
                 if (ex.Errors[0].Number == 18456)
                 {
-                    throw new FTException(FTErrorCode.InvalidCredentials);
+                    throw new FTException(FTErrorCode.NHibernate_InvalidLogin);
                 }
 
                 if (ex.ErrorCode == -2146232060)
                 {
-                    throw (new FTException(FTErrorCode.ServerUnavailable));
+                    throw (new FTException(FTErrorCode.NHibernate_UnableToConnectToSqlServerFirewall));
                 }
 
-                // Error number -1 is mapped to ServerDbNotFound; any other SqlException is
+                // Error number -1 is mapped to NHibernate_UnableToConnectToSqlServer; any other SqlException is
                 // rethrown unchanged.
                 if (ex.Errors[0].Number == -1)
                 {
-                    throw (new FTException(FTErrorCode.ServerDbNotFound));
+                    throw (new FTException(FTErrorCode.NHibernate_UnableToConnectToSqlServer));
                 }
                 else
                 {
@@ -221,7 +221,7 @@ namespace ValneTix.Data
             connectionString.Encrypt            = false;
 
             m_nhConfig = new Configuration();
-            m_nhConfig.Properties[NHibernate.Cfg.Environment.Provider]
+            m_nhConfig.Properties[NHibernate.Cfg.Environment.ConnectionProvider]
                                                = "NHibernate.Connection.DriverConnectionProvider";
             m_nhConfig.Properties[NHibernate.Cfg.Environment.Dialect]
                                                = "NHibernate.Dialect.MsSql2008Dialect";
@@ -255,7 +255,7 @@ namespace ValneTix.Data
 
         /// <summary>
         /// Keeps the row with the latest ApplyDate as the current schema record; throws
-        /// MissingDatabaseInfo when the table is empty.
+        /// NHibernate_MissingDatabaseInfo when the table is empty.
         /// </summary>
         private void GetDatabaseInfo()
         {
@@ -267,7 +267,7 @@ namespace ValneTix.Data
                 if (dbInfos.Any() == false)
                 {
                     s_log.Error("Database is missing DatabaseInfo!");
-                    throw new FTException(FTErrorCode.MissingDatabaseInfo);
+                    throw new FTException(FTErrorCode.NHibernate_MissingDatabaseInfo);
                 }
                 else
                 {
@@ -299,11 +299,11 @@ namespace ValneTix.Data
 
             if (v < NHDatabase.CurrentVersion)
             {
-                throw new FTException(FTErrorCode.DatabaseTooOld);
+                throw new FTException(FTErrorCode.Database_NeedUpgradeDB);
             }
             else if (v > NHDatabase.CurrentVersion)
             {
-                throw new FTException(FTErrorCode.DatabaseTooNew);
+                throw new FTException(FTErrorCode.Database_NeedUpgradeApp);
             }
         }
 

@@ -42,7 +42,7 @@ namespace ValneTix.Data
             if (m_curTrans != null)
             {
                 s_log.Fatal("NHUnitOfWork::Close(): A transaction has not been ended!");
-                throw new FTDatabaseException(FTErrorCode.MissingEndTransaction);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_TransactionUnended);
             }
             if (m_session != null)
             {
@@ -59,19 +59,19 @@ namespace ValneTix.Data
 
         /// <summary>
         /// Nesting is refused, and after a failed commit the session has been closed, so Begin
-        /// throws MissingInitForOperation from then on.
+        /// throws NHibernate_NotInSession from then on.
         /// </summary>
         public void BeginTransaction()
         {
             if (m_curTrans != null)
             {
                 s_log.Fatal("NHUnitOfWork::BeginTransaction(): Already in an a transaction!");
-                throw new FTException(FTErrorCode.CannotNestTransactions);
+                throw new FTException(FTErrorCode.NHibernate_AlreadyInTransaction);
             }
             if (m_session == null)
             {
                 s_log.Fatal("NHUnitOfWork::BeginTransaction(): Not in a session!");
-                throw new FTException(FTErrorCode.MissingInitForOperation);
+                throw new FTException(FTErrorCode.NHibernate_NotInSession);
             }
             m_curTrans = m_session.BeginTransaction();
         }
@@ -85,7 +85,7 @@ namespace ValneTix.Data
             if (m_curTrans == null)
             {
                 s_log.Fatal("NHUnitOfWork::EndTransaction(): Not in a transaction!");
-                throw new FTException(FTErrorCode.MissingBeginTransaction);
+                throw new FTException(FTErrorCode.NHibernate_NotInTransaction);
             }
 
             try
@@ -107,15 +107,15 @@ namespace ValneTix.Data
                     Close();
                 }
 
-                FTErrorCode ftErr = FTErrorCode.DatabaseFailure;
+                FTErrorCode ftErr = FTErrorCode.NHibernate_GenericError;
                 string msg = ex.Message;
-                // Stale state is reported as StaleData with a user-facing message; other
-                // NHibernate errors become DatabaseFailure.
+                // Stale state is reported as NHibernate_StaleOrMissingData with a user-facing message; other
+                // NHibernate errors become NHibernate_GenericError.
                 if (ex is StaleStateException)
                 {
                     s_log.Info("StaleData: " + msg);
                     msg = "Another user has made a change that conflicts with your change.  Your changes must be redone - operation cancelled.";
-                    ftErr = FTErrorCode.StaleData;
+                    ftErr = FTErrorCode.NHibernate_StaleOrMissingData;
                 }
 
                 s_log.Error(msg);
@@ -144,7 +144,7 @@ namespace ValneTix.Data
             if (m_curTrans == null)
             {
                 s_log.Fatal("RollbackTransaction(): Not in a transaction!");
-                throw new FTException(FTErrorCode.MissingBeginTransaction);
+                throw new FTException(FTErrorCode.NHibernate_NotInTransaction);
             }
 
             m_curTrans.Rollback();

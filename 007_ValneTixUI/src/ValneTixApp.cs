@@ -144,7 +144,7 @@ namespace ValneTix.UI
                 if (!File.Exists(Path.Combine(PathManager.ExePath, dll)))
                 {
                     // App is not installed correctly
-                    UIUtil.ShowError(FTErrorCode.AppIsCorrupt, "Startup");
+                    UIUtil.ShowError(FTErrorCode.Error_MissingDLL, "Startup");
                     return;
                 }
             }
@@ -249,7 +249,7 @@ namespace ValneTix.UI
                     // Somehow it got changed. This is very bad as this means that 
                     // time-protected databases are available for unlimited time,
                     // because they are never marked with a valid license date.
-                    UIUtil.ShowError(FTErrorCode.LicenseFailedLoad, "License");
+                    UIUtil.ShowError(FTErrorCode.License_InvalidLicense, "License");
                 }
                 else
                 {

@@ -1,5 +1,6 @@
 using System;
 using ValneTix.Common;
+using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
 
 namespace ValneTix.Model {

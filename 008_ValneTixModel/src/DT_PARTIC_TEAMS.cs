@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneTix.Common;
+using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
 
 namespace ValneTix.Model {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using log4net;
+using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
 
 namespace ValneTix.Model {

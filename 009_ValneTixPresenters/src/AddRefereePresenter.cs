@@ -31,7 +31,7 @@ namespace ValneTix.Presenters
 		{
 			IPersonRepository pRepo = GetRepository<IPersonRepository>();
 			// maxResults caps how many matches come back from the repository.
-			IList<Person> persons = pRepo.Find(UnitOfWork, psc, maxResults);
+			IEnumerable<Person> persons = pRepo.Find(UnitOfWork, psc, maxResults);
 			return persons;
 		}
 

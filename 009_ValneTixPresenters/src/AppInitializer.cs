@@ -151,13 +151,13 @@ namespace ValneTix.Presenters
 				// with or anything.
 				ServerLicenseManager slm = new ServerLicenseManager(appLicenseVer);
 				if (string.IsNullOrEmpty(db.RawLicense))
-					throw new FTException(FTErrorCode.LicenseMissing);
+					throw new FTException(FTErrorCode.Database_NoServerLicense);
 				if (!slm.ValidateRawLicense(db.RawLicense))
 				{
 					if (slm.IsValid && slm.IsExpired)
-						throw new FTException(FTErrorCode.LicenseExpired);
+						throw new FTException(FTErrorCode.Database_ExpiredServerLicense);
 					else
-						throw new FTException(FTErrorCode.LicenseBad);
+						throw new FTException(FTErrorCode.Database_InvalidServerLicense);
 				}
 				else
 				{
@@ -251,7 +251,7 @@ namespace ValneTix.Presenters
 			catch (Exception ex)
 			{
 				m_log.Error("Unable to load USFA qualifier rules file: \\n" + ex.Message);
-				throw new FTException(FTErrorCode.CantLoadQualRules, ex);
+				throw new FTException(FTErrorCode.Error_UsfaQualRules, ex);
 			}
 
 			// Load event classification chart file.
@@ -263,7 +263,7 @@ namespace ValneTix.Presenters
 			catch (Exception ex)
 			{
 				m_log.Error("Unable to load event classification chart file: \\n" + ex.Message);
-				throw new FTException(FTErrorCode.CantLoadEventChart, ex);
+				throw new FTException(FTErrorCode.Error_EventClassChart, ex);
 			}
 
 			// Load seeding rules file.
@@ -275,7 +275,7 @@ namespace ValneTix.Presenters
 			catch (Exception ex)
 			{
 				m_log.Error("Unable to load seeding rules file: \\n" + ex.Message);
-				throw new FTException(FTErrorCode.CantLoadSeedingRules, ex);
+				throw new FTException(FTErrorCode.Error_SeedingRules, ex);
 			}
 
 			// Load event templates file.
@@ -287,7 +287,7 @@ namespace ValneTix.Presenters
 			catch (Exception ex)
 			{
 				m_log.Error("Unable to load event templates file: \\n" + ex.Message);
-				throw new FTException(FTErrorCode.CantLoadEventTemplates, ex);
+				throw new FTException(FTErrorCode.Error_EventTemplates, ex);
 			}
 		}
 

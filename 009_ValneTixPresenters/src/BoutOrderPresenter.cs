@@ -57,7 +57,7 @@ namespace ValneTix.Presenters
 
     public void OnChangeOrder()
     {
-      var isWCC = ((Round)m_pool.ParentRound).ParentEvent.Wheelchair != FTWheelchairEvent.None;
+      var isWCC = ((Round)m_pool.ParentRound).ParentEvent.Wheelchair != WheelchairCategory.None;
 
       // Switching to teammate order is refused if the pool size falls outside the supported range
       // or if the event is a wheelchair event.

@@ -347,7 +347,7 @@ namespace ValneTix.Presenters
 				// Check for exceeding limit on unregistered
 				if( m_curEvent.AbsentAndCheckedInCompetitors.Count() + peopleToAdd.Count() >= 16 )
 				{
-					view.ShowError( FTErrorCode.Err_ExceedSeededUnregLimit );
+					view.ShowError( FTErrorCode.License_TrialTooManyFencers );
 					return null;
 				}
 			}
@@ -523,7 +523,7 @@ namespace ValneTix.Presenters
 				bSave = (m_view as ICompetitorListView).ConfirmPersistChangesInEvent();
 
 			if( bSave )
-				c.Snapshot(); // Entity was changed -- snapshot for DBSync
+				c.Snapshot(false); // Entity was changed -- snapshot for DBSync
 		}
 
 		public void OnSaveChanges()
@@ -689,7 +689,7 @@ namespace ValneTix.Presenters
 					NameConverter.Convert( iFencer.LastName + ", " + iFencer.FirstName, out first, out middle, out last, out suffix, out nick );
 
 					// See if they match exactly somebody already
-					Person per = perRepo.GetSimilarByFirstLast( UnitOfWork, first, last ).FirstOrDefault();
+					Person per = perRepo.GetSimilarByFirstLast( UnitOfWork, first, last, FTEntity.kNoID ).FirstOrDefault();
 					if( per == null )
 						// New person!
 						per = new Person();
@@ -742,7 +742,7 @@ namespace ValneTix.Presenters
 				}
 				catch( FTDatabaseException ftdbexc )
 				{
-					if( ftdbexc.ErrorCode == FTErrorCode.IDS_DbLostConnection )
+					if( ftdbexc.ErrorCode == FTErrorCode.NHibernate_LostConnection )
 						(m_view as ICompetitorListView).AnnounceLostConnection();
 					else
 						s_log.Error( "Exception in RefreshTournament", ftdbexc );
@@ -763,7 +763,7 @@ namespace ValneTix.Presenters
 			}
 			catch( FTDatabaseException ftdbexc )
 			{
-				if( ftdbexc.ErrorCode == FTErrorCode.IDS_DbLostConnection )
+				if( ftdbexc.ErrorCode == FTErrorCode.NHibernate_LostConnection )
 					(m_view as ICompetitorListView).AnnounceLostConnection();
 				else
 					s_log.Error( "Exception in RefreshEvent", ftdbexc );

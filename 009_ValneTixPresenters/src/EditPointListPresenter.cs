@@ -18,7 +18,7 @@ namespace ValneTix.Presenters
 			// A null list is replaced by a fresh one named from the string table with an empty
 			// abbreviation, so m_plist is never null afterwards.
 			if(pl == null)
-				pl = new PointList(t, StringRepository.GetString(StringCode.NewPointListName), string.Empty);
+				pl = new PointList(t, StringRepository.GetString(StringCode.NewPointList), string.Empty);
 
 			m_plist = pl;
 			m_tourn = t;
@@ -41,17 +41,17 @@ namespace ValneTix.Presenters
 		public void ValidateName(string name)
 		{
 			if(string.IsNullOrEmpty(name))
-				throw new FTValidationException(FTErrorCode.NeedValidPointListName);
+				throw new FTValidationException(FTErrorCode.Validation_PointListNameRequired);
 		}
 
 		public void ValidateAbbreviation(string abbr)
 		{
 			if(string.IsNullOrEmpty(abbr))
-				throw new FTValidationException(FTErrorCode.NeedValidPointListAbbr);
+				throw new FTValidationException(FTErrorCode.Validation_PointListAbbrRequired);
 
 			// Make sure it's unique...
 			if(m_tourn.PointLists.Any(pl => pl != m_plist && string.Compare(pl.Abbreviation, abbr, StringComparison.OrdinalIgnoreCase) == 0))
-				throw new FTValidationException(FTErrorCode.UniquePointListAbbr);
+				throw new FTValidationException(FTErrorCode.Validation_DuplicatePointListAbbr);
 		}
 	}
 }

@@ -246,9 +246,9 @@ namespace ValneTix.Presenters
         {
             if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultsFromPreviousTwo)
             {
-                IEnumerable<FinalResult> fr1 = m_eventObj.SeedStrategy.SeedFromEvent.GetFinalResults();
+                IEnumerable<FinalResult> fr1 = m_eventObj.SeedStrategy.SeedFromEvent.GetFinalResults(GenderMix.Mixed);
                 FencingEvent ev2 = m_eventObj.SeedStrategy.SeedFromEvent2;
-                IEnumerable<FinalResult> fr2 = ev2 == null ? null : ev2.GetFinalResults();
+                IEnumerable<FinalResult> fr2 = ev2 == null ? null : ev2.GetFinalResults(GenderMix.Mixed);
                 // The second event is optional and passed as null when it is not set.
                 return OtherEventResultTeamFormula.GetFencerRank(per, fr1, fr2);
             }
@@ -361,7 +361,7 @@ namespace ValneTix.Presenters
                 if (comp == m_team)
                     continue;
 
-                fencersInOtherTeams.AddRange(comp.GetAllPeople());
+                fencersInOtherTeams.AddRange(((Team)comp).GetAllPeople(false));
             }
 
             IEditTeamView view = (IEditTeamView)m_view;
@@ -413,7 +413,7 @@ namespace ValneTix.Presenters
                 int females = newFencers.Count(f => !f.IsMale);
                 if (males < 2 || males > 3 || females < 2 || females > 3)
                 {
-                    throw new FTValidationException(FTErrorCode.InvalidTeamMembers1);
+                    throw new FTValidationException(FTErrorCode.Validation_TeamGenderMix);
                 }
             }
             else if (m_eventObj.TeamType == TeamType.Collegiate)
@@ -422,7 +422,7 @@ namespace ValneTix.Presenters
                 int females = newFencers.Count(f => !f.IsMale);
                 if (males != 2 || females != 2)
                 {
-                    throw new FTValidationException(FTErrorCode.InvalidTeamMembers2);
+                    throw new FTValidationException(FTErrorCode.Validation_ParaMixedTeamGenderMix);
                 }
             }
             else if (m_eventObj.TeamType == TeamType.Veteran)
@@ -432,7 +432,7 @@ namespace ValneTix.Presenters
                 int v70 = newFencers.Count(f => f.GetVetAgeCategoryInEvent(m_eventObj) == "V70");
                 if (v50 == 0 || v50 > 2 || v60 == 0 || v60 > 2 || v70 == 0 || v70 > 2)
                 {
-                    throw new FTValidationException(FTErrorCode.InvalidTeamMembersVet);
+                    throw new FTValidationException(FTErrorCode.Validation_TeamVetAgeMix);
                 }
             }
         }
@@ -454,7 +454,7 @@ namespace ValneTix.Presenters
             float oldTP = m_team.TeamPoints;
 
             bool foundDifference = false;
-            IEnumerable<Person> oldTeamMembers = m_team.GetAllPeople();
+            IEnumerable<Person> oldTeamMembers = m_team.GetAllPeople(false);
             // Compared by position up to MaxTeamMembers, so reordering the same people also counts
             // as a change.
             for (int i = 0; i < m_eventObj.MaxTeamMembers; ++i)
@@ -497,7 +497,7 @@ namespace ValneTix.Presenters
                    (m_eventObj.TeamType == TeamType.XItem && !m_eventObj.IsStarted))
                 {
                     // If we added new fencers, clear any scoring we've done on the team.
-                    IRound curRound = m_eventObj.CurrentRound;
+                    Round curRound = m_eventObj.CurrentRound;
                     IEnumerable<ITeamMatch> tms = curRound.GetMatchesForTeam(m_team);
                     foreach (ITeamMatch tm in tms)
                     {
@@ -538,7 +538,7 @@ namespace ValneTix.Presenters
 
             if (teamPoints < 0.0f)
             {
-                throw new FTValidationException(FTErrorCode.InvalidTeamPoints);
+                throw new FTValidationException(FTErrorCode.Validation_PointsMustBePositive);
             }
             // Same tolerance as the roster check, so tiny float differences do not queue a reseed.
             if (Math.Abs(m_team.TeamPoints - teamPoints) > 0.0001f)
@@ -557,7 +557,7 @@ namespace ValneTix.Presenters
 
             if (teamRank < 0.0f)
             {
-                throw new FTValidationException(FTErrorCode.InvalidTeamRank);
+                throw new FTValidationException(FTErrorCode.Validation_RankMustBePositive);
             }
             if (Math.Abs(m_team.TeamRank - teamRank) > 0.0001f)
             {

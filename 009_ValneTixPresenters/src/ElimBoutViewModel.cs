@@ -319,7 +319,7 @@ public class ElimBoutViewModel : ViewModelBase {
 
 			// A loser is only looked up once a winner exists; at most one of the three withdrawal
 			// flags can be true because each compares against a single reason.
-			Competitor loser = bout.GetLoser(false, ref bTie);
+			Competitor loser = bout.GetLoser(false, out bTie);
 			if (loser != null) {
 				WDXReason? withdrawReason = round.IsWDXInBout(bout, loser);
 				this.LoserWithdrawn = withdrawReason.HasValue && withdrawReason == WDXReason.Withdrawn;

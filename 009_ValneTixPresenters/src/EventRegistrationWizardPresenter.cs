@@ -5,27 +5,6 @@ using ValneTix.Model.Core;
 namespace ValneTix.Presenters
 {
     /// <summary>
-    /// Describes one event found in an imported entry file: its type, date, weapon, category,
-    /// competitor count and the file it came from.
-    /// </summary>
-    public class ImportEventInfo
-    {
-        public String ID { get; set; }
-        public FIEEventType FIEType { get; set; }
-        public DateTime Date { get; set; }
-        public bool IsTeam { get; set; }
-        public TeamType TeamType { get; set; }
-        public Weapon Weapon { get; set; }
-        public WheelchairCategory ChairCategory { get; set; }
-        public GenderMix Gender { get; set; }
-        public AgeLimit Age { get; set; }
-        public PointList PointList { get; set; }
-        public int NumCompetitors { get; set; }
-        public string Filename { get; set; }
-        public string FileAuth { get; set; }
-    }
-
-    /// <summary>
     /// Drives the wizard that imports event entries into one existing event. As the event visitor,
     /// it picks an individual or team importer to match the event's kind.
     /// </summary>

@@ -538,7 +538,7 @@ namespace ValneTix.Presenters
             }
             catch(Exception)
             {
-                FTException exc = new FTException(FTErrorCode.ImportFIEXmlGeneric);
+                FTException exc = new FTException(FTErrorCode.FIE_ImportError);
                 m_view.ShowImportFIEXmlError(exc);
             }
             return false;

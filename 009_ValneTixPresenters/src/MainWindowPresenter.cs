@@ -109,7 +109,7 @@ namespace ValneTix.Presenters
 
             catch (FTDatabaseException ex)
             {
-                if (ex.ErrorCode == FTErrorCode.DatabaseNotFound)
+                if (ex.ErrorCode == FTErrorCode.NHibernate_GenericError)
                 {
                     dbLost = true;
                 }
@@ -736,21 +736,21 @@ namespace ValneTix.Presenters
             if (tourn == null) return;
 
             //Ensure FTT doesn't have multiple events
-            if (tourn.Events.Count() > 1) throw new FTException(FTErrorCode.TournNotOpenedByFTTTooManyEvents);
+            if (tourn.Events.Count() > 1) throw new FTException(FTErrorCode.License_TrialTooManyEvents);
 
             foreach (var ev in tourn.Events)
             {
                 //Ensure FTT doesn't open a team event
-                if (ev.Type == EventType.Team) throw new FTException(FTErrorCode.TournNotOpenedByFTTTeamEvent);
+                if (ev.Type == EventType.Team) throw new FTException(FTErrorCode.License_TrialNoTeam);
 
                 //Ensure FTT doesn't have more than 16 active competitors
                 if (ev.AbsentAndCheckedInCompetitors.Count() > 16)
                 {
-                    throw new FTException(FTErrorCode.TournNotOpenedByFTTMaxCompetitors);
+                    throw new FTException(FTErrorCode.License_TrialTooManyFencers);
                 }
 
                 //Ensure FTT doesn't open a qualifier
-                if (ev.IsQualifier) throw new FTException(FTErrorCode.TournNotOpenedByFTTQualifierEvent);
+                if (ev.IsQualifier) throw new FTException(FTErrorCode.License_TrialNoQuals);
             }
         }
 
@@ -769,7 +769,7 @@ namespace ValneTix.Presenters
             {
                 if (!ClientLicenseManager.Instance.GamesVersion || AppInitializer.CheckInMode)
                 {
-                    throw new FTException(FTErrorCode.TournNotOpenedByFTTNotGames);
+                    throw new FTException(FTErrorCode.License_GamesModeNotAllowed);
                 }
             }
         }
@@ -968,7 +968,7 @@ namespace ValneTix.Presenters
             {
                 s_log.Error("Unable to convert FRD to FTX4", ex);
 
-                m_view.ShowError(FTErrorCode.UnableToConvertFredToFtx);
+                m_view.ShowError(FTErrorCode.Fred_ImportError);
 
                 return false;
             }
@@ -1351,7 +1351,7 @@ namespace ValneTix.Presenters
                     catch (Exception ex)
                     {
                         m_view.ShowWaitCursor(false);
-                        m_view.ShowError(FTErrorCode.UnableToExportFIEResults);
+                        m_view.ShowError(FTErrorCode.FIE_ExportError);
                         s_log.Error("Export FIE XML data failed", ex);
                     }
                 }
@@ -1521,7 +1521,7 @@ namespace ValneTix.Presenters
 
             catch (Exception)
             {
-                var ex = new FTException(FTErrorCode.UnableToImportUsfaXmlFile);
+                var ex = new FTException(FTErrorCode.Usfa_ImportError);
                 m_view.ShowWaitCursor(false);
                 m_view.ShowReimportImportUsfaXmlError(ex);
             }
@@ -1641,7 +1641,7 @@ namespace ValneTix.Presenters
                         var tourn = GetTournament(uow);
                         if (tourn.Events.Any())
                         {
-                            m_view.ShowError(FTErrorCode.TournNotOpenedByFTTTooManyEvents);
+                            m_view.ShowError(FTErrorCode.License_TrialTooManyEvents);
                             return false;
                         }
                     }
@@ -1739,7 +1739,7 @@ namespace ValneTix.Presenters
                         var tourn = GetTournament(uow);
                         if (tourn.Events.Any())
                         {
-                            m_view.ShowError(FTErrorCode.TournNotOpenedByFTTTooManyEvents);
+                            m_view.ShowError(FTErrorCode.License_TrialTooManyEvents);
                             return false;
                         }
                     }

@@ -215,7 +215,7 @@ namespace ValneTix.Presenters
             {
                 // A server that does not answer is shown to the user as a lost connection instead
                 // of being only logged.
-                if (ex.ErrorCode == FTErrorCode.DBServerNoResponse)
+                if (ex.ErrorCode == FTErrorCode.NHibernate_LostConnection)
                     m_view.AnnounceLostConnection();
                 else
                     s_log.Error("Exception in RefreshMatch", ex);

@@ -1259,7 +1259,7 @@ namespace ValneTix.Presenters
                     List<ExternalClub> pXClubs = new List<ExternalClub>();
                     // The last argument is true for any wheelchair category other than Able.
                     // pXClubs starts empty and is filled by LoadPeople as a side effect.
-                    List<ExternalPerson> pPersons = importer.LoadPeople(uow, fileName, pTeams, pXClubs, (pEvent.Wheelchair != FencerState.Able));
+                    List<ExternalPerson> pPersons = importer.LoadPeople(uow, fileName, pTeams, pXClubs, (pEvent.Wheelchair != WheelchairCategory.None));
 
                     // If there are no fencers, just abort the load
                     if (pPersons is null || !pPersons.Any())
@@ -1350,7 +1350,7 @@ namespace ValneTix.Presenters
             {
                 // Any other exception is shown as a generic import error, but execution falls
                 // through to the refresh and returns true.
-                FTException ftex = new FTException(FTErrorCode.GenericUnexpectedException);
+                FTException ftex = new FTException(FTErrorCode.Unknown);
                 m_view.ShowImportFIEXmlError(ftex);
             }
 

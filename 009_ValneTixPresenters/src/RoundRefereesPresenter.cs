@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ValneTix.Model.Core;
 using ValneTix.Model.DBSync;
 using ValneTix.Model.Repository;
-using ValneTix.Model.Validation;
 
 namespace ValneTix.Presenters
 {

@@ -103,7 +103,7 @@ namespace ValneTix.Presenters
             if(m_teamType != TeamType.INDIVIDUAL)
                 return ChangeToNextTeamState(curState);
 
-            string customStr = StringRepository.GetString(StringCode.STR_CUSTOM);
+            string customStr = StringRepository.GetString(StringCode.CustomRule);
 
 			if (curState == null)
 			{
@@ -221,7 +221,7 @@ namespace ValneTix.Presenters
         private SeedingWizardState? ChangeToNextTeamState(SeedingWizardState? curState)
         {
             SeedingWizardState? retVal = null;
-            string customStr = StringRepository.GetString(StringCode.STR_CUSTOM);
+            string customStr = StringRepository.GetString(StringCode.CustomRule);
 
             if (curState == null)
             {

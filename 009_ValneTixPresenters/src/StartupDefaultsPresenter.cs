@@ -58,12 +58,12 @@ namespace ValneTix.Presenters
 
                 XmlNodeList authList = xa.SelectNodes("/ft:AuthorityList/ft:Authority", xnsm);
                 if (authList == null)
-                    throw new FTException(FTErrorCode.CannotLoadAuthorities); 
+                    throw new FTException(FTErrorCode.Error_AuthorityList); 
 
                 foreach (XmlNode xn in authList)
                 {
                     if (xn.Attributes == null)
-                        throw new FTException(FTErrorCode.CannotLoadAuthorities);
+                        throw new FTException(FTErrorCode.Error_AuthorityList);
 
                     // A missing attribute throws a NullReferenceException here, which the catch
                     // turns into the fallback list.

@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using ValneTix.Common;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
-using ValneTix.Model.Validation;
 using ValneTix.Model.DBSync;
 
 namespace ValneTix.Presenters

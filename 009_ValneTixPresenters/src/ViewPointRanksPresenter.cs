@@ -3,11 +3,9 @@ using System.IO;
 using System.Linq;
 
 using ValneTix.Common;
-using ValneTix.EventArgs;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
 using ValneTix.Model.DBSync;
-using ValneTix.Model.Event;
 
 namespace ValneTix.Presenters
 {

@@ -9,54 +9,54 @@ namespace FTWeb
             switch (err)
             {
 
-                case FTErrorCode.ErrInvalidServer:
+                case FTErrorCode.NHibernate_UnableToConnectToSqlServer:
                     return "Unable to connect to the database server";
 
-                case FTErrorCode.ErrDbServerNotRunning:
+                case FTErrorCode.NHibernate_UnableToConnectToSqlServerFirewall:
                     return "Unable to connect to the database server.  If the database server has a firewall running, disable it and try again.";
 
-                case FTErrorCode.ErrMissingDBInfo:
+                case FTErrorCode.NHibernate_MissingDatabaseInfo:
                     return "Database is missing DatabaseInfo!";
 
 
-                case FTErrorCode.ErrConnectionLost:
+                case FTErrorCode.NHibernate_LostConnection:
                     return "Connection to the database was lost.";
 
-                case FTErrorCode.ErrRecordChanged:
+                case FTErrorCode.NHibernate_StaleOrMissingData:
                     return "Another user has made a change that conflicts with your change.  Your changes must be redone - operation cancelled.";
 
 
-                case FTErrorCode.ErrTransAlreadyEnded:
+                case FTErrorCode.NHibernate_TransactionUnended:
                     return "A transaction has not been ended!";
 
-                case FTErrorCode.ErrTransAlreadyStarted:
+                case FTErrorCode.NHibernate_AlreadyInTransaction:
                     return "Already in an a transaction";
 
-                case FTErrorCode.ErrNotInTransaction:
+                case FTErrorCode.NHibernate_NotInTransaction:
                     return "Not in an a transaction";
 
 
-                case FTErrorCode.ErrNotInASession:
+                case FTErrorCode.NHibernate_NotInSession:
                     return "Not in a session!";
 
-                case FTErrorCode.ErrLoginFailed:
+                case FTErrorCode.NHibernate_InvalidLogin:
                     return "Access denied: Invalid username or password.";
 
-                case FTErrorCode.ErrInvalidDBVersion:
+                case FTErrorCode.Database_NeedUpgradeApp:
                     return "The installed database is not compatible with this version of ValneTix.";
 
-                case FTErrorCode.ErrDBUpgradeNeeded:
+                case FTErrorCode.Database_NeedUpgradeDB:
                     return "The installed database needs to be upgraded in order to work with this version of ValneTix.";
 
 
                 // Licensing related errors
-                case FTErrorCode.ErrLicenseFileMissing:
+                case FTErrorCode.Database_NoServerLicense:
                     return "The ValneTix server does not have a license installed.  To install a purchased license, run the ValneTix Database Manager.";
 
-                case FTErrorCode.ErrInvalidLicenseFile:
+                case FTErrorCode.Database_InvalidServerLicense:
                     return "The license installed on the ValneTix server is either for a different version of ValneTix, or it is corrupt.  To install a new server license, run the ValneTix Database Manager.";
 
-                case FTErrorCode.ErrLicenseExpired:
+                case FTErrorCode.Database_ExpiredServerLicense:
                     return "The license installed on the ValneTix server has expired.  To install a new server license, run the ValneTix Database Manager.";
 
 

@@ -29,7 +29,7 @@ namespace NorroRel.Rendering
             // entered with 25 checked in still passes 40.
             int count = comps.Count();
 
-            if (DisplayOptionSet(f, FeedDisplayOption.ShowOnlyCheckedInCompetitors))
+            if (DisplayOptionSet(f, FeedDisplayOption.ShowCheckedInOnly))
             {
                 // Only the exact string "Checked-In" passes; any other status or casing is
                 // dropped.
@@ -46,9 +46,9 @@ namespace NorroRel.Rendering
                 paramList.Add("fontSize", cfm.FontSize.ToString("0.00"));
                 paramList.Add("isTeam", fev.IsTeamEvent.ToString().ToLower());
                 paramList.Add("rankType", fev.RankType.ToLower());
-                paramList.Add("showClubs", this.DisplayOptionSet(f, FeedDisplayOption.ShowClub).ToString().ToLower());
-                paramList.Add("showDivs", this.DisplayOptionSet(f, FeedDisplayOption.ShowDiv).ToString().ToLower());
-                paramList.Add("showCountries", this.DisplayOptionSet(f, FeedDisplayOption.ShowCountry).ToString().ToLower());
+                paramList.Add("showClubs", this.DisplayOptionSet(f, FeedDisplayOption.ShowClubs).ToString().ToLower());
+                paramList.Add("showDivs", this.DisplayOptionSet(f, FeedDisplayOption.ShowDivisions).ToString().ToLower());
+                paramList.Add("showCountries", this.DisplayOptionSet(f, FeedDisplayOption.ShowCountries).ToString().ToLower());
                 paramList.Add("countryStr", fev.UseCountryRegion ? "CountryRegion" : "Country");
                 paramList.Add("numComps", count.ToString());
 

@@ -32,11 +32,11 @@ namespace NorroRel.Rendering
 
       // Verify that there's actually something to display
       var containsStripNum =
-        DisplayOptionSet(f, FeedDisplayOption.StripNumber) &&
+        DisplayOptionSet(f, FeedDisplayOption.ShowStrips) &&
         (stripAssignments.Any(s => s.StripNum.Length > 0));
 
       var containsTimes =
-        DisplayOptionSet(f, FeedDisplayOption.StartTimes) &&
+        DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes) &&
         (stripAssignments.Any(s => s.StartTime != null && s.StartTime > DateTime.MinValue));
 
       if (!containsStripNum && !containsTimes)
@@ -48,7 +48,7 @@ namespace NorroRel.Rendering
         parameters.Add("bgClass", cfm.BackgroundClass);
         parameters.Add("fontSize", cfm.FontSize.ToString("0.00"));
         parameters.Add("isPool", "false");
-        parameters.Add("showTimes", DisplayOptionSet(f, FeedDisplayOption.StartTimes).ToString().ToLower());
+        parameters.Add("showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes).ToString().ToLower());
         return TransformXml(xml, "StripAssignments.xslt", parameters, cfm.Language);
       }
     }

@@ -40,7 +40,7 @@ namespace NorroRel.Rendering
         parameters.Add("bgClass", cfm.BackgroundClass);
         parameters.Add("fontSize", cfm.FontSize.ToString("0.00"));
         parameters.Add("isPool", "true");
-        parameters.Add("showTimes", DisplayOptionSet(f, FeedDisplayOption.StartTimes).ToString().ToLower());
+        parameters.Add("showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes).ToString().ToLower());
         return TransformXml(xml, "StripAssignments.xslt", parameters, cfm.Language);
       }
     }

@@ -20,9 +20,9 @@ namespace NorroRel.Rendering
                 return null;
 
             var elimRoundID = fev.RoundID;
-            // When an event is over early, the current round may not be the elimination round, so
+            // While the next round is held, its tableau is not shown yet, so
             // the last round is shown instead.
-            if (fev.State == EventState.OverEarly)
+            if (fev.State == EventState.EliminationHeld)
                 elimRoundID = fev.LastRoundID;
 
             var elim = ServiceClient.GetElimination(elimRoundID);
@@ -40,7 +40,7 @@ namespace NorroRel.Rendering
             if (firstTableau.StartSize > 8)
             {
                 // If top bracket starts at round of > 8, hide first tabs if considered empty and not manually forced to show
-                if (!DisplayOptionSet(f, FeedDisplayOption.ShowEmptyTableaus))
+                if (!DisplayOptionSet(f, FeedDisplayOption.ShowEntireTableau))
                 {
                     // The last table is never skipped. Each fully decided table larger than 8
                     // halves the start size, so with 64, 32 and 16 all finished the start becomes
@@ -135,13 +135,13 @@ namespace NorroRel.Rendering
                 { "totalNumColumns", (mainTreeNumColumns + 1).ToString() },
                 { "mainTreeEndSize", mainTreeEndSize.ToString() },
                 { "showStrips", DisplayOptionSet(f, FeedDisplayOption.ShowStrips).ToString().ToLower() },
-                { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowRefs).ToString().ToLower() },
+                { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowReferees).ToString().ToLower() },
                 { "showClubs", DisplayOptionSet(f, FeedDisplayOption.ShowClubs).ToString().ToLower() },
                 { "showDivs", DisplayOptionSet(f, FeedDisplayOption.ShowDivisions).ToString().ToLower() },
                 { "showCountries", DisplayOptionSet(f, FeedDisplayOption.ShowCountries).ToString().ToLower() },
-                { "showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowTimes).ToString().ToLower() },
-                { "showRatings", DisplayOptionSet(f, FeedDisplayOption.ShowRatings).ToString().ToLower() },
-                { "showUnfinishedBoutRefs", DisplayOptionSet(f, FeedDisplayOption.ShowUnfinishedBoutReferees).ToString().ToLower() },
+                { "showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes).ToString().ToLower() },
+                { "showRatings", DisplayOptionSet(f, FeedDisplayOption.ShowClassifications).ToString().ToLower() },
+                { "showUnfinishedBoutRefs", DisplayOptionSet(f, FeedDisplayOption.ShowRefsInUnfencedDEBouts).ToString().ToLower() },
             };
 
             // The requested part is limited by bracket size. Above 128 at most 8 parts are

@@ -19,9 +19,9 @@ namespace NorroRel.Rendering
                 return null;
 
             var poolRoundID = fev.RoundID;
-            // When an event is over early, the pools are taken from the last round played rather
+            // While the next round is held, the pools are taken from the last round played rather
             // than the current round.
-            if (fev.State == EventState.OverEarly)
+            if (fev.State == EventState.EliminationHeld)
                 poolRoundID = fev.LastRoundID;
 
             var pools = ServiceClient.GetPools(poolRoundID);
@@ -31,7 +31,7 @@ namespace NorroRel.Rendering
             // When listing all pools in an individual event, unfinished pools are hidden unless
             // the ShowUnfinishedPools option is on. If no pool is finished, nothing is rendered. A
             // pool chosen by number, or a team event, is always shown.
-            if (cfm.PoolNum == 0 && !DisplayOptionSet(f, FeedDisplayOption.ShowUnfinishedPools) && !fev.IsTeamEvent)
+            if (cfm.PoolNum == 0 && !DisplayOptionSet(f, FeedDisplayOption.ShowPoolsWithoutScores) && !fev.IsTeamEvent)
             {
                 pools = pools.Where(p => p.IsCompleted);
                 if (!pools.Any())
@@ -46,12 +46,12 @@ namespace NorroRel.Rendering
                 { "fontSize", cfm.FontSize.ToString("0.00") },
                 { "screenWidth", (screenWidth - 20).ToString() },
                 { "showStrips", DisplayOptionSet(f, FeedDisplayOption.ShowStrips).ToString().ToLower() },
-                { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowRefs).ToString().ToLower() },
+                { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowReferees).ToString().ToLower() },
                 { "showClubs", DisplayOptionSet(f, FeedDisplayOption.ShowClubs).ToString().ToLower() },
                 { "showCountries", DisplayOptionSet(f, FeedDisplayOption.ShowCountries).ToString().ToLower() },
                 { "showDivs", DisplayOptionSet(f, FeedDisplayOption.ShowDivisions).ToString().ToLower() },
-                { "showRatings", DisplayOptionSet(f, FeedDisplayOption.ShowRatings).ToString().ToLower() },
-                { "showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowTimes).ToString().ToLower() },
+                { "showRatings", DisplayOptionSet(f, FeedDisplayOption.ShowClassifications).ToString().ToLower() },
+                { "showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes).ToString().ToLower() },
             };
 
             if (cfm.PoolNum > 0)

@@ -31,12 +31,12 @@ namespace NorroRel.Rendering
                 { "fontSize", cfm.FontSize.ToString("0.00") },
                 { "screenWidth", (screenWidth - 20).ToString() },
                 { "showStrips", DisplayOptionSet(f, FeedDisplayOption.ShowStrips).ToString().ToLower() },
-                { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowRefs).ToString().ToLower() },
+                { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowReferees).ToString().ToLower() },
                 { "showClubs", DisplayOptionSet(f, FeedDisplayOption.ShowClubs).ToString().ToLower() },
                 { "showCountries", DisplayOptionSet(f, FeedDisplayOption.ShowCountries).ToString().ToLower() },
                 { "showDivs", DisplayOptionSet(f, FeedDisplayOption.ShowDivisions).ToString().ToLower() },
-                { "showRatings", DisplayOptionSet(f, FeedDisplayOption.ShowRatings).ToString().ToLower() },
-                { "showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowTimes).ToString().ToLower() },
+                { "showRatings", DisplayOptionSet(f, FeedDisplayOption.ShowClassifications).ToString().ToLower() },
+                { "showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes).ToString().ToLower() },
                 { "countryStr", fev.UseCountryRegion ? "CountryRegion" : "Country" },                
             };
 

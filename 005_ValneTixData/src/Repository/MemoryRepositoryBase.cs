@@ -12,6 +12,20 @@ namespace ValneTix.Data.Repository
         where T : FTEntity
     {
         /// <summary>
+        /// Null when the store holds no object of this type under the ID.
+        /// </summary>
+        public virtual T GetByID(IUnitOfWork uow, long id)
+        {
+            var domainObjects = GetDataStore();
+            return domainObjects != null && domainObjects.ContainsKey(id) ? domainObjects[id] as T : null;
+        }
+
+        public T GetOrNull(IUnitOfWork uow, long id)
+        {
+            return GetByID(uow, id);
+        }
+
+        /// <summary>
         /// Returns a new list each call, in dictionary order, so callers may change it; an empty
         /// list when no store exists for the type.
         /// </summary>

@@ -44,7 +44,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 	}

@@ -32,7 +32,7 @@ namespace ValneTix.Data.Repository
             {
                 s_log.Warn("GenericADOException: " +
                     (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
         }
 
@@ -48,7 +48,7 @@ namespace ValneTix.Data.Repository
             {
                 s_log.Warn("GenericADOException: " +
                     (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
         }
 
@@ -67,7 +67,7 @@ namespace ValneTix.Data.Repository
             {
                 s_log.Warn("GenericADOException: " +
                     (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
         }
     }

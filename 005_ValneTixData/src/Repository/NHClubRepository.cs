@@ -59,7 +59,7 @@ namespace ValneTix.Data.Repository
 				// Database failures are logged with the innermost message and rethrown as
 				// FTDatabaseException, so callers see only that type.
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -170,7 +170,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -215,7 +215,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -245,7 +245,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -273,7 +273,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -313,7 +313,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException != null ? ex.InnerException.Message : ex.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.NHibernateException);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 	}

@@ -43,7 +43,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -162,7 +162,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -212,7 +212,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -230,7 +230,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -367,7 +367,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 

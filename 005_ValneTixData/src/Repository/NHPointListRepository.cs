@@ -33,7 +33,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 

@@ -43,13 +43,13 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 
 		/// <summary>
 		/// The string is parsed with the Guid constructor before querying. A parse failure is not a
-		/// GenericADOException, so it reaches the caller unchanged rather than as ObjectNotFound.
+		/// GenericADOException, so it reaches the caller unchanged rather than as NHibernate_GenericError.
 		/// </summary>
 		public PoolBout GetByGuid(IUnitOfWork uow, string guid)
 		{
@@ -63,7 +63,7 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 

@@ -35,9 +35,9 @@ namespace ValneTix.Data.Repository
 			catch (GenericADOException ex)
 			{
 				// The inner exception usually holds the provider's own message, so it is logged in
-				// preference to the wrapper's. Callers see only ObjectNotFound.
+				// preference to the wrapper's. Callers see only NHibernate_GenericError.
 				s_log.Warn("GenericADOException: " + (ex.InnerException == null ? ex.Message : ex.InnerException.Message), ex);
-				throw new FTDatabaseException(FTErrorCode.ObjectNotFound);
+				throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
 			}
 		}
 	}

@@ -60,10 +60,10 @@ namespace ValneTix.Data.Repository {
                 hadADOEx = true;
                 rv = null;
             }
-            // A database error is checked before the ID mismatch, so callers get DatabaseError
+            // A database error is checked before the ID mismatch, so callers get NHibernate_GenericError
             // rather than the plain exception whenever both occur.
             if (hadADOEx) {
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
 
             // A missing row, an exception other than GenericADOException during Load, or a row
@@ -105,7 +105,7 @@ namespace ValneTix.Data.Repository {
             }
             catch (GenericADOException gaex) {
                 s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
         }
 
@@ -122,7 +122,7 @@ namespace ValneTix.Data.Repository {
                 }
                 catch (GenericADOException gaex) {
                     s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                    throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                    throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
                 }
             }
         }
@@ -138,7 +138,7 @@ namespace ValneTix.Data.Repository {
                 }
                 catch (GenericADOException gaex) {
                     s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                    throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                    throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace ValneTix.Data.Repository {
                 }
                 catch (Exception ex) {
                     s_log.Warn("Exception: " + ((ex.InnerException == null) ? ex.Message : ex.InnerException.Message), ex);
-                    throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                    throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
                 }
             }
         }
@@ -244,7 +244,7 @@ namespace ValneTix.Data.Repository {
             }
             catch (GenericADOException gaex) {
                 s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
         }
 
@@ -260,7 +260,7 @@ namespace ValneTix.Data.Repository {
                 }
                 catch (GenericADOException gaex) {
                     s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                    throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                    throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
                 }
             }
         }
@@ -279,7 +279,7 @@ namespace ValneTix.Data.Repository {
                 }
                 catch (GenericADOException gaex) {
                     s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                    throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                    throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
                 }
             }
         }
@@ -296,7 +296,7 @@ namespace ValneTix.Data.Repository {
             }
             catch (GenericADOException gaex) {
                 s_log.Warn("GenericADOException: " + ((gaex.InnerException == null) ? gaex.Message : gaex.InnerException.Message), gaex);
-                throw new FTDatabaseException(FTErrorCode.DatabaseError);
+                throw new FTDatabaseException(FTErrorCode.NHibernate_GenericError);
             }
         }
 

@@ -118,6 +118,11 @@ namespace ValneTix.Data.Repository
         /// AddParameter&lt;bool&gt; with true binds Int32 1, and AddParameter&lt;FTEntity&gt; binds
         /// the entity's ID. Any other P is logged and throws an FTException.
         /// </summary>
+        protected void AddParameter<P>(IDbCommand cmd, string paramName, P paramValue)
+        {
+            AddParameter<P>(cmd, paramName, (object)paramValue);
+        }
+
         protected void AddParameter<P>(IDbCommand cmd, string paramName, object paramValue)
         {
             IDbDataParameter param = cmd.CreateParameter();
@@ -144,7 +149,7 @@ namespace ValneTix.Data.Repository
                 param.DbType = DbType.Int32;
                 param.Value = paramValue == null ? (object)DBNull.Value : paramValue;
             }
-            else if (type == typeof(FTEntity))
+            else if (typeof(FTEntity).IsAssignableFrom(type))
             {
                 param.DbType = DbType.Int64;
                 param.Value = paramValue == null ? (object)DBNull.Value : ((FTEntity)paramValue).ID;
@@ -164,11 +169,17 @@ namespace ValneTix.Data.Repository
                 param.DbType = DbType.DateTime;
                 param.Value = (paramValue == null ? (object)DBNull.Value : paramValue);
             }
+            else if (type.IsEnum)
+            {
+                // Enums are stored by name, as the readers parse them back.
+                param.DbType = DbType.String;
+                param.Value = paramValue.ToString();
+            }
             else
             {
                 log4net.LogManager.GetLogger(typeof(SqlCeRepositoryBase<T>)).ErrorFormat(
                     "Param type {0} not known", type);
-                throw new FTException(FTErrorCode.OtherError);
+                throw new FTException(FTErrorCode.MemDB_InvalidSqlParam);
             }
 
             cmd.Parameters.Add(param);

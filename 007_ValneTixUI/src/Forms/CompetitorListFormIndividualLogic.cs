@@ -363,7 +363,7 @@ namespace ValneTix.UI.Forms
          }
          catch( System.Exception)
          {
-            UIUtil.ShowError( FTErrorCode.BadImportFIEXML, "ImportFIE");
+            UIUtil.ShowError( FTErrorCode.FIE_ImportError, "ImportFIE");
          }
          return true;
       }

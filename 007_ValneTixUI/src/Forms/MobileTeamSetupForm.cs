@@ -122,7 +122,7 @@ namespace ValneTix.UI.Forms
         /// Exits the whole application, not just this form.
         /// </summary>
         public void AnnounceLostConnection() {
-            UIUtil.ShowError(FTErrorCode.LostConnection, "CompetitorListForm");
+            UIUtil.ShowError(FTErrorCode.NHibernate_LostConnection, "CompetitorListForm");
             Application.Exit();
         }
 

@@ -264,7 +264,7 @@ namespace ValneTix.UI.Forms
             catch (Exception)
             {
                 System.Windows.Forms.Cursor.Current = Cursors.Default;
-                UIUtil.ShowError(FTErrorCode.GenericError, "ImportFIE");
+                UIUtil.ShowError(FTErrorCode.Unknown, "ImportFIE");
             }
 
             // The grid is reloaded even after a failed import, because a partial import may

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneTix.Common;
-using ValneTix.Model.Aux;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
 

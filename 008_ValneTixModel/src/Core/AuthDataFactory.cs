@@ -87,7 +87,7 @@ namespace ValneTix.Model.Core
                 return s_authDataMap[authAbbr];
 
             s_log.Error("Invalid authority: " + authAbbr);
-            throw new FTException(FTErrorCode.kInvalidAuthority);
+            throw new FTException(FTErrorCode.Error_InvalidAuthority);
         }
 
         public static bool IsWPForIWAS(string authAbbr)

@@ -13,7 +13,7 @@ namespace ValneTix.Model.Core
         private bool m_bIncludeClub2;
 
         public ClubConflictManager(PoolRound round, int priority, bool bIncludeClub2)
-            : base(StringRepository.GetString(StringCode.kClubs), round, priority)
+            : base(StringRepository.GetString(StringCode.Club), round, priority)
         {
             m_bIncludeClub2 = bIncludeClub2;
         }
@@ -88,7 +88,7 @@ namespace ValneTix.Model.Core
                 // club.
                 if (currentClubCount1 + 1 > thresholdClub1)
                 {
-                    conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.kConflictDetail1), c, pool.PoolNum, c.Club1.ShortName));
+                    conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.ClubConflict), c, pool.PoolNum, c.Club1.ShortName));
                     return true;
                 }
             }
@@ -101,7 +101,7 @@ namespace ValneTix.Model.Core
                     int thresholdClub2 = GetItemStats(c.Club2).MaxPerPool;
                     if (currentClubCount2 + 1 > thresholdClub2)
                     {
-                        conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.kConflictDetail1), c, pool.PoolNum, c.Club2.ShortName));
+                        conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.ClubConflict), c, pool.PoolNum, c.Club2.ShortName));
                         return true;
                     }
                 }

@@ -155,7 +155,7 @@ namespace ValneTix.Model.Core
 				itemCounts.Add(kv.Key, kv.Value);
 		}
 
-		public static void Swap<T>(IList<T> list, int index1, int index2)
+		public static void Swap<T>(this IList<T> list, int index1, int index2)
 		{
 			if (index1 == index2)
 				return;
@@ -169,7 +169,7 @@ namespace ValneTix.Model.Core
 		/// Shuffles only the slice [startIndex, startIndex + count), clipping count at the list
 		/// end. For example, startIndex 8, count 5 on a 10-item list shuffles items 8 and 9.
 		/// </summary>
-		public static void RandomizeRange<T>(IList<T> list, int startIndex, int count)
+		public static void RandomizeRange<T>(this IList<T> list, int startIndex, int count)
 		{
 			if (count < 2)
 				return;

@@ -57,11 +57,11 @@ namespace ValneTix.Model.Core
 
             if (layoutLog != null)
             {
-                layoutLog.Add(string.Format(StringRepository.GetString(StringCode.PlanningPoolsByAffiliation), m_itemName));
+                layoutLog.Add(string.Format(StringRepository.GetString(StringCode.ItemCounts), m_itemName));
                 foreach (IAffiliation item in m_stats.Keys)
                 {
                     AffiliationStats stats = m_stats[item];
-                    string output = string.Format("  " + StringRepository.GetString(StringCode.SummaryAffiliationPositions), stats.NumCompetitors, item.ShortName, stats.MinPerPool, stats.MaxPerPool.ToString());
+                    string output = string.Format("  " + StringRepository.GetString(StringCode.PoolMinMax), stats.NumCompetitors, item.ShortName, stats.MinPerPool, stats.MaxPerPool.ToString());
                     layoutLog.Add(output);
                 }
                 layoutLog.Add("");
@@ -183,7 +183,7 @@ namespace ValneTix.Model.Core
     class CountryConflictManager : ConflictManagerBase
     {
         public CountryConflictManager(PoolRound round, int priority)
-            : base(StringRepository.GetString(StringCode.Countries), round, priority)
+            : base(StringRepository.GetString(StringCode.Country), round, priority)
         {
         }
 
@@ -241,7 +241,7 @@ namespace ValneTix.Model.Core
                 // member of the same country.
                 if (numConflicts + 1 > maxCountries)
                 {
-                    conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.SummaryCountryConflict), c, pool.PoolNum, c.Country.ShortName));
+                    conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.CountryConflict), c, pool.PoolNum, c.Country.ShortName));
                     return true;
                 }
             }

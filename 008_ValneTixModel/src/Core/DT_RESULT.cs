@@ -374,14 +374,14 @@ namespace ValneTix.Model.Core
             }
             else
             {
-                // Only exclusion, medical default and scratch/no-show produce an IRM and the "IRM"
+                // Only exclusion, medical withdrawal and scratch/no-show produce an IRM and the "IRM"
                 // result type. Other withdrawal reasons still lose, with ResultType POINTS.
                 if (wdx.Value == WDXReason.Exclude)
                 {
                     parResultNeeded = true;
                     m_writer.WriteAttributeString("IRM", "EXC");
                 }
-                else if (wdx.Value == WDXReason.MedicalDefault)
+                else if (wdx.Value == WDXReason.MedicalWithdraw)
                 {
                     parResultNeeded = true;
                     m_writer.WriteAttributeString("IRM", "MED");

@@ -11,7 +11,7 @@ namespace ValneTix.Model.Core
     public class DivisionConflictManager : ConflictManagerBase
     {
         public DivisionConflictManager(PoolRound round, int priority)
-            : base(StringRepository.GetString(StringCode.Divisions), round, priority)
+            : base(StringRepository.GetString(StringCode.Division), round, priority)
         {
         }
 
@@ -61,7 +61,7 @@ namespace ValneTix.Model.Core
                 // Counts c as already placed, so reaching MaxPerPool is enough to flag a conflict.
                 if (numConflicts + 1 > maxDivisions)
                 {
-                    conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.SummaryDivisionConflict), c, pool.PoolNum, c.Division.ShortName));
+                    conflicts.Add(string.Format("  " + StringRepository.GetString(StringCode.DivisionConflict), c, pool.PoolNum, c.Division.ShortName));
                     return true;
                 }
             }

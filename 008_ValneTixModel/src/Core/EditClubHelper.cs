@@ -18,14 +18,14 @@ namespace ValneTix.Model.Core
             // Throws NullReferenceException on null input, since Trim is called before any check.
             name = name.Trim();
             if (name.Length == 0)
-                throw new FTValidationException(FTErrorCode.kNoClubName);
+                throw new FTValidationException(FTErrorCode.Validation_ClubNameRequired);
         }
 
         public void ValidateAbbr(string abbr)
         {
             abbr = abbr.Trim();
             if (abbr.Length == 0)
-                throw new FTValidationException(FTErrorCode.kNoClubAbbr);
+                throw new FTValidationException(FTErrorCode.Validation_ClubAbbrRequired);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace ValneTix.Model.Core
 
             var club = m_clubRep.GetByMemberNum(m_uow, memNum);
             if (club != null && club.ID != clubID)
-                throw new FTValidationException(FTErrorCode.kDuplicateClubNumber);
+                throw new FTValidationException(FTErrorCode.Validation_DuplicateClubMemNum);
         }
 
         public IEnumerable<FencingClub> GetSimilarNamedClubs(string name, long clubID)

@@ -44,8 +44,8 @@ namespace ValneTix.Model.Core
         {
             if (first != null) first = first.Trim();
             if (last != null) last = last.Trim();
-            if (string.IsNullOrEmpty(last)) throw new FTValidationException(FTErrorCode.LastNameMissing);
-            if (string.IsNullOrEmpty(first)) throw new FTValidationException(FTErrorCode.FirstNameMissing);
+            if (string.IsNullOrEmpty(last)) throw new FTValidationException(FTErrorCode.Validation_LastNameRequired);
+            if (string.IsNullOrEmpty(first)) throw new FTValidationException(FTErrorCode.Validation_FirstNameRequired);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace ValneTix.Model.Core
             IPersonRepository pepRepo = IoC.Resolve<IPersonRepository>();
             Person pep = pepRepo.GetByMemberNum(m_uow, auth, memNum);
             if (pep != null && pep.ID != id)
-                throw new FTValidationException(FTErrorCode.DuplicateMemberNumber);
+                throw new FTValidationException(FTErrorCode.Validation_DuplicatePersonMemNum);
         }
 
         public void ValidateClubs(string clubName1, string clubName2)
@@ -72,14 +72,14 @@ namespace ValneTix.Model.Core
             // in case, by the current culture, still count as duplicates.
             if (string.IsNullOrEmpty(clubName1) || string.IsNullOrEmpty(clubName2)) return;
             if (string.Compare(clubName1, clubName2, StringComparison.CurrentCultureIgnoreCase) == 0)
-                throw new FTValidationException(FTErrorCode.DuplicateClubAssociation);
+                throw new FTValidationException(FTErrorCode.Validation_ClubsMustDiffer);
         }
 
         public void ValidateClubs(FencingClub fc1, FencingClub fc2)
         {
             if (fc1 == null || fc2 == null) return;
             // Compared with the entity ==, so two instances with the same ID are duplicates.
-            if (fc1 == fc2) throw new FTValidationException(FTErrorCode.DuplicateClubAssociation);
+            if (fc1 == fc2) throw new FTValidationException(FTErrorCode.Validation_ClubsMustDiffer);
         }
 
         private IUnitOfWork m_uow;

@@ -20,9 +20,9 @@ namespace ValneTix.Model.Core
 			// throws.
 			newName = newName.Trim();
 			if (newName.Length == 0)
-				throw new FTValidationException(FTErrorCode.EmptyTeamName);
+				throw new FTValidationException(FTErrorCode.Validation_TeamNameRequired);
 			if (IsDuplicateTeamName(newName))
-				throw new FTValidationException(FTErrorCode.DuplicateTeamName);
+				throw new FTValidationException(FTErrorCode.Validation_DuplicateTeamName);
 		}
 
 		public void SetTeamName(string newName)

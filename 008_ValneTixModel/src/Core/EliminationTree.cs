@@ -181,7 +181,7 @@ namespace ValneTix.Model.Core
         /// Only the first table is filled directly; later tables get competitors only through byes
         /// carried forward below.
         /// </summary>
-        public virtual List<ElimSwapLog> PopulateTree (List<Competitor> comps, int randomizeStartSeed, int randomizeEndSeed)
+        public virtual List<ElimSwapLog> PopulateTree (List<Competitor> comps, int randomizeStartSeed = 0, int randomizeEndSeed = 0)
         {
             List<ElimSwapLog> retVal = m_tables[0].PopulateTable(comps, randomizeStartSeed, randomizeEndSeed);
 

@@ -6,6 +6,6 @@ namespace ValneTix.Model.Core
 	public enum EliminationType
 	{
 		SingleElim,
-		Rep32, Rep16, APF16, APF8, Rep64
+		Rep32, Rep16, APF16, APF8, Rep64, DoubleElimination
 	}
 }

@@ -22,7 +22,7 @@ namespace ValneTix.Model.Core
             int numComps, bool bIWAS, WheelchairCategory chairCategory)
         {
             // Individual events are resolved entirely inside this block; every path in it returns.
-            if (ttype == TeamType.Indiv)
+            if (ttype == TeamType.None)
             {
                 switch (etype)
                 {

@@ -38,7 +38,7 @@ namespace ValneTix.Model.Core
         public bool WriteVideoAppealsAndCards
         {
             // This depends on the enum values being declared in version order.
-            get { return XmlVersion >= XmlVersion.v5_1; }
+            get { return XmlVersion >= XmlVersion.Version2019; }
         }
 
         public string Season

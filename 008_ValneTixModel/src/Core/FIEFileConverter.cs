@@ -24,14 +24,14 @@ namespace ValneTix.Model.Core
         {
             if (!Directory.Exists(eventParams.XmlDir))
             {
-                throw new FTException(FTErrorCode.XmlDirNotFound);
+                throw new FTException(FTErrorCode.FIE_MissingFolder);
             }
             // Only files that load as XML and whose root is one of the two competition elements
             // are kept; other .xml files are skipped without error.
             IEnumerable<string> xmlFileFullPaths = LocateXmlFiles(eventParams.XmlDir);
             if (!xmlFileFullPaths.Any())
             {
-                throw new FTException(FTErrorCode.NoXmlFilesFound);
+                throw new FTException(FTErrorCode.FIE_NoXmlFiles);
             }
 
             StringBuilder sb = new StringBuilder();
@@ -75,7 +75,7 @@ namespace ValneTix.Model.Core
                 s_log.Error("Error transforming FIE files", e);
                 // Any failure, including temp-file IO, is logged with its detail and rethrown as
                 // one generic error code.
-                throw new FTException(FTErrorCode.ErrorTransformingFIEFile);
+                throw new FTException(FTErrorCode.FIE_ImportError);
             }
         }
 
@@ -92,7 +92,7 @@ namespace ValneTix.Model.Core
                 s_log.Error("Unable to get list of XML files", e);
                 // Access or path errors from GetFiles are reported as the same code as a missing
                 // folder.
-                throw new FTException(FTErrorCode.XmlDirNotFound);
+                throw new FTException(FTErrorCode.FIE_MissingFolder);
             }
 
             List<string> xmlFileFullPaths = new List<string>();

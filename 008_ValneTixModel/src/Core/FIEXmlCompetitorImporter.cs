@@ -58,13 +58,13 @@ namespace ValneTix.Model.Core
             catch (Exception e)
             {
                 s_log.Error("Unable to load FIE XML", e);
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement == null)
             {
                 s_log.Error("Null document element");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement.Name != "BaseCompetitionIndividuelle" &&
@@ -73,7 +73,7 @@ namespace ValneTix.Model.Core
                 doc.DocumentElement.Name != "CompetitionParEquipes")
             {
                 s_log.Error("Root element not valid");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             try
@@ -83,7 +83,7 @@ namespace ValneTix.Model.Core
             catch
             {
                 s_log.Error("Unable to get Championnat attribute");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             return authAbbr;
@@ -102,13 +102,13 @@ namespace ValneTix.Model.Core
             catch (Exception e)
             {
                 s_log.Error("Unable to load FIE XML", e);
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement == null)
             {
                 s_log.Error("Null document element");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement.Name != "BaseCompetitionIndividuelle" &&
@@ -117,7 +117,7 @@ namespace ValneTix.Model.Core
                 doc.DocumentElement.Name != "CompetitionParEquipes")
             {
                 s_log.Error("Root element not valid");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             try
@@ -127,7 +127,7 @@ namespace ValneTix.Model.Core
             catch
             {
                 s_log.Error("Unable to get Arme attribute");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             // Only the first letter decides, with case ignored. "Epee", "EPEE" and "e" all give
@@ -156,13 +156,13 @@ namespace ValneTix.Model.Core
             catch (Exception e)
             {
                 s_log.Error("Unable to load FIE XML", e);
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement == null)
             {
                 s_log.Error("Null document element");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement.Name != "BaseCompetitionIndividuelle" &&
@@ -171,14 +171,14 @@ namespace ValneTix.Model.Core
                 doc.DocumentElement.Name != "CompetitionParEquipes")
             {
                 s_log.Error("Root element not valid");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             // Check individual vs team competition type
             if (((doc.DocumentElement.Name == "BaseCompetitionIndividuelle" || doc.DocumentElement.Name == "CompetitionIndividuelle") && ev.Type == EventType.Team) ||
                 ((doc.DocumentElement.Name == "BaseCompetitionParEquipes" || doc.DocumentElement.Name == "CompetitionParEquipes") && ev.Type == EventType.Individual))
             {
-                throw new FTValidationException(FTErrorCode.InvalidCompType);
+                throw new FTValidationException(FTErrorCode.FIE_EventTypeMismatch);
             }
 
             // Get the ID
@@ -189,7 +189,7 @@ namespace ValneTix.Model.Core
             catch
             {
                 s_log.Error("Unable to get ID attribute");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             // Kept even when the ID does not match, so ExternalID holds the file's ID whichever
@@ -221,7 +221,7 @@ namespace ValneTix.Model.Core
             catch (Exception e)
             {
                 s_log.Error("Unable to load FIE XML", e);
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             xnl = doc.SelectNodes("/*/Equipes/Equipe");
@@ -288,13 +288,13 @@ namespace ValneTix.Model.Core
             catch (Exception e)
             {
                 s_log.Error("Unable to load FIE XML", e);
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             if (doc.DocumentElement == null)
             {
                 s_log.Error("NULL document element");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             // Get the version
@@ -324,7 +324,7 @@ namespace ValneTix.Model.Core
                 if (w == null)
                 {
                     s_log.Error("Invalid or missing 'Arme' weapon attribute");
-                    throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                    throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
                 }
 
                 m_fileWeapon = w.Value;
@@ -372,7 +372,7 @@ namespace ValneTix.Model.Core
             if (xnl == null)
             {
                 s_log.Error("Unable to get Arbitre or Tireur nodes");
-                throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
             }
 
             // Iterate over all the competitors
@@ -383,7 +383,7 @@ namespace ValneTix.Model.Core
                 if (xn.Attributes == null)
                 {
                     s_log.Error("No attributes on Arbitre or Tireur node");
-                    throw new FTValidationException(FTErrorCode.InvalidCIMFile);
+                    throw new FTValidationException(FTErrorCode.FIE_InvalidXmlFile);
                 }
 
                 int rank = 0;
@@ -506,7 +506,7 @@ namespace ValneTix.Model.Core
                                 if (files.FirstOrDefault(fp => fp.Memberships.Any() && fp.Memberships.First().MemberNum == memNum) != null)
                                 {
                                     s_log.Warn(string.Format("Duplicate license #{0}", memNum));
-                                    throw new FTValidationException(FTErrorCode.DuplicateLicense);
+                                    throw new FTValidationException(FTErrorCode.FIE_ImportDuplicateLicense);
                                 }
 
                                 p.AddMembership(null, auth.Abbreviation, memNum);

@@ -287,7 +287,7 @@ namespace ValneTix.Model.Core
 
                 // Only Version13 is treated as the old format here; every other version uses the
                 // three-letter codes.
-                bool newVer = xmlVer != XmlVersion.Version13;
+                bool newVer = xmlVer != XmlVersion.Classic;
 
                 // Version13 always writes a Statut, with "N" meaning normal. Newer versions leave
                 // Statut out for normal competitors.
@@ -415,7 +415,7 @@ namespace ValneTix.Model.Core
                         m_writer.WriteAttributeString( "Classement", realSeed.Value.Value.ToString( ) );
                 }
 
-                bool newVer = xmlVer != XmlVersion.Version13;
+                bool newVer = xmlVer != XmlVersion.Classic;
 
                 string statusStr = newVer ? "" : "N"; // Normal
 
@@ -2224,7 +2224,7 @@ namespace ValneTix.Model.Core
                 m_writer.WriteAttributeString( "Categorie", ratingStr );
 
                 // Per-weapon ratings are added in every version except Version13.
-                if ( xmlVer != XmlVersion.Version13 )
+                if ( xmlVer != XmlVersion.Classic )
                 {
                     if ( rr.FoilRating != null )
                         m_writer.WriteAttributeString( "CategorieFleuret", rr.FoilRating.ToString( ) );

@@ -19,7 +19,7 @@ namespace ValneTix.Model.Core {
         /// Every change stamps the save time, but only changes that affect live results move the
         /// live-results time that drives NeedsPublish.
         /// </summary>
-        public virtual void RecordChange(bool bAffectsLiveResults) {
+        public virtual void RecordChange(bool bAffectsLiveResults = true) {
             m_lastChangeForSave = DateTime.UtcNow;
             if (bAffectsLiveResults) {
                 m_lastChangeForLR = m_lastChangeForSave;

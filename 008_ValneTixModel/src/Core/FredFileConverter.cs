@@ -27,20 +27,20 @@ namespace ValneTix.Model.Core
             XmlNamespaceManager nsMan = new XmlNamespaceManager(doc.NameTable);
             nsMan.AddNamespace("fred", "http://www.askfred.net");
             XmlElement root = doc.DocumentElement;
-            if (root == null) throw new FTException(FTErrorCode.CouldNotImportFencers);
-            if (root.Name != "FencingData") throw new FTException(FTErrorCode.CouldNotImportFencers);
+            if (root == null) throw new FTException(FTErrorCode.Fred_InvalidPreregFile);
+            if (root.Name != "FencingData") throw new FTException(FTErrorCode.Fred_InvalidPreregFile);
             string fredVersion = root.GetAttribute("Version");
-            if (string.IsNullOrEmpty(fredVersion)) throw new FTException(FTErrorCode.FredVersionMissing);
+            if (string.IsNullOrEmpty(fredVersion)) throw new FTException(FTErrorCode.Fred_UnsupportedFile);
             string fredContext = root.GetAttribute("Context");
-            if (string.IsNullOrEmpty(fredContext)) throw new FTException(FTErrorCode.CouldNotImportFencers);
+            if (string.IsNullOrEmpty(fredContext)) throw new FTException(FTErrorCode.Fred_InvalidPreregFile);
             fredContext = fredContext.ToLower();
             // The context is checked without regard to case. A results file is recognised so it
             // gets its own error, but only preregistration files are imported.
-            if (fredContext != "prereg" && fredContext != "results") throw new FTException(FTErrorCode.CouldNotImportFencers);
-            if (fredContext == "results") throw new FTException(FTErrorCode.FredResultsNotImportable);
+            if (fredContext != "prereg" && fredContext != "results") throw new FTException(FTErrorCode.Fred_InvalidPreregFile);
+            if (fredContext == "results") throw new FTException(FTErrorCode.Fred_IsResultsFile);
             string orgToken = null;
             XmlNode nTourn = root.SelectSingleNode("fred:Tournament", nsMan);
-            if (nTourn == null) throw new FTException(FTErrorCode.CouldNotImportFencers);
+            if (nTourn == null) throw new FTException(FTErrorCode.Fred_InvalidPreregFile);
             if (nTourn.Attributes != null && nTourn.Attributes["Org"] != null) orgToken = nTourn.Attributes["Org"].Value;
             // The Org attribute is matched against the authority keys in upper case. If it is
             // missing or unknown the user is asked; the chosen token is then passed to the
@@ -57,12 +57,12 @@ namespace ValneTix.Model.Core
             System.Version currVersion = new System.Version(fredVersion);
             string xslName = string.Format("FredImport{0}{1}.xslt", currVersion.Major, currVersion.Minor);
             string xsdName = string.Format("FredImport{0}{1}.xsd", currVersion.Major, currVersion.Minor);
-            if (!File.Exists(PathManager.LocateTransformFile(xslName))) throw new FTException(FTErrorCode.FredVersionMissing);
-            if (!File.Exists(PathManager.LocateSchemaFile(xsdName))) throw new FTException(FTErrorCode.FredVersionMissing);
+            if (!File.Exists(PathManager.LocateTransformFile(xslName))) throw new FTException(FTErrorCode.Fred_UnsupportedFile);
+            if (!File.Exists(PathManager.LocateSchemaFile(xsdName))) throw new FTException(FTErrorCode.Fred_UnsupportedFile);
             ValidateFredFile(xsdName, filename);
             // s_xsdErrors is static and cleared per validation, so concurrent imports would share
             // one error list.
-            if (s_xsdErrors.Any()) throw new FTException(FTErrorCode.CouldNotImportFencers);
+            if (s_xsdErrors.Any()) throw new FTException(FTErrorCode.Fred_InvalidPreregFile);
 
             string sTemp = Path.GetTempFileName();
             s_log.InfoFormat("Converting {0} to {1} using {2}...", filename, sTemp, xslName);

@@ -28,7 +28,7 @@ namespace ValneTix.Model.Core
             // Number of competitors who go into the first group. For example, 3 pools of 7 means
             // index 21, so seeds 0 to 20 fill pools 0 to 2 in blocks of 7.
             int index = m_sizeSet.Pool1Size * m_sizeSet.Pool1Count;
-            m_layoutLog.Add(string.Format(StringRepository.GetString(StringCode.StrMsgDebug_GroupedPoolSnaker_GroupA), index, m_sizeSet.Pool1Count, m_sizeSet.Pool1Size));
+            m_layoutLog.Add(string.Format(StringRepository.GetString(StringCode.GroupedSnakerFirst), index, m_sizeSet.Pool1Count, m_sizeSet.Pool1Size));
             int i = 0;
             for (; i < index; ++i)
             {
@@ -40,7 +40,7 @@ namespace ValneTix.Model.Core
             if (i < allComps.Count)
             {
                 int size = m_sizeSet.Pool2Size * m_sizeSet.Pool2Count;
-                m_layoutLog.Add(string.Format(StringRepository.GetString(StringCode.StrMsgDebug_GroupedPoolSnaker_GroupB), size, m_sizeSet.Pool2Count, m_sizeSet.Pool2Size));
+                m_layoutLog.Add(string.Format(StringRepository.GetString(StringCode.GroupedSnakerRest), size, m_sizeSet.Pool2Count, m_sizeSet.Pool2Size));
                 for (; i < allComps.Count; ++i)
                 {
                     // The offset restarts at zero for the second group. With index 21 and

@@ -37,7 +37,7 @@ namespace ValneTix.Model.Core
       if (string.IsNullOrEmpty(rstr))
       {
         s_log.Error("Empty/null is not a valid letter rating");
-        throw new FTValidationException(FTErrorCode.BadWpnRatingString);
+        throw new FTValidationException(FTErrorCode.Rating_EmptyWeaponRating);
       }
 
       // If just the letter is given, assume the year is current.
@@ -47,7 +47,7 @@ namespace ValneTix.Model.Core
       if (rstr.Length != 3 && rstr.Length != 5)
       {
         s_log.Error(rstr + " is not a valid letter rating in the form of LYY or LYYYY");
-        throw new FTValidationException(FTErrorCode.BadWpnRatingLength);
+        throw new FTValidationException(FTErrorCode.Rating_InvalidLetterRating);
       }
 
       char letter = Char.ToUpper(rstr[0]);
@@ -109,7 +109,7 @@ namespace ValneTix.Model.Core
       if (-1 == m_letsHighToLow.IndexOf(let))
       {
         s_log.Error(let.ToString() + " is not a valid letter rating");
-        throw new FTValidationException(FTErrorCode.BadWpnLetterRating);
+        throw new FTValidationException(FTErrorCode.Rating_InvalidLetterRatingLetter);
       }
 
       return let;

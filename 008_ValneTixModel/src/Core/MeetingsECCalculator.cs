@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using FTEntity = ValneTix.Common.Util.Entity;
 
 namespace ValneTix.Model.Core
 {
@@ -136,7 +135,7 @@ namespace ValneTix.Model.Core
         {
             // Only standing events are classified. Every wheelchair category falls through to
             // "Unrated".
-            if (chair == WheelchairCategory.Standing)
+            if (chair == WheelchairCategory.None)
             {
                 //is it under - age event, skip all age restricted groups (Y10, Y12, Y14, Y16, Y18)
                 bool bIsUnderage = IsUnderageEvent(eventAge);

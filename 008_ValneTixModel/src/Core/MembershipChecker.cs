@@ -246,27 +246,27 @@ namespace ValneTix.Model.Core
             else
             {
                 // An empty map still lets the person sync run, and the club fields are set to
-                // UseLocal below.
+                // AcceptInternal below.
                 clubMap = new Dictionary<long, FencingClub>();
             }
 
             // synchronize person
             PersonSynchronizer syncPer = new PersonSynchronizer(m_uow);
-            syncPer.SetSyncMode(PersonSyncFields.LastName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.FirstName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.MiddleName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.Suffix, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.NickName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.Club1, MembershipSyncClubs ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.Club2, MembershipSyncClubs ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.Country, MembershipSyncCountry ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.Division, MembershipSyncDiv ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.Region, MembershipSyncRegion ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.IsMale, MembershipSyncGender ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.BirthDate, MembershipSyncBirthdate ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.BDVerified, MembershipSyncBirthdate ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.WeaponRatings, MembershipSyncRatings ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
-            syncPer.SetSyncMode(PersonSyncFields.RefereeRatings, MembershipSyncRefRatings ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.UseLocal);
+            syncPer.SetSyncMode(PersonSyncFields.LastName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.FirstName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.MiddleName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.Suffix, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.NickName, MembershipSyncName ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.Club1, MembershipSyncClubs ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.Club2, MembershipSyncClubs ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.Country, MembershipSyncCountry ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.Division, MembershipSyncDiv ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.Region, MembershipSyncRegion ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.IsMale, MembershipSyncGender ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.BirthDate, MembershipSyncBirthdate ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.BDVerified, MembershipSyncBirthdate ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.WeaponRatings, MembershipSyncRatings ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
+            syncPer.SetSyncMode(PersonSyncFields.RefereeRatings, MembershipSyncRefRatings ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal);
             // Referee expiry and IwasClass always take the external value, whatever the
             // preferences say.
             syncPer.SetSyncMode(PersonSyncFields.RefExpires, ObjectSyncMode.AcceptExternal);

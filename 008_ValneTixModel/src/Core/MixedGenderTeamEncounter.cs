@@ -1,6 +1,5 @@
 using ValneTix;
 
-using ValneTix.Database;
 
 using JetBrains.Annotations;
 using System.Linq;

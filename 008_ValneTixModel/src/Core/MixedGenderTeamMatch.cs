@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using ValneTix;
 
 using ValneTix.Common;
-using ValneTix.Database;
 
 using JetBrains.Annotations;
 

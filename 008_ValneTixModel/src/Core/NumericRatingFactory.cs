@@ -24,7 +24,7 @@ namespace ValneTix.Model.Core
       if (string.IsNullOrEmpty(rstr))
       {
         s_log.Error("Empty/null is not a valid numeric rating");
-        throw new FTValidationException(FTErrorCode.BadWpnRatingString);
+        throw new FTValidationException(FTErrorCode.Rating_EmptyWeaponRating);
       }
 
       int num;
@@ -35,7 +35,7 @@ namespace ValneTix.Model.Core
       catch
       {
         s_log.Error(rstr + " is not a valid numeric rating");
-        throw new FTValidationException(FTErrorCode.NotANumericWpnRating);
+        throw new FTValidationException(FTErrorCode.Rating_InvalidNumericRating);
       }
 
       // The lookup runs on each call; a missing authority is passed on as returned.

@@ -199,7 +199,7 @@ namespace ValneTix.Model.Core
 		/// <summary>
 		/// Writes the <ExtendedInfos> within a competition.  We always write at least the SportDescription.
 		/// </summary>
-		protected void WriteExtendedInfos(FencingEvent ev, string stripNum)
+		protected void WriteExtendedInfos(FencingEvent ev, string stripNum = null)
 		{
 			// start Competition ExtendedInfos section
 			//                <ExtendedInfos>

@@ -402,7 +402,7 @@ namespace ValneTix.Model.Core
         /// </summary>
         private string GetBracketCode(EliminationTree tree)
         {
-            if (tree.ParentRound.ElimType == EliminationType.DE574)
+            if (tree.ParentRound.ElimType == EliminationType.DoubleElimination)
             {
                 if (tree.Name == "DE")
                 {

@@ -57,16 +57,16 @@ namespace ValneTix.Model.Core
         {
             Initialize(allComps);
 
-            m_layoutLog.Add(StringRepository.GetString(StringCode.ProcessingSummaryTitle));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryMinClubConflicts) + " " + (m_poolOpts.MinimizeClubConflicts ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryMinPrimaryAndOtherClubConflicts) + " " + (m_poolOpts.MinimizeIncludeClub2 ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryMinDivisionConflicts) + " " + (m_poolOpts.MinimizeDivisionConflicts ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryMinCountryConflicts) + " " + (m_poolOpts.MinimizeCountryConflicts ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryAssignTop) + " " + (bTopSeedInLargestPool ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryPreserveRankingPhase2) + " " + (m_poolOpts.CanSwapRankedPhase2 ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
-            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SummaryTeammateType) + " " + (m_poolOpts.TeammateType == TeammateType.Clubs ? StringRepository.GetString(StringCode.Clubs) : StringRepository.GetString(StringCode.Countries)));
+            m_layoutLog.Add(StringRepository.GetString(StringCode.PoolLayoutOptions));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.MinimizePriClubConflicts) + " " + (m_poolOpts.MinimizeClubConflicts ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.MinimizeSecClubConflicts) + " " + (m_poolOpts.MinimizeIncludeClub2 ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.MinimizeDivConflicts) + " " + (m_poolOpts.MinimizeDivisionConflicts ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.MinimizeCountryConflicts) + " " + (m_poolOpts.MinimizeCountryConflicts ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.TopSeedInLargestPool) + " " + (bTopSeedInLargestPool ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.SwapRankedFencers) + " " + (m_poolOpts.CanSwapRankedPhase2 ? StringRepository.GetString(StringCode.Yes) : StringRepository.GetString(StringCode.No)));
+            m_layoutLog.Add("  " + StringRepository.GetString(StringCode.TeammatesShare) + " " + (m_poolOpts.TeammateType == AffiliationType.Club ? StringRepository.GetString(StringCode.Club) : StringRepository.GetString(StringCode.Country)));
             m_layoutLog.Add("");
-            m_layoutLog.Add(StringRepository.GetString(StringCode.AssigningCompetitorsToPools));
+            m_layoutLog.Add(StringRepository.GetString(StringCode.InitialLayout));
 
             GetSnaker().PlaceCompetitors(allComps, m_pools, bTopSeedInLargestPool);
 
@@ -90,7 +90,7 @@ namespace ValneTix.Model.Core
             if (m_poolOpts.NumSharkPools == 0 && m_poolOpts.UseGroupedPools == false)
             {
                 float avgDelta = AnalyzeSeedDeltas(allComps, bTopSeedInLargestPool);
-                m_layoutLog.Add(string.Format(StringRepository.GetString(StringCode.SeedingDeltaScore), avgDelta));
+                m_layoutLog.Add(string.Format(StringRepository.GetString(StringCode.AccuracyFactor), avgDelta));
             }
 
             layoutData.SaveLayoutResults(m_pools, m_layoutLog, m_poolOpts.MinimizeIncludeClub2, m_poolOpts.SizeSet.MinSize, m_poolOpts.SizeSet.MaxSize);
@@ -107,10 +107,10 @@ namespace ValneTix.Model.Core
             IPoolConflictResolver resolver = GetResolver();
             if (resolver != null)
             {
-                m_layoutLog.Add(StringRepository.GetString(StringCode.ResolvingAffiliationConflicts));
+                m_layoutLog.Add(StringRepository.GetString(StringCode.PostLayout));
                 int numPasses = resolver.ResolveConflicts(bAnyProtected, m_poolOpts.CanSwapRankedPhase2);
 
-                m_layoutLog.Add(string.Format("  " + StringRepository.GetString(StringCode.ConflictPassPrefix), numPasses));
+                m_layoutLog.Add(string.Format("  " + StringRepository.GetString(StringCode.NumSwaps), numPasses));
             }
         }
 

@@ -721,7 +721,7 @@ namespace ValneTix.Model.Core
 				m_numSwapsMade++;
 
 				// Add to pool footnotes
-				m_layoutLog.Add(string.Format("  " + StringRepository.GetString(StringCode.sswapMethod),
+				m_layoutLog.Add(string.Format("  " + StringRepository.GetString(StringCode.PoolSwap),
 											  m_round.GetSeed(srcComp),
 											  srcComp,
 											  srcPool.PoolNum,

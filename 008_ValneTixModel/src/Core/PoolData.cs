@@ -371,7 +371,7 @@ namespace ValneTix.Model.Core
 
             // Teammate reordering is requested only when the caller asked for it and no bout in
             // the pool has a score yet, so entered scores never shift position.
-            SelectBoutOrder(bReorder && !HasAnyScores, m_parentRound.ParentEvent.Wheelchair != Wheelchair.NonWheelchair, m_stripNum);
+            SelectBoutOrder(bReorder && !HasAnyScores, m_parentRound.ParentEvent.Wheelchair != WheelchairCategory.None, m_stripNum);
 
             ComputeResults();
             RecordChange();
@@ -406,7 +406,7 @@ namespace ValneTix.Model.Core
 
 
             // Teammate reordering is never requested here, so the existing order is kept.
-            SelectBoutOrder(false, m_parentRound.ParentEvent.Wheelchair != Wheelchair.NonWheelchair, m_stripNum);
+            SelectBoutOrder(false, m_parentRound.ParentEvent.Wheelchair != WheelchairCategory.None, m_stripNum);
 
             ComputeResults();
             RecordChange();
@@ -490,7 +490,7 @@ namespace ValneTix.Model.Core
             // number of strips parsed from the strips string.
             int numStrips = 1;
 
-            if (m_parentRound.ParentEvent.Wheelchair != Wheelchair.NonWheelchair)
+            if (m_parentRound.ParentEvent.Wheelchair != WheelchairCategory.None)
             {
                 var stripNums = PoolStripNumParser.ParseStripNums(strips);
                 numStrips = stripNums.Count();
@@ -1042,7 +1042,7 @@ namespace ValneTix.Model.Core
             //--- when the last pool result comes in, mark the time and force the next publish
             if (tmpHas && !m_bHasAllResults)
             {
-                var str = StringRepository.GetString(StringCode.ResultsPoolEntered);
+                var str = StringRepository.GetString(StringCode.TimeMarkPoolIn);
 
                 // A fallback format is used when the string repository has no text for this code.
                 if (string.IsNullOrEmpty(str)) str = "Pool #{0} in";

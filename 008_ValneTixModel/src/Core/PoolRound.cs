@@ -503,7 +503,7 @@ namespace ValneTix.Model.Core
                 }
             }
 
-			if (m_event.Wheelchair == WheelchairType.None)
+			if (m_event.Wheelchair == WheelchairCategory.None)
 				m_layoutData.SetInitialTeamOrderFlags(opts.TeammateType);
 
 			AddReferees(prevRoundRefs);
@@ -684,7 +684,7 @@ namespace ValneTix.Model.Core
 
 					// Bout order is chosen before the strip is copied onto the pool, so the
 					// temporary pool's strip is passed in directly.
-					pd.SelectBoutOrder(tp.UseTeamOrder, m_event.Wheelchair != WheelchairType.None, tp.StripNum);
+					pd.SelectBoutOrder(tp.UseTeamOrder, m_event.Wheelchair != WheelchairCategory.None, tp.StripNum);
 					pd.StripNum = tp.StripNum;
 					pd.ScheduledTime = tp.ScheduledTime;
 					pd.Referee1 = tp.Referee1;
@@ -692,7 +692,7 @@ namespace ValneTix.Model.Core
                 }
                 m_layoutData.EndSetupMode();
 
-                m_event.AddTimeMark(false, StringRepository.GetString(StringCode.PrintStart));
+                m_event.AddTimeMark(false, StringRepository.GetString(StringCode.TimeMarkPoolSetupDone));
                 m_startTime = DateTime.Now;
                 RecordChange(true);
             }
@@ -737,7 +737,7 @@ namespace ValneTix.Model.Core
             else
             {
                 pd.AddCompetitor(c);
-                pd.SelectBoutOrder(bTeammateOrder, m_event.Wheelchair != WheelchairType.None, pd.StripNum);
+                pd.SelectBoutOrder(bTeammateOrder, m_event.Wheelchair != WheelchairCategory.None, pd.StripNum);
             }
             RecordChange(true);
         }
@@ -770,7 +770,7 @@ namespace ValneTix.Model.Core
             }
             destPool.AddCompetitor(srcComp, swapIndex);
 
-            bool bHasWheelchair = srcPool.ParentRound.ParentEvent.Wheelchair != WheelchairType.None;
+            bool bHasWheelchair = srcPool.ParentRound.ParentEvent.Wheelchair != WheelchairCategory.None;
             // Both pools get a fresh bout order because their membership changed.
             srcPool.SelectBoutOrder(false, bHasWheelchair, srcPool.StripNum);
             destPool.SelectBoutOrder(false, bHasWheelchair, destPool.StripNum);

@@ -17,7 +17,7 @@ namespace ValneTix.Model.Core
 		/// <summary>
 		/// Builds a RSC string
 		/// </summary>
-		public static string Build(FencingEvent ev, ODFPhase phase, int seqNum = 0, int poolBoutNum = 0)
+		public static string Build(FencingEvent ev = null, ODFPhase phase = ODFPhase.None, int seqNum = 0, int poolBoutNum = 0)
 		{
 			StringBuilder builder = new StringBuilder();
 			builder.Append("FEN");

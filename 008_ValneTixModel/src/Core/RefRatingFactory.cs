@@ -35,7 +35,7 @@ namespace ValneTix.Model.Core
       if (rstr == null)
       {
         s_log.Error("RefRating can't be null");
-        throw new FTValidationException(FTErrorCode.EmptyRefRatingString);
+        throw new FTValidationException(FTErrorCode.Rating_EmptyRefRating);
       }
 
       // The second trim does nothing, because the null case already threw.
@@ -43,7 +43,7 @@ namespace ValneTix.Model.Core
       if (rstr.Length == 0)
       {
         s_log.Error("RefRating can't be empty");
-        throw new FTValidationException(FTErrorCode.EmptyRefRatingString);
+        throw new FTValidationException(FTErrorCode.Rating_EmptyRefRating);
       }
 
       int newRank = StringToRank(rstr);
@@ -65,7 +65,7 @@ namespace ValneTix.Model.Core
         return m_strToRank[rstr];
 
       s_log.Error("Invalid ref rating string: " + rstr);
-      throw new FTValidationException(FTErrorCode.InvalidRefRatingString);
+      throw new FTValidationException(FTErrorCode.Rating_InvalidRefRating);
     }
 
     private string RankToString(int rank)
@@ -74,7 +74,7 @@ namespace ValneTix.Model.Core
         return m_rankToStr[rank];
 
       s_log.Error("Invalid ref rating rank: " + rank);
-      throw new FTValidationException(FTErrorCode.InvalidRefRatingString);
+      throw new FTValidationException(FTErrorCode.Rating_InvalidRefRating);
     }
 
     private IDictionary<string, int> m_strToRank;

@@ -155,7 +155,7 @@ namespace ValneTix.Model.Core
 
                 if (AYA.Length > 0)
                     str.Append(AYA);
-                if (ev.Wheelchair != WheelchairType.NotApplicable)
+                if (ev.Wheelchair != WheelchairCategory.None)
                     str.Append("CHR");
                 if (ev.Type == EventType.Team)
                     str.Append("T");

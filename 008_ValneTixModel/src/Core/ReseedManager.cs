@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using log4net;
 using log4net.Repository.Hierarchy;
 using ValneTix.Model.Core;
-using FTEntity=ValneTix.Common.Entity;
 
 namespace ValneTix.Model.Core
 {

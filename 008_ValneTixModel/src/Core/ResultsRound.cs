@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneTix.Common;
-using ValneTix.Model.AgeCalc;
-using ValneTix.Model.EventRating;
 using ValneTix.Model.Repository;
 using JetBrains.Annotations;
 

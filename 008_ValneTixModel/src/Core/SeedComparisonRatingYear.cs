@@ -1,5 +1,4 @@
 using System;
-using FTEntity = ValneTix.Common.Entity;
 
 namespace ValneTix.Model.Core
 {

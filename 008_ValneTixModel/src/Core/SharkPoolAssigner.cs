@@ -76,19 +76,19 @@ namespace ValneTix.Model.Core
             TemporaryPool[] sharkPools = m_pools.Take(m_poolOpts.NumSharkPools).ToArray();
             UsfaPoolConflictResolver resolver = new UsfaPoolConflictResolver(
                 m_conflictMgrs, sharkPools, m_round, m_layoutLog);
-            m_layoutLog.Add($"(Sharks) {StringRepository.GetString(StringCode.Layout_StartResolution)}");
+            m_layoutLog.Add($"(Sharks) {StringRepository.GetString(StringCode.PostLayout)}");
             int pass = resolver.ResolveConflicts(bAnyProtected, m_poolOpts.CanSwapRankedPhase2);
             m_layoutLog.Add(string.Format("  {0}", string.Format(
-                StringRepository.GetString(StringCode.Layout_CompletedResolution), pass)));
+                StringRepository.GetString(StringCode.NumSwaps), pass)));
 
             // Minnows...
             TemporaryPool[] minnowPools = m_pools.Skip(m_poolOpts.NumSharkPools).ToArray();
             resolver = new UsfaPoolConflictResolver(
                 m_conflictMgrs, minnowPools, m_round, m_layoutLog);
-            m_layoutLog.Add($"(Minnows) {StringRepository.GetString(StringCode.Layout_StartResolution)}");
+            m_layoutLog.Add($"(Minnows) {StringRepository.GetString(StringCode.PostLayout)}");
             pass = resolver.ResolveConflicts(bAnyProtected, m_poolOpts.CanSwapRankedPhase2);
             m_layoutLog.Add(string.Format("  {0}", string.Format(
-                StringRepository.GetString(StringCode.Layout_CompletedResolution), pass)));
+                StringRepository.GetString(StringCode.NumSwaps), pass)));
         }
 
         #endregion

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ValneTix;
-using ValneTix.Database;
 
 using JetBrains.Annotations;
 using log4net;

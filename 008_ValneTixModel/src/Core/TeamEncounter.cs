@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ValneTix.Scheduling;
 
 namespace ValneTix.Model.Core
 {

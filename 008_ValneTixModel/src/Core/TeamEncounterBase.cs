@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ValneTix;
 
-using ValneTix.Database;
 using ValneTix.Model.LiveResults;
 
 using JetBrains.Annotations;

@@ -12,7 +12,7 @@ namespace ValneTix.Model.Core
         #region Constructors
         //--------------------------------------------------------------------------------------
         public TeamResult(FencingEvent ev, Team t, Seed place, bool bBlackCard, bool bScratch)
-            : base(ev, t, place, bBlackCard, bScratch)
+            : base(ev, t, place, bBlackCard, bScratch, 0, false)
         {
             // The external ID is copied when the result is built, so later changes to the team's
             // ExternalID do not affect this result.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ValneTix.Scheduling;
 
 namespace ValneTix.Model.Core
 {

@@ -19,22 +19,22 @@ namespace ValneTix.Model.Core
 		public Tournament(Authority auth)
 		{
 			if (auth == null)
-				throw new FTException(FTErrorCode.InvalidYear);
+				throw new FTException(FTErrorCode.Validation_TournAuthRequired);
 
 			m_auth = auth;
 
-			// FIE and confederation tournaments start with strip info and consolidated bouts off,
-			// and authorities without divisions start with consolidated bouts off. The Guid
+			// FIE and confederation tournaments start with strips and divisions hidden,
+			// and authorities without divisions start with divisions hidden. The Guid
 			// constructor leaves these settings as they are.
 			if (auth.IsFIEOrConfederation)
 			{
-				LiveResultsSettings.DisableSetting( this,LiveResultsSettings.Setting.StripInfo );
-				LiveResultsSettings.DisableSetting( this,LiveResultsSettings.Setting.ConsolidatedBouts );
+				LiveResultsSettings.DisableSetting( this,LiveResultsSettings.ShowStrips );
+				LiveResultsSettings.DisableSetting( this,LiveResultsSettings.ShowDivisions );
 			}
 
 			if ( !AuthDataFactory.GetAuthData( auth ).HasDivisions )
 			{
-				LiveResultsSettings.DisableSetting( this,LiveResultsSettings.Setting.ConsolidatedBouts );
+				LiveResultsSettings.DisableSetting( this,LiveResultsSettings.ShowDivisions );
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace ValneTix.Model.Core
 			: base( guid )
 		{
 			if ( auth == null )
-				throw new FTException( FTErrorCode.InvalidYear );
+				throw new FTException( FTErrorCode.Validation_TournAuthRequired );
 			m_auth = auth;
 		}
 
@@ -1032,7 +1032,7 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// Only do this for Individual events
-				if (curEv.Type != TeamType.Individual)
+				if (curEv.Type != EventType.Individual)
 					continue;
 
 				string seedingRuleText = null;
@@ -1113,11 +1113,11 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// No Gender = skip
-				if (curEv.GenderMix == GenderMix.Combined)
+				if (curEv.GenderMix == GenderMix.Mixed)
 					continue;
 
 				// Only do this for Individual events
-				if (curEv.Type != TeamType.Individual)
+				if (curEv.Type != EventType.Individual)
 					continue;
 
 				string seedingRuleText = null;
@@ -1192,11 +1192,11 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// No Gender = skip
-				if (curEv.GenderMix == GenderMix.Combined)
+				if (curEv.GenderMix == GenderMix.Mixed)
 					continue;
 
 				// Only do this for Individual events
-				if (curEv.Type != TeamType.Individual)
+				if (curEv.Type != EventType.Individual)
 					continue;
 
 				string seedingRuleText = null;
@@ -1261,7 +1261,7 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// Only do this for Individual events
-				if (curEv.Type != TeamType.Individual)
+				if (curEv.Type != EventType.Individual)
 					continue;
 
 				int qualID = 0;
@@ -1339,11 +1339,11 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// No Gender = skip
-				if (curEv.GenderMix == GenderMix.Combined)
+				if (curEv.GenderMix == GenderMix.Mixed)
 					continue;
 
 				// Only do this for Individual events
-				if (curEv.Type != TeamType.Individual)
+				if (curEv.Type != EventType.Individual)
 					continue;
 
 				string seedingRuleText = null;
@@ -1407,11 +1407,11 @@ namespace ValneTix.Model.Core
                     continue;
 
                 // No Gender = skip
-                if (curEv.GenderMix == GenderMix.Combined)
+                if (curEv.GenderMix == GenderMix.Mixed)
                     continue;
 
                 // Only do this for Individual events
-                if (curEv.Type != TeamType.Individual)
+                if (curEv.Type != EventType.Individual)
                     continue;
 
                 // Any other age limit is left unchanged and not counted.
@@ -1465,11 +1465,11 @@ namespace ValneTix.Model.Core
                     continue;
 
                 // No Gender = skip
-                if (ev.GenderMix == GenderMix.Combined)
+                if (ev.GenderMix == GenderMix.Mixed)
                     continue;
 
                 // Only do this for Individual events
-                if (ev.Type != TeamType.Individual)
+                if (ev.Type != EventType.Individual)
                     continue;
 
                 // Set it
@@ -1492,11 +1492,11 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// No Gender = skip
-				if (ev.GenderMix == GenderMix.Combined)
+				if (ev.GenderMix == GenderMix.Mixed)
 					continue;
 
 				// Only do this for Individual events
-				if (ev.Type != TeamType.Individual)
+				if (ev.Type != EventType.Individual)
 					continue;
 
 				// Must be Div II
@@ -1523,11 +1523,11 @@ namespace ValneTix.Model.Core
 					continue;
 
 				// No Gender = skip
-				if (ev.GenderMix == GenderMix.Combined)
+				if (ev.GenderMix == GenderMix.Mixed)
 					continue;
 
 				// Only do this for Individual events
-				if (ev.Type != TeamType.Individual)
+				if (ev.Type != EventType.Individual)
 					continue;
 
 				// Must be Div II or Div III

@@ -19,7 +19,7 @@ namespace ValneTix.Model.Core
     }
 
     /// <summary>
-    /// Throws NoAttempt if the file is not loadable XML, and BadUsfaFile if the root is missing,
+    /// Throws Usfa_ImportError if the file is not loadable XML, and Usfa_InvalidPreregFile if the root is missing,
     /// has the wrong namespace, or is not FencingData.
     /// </summary>
     public static void VerifyCorrectFileType(string fname)
@@ -32,7 +32,7 @@ namespace ValneTix.Model.Core
       catch (Exception exc)
       {
         s_log.Error("Error loading USFA file", exc);
-        throw new FTException(FTErrorCode.NoAttempt);
+        throw new FTException(FTErrorCode.Usfa_ImportError);
       }
 
       XmlNamespaceManager xnm = new XmlNamespaceManager(xdoc.NameTable);
@@ -41,15 +41,15 @@ namespace ValneTix.Model.Core
       // Parse XML 
       XmlElement xroot = xdoc.DocumentElement;
       if (xroot == null)
-        throw new FTException(FTErrorCode.BadUsfaFile);
+        throw new FTException(FTErrorCode.Usfa_InvalidPreregFile);
 
       // Check that the file is a USFA file by looking at the
       // namespace and the root element <FencingData>.
       if (xroot.NamespaceURI != "https://member.usafencing.org/")
-        throw new FTException(FTErrorCode.BadUsfaFile);
+        throw new FTException(FTErrorCode.Usfa_InvalidPreregFile);
 
       if (xroot.Name != "FencingData")
-        throw new FTException(FTErrorCode.BadUsfaFile);
+        throw new FTException(FTErrorCode.Usfa_InvalidPreregFile);
     }
 
     // Convert the file from the original USFA format to the

@@ -60,7 +60,7 @@ namespace ValneTix.Model.Core
 				{
 					// Mixed gender asks for the whole field, so every finisher is included
 					// regardless of gender.
-					List<FinalResult> fnlResults = ev.GetFinalResults(GenderMix.Mixed);
+					List<FinalResult> fnlResults = ev.GetFinalResults(GenderMix.Mixed).ToList();
 					foreach (FinalResult res in fnlResults)
 						res.AcceptVisitor(this, uEvt);
 
@@ -342,7 +342,7 @@ namespace ValneTix.Model.Core
 				if (wdxReason != null)
 				{
 					// Any withdrawal reason other than medical or exclusion is written as "DNS".
-					if (wdxReason == WDXReason.Medical)
+					if (wdxReason == WDXReason.MedicalWithdraw)
 						uBout.Competitor1.Status = "MED";
 					else if (wdxReason == WDXReason.Exclude)
 						uBout.Competitor1.Status = "EXC";
@@ -366,7 +366,7 @@ namespace ValneTix.Model.Core
 				// WDX gets priority over scores
 				if (wdxReason2 != null)
 				{
-					if (wdxReason2 == WDXReason.Medical)
+					if (wdxReason2 == WDXReason.MedicalWithdraw)
 						uBout.Competitor2.Status = "MED";
 					else if (wdxReason2 == WDXReason.Exclude)
 						uBout.Competitor2.Status = "EXC";

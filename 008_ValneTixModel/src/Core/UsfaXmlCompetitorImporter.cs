@@ -960,8 +960,8 @@ namespace ValneTix.Model.Core
             syncer.SetSyncMode( PersonSyncFields.WeaponRatings, ObjectSyncMode.AcceptExternal );
             syncer.SetSyncMode( PersonSyncFields.RefereeRatings, ObjectSyncMode.AcceptExternal );
 
-            // addOnly is passed as true to PersonSynchronizer.
-            syncer.Synchronize( extPer, ftPer, clubMap, m_log, addOnly: true );
+            // The last argument (bSyncRefExp) is passed as true to PersonSynchronizer.
+            syncer.Synchronize( extPer, ftPer, clubMap, m_log, true );
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ namespace ValneTix.Model.Core
 {
     using ValneTix.Common;
 	using ValneTix.Model;
-	using ValneTix.Model.Properties;
 	using ValneTix.Model.Repository;
 	using JetBrains.Annotations;
 

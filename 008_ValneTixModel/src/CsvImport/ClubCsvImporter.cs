@@ -28,16 +28,16 @@ namespace ValneTix.Model.CsvImport {
             IAuthorityData authData = AuthDataFactory.GetAuthData(auth);
 
             // configure the possible data fields.
-            m_fieldNames.Add(CsvFieldType.ClubName, StringRepository.GetString(StringCode.CSV_CLUB));
-            m_fieldNames.Add(CsvFieldType.ClubAbbr, StringRepository.GetString(StringCode.CSV_ABBR));
-            m_fieldNames.Add(CsvFieldType.ClubMemberNum, StringRepository.GetString(StringCode.CSV_ID));
-            m_fieldNames.Add(CsvFieldType.ClubLocation, StringRepository.GetString(StringCode.CSV_LOC));
-            m_fieldNames.Add(CsvFieldType.Country, StringRepository.GetString(StringCode.CSV_COUNTRY));
+            m_fieldNames.Add(CsvFieldType.ClubName, StringRepository.GetString(StringCode.CsvClubName));
+            m_fieldNames.Add(CsvFieldType.ClubAbbr, StringRepository.GetString(StringCode.CsvClubAbbr));
+            m_fieldNames.Add(CsvFieldType.ClubMemberNum, StringRepository.GetString(StringCode.CsvClubMemberNum));
+            m_fieldNames.Add(CsvFieldType.ClubLocation, StringRepository.GetString(StringCode.CsvClubLocation));
+            m_fieldNames.Add(CsvFieldType.Country, StringRepository.GetString(StringCode.CsvCountry));
 
             // The Division field is offered only when the authority has divisions, so
             // IsColumnPresent(Division) stays false for the other authorities.
             if (authData.HasDivisions)
-                m_fieldNames.Add(CsvFieldType.Division, StringRepository.GetString(StringCode.CSV_DIVISION));
+                m_fieldNames.Add(CsvFieldType.Division, StringRepository.GetString(StringCode.CsvDivision));
 
             string defaultFile = PathManager.LocateDataFile("ClubCsvFormats.xml");
             // The built-in formats are loaded first and the user formats second, with the flag
@@ -94,11 +94,11 @@ namespace ValneTix.Model.CsvImport {
                 // name, so it can be matched later through its member number.
                 if (string.IsNullOrEmpty(clubName)) {
                     m_warningList.Add(
-                        string.Format(StringRepository.GetString(StringCode.CSV_WARN_MISSING_CLUB_NAME), lineNum));
+                        string.Format(StringRepository.GetString(StringCode.CsvClubNameMissing), lineNum));
                     // continue, we'll fix this as we go through the database rows.
                 } else {
                     // unattached entries are not clubs; skip the row.
-                    if (clubName.Contains(StringRepository.GetString(StringCode.UNATTACHED))) {
+                    if (clubName.Contains(StringRepository.GetString(StringCode.Unattached))) {
                         return true;
                     } else if (PreProcessOp == "1") {
                         // PreProcessOp == "1" means club abbreviation with dash before club name.
@@ -185,7 +185,7 @@ namespace ValneTix.Model.CsvImport {
                 countryAbbr = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.Country));
                 if (countryAbbr.Length == 0) {
                     m_warningList.Add(
-                        string.Format(StringRepository.GetString(StringCode.CSV_WARN_MISSING_COUNTRY), lineNum));
+                        string.Format(StringRepository.GetString(StringCode.CsvCountryMissing), lineNum));
                 } else {
                     // See if we can match to the country abbreviation or to a country name. If we can't,
                     // we'll just default to the value in the database (later code).
@@ -197,7 +197,7 @@ namespace ValneTix.Model.CsvImport {
                         country = repo.GetByName(m_uow, FixCountryName(countryAbbr));
                         if (country == null) {
                             m_warningList.Add(
-                                string.Format(StringRepository.GetString(StringCode.CSV_WARN_MISSING_COUNTRY_FOR),
+                                string.Format(StringRepository.GetString(StringCode.CsvCountryUnknown),
                                     countryAbbr, lineNum));
                             countryAbbr = string.Empty;
                         }
@@ -212,7 +212,7 @@ namespace ValneTix.Model.CsvImport {
                 divAbbr = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.Division));
                 if (divAbbr.Length == 0) {
                     m_warningList.Add(
-                        string.Format(StringRepository.GetString(StringCode.CSV_WARN_MISSING_DIV), lineNum));
+                        string.Format(StringRepository.GetString(StringCode.CsvDivisionMissing), lineNum));
                     // A blank division cell returns early, so divAbbr stays empty while any
                     // country found above is kept.
                     return;
@@ -242,7 +242,7 @@ namespace ValneTix.Model.CsvImport {
                             // we couldn't find the division; that's OK, because we also have club's member
                             // numbers to go by, which is major component to match2 the algorithm.
                             m_warningList.Add(
-                                string.Format(StringRepository.GetString(StringCode.CSV_WARN_MISSING_DIVISION), divAbbr,
+                                string.Format(StringRepository.GetString(StringCode.CsvDivisionUnknown), divAbbr,
                                     lineNum));
                         } else {
                             countryAbbr = c.Abbreviation;
@@ -272,7 +272,7 @@ namespace ValneTix.Model.CsvImport {
             // Only the club-name column is required. The bAllowMemNumWithoutName argument is not
             // read here.
             if (clubColNum == -1) {
-                throw new FTValidationException(FTErrorCode.ImportMappingsNoClubName);
+                throw new FTValidationException(FTErrorCode.Validation_CsvNoClubName3);
             }
 
             return true;
@@ -307,25 +307,25 @@ namespace ValneTix.Model.CsvImport {
 
         // based on available fields, set the synchronization mode of each club field
         private void SetSyncModes() {
-            // A field whose column is missing is set to ManualAlways, so an absent column is never
+            // A field whose column is missing is set to ManualUnlessInternalUnknown, so an absent column is never
             // taken to mean an empty value that should overwrite the stored data.
             m_clubSync.SetSyncMode(ClubSyncFields.Name,
-                IsColumnPresent(CsvFieldType.ClubName) ? ObjectSyncMode.Automatic : ObjectSyncMode.ManualAlways
+                IsColumnPresent(CsvFieldType.ClubName) ? ObjectSyncMode.AcceptInternal : ObjectSyncMode.ManualUnlessInternalUnknown
             );
             m_clubSync.SetSyncMode(ClubSyncFields.Abbreviation,
-                IsColumnPresent(CsvFieldType.ClubAbbr) ? ObjectSyncMode.Automatic : ObjectSyncMode.ManualAlways
+                IsColumnPresent(CsvFieldType.ClubAbbr) ? ObjectSyncMode.AcceptInternal : ObjectSyncMode.ManualUnlessInternalUnknown
            );
             m_clubSync.SetSyncMode(ClubSyncFields.MemberNum,
-                IsColumnPresent(CsvFieldType.ClubMemberNum) ? ObjectSyncMode.Automatic : ObjectSyncMode.ManualAlways
+                IsColumnPresent(CsvFieldType.ClubMemberNum) ? ObjectSyncMode.AcceptInternal : ObjectSyncMode.ManualUnlessInternalUnknown
            );
             m_clubSync.SetSyncMode(ClubSyncFields.Location,
-                IsColumnPresent(CsvFieldType.ClubLocation) ? ObjectSyncMode.Automatic : ObjectSyncMode.ManualAlways
+                IsColumnPresent(CsvFieldType.ClubLocation) ? ObjectSyncMode.AcceptInternal : ObjectSyncMode.ManualUnlessInternalUnknown
            );
             m_clubSync.SetSyncMode(ClubSyncFields.Division,
-                IsColumnPresent(CsvFieldType.Division) ? ObjectSyncMode.Automatic : ObjectSyncMode.ManualAlways
+                IsColumnPresent(CsvFieldType.Division) ? ObjectSyncMode.AcceptInternal : ObjectSyncMode.ManualUnlessInternalUnknown
            );
             m_clubSync.SetSyncMode(ClubSyncFields.Country,
-                IsColumnPresent(CsvFieldType.Country) ? ObjectSyncMode.Automatic : ObjectSyncMode.ManualAlways
+                IsColumnPresent(CsvFieldType.Country) ? ObjectSyncMode.AcceptInternal : ObjectSyncMode.ManualUnlessInternalUnknown
            );
         }
     }

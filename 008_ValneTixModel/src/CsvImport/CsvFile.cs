@@ -22,7 +22,7 @@ namespace ValneTix.Model.CsvImport
     /// Reads the header, checks it against expectedHeader, then passes each data row to
     /// readLineFunc until the file ends or the callback returns false.
     /// </summary>
-    public void Load(string path, ReadCsvLineFunc readLineFunc, char fieldSep, Dictionary<int, string> expectedHeader)
+    public void Load(string path, ReadCsvLineFunc readLineFunc, char fieldSep, Dictionary<int, string> expectedHeader = null)
     {
 
 #pragma warning disable
@@ -39,7 +39,7 @@ namespace ValneTix.Model.CsvImport
           // A missing header is only an error when a header was expected.
           if (header == null)
           {
-            throw new Exception(StringRepository.GetString(StringCode.StrErrorLoadingFileNoCsvHeader));
+            throw new Exception(StringRepository.GetString(StringCode.CsvHeaderMissing));
           }
           for (int i = 0; i < header.Values.Count; i++)
           {
@@ -55,7 +55,7 @@ namespace ValneTix.Model.CsvImport
                 if (String.Compare(expected, actual, StringComparison.CurrentCultureIgnoreCase) != 0)
                 {
                   // Column positions in the message are one-based.
-                  throw new Exception(string.Format(StringRepository.GetString(StringCode.StrCsvHeaderMismatch), i + 1, expected, actual ?? StringRepository.GetString(StringCode.StrEmpty)));
+                  throw new Exception(string.Format(StringRepository.GetString(StringCode.CsvHeaderError), i + 1, expected, actual ?? StringRepository.GetString(StringCode.Empty)));
 
                 }
               }

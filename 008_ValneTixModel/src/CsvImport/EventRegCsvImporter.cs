@@ -19,7 +19,7 @@ namespace ValneTix.Model.CsvImport
         protected EventRegCsvImporter(IUnitOfWork uow, Authority auth, ObjectSyncMode defaultMode)
             : base(uow, auth, defaultMode)
         {
-            m_fieldNames.Add(CsvFieldType.EventName, StringRepository.GetString(StringCode.kEventRegCsvFieldEventName));
+            m_fieldNames.Add(CsvFieldType.EventName, StringRepository.GetString(StringCode.CsvRegEventName));
             m_perRep = IoC.Resolve<IPersonRepository>();
             m_authRep = IoC.Resolve<IAuthorityRepository>();
         }
@@ -153,7 +153,7 @@ namespace ValneTix.Model.CsvImport
                 var fullName = GetRowField(rowFields, colIdx);
                 if (string.IsNullOrEmpty(fullName))
                 {
-                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.kCsvWarningInvalidFullNameFmt),
+                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvFullNameMissing),
                                                     lineNum));
                     return null;
                 }
@@ -165,7 +165,7 @@ namespace ValneTix.Model.CsvImport
                 firstName = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.FirstName));
                 if (string.IsNullOrEmpty(firstName))
                 {
-                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.kCsvWarningInvalidFirstNameFmt),
+                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvFirstNameMissing),
                                                     lineNum));
                     return null;
                 }
@@ -173,7 +173,7 @@ namespace ValneTix.Model.CsvImport
                 lastName = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.LastName));
                 if (string.IsNullOrEmpty(lastName))
                 {
-                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.kCsvWarningInvalidLastNameFmt),
+                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvLastNameMissing),
                                                     lineNum));
                     return null;
                 }

@@ -19,9 +19,9 @@ namespace ValneTix.Model.CsvImport {
         /// </summary>
         public FencerCsvImporter(IUnitOfWork uow, Authority auth) : base(uow, auth, ObjectSyncMode.ManualUnlessInternalUnknown) {
             // configure the additional data fields that this importer can supply.
-            m_fieldNames.Add(CsvFieldType.FoilWeapRating, StringRepository.GetString(StringCode.CSV_FOIL_RATE));
-            m_fieldNames.Add(CsvFieldType.EpeeWeapRating, StringRepository.GetString(StringCode.CSV_EPEE_RATE));
-            m_fieldNames.Add(CsvFieldType.SaberWeapRating, StringRepository.GetString(StringCode.CSV_SABER_RATE));
+            m_fieldNames.Add(CsvFieldType.FoilWeapRating, StringRepository.GetString(StringCode.CsvFoilClass));
+            m_fieldNames.Add(CsvFieldType.EpeeWeapRating, StringRepository.GetString(StringCode.CsvEpeeClass));
+            m_fieldNames.Add(CsvFieldType.SaberWeapRating, StringRepository.GetString(StringCode.CsvSaberClass));
 
             string defaultFile = PathManager.LocateDataFile("FencerCsvFormats.xml");
             LoadFormats(defaultFile, "FencerCsvFormats", auth, false);
@@ -69,7 +69,7 @@ namespace ValneTix.Model.CsvImport {
                             if (rating != null)   // null is a valid "Unrated" :-)
                                 person.AddWeaponRating(rating.Weapon, rating.Authority.Abbreviation, rating.StrVal);
                         } catch {
-                            string warn = string.Format(StringRepository.GetString(StringCode.CSV_WARN_FOIL_RATING), foilString, lineNum);
+                            string warn = string.Format(StringRepository.GetString(StringCode.CsvFoilClassInvalid), foilString, lineNum);
                             m_warningList.Add(warn);
                         }
                     }
@@ -83,7 +83,7 @@ namespace ValneTix.Model.CsvImport {
                             if (rating != null)   // null is a valid "Unrated" :-)
                                 person.AddWeaponRating(rating.Weapon, rating.Authority.Abbreviation, rating.StrVal);
                         } catch {
-                            string warn = string.Format(StringRepository.GetString(StringCode.CSV_WARN_EPEE_RATING), epeeString, lineNum);
+                            string warn = string.Format(StringRepository.GetString(StringCode.CsvEpeeClassInvalid), epeeString, lineNum);
                             m_warningList.Add(warn);
                         }
                     }
@@ -97,7 +97,7 @@ namespace ValneTix.Model.CsvImport {
                             if (rating != null)   // null is a valid "Unrated" :-)
                                 person.AddWeaponRating(rating.Weapon, rating.Authority.Abbreviation, rating.StrVal);
                         } catch {
-                            string warn = string.Format(StringRepository.GetString(StringCode.CSV_WARN_SABER_RATING), saberString, lineNum);
+                            string warn = string.Format(StringRepository.GetString(StringCode.CsvSaberClassInvalid), saberString, lineNum);
                             m_warningList.Add(warn);
                         }
                     }

@@ -38,14 +38,14 @@ namespace ValneTix.Model.CsvImport {
             m_event = ev;
 
             // configure the additional data fields that this importer can supply.
-            m_fieldNames.Add(CsvFieldType.FullName, StringRepository.GetString(StringCode.CSV_FULLNAME));
-            m_fieldNames.Add(CsvFieldType.FirstName, StringRepository.GetString(StringCode.CSV_FIRST));
-            m_fieldNames.Add(CsvFieldType.LastName, StringRepository.GetString(StringCode.CSV_LAST));
-            m_fieldNames.Add(CsvFieldType.Suffix, StringRepository.GetString(StringCode.CSV_SUFFIX));
-            m_fieldNames.Add(CsvFieldType.NickName, StringRepository.GetString(StringCode.CSV_NICKNAME));
-            m_fieldNames.Add(CsvFieldType.MemberNum, StringRepository.GetString(StringCode.CSV_MEMBER_NUM));
-            m_fieldNames.Add(CsvFieldType.RegFeePaid, StringRepository.GetString(StringCode.CSV_REGFEE));
-            m_fieldNames.Add(CsvFieldType.EventFeePaid, StringRepository.GetString(StringCode.CSV_EVFEE));
+            m_fieldNames.Add(CsvFieldType.FullName, StringRepository.GetString(StringCode.CsvFullName));
+            m_fieldNames.Add(CsvFieldType.FirstName, StringRepository.GetString(StringCode.CsvFirstName));
+            m_fieldNames.Add(CsvFieldType.LastName, StringRepository.GetString(StringCode.CsvLastName));
+            m_fieldNames.Add(CsvFieldType.Suffix, StringRepository.GetString(StringCode.CsvSuffix));
+            m_fieldNames.Add(CsvFieldType.NickName, StringRepository.GetString(StringCode.CsvNickName));
+            m_fieldNames.Add(CsvFieldType.MemberNum, StringRepository.GetString(StringCode.CsvMemberNum));
+            m_fieldNames.Add(CsvFieldType.RegFeePaid, StringRepository.GetString(StringCode.CsvRegFeePaid));
+            m_fieldNames.Add(CsvFieldType.EventFeePaid, StringRepository.GetString(StringCode.CsvEventFeePaid));
 
             // Only the user formats file is loaded, and it is flagged as user formats, so this
             // importer has no built-in layouts.
@@ -73,7 +73,7 @@ namespace ValneTix.Model.CsvImport {
             // will be reported as a user error.
             if (fullNameColNum == -1 && lastNameColNum == -1 && firstNameColNum == -1 && memNumColNum == -1) {
                 // must have at least one of these.
-                throw new FTValidationException(FTErrorCode.CsvImportNotEnoughNames);
+                throw new FTValidationException(FTErrorCode.Validation_CsvNoNameOrMemNumColsMapped);
             }
 
             // When there is no full-name or member-number column, both the first-name and
@@ -81,7 +81,7 @@ namespace ValneTix.Model.CsvImport {
             if (fullNameColNum == -1 && memNumColNum == -1) {
                 // we have to have first or last name! 
                 if (lastNameColNum == -1 || firstNameColNum == -1) {
-                    throw new FTValidationException(FTErrorCode.CsvImportMustHaveFirstAndLastName);
+                    throw new FTValidationException(FTErrorCode.Validation_CsvIncompleteNameColsMapped);
                 }
             }
 
@@ -91,7 +91,7 @@ namespace ValneTix.Model.CsvImport {
                 // take the place of names :-)
                 if (lastNameColNum != -1 || firstNameColNum != -1) {
                     // you can't give full name and first/last names!
-                    throw new FTValidationException(FTErrorCode.CsvImportFirstLastAndFullName);
+                    throw new FTValidationException(FTErrorCode.Validation_CsvTooManyNameColsMapped1);
                 }
 
                 // if we set the mode to Full Name, see if we have the other names (can't have them)
@@ -101,12 +101,12 @@ namespace ValneTix.Model.CsvImport {
                 // if present, a Nickname of Suffix column can only be used with separate first/last names.
                 if (nickNameColNum != -1) {
                     // you can't give nickname and full name!
-                    throw new FTValidationException(FTErrorCode.CsvImportFullAndNickName);
+                    throw new FTValidationException(FTErrorCode.Validation_CsvTooManyNameColsMapped3);
                 }
 
                 if (suffixColNum != -1) {
                     // you can't give suffix and full name!
-                    throw new FTValidationException(FTErrorCode.CsvImportFullAndSuffix);
+                    throw new FTValidationException(FTErrorCode.Validation_CsvTooManyNameColsMapped4);
                 }
 
             }
@@ -201,7 +201,7 @@ namespace ValneTix.Model.CsvImport {
             if (per == null) {
                 // no match!
                 m_warningList.Add(
-                    string.Format(StringRepository.GetString(StringCode.CSV_WARN_NAME_MATCH_FAIL), lineNum));
+                    string.Format(StringRepository.GetString(StringCode.CsvRankFencerNotFound), lineNum));
             } else {
                 // add to the list
                 AddToImportList(per, regFee, evFee);

@@ -29,34 +29,34 @@ namespace ValneTix.Model.CsvImport
 		protected PersonCsvImporter(IUnitOfWork uow, Authority auth, ObjectSyncMode defaultMode) : base(uow, auth, defaultMode)
 		{
 			IAuthorityData authData = AuthDataFactory.GetAuthData(auth);
-			m_fieldNames.Add( CsvFieldType.FullName, StringRepository.GetString( StringCode.CSV_FULLNAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.FirstName, StringRepository.GetString( StringCode.CSV_FIRSTNAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.MiddleName, StringRepository.GetString( StringCode.CSV_MIDDLENAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.LastName, StringRepository.GetString( StringCode.CSV_LASTNAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.Suffix, StringRepository.GetString( StringCode.CSV_SUFFIX_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.NickName, StringRepository.GetString( StringCode.CSV_NICKNAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.Gender, StringRepository.GetString( StringCode.CSV_GENDER_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.BirthDate, StringRepository.GetString( StringCode.CSV_BIRTHDATE_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.BDVerified, StringRepository.GetString( StringCode.CSV_BDVERIFIED_COL_TEXT ) );
+			m_fieldNames.Add( CsvFieldType.FullName, StringRepository.GetString( StringCode.CsvFullName ) );
+			m_fieldNames.Add( CsvFieldType.FirstName, StringRepository.GetString( StringCode.CsvFirstName ) );
+			m_fieldNames.Add( CsvFieldType.MiddleName, StringRepository.GetString( StringCode.CsvMiddleName ) );
+			m_fieldNames.Add( CsvFieldType.LastName, StringRepository.GetString( StringCode.CsvLastName ) );
+			m_fieldNames.Add( CsvFieldType.Suffix, StringRepository.GetString( StringCode.CsvSuffix ) );
+			m_fieldNames.Add( CsvFieldType.NickName, StringRepository.GetString( StringCode.CsvNickName ) );
+			m_fieldNames.Add( CsvFieldType.Gender, StringRepository.GetString( StringCode.CsvGender ) );
+			m_fieldNames.Add( CsvFieldType.BirthDate, StringRepository.GetString( StringCode.CsvBirthDate ) );
+			m_fieldNames.Add( CsvFieldType.BDVerified, StringRepository.GetString( StringCode.CsvBirthDateVerified ) );
 			// The division column is offered only for authorities that have divisions.
 			if( authData.HasDivisions == true ) {
-				m_fieldNames.Add( CsvFieldType.Division, StringRepository.GetString( StringCode.CSV_DIVISION_COL_TEXT ) );
+				m_fieldNames.Add( CsvFieldType.Division, StringRepository.GetString( StringCode.CsvDivision ) );
 			}
-			m_fieldNames.Add( CsvFieldType.ClubName, StringRepository.GetString( StringCode.CSV_CLUBNAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.ClubAbbr, StringRepository.GetString( StringCode.CSV_CLUBABBR_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.ClubMemberNum, StringRepository.GetString( StringCode.CSV_CLUBMEMNUM_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.Club2Name, StringRepository.GetString( StringCode.CSV_CLUB2NAME_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.Club2Abbr, StringRepository.GetString( StringCode.CSV_CLUB2ABBR_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.Club2MemberNum, StringRepository.GetString( StringCode.CSV_CLUB2MEMNUM_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.MemberNum, StringRepository.GetString( StringCode.CSV_MEMBERNUM_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.MemberExpiration, StringRepository.GetString( StringCode.CSV_EXPIRATION_COL_TEXT ) );
-			m_fieldNames.Add( CsvFieldType.Country, StringRepository.GetString( StringCode.CSV_COUNTRY_COL_TEXT ) );
+			m_fieldNames.Add( CsvFieldType.ClubName, StringRepository.GetString( StringCode.CsvClub1Name ) );
+			m_fieldNames.Add( CsvFieldType.ClubAbbr, StringRepository.GetString( StringCode.CsvClub1Abbr ) );
+			m_fieldNames.Add( CsvFieldType.ClubMemberNum, StringRepository.GetString( StringCode.CsvClub1MemberNum ) );
+			m_fieldNames.Add( CsvFieldType.Club2Name, StringRepository.GetString( StringCode.CsvClub2Name ) );
+			m_fieldNames.Add( CsvFieldType.Club2Abbr, StringRepository.GetString( StringCode.CsvClub2Abbr ) );
+			m_fieldNames.Add( CsvFieldType.Club2MemberNum, StringRepository.GetString( StringCode.CsvClub2MemberNum ) );
+			m_fieldNames.Add( CsvFieldType.MemberNum, StringRepository.GetString( StringCode.CsvMemberNum ) );
+			m_fieldNames.Add( CsvFieldType.MemberExpiration, StringRepository.GetString( StringCode.CsvMemberExpiration ) );
+			m_fieldNames.Add( CsvFieldType.Country, StringRepository.GetString( StringCode.CsvCountry ) );
 			// Region and local or regional eligibility columns are offered only for this
 			// authority.
 			if( authData.AuthAbbr == "USFA" ) {
-				m_fieldNames.Add( CsvFieldType.Region, StringRepository.GetString( StringCode.CSV_REGION_COL_TEXT ) );
-				m_fieldNames.Add( CsvFieldType.CanFenceLocal, StringRepository.GetString( StringCode.CSV_CANFENCEL_COL_TEXT ) );
-				m_fieldNames.Add( CsvFieldType.CanFenceRegional, StringRepository.GetString( StringCode.CSV_CANFENCER_COL_TEXT ) );
+				m_fieldNames.Add( CsvFieldType.Region, StringRepository.GetString( StringCode.CsvRegion ) );
+				m_fieldNames.Add( CsvFieldType.CanFenceLocal, StringRepository.GetString( StringCode.CsvCanFenceLocal ) );
+				m_fieldNames.Add( CsvFieldType.CanFenceRegional, StringRepository.GetString( StringCode.CsvCanFenceRegional ) );
 			}
 		}
 
@@ -98,41 +98,41 @@ namespace ValneTix.Model.CsvImport
 			bool bMNameDivideNeeded = IsColumnPresent( CsvFieldType.MiddleName ) || IsColumnPresent( CsvFieldType.FullName );
 			bool bNickNameDivideNeeded = IsColumnPresent( CsvFieldType.NickName ) || IsColumnPresent( CsvFieldType.FullName );
 			bool bSuffixDivideNeeded = IsColumnPresent( CsvFieldType.Suffix ) || IsColumnPresent( CsvFieldType.FullName );
-			m_personSync.SetSyncMode( PersonSyncFields.FirstName, bNameDivideNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_personSync.SetSyncMode( PersonSyncFields.LastName, bLNameDivideNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_personSync.SetSyncMode( PersonSyncFields.MiddleName, bMNameDivideNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_personSync.SetSyncMode( PersonSyncFields.NickName, bNickNameDivideNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_personSync.SetSyncMode( PersonSyncFields.Suffix, bSuffixDivideNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.FirstName, bNameDivideNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.LastName, bLNameDivideNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.MiddleName, bMNameDivideNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.NickName, bNickNameDivideNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.Suffix, bSuffixDivideNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bIsMaleSyncNeeded = IsColumnPresent( CsvFieldType.Gender );
-			m_personSync.SetSyncMode( PersonSyncFields.IsMale, bIsMaleSyncNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.IsMale, bIsMaleSyncNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bBirthDateNeeded = IsColumnPresent( CsvFieldType.BirthDate );
-			m_personSync.SetSyncMode( PersonSyncFields.BirthDate, bBirthDateNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.BirthDate, bBirthDateNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bBDVerifyNeeded = IsColumnPresent( CsvFieldType.BDVerified );
-			m_personSync.SetSyncMode( PersonSyncFields.BDVerified, bBDVerifyNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.BDVerified, bBDVerifyNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bDivSyncNeeded = IsColumnPresent( CsvFieldType.Division );
-			m_personSync.SetSyncMode( PersonSyncFields.Division, bDivSyncNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.Division, bDivSyncNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bCountrySyncNeeded = IsColumnPresent( CsvFieldType.Country );
-			m_personSync.SetSyncMode( PersonSyncFields.Country, bCountrySyncNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.Country, bCountrySyncNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bRegionSyncNeeded = IsColumnPresent( CsvFieldType.Region );
-			m_personSync.SetSyncMode( PersonSyncFields.Region, bRegionSyncNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.Region, bRegionSyncNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			// we always want to keep internal data for lefthanded
 			m_personSync.SetSyncMode( PersonSyncFields.IsLeftHanded, ObjectSyncMode.AcceptInternal );
 			bool bWeaponRatingNeeded = 
 				IsColumnPresent( CsvFieldType.FoilWeapRating ) || IsColumnPresent( CsvFieldType.EpeeWeapRating ) || IsColumnPresent( CsvFieldType.SaberWeapRating );
-			m_personSync.SetSyncMode( PersonSyncFields.WeaponRatings, bWeaponRatingNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.WeaponRatings, bWeaponRatingNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bRefRatingNeeded = 
 				IsColumnPresent( CsvFieldType.FoilRefRating ) || IsColumnPresent( CsvFieldType.EpeeRefRating ) || IsColumnPresent( CsvFieldType.SaberRefRating );
-			m_personSync.SetSyncMode( PersonSyncFields.RefereeRatings, bRefRatingNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.RefereeRatings, bRefRatingNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bClub1Needed = IsColumnPresent( CsvFieldType.ClubName ) || IsColumnPresent( CsvFieldType.ClubMemberNum );
 			bool bClub2Needed = IsColumnPresent( CsvFieldType.Club2Name ) || IsColumnPresent( CsvFieldType.Club2MemberNum );
-			m_personSync.SetSyncMode( PersonSyncFields.Club1, bClub1Needed ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_personSync.SetSyncMode( PersonSyncFields.Club2, bClub2Needed ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.Club1, bClub1Needed ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_personSync.SetSyncMode( PersonSyncFields.Club2, bClub2Needed ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			bool bClubNameNeeded = IsColumnPresent( CsvFieldType.ClubName ) || IsColumnPresent( CsvFieldType.Club2Name );
 			bool bClubAbbrNeeded = IsColumnPresent( CsvFieldType.ClubAbbr ) || IsColumnPresent( CsvFieldType.Club2Abbr );
 			bool bClubMemNumNeeded = IsColumnPresent( CsvFieldType.ClubMemberNum ) || IsColumnPresent( CsvFieldType.Club2MemberNum );
-			m_clubSync.SetSyncMode( ClubSyncFields.Name, bClubNameNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_clubSync.SetSyncMode( ClubSyncFields.Abbreviation, bClubAbbrNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
-			m_clubSync.SetSyncMode( ClubSyncFields.MemberNum, bClubMemNumNeeded ? ObjectSyncMode.SyncExternal : ObjectSyncMode.AcceptInternal );
+			m_clubSync.SetSyncMode( ClubSyncFields.Name, bClubNameNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_clubSync.SetSyncMode( ClubSyncFields.Abbreviation, bClubAbbrNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
+			m_clubSync.SetSyncMode( ClubSyncFields.MemberNum, bClubMemNumNeeded ? ObjectSyncMode.AcceptExternal : ObjectSyncMode.AcceptInternal );
 			// keep all the club info that is not imported
 			m_clubSync.SetSyncMode( ClubSyncFields.Location, ObjectSyncMode.AcceptInternal );
 			m_clubSync.SetSyncMode( ClubSyncFields.Division, ObjectSyncMode.AcceptInternal );
@@ -210,7 +210,7 @@ namespace ValneTix.Model.CsvImport
 
 			person.IsMale = GetGender( rowFields, lineNum );
 
-			person.BirthDate = GetDateOrYear( rowFields, lineNum, CsvFieldType.BirthDate, StringRepository.GetString( StringCode.CSV_BIRTHDATE_COL_TEXT ), 1, 1 );
+			person.BirthDate = GetDateOrYear( rowFields, lineNum, CsvFieldType.BirthDate, StringRepository.GetString( StringCode.CsvBirthDate ), 1, 1 );
 			if( IsColumnPresent( CsvFieldType.BDVerified ) == true ) {
 				string sBDVerified = GetRowField( rowFields, GetCsvColumnIndex( CsvFieldType.BDVerified ) );
 				if( string.IsNullOrEmpty( sBDVerified ) == false ) {
@@ -230,7 +230,7 @@ namespace ValneTix.Model.CsvImport
 			if( !string.IsNullOrEmpty( sMemNum ) ) {
 				// A bare year in the expiration column becomes the authority's season end in that
 				// year; a bare year in the birth date column becomes 1 January.
-				DateTime? dtExpire = GetDateOrYear( rowFields, lineNum, CsvFieldType.MemberExpiration, StringRepository.GetString( StringCode.CSV_MEMEXP_COL_TEXT ), m_auth.SeasonEndMonth, m_auth.SeasonEndDay );
+				DateTime? dtExpire = GetDateOrYear( rowFields, lineNum, CsvFieldType.MemberExpiration, StringRepository.GetString( StringCode.CsvExpirationDate ), m_auth.SeasonEndMonth, m_auth.SeasonEndDay );
 				// if we still don't have an expiration date, maybe it's just a "Y" in member type
 				if( dtExpire == null && string.Compare( GetRowField( rowFields, GetCsvColumnIndex( CsvFieldType.MemberType ) ), "y", StringComparison.InvariantCultureIgnoreCase ) == 0 ) {
 					// A "Y" member type with no expiration date means a current membership. After
@@ -270,7 +270,7 @@ namespace ValneTix.Model.CsvImport
 			if( nameColIndex != -1 ) {
 				string fullName = GetRowField( rowFields, nameColIndex );
 				if( string.IsNullOrEmpty( fullName ) ) {
-					m_warningList.Add( string.Format( StringRepository.GetString( StringCode.NAME_SKIP_ERR ), lineNum ) );
+					m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvFullNameMissing ), lineNum ) );
 					return null;
 				}
 				// The whole name is split into parts here, so the middle, nick and suffix columns
@@ -279,12 +279,12 @@ namespace ValneTix.Model.CsvImport
 			} else {
 				name = GetRowField( rowFields, GetCsvColumnIndex( CsvFieldType.FirstName ) );
 				if( string.IsNullOrEmpty( name ) ) {
-					m_warningList.Add( string.Format( StringRepository.GetString( StringCode.FIRSTNAMEEMPTY_SKIP_ERR ), lineNum ) );
+					m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvFirstNameMissing ), lineNum ) );
 					return null;
 				}
 				lName = GetRowField( rowFields, GetCsvColumnIndex( CsvFieldType.LastName ) );
 				if( string.IsNullOrEmpty( lName ) ) {
-					m_warningList.Add( string.Format( StringRepository.GetString( StringCode.LASTNAMEEMPTY_SKIP_ERR ), lineNum ) );
+					m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvLastNameMissing ), lineNum ) );
 					return null;
 				}
 				// we may still be able to convert others
@@ -322,7 +322,7 @@ namespace ValneTix.Model.CsvImport
 				// An empty cell or one not starting with M or F gives a warning and counts as
 				// male. Only the first character is read, so "Female" and "fem" both give female.
 				if( gender.Length == 0 || "MFmf".IndexOf( gender[0] ) == -1 ) {
-					string warnMsg = string.Format( StringRepository.GetString( StringCode.NO_GENDER_WARN ), gender, lineNum );
+					string warnMsg = string.Format( StringRepository.GetString( StringCode.CsvGenderMissing ), gender, lineNum );
 					m_warningList.Add( warnMsg );
 					gender = "M";
 				}
@@ -342,7 +342,7 @@ namespace ValneTix.Model.CsvImport
 					if( dateField.Length > 4 ) {
 						DateTime dt;
 						if( DateTime.TryParse( dateField, out dt ) == false ) {
-							string warnMsg = string.Format( StringRepository.GetString( StringCode.DATE_INVALID_WARN ), name, dateField, lineNum );
+							string warnMsg = string.Format( StringRepository.GetString( StringCode.CsvDateYearMissing ), name, dateField, lineNum );
 							m_warningList.Add( warnMsg );
 						} else {
 							date = dt;
@@ -352,7 +352,7 @@ namespace ValneTix.Model.CsvImport
 						// the dates should be 1/1 or the end of the season
 						int year;
 						if( int.TryParse( dateField, out year ) == false ) {
-							string warnMsg = string.Format( StringRepository.GetString( StringCode.DATE_INVALID_WARN ), name, dateField, lineNum );
+							string warnMsg = string.Format( StringRepository.GetString( StringCode.CsvDateYearMissing ), name, dateField, lineNum );
 							m_warningList.Add( warnMsg );
 						} else if( year >= DateTime.MinValue.Year && year <= DateTime.MaxValue.Year ) {
 							date = new DateTime( year, defaultMonth, defaultDay );
@@ -424,7 +424,7 @@ namespace ValneTix.Model.CsvImport
 				// With no name column and no usable member number nothing identifies the club, so
 				// the row gets a warning and no club (ID 0).
 				if( string.IsNullOrEmpty( memNum ) && nameColIndex == -1 ) {
-					string warnMsg = string.Format( StringRepository.GetString( StringCode.NO_CLUB_NAME_OR_NUM_WARN ), tmpMemNum, lineNum );
+					string warnMsg = string.Format( StringRepository.GetString( StringCode.CsvClubMemNumMissing ), tmpMemNum, lineNum );
 					m_warningList.Add( warnMsg );
 					return 0;
 				}
@@ -433,7 +433,7 @@ namespace ValneTix.Model.CsvImport
 				name = GetRowField( rowFields, nameColIndex );
 				if( string.IsNullOrEmpty( name ) ) {
 					if( bWarnOnMissing == true ) {
-						m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CLUB_NONAME_WARN ), lineNum ) );
+						m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvPersonClubNameMissing ), lineNum ) );
 					}
 					return 0;
 				}
@@ -462,7 +462,7 @@ namespace ValneTix.Model.CsvImport
 				countryAbbr = GetRowField( rowFields, GetCsvColumnIndex( CsvFieldType.Country ) );
 				if( countryAbbr.Length == 0 ) {
 					if( bWarnOnMissing == true ) {
-						m_warningList.Add( string.Format( StringRepository.GetString( StringCode.COUNTRY_EMPTY_WARN ), lineNum ) );
+						m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvCountryMissing ), lineNum ) );
 					}
 				} else {
 					ICountryRepository countryDbFac = IoC.Resolve<ICountryRepository>();
@@ -474,7 +474,7 @@ namespace ValneTix.Model.CsvImport
 						// warning.
 						country = countryDbFac.GetByName( m_uow, FixCountryName( countryAbbr ) );
 						if( country == null ) {
-							m_warningList.Add( string.Format( StringRepository.GetString( StringCode.COUNTRY_INVALID_WARN ), countryAbbr, lineNum ) );
+							m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvCountryUnknown ), countryAbbr, lineNum ) );
 							countryAbbr = string.Empty;
 						}
 					}
@@ -488,7 +488,7 @@ namespace ValneTix.Model.CsvImport
 				divAbbr = GetRowField( rowFields, GetCsvColumnIndex( CsvFieldType.Division ) );
 				if( divAbbr.Length == 0 ) {
 					if( bWarnOnMissing == true ) {
-						m_warningList.Add( string.Format( StringRepository.GetString( StringCode.DIV_EMPTY_WARN ), lineNum ) );
+						m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvDivisionMissing ), lineNum ) );
 					}
 				} else {
 					// Both numbered variants of this division are merged into one division
@@ -505,7 +505,7 @@ namespace ValneTix.Model.CsvImport
 							// if the division is actually a country, use that
 							Country tmpCountry = IoC.Resolve<ICountryRepository>().GetByName( m_uow, divAbbr );
 							if( tmpCountry == null ) {
-								m_warningList.Add( string.Format( StringRepository.GetString( StringCode.DIV_INVALID_WARN ), divAbbr, lineNum ) );
+								m_warningList.Add( string.Format( StringRepository.GetString( StringCode.CsvDivisionUnknown ), divAbbr, lineNum ) );
 							} else {
 								countryAbbr = tmpCountry.Abbreviation;
 							}
@@ -530,16 +530,16 @@ namespace ValneTix.Model.CsvImport
 			// code depends only on whether member numbers without names are allowed.
 			if( idxName == -1 && idxLastName == -1 && idxFirstName == -1 ) {
 				if( bAllowMemNumWithoutName == true ) {
-					throw new FTValidationException( FTErrorCode.NO_NAME_COLUMNS_MEMNUM_FOUND );
+					throw new FTValidationException( FTErrorCode.Validation_CsvNoNameOrMemNumColsMapped );
 				} else {
-					throw new FTValidationException( FTErrorCode.NO_NAME_COLUMNS_FOUND );
+					throw new FTValidationException( FTErrorCode.Validation_CsvNoNameColsMapped );
 				}
 			}
 
 			// make sure we don't have both ways of specifying a name
 			if( idxName != -1 ) {
 				if( idxLastName != -1 || idxFirstName != -1 ) {
-					throw new FTValidationException( FTErrorCode.BOTH_NAME_AND_FIRSTLAST_FOUND );
+					throw new FTValidationException( FTErrorCode.Validation_CsvTooManyNameColsMapped1 );
 				}
 			}
 
@@ -548,7 +548,7 @@ namespace ValneTix.Model.CsvImport
 				// Rows are skipped when the first or last name is empty, so both columns must be
 				// mapped.
 				if( idxLastName == -1 || idxFirstName == -1 ) {
-					throw new FTValidationException( FTErrorCode.SEPARATE_NAMES_NOT_FOUND );
+					throw new FTValidationException( FTErrorCode.Validation_CsvIncompleteNameColsMapped );
 				}
 			}
 
@@ -558,13 +558,13 @@ namespace ValneTix.Model.CsvImport
 				int idxNick = GetCsvColumnIndex( CsvFieldType.NickName );
 				int idxSuffix = GetCsvColumnIndex( CsvFieldType.Suffix );
 				if( idxMidName != -1 ) {
-					throw new FTValidationException( FTErrorCode.MIDDLENAME_WITH_FULLNAME );
+					throw new FTValidationException( FTErrorCode.Validation_CsvTooManyNameColsMapped2 );
 				}
 				if( idxNick != -1 ) {
-					throw new FTValidationException( FTErrorCode.NICKNAME_WITH_FULLNAME );
+					throw new FTValidationException( FTErrorCode.Validation_CsvTooManyNameColsMapped3 );
 				}
 				if( idxSuffix != -1 ) {
-					throw new FTValidationException( FTErrorCode.SUFFIX_WITH_FULLNAME );
+					throw new FTValidationException( FTErrorCode.Validation_CsvTooManyNameColsMapped4 );
 				}
 			}
 
@@ -577,10 +577,10 @@ namespace ValneTix.Model.CsvImport
 			int idxClub2Mem = GetCsvColumnIndex( CsvFieldType.Club2MemberNum );
 			// a club abbreviation needs a club name
 			if( idxClub1Abbr != -1 && idxClub1Name == -1 ) {
-				throw new FTValidationException( FTErrorCode.BOTH_CLUBNUM_NAME ); 
+				throw new FTValidationException( FTErrorCode.Validation_CsvNoClubName1 ); 
 			}
 			if( idxClub2Abbr != -1 && idxClub2Name == -1 ) {
-				throw new FTValidationException( FTErrorCode.BOTH_CLUB2NUM_NAME );
+				throw new FTValidationException( FTErrorCode.Validation_CsvNoClubName2 );
 			}
 
 			// False means the mapping is usable but imports no club data; exceptions are kept for

@@ -106,10 +106,10 @@ namespace ValneTix.Model.CsvImport
         m_bMulti = true;
       }
 
-      m_fieldNames.Add(CsvFieldType.PointRank, StringRepository.GetString(StringCode.StrCsvFieldRank));
-      m_fieldNames.Add(CsvFieldType.PointListName, StringRepository.GetString(StringCode.StrCsvPointListName));
-      m_fieldNames.Add(CsvFieldType.PointListGender, StringRepository.GetString(StringCode.StrCsvPointListGender));
-      m_fieldNames.Add(CsvFieldType.PointListWeapon, StringRepository.GetString(StringCode.StrCsvPointListWeapon));
+      m_fieldNames.Add(CsvFieldType.PointRank, StringRepository.GetString(StringCode.CsvRanking));
+      m_fieldNames.Add(CsvFieldType.PointListName, StringRepository.GetString(StringCode.CsvPointListName));
+      m_fieldNames.Add(CsvFieldType.PointListGender, StringRepository.GetString(StringCode.CsvPointListGender));
+      m_fieldNames.Add(CsvFieldType.PointListWeapon, StringRepository.GetString(StringCode.CsvPointListWeapon));
 
       // Load the standard set of formats
       var dataDir = PathManager.LocateDataFile("PointRanksCsvFormats.xml");
@@ -165,12 +165,12 @@ namespace ValneTix.Model.CsvImport
       {
         foreach (var p in m_importedRanksByList.Keys)
         {
-          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrRanksForWeaponGender), m_importedRanksByList[p].Count, p.List.Name, p.Gender, p.Weapon));
+          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvNumRanksImported1), m_importedRanksByList[p].Count, p.List.Name, p.Gender, p.Weapon));
         }
       }
       else
       {
-        m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrImportedRanksForPointList), m_importedRanks.Count));
+        m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvNumRanksImported2), m_importedRanks.Count));
       }
     }
 
@@ -220,7 +220,7 @@ namespace ValneTix.Model.CsvImport
       // no member found.
       if (fencer == null)
       {
-        m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrRowNoMemFound), lineNum));
+        m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvRankFencerNotFound), lineNum));
         return true;
       }
 
@@ -231,7 +231,7 @@ namespace ValneTix.Model.CsvImport
       float fRank;
       if (!float.TryParse(strRank, out fRank))
       {
-        m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrFencerRankNotValid), 
+        m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvRankInvalid), 
           strRank, fencer.LastName, fencer.FirstName));
         return true;
       }
@@ -249,21 +249,21 @@ namespace ValneTix.Model.CsvImport
         string listName = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.PointListName));
         if (string.IsNullOrEmpty(listName))
         {
-          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrNoPointList), lineNum));
+          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvPointListNameMissing), lineNum));
           return true;
         }
 
         string fencerGender = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.PointListGender));
         if (string.IsNullOrEmpty(fencerGender))
         {
-          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrNoFencerGender), lineNum));
+          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvPointListGenderMissing), lineNum));
           return true;
         }
 
         string listWeapon = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.PointListWeapon));
         if (string.IsNullOrEmpty(listWeapon))
         {
-          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrNoFencerListWeapon), lineNum));
+          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvPointListWeaponMissing), lineNum));
           return true;
         }
 
@@ -277,7 +277,7 @@ namespace ValneTix.Model.CsvImport
         if ((fencer.IsMale && listInfo.Gender == GenderMix.Womens || !fencer.IsMale && listInfo.Gender == GenderMix.Mens))
         {
           m_warningList.Add(String.Format(StringRepository.GetString(
-            StringCode.StrFencerNotMatchingListGender), fencer.LastName, fencer.FirstName, lineNum));
+            StringCode.CsvRankGenderMismatch2), fencer.LastName, fencer.FirstName, lineNum));
         }
         else
         {
@@ -295,7 +295,7 @@ namespace ValneTix.Model.CsvImport
     {
       if (!IsColumnPresent(CsvFieldType.PointRank))
       {
-        throw new FTValidationException(FTErrorCode.ErrMissingRankColumn);
+        throw new FTValidationException(FTErrorCode.Validation_CsvNoRanking);
       }
       // Without a member number column, name columns become required; passing true lets the base
       // check accept that case.
@@ -307,7 +307,7 @@ namespace ValneTix.Model.CsvImport
       {
         if (!IsColumnPresent(CsvFieldType.PointListName) || !IsColumnPresent(CsvFieldType.PointListGender) || !IsColumnPresent(CsvFieldType.PointListWeapon))
         {
-          throw new FTValidationException(FTErrorCode.ErrMissingListColumnsForRanks);
+          throw new FTValidationException(FTErrorCode.Validation_CsvNoMultiListFields);
         }
       }
 
@@ -417,7 +417,7 @@ namespace ValneTix.Model.CsvImport
       var pl = PointLists.SingleOrDefault(l => String.Compare(l.Name, name, StringComparison.CurrentCultureIgnoreCase) == 0);
       if (pl == null)
       {
-        m_warningList.Add(String.Format(StringRepository.GetString(StringCode.StrCantFindPointListForRanks), name, lineNum));
+        m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvPointListNameUnknown), name, lineNum));
         return null; 
       }
 
@@ -450,7 +450,7 @@ namespace ValneTix.Model.CsvImport
           break;
 
         default:
-          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrBadGenderForList), gender, lineNum));
+          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvPointListGenderUnknown), gender, lineNum));
           return null;
       }
 
@@ -475,7 +475,7 @@ namespace ValneTix.Model.CsvImport
           break;
 
         default:
-          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.StrBadWeaponForList), weapon, lineNum));
+          m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvPointListWeaponUnknown), weapon, lineNum));
           return null;
       }
 
@@ -487,7 +487,7 @@ namespace ValneTix.Model.CsvImport
       {
         if (m_importedRanksByList.ContainsKey(key))
         {
-          m_warningList.Add(String.Format(StringRepository.GetString(StringCode.StrListRedundantInFile), name, gender, weapon, lineNum));
+          m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvPointListEntryApart), name, gender, weapon, lineNum));
           return null;
         }
         m_curList = key; 

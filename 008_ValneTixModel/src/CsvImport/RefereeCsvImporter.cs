@@ -17,9 +17,9 @@ namespace ValneTix.Model.CsvImport
         public RefereeCsvImporter(IUnitOfWork uow, Authority auth)
             : base(uow, auth, ObjectSyncMode.ManualUnlessInternalUnknown)
         {
-            m_fieldNames.Add(CsvFieldType.FoilRefRating, StringRepository.GetString(StringCode.kRefereeCsvFieldFoilRating));
-            m_fieldNames.Add(CsvFieldType.EpeeRefRating, StringRepository.GetString(StringCode.kRefereeCsvFieldEpeeRating));
-            m_fieldNames.Add(CsvFieldType.SaberRefRating, StringRepository.GetString(StringCode.kRefereeCsvFieldSaberRating));
+            m_fieldNames.Add(CsvFieldType.FoilRefRating, StringRepository.GetString(StringCode.CsvFoilRefRating));
+            m_fieldNames.Add(CsvFieldType.EpeeRefRating, StringRepository.GetString(StringCode.CsvEpeeRefRating));
+            m_fieldNames.Add(CsvFieldType.SaberRefRating, StringRepository.GetString(StringCode.CsvSaberRefRating));
 
             var formatsPath = PathManager.LocateDataFile(kFormatsFileName);
             // Built-in formats load first and user formats second, with the last flag marking them
@@ -50,11 +50,11 @@ namespace ValneTix.Model.CsvImport
                 return true;
 
             ReadRefRating(extPerson, rowFields, lineNum, CsvFieldType.FoilRefRating, Weapon.Foil,
-                          StringCode.kCsvWarningInvalidFoilRefRatingFmt);
+                          StringCode.CsvFoilRefRatingInvalid);
             ReadRefRating(extPerson, rowFields, lineNum, CsvFieldType.EpeeRefRating, Weapon.Epee,
-                          StringCode.kCsvWarningInvalidEpeeRefRatingFmt);
+                          StringCode.CsvEpeeRefRatingInvalid);
             ReadRefRating(extPerson, rowFields, lineNum, CsvFieldType.SaberRefRating, Weapon.Saber,
-                          StringCode.kCsvWarningInvalidSaberRefRatingFmt);
+                          StringCode.CsvSaberRefRatingInvalid);
 
             return true;
         }

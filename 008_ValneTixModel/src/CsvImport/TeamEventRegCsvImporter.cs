@@ -42,19 +42,19 @@ namespace ValneTix.Model.CsvImport
 
             // Header labels come from the string repository, so column matching follows the
             // current language strings.
-            m_fieldNames.Add(CsvFieldType.TeamName, StringRepository.GetString(StringCode.IDS_CSV_TEAM));
-            m_fieldNames.Add(CsvFieldType.ClubName, StringRepository.GetString(StringCode.IDS_CSV_CLUB));
-            m_fieldNames.Add(CsvFieldType.Division, StringRepository.GetString(StringCode.IDS_CSV_DIV));
-            m_fieldNames.Add(CsvFieldType.Country, StringRepository.GetString(StringCode.IDS_CSV_COUNTRY));
-            m_fieldNames.Add(CsvFieldType.TeamCaptain, StringRepository.GetString(StringCode.IDS_CSV_TEAM_CAPTAIN));
-            m_fieldNames.Add(CsvFieldType.TeamFencerName1, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER1_NAME));
-            m_fieldNames.Add(CsvFieldType.TeamFencerName2, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER2_NAME));
-            m_fieldNames.Add(CsvFieldType.TeamFencerName3, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER3_NAME));
-            m_fieldNames.Add(CsvFieldType.TeamFencerName4, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER4_NAME));
-            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum1, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER1_MEMBERNUM));
-            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum2, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER2_MEMBERNUM));
-            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum3, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER3_MEMBERNUM));
-            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum4, StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER4_MEMBERNUM));
+            m_fieldNames.Add(CsvFieldType.TeamName, StringRepository.GetString(StringCode.CsvTeamName));
+            m_fieldNames.Add(CsvFieldType.ClubName, StringRepository.GetString(StringCode.CsvClubName));
+            m_fieldNames.Add(CsvFieldType.Division, StringRepository.GetString(StringCode.CsvDivision));
+            m_fieldNames.Add(CsvFieldType.Country, StringRepository.GetString(StringCode.CsvCountry));
+            m_fieldNames.Add(CsvFieldType.TeamCaptain, StringRepository.GetString(StringCode.CsvTeamCaptain));
+            m_fieldNames.Add(CsvFieldType.TeamFencerName1, StringRepository.GetString(StringCode.CsvTeamFencerName1));
+            m_fieldNames.Add(CsvFieldType.TeamFencerName2, StringRepository.GetString(StringCode.CsvTeamFencerName2));
+            m_fieldNames.Add(CsvFieldType.TeamFencerName3, StringRepository.GetString(StringCode.CsvTeamFencerName3));
+            m_fieldNames.Add(CsvFieldType.TeamFencerName4, StringRepository.GetString(StringCode.CsvTeamFencerName4));
+            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum1, StringRepository.GetString(StringCode.CsvTeamFencerMemNum1));
+            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum2, StringRepository.GetString(StringCode.CsvTeamFencerMemNum2));
+            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum3, StringRepository.GetString(StringCode.CsvTeamFencerMemNum3));
+            m_fieldNames.Add(CsvFieldType.TeamFencerMemberNum4, StringRepository.GetString(StringCode.CsvTeamFencerMemNum4));
 
             // Formats are loaded after all field names are registered, so saved formats can refer
             // to every team field.
@@ -68,24 +68,24 @@ namespace ValneTix.Model.CsvImport
             // Missing columns throw rather than return false, so callers see the specific error
             // code. Only the team name and one column per fencer 1 to 3 are mandatory.
             if (GetCsvColumnIndex(CsvFieldType.TeamName) == -1) {
-                throw new FTValidationException(FTErrorCode.TeamCSVTeamColumnMissing);
+                throw new FTValidationException(FTErrorCode.Validation_CsvNoTeamName);
             }
 
             // Either the name or the member number column is enough for a fencer; FindFencer
             // prefers the number when both exist.
             if ((GetCsvColumnIndex(CsvFieldType.TeamFencerName1) == -1)
                 && (GetCsvColumnIndex(CsvFieldType.TeamFencerMemberNum1) == -1)) {
-                throw new FTValidationException(FTErrorCode.TeamCSVTeamFencer1ColumnMissing);
+                throw new FTValidationException(FTErrorCode.Validation_CsvNoTeamFencer1);
             }
 
             if ((GetCsvColumnIndex(CsvFieldType.TeamFencerName2) == -1)
                 && (GetCsvColumnIndex(CsvFieldType.TeamFencerMemberNum2) == -1)) {
-                throw new FTValidationException(FTErrorCode.TeamCSVTeamFencer2ColumnMissing);
+                throw new FTValidationException(FTErrorCode.Validation_CsvNoTeamFencer2);
             }
 
             if ((GetCsvColumnIndex(CsvFieldType.TeamFencerName3) == -1)
                 && (GetCsvColumnIndex(CsvFieldType.TeamFencerMemberNum3) == -1)) {
-                throw new FTValidationException(FTErrorCode.TeamCSVTeamFencer3ColumnMissing);
+                throw new FTValidationException(FTErrorCode.Validation_CsvNoTeamFencer3);
             }
 
             return true;
@@ -230,7 +230,7 @@ namespace ValneTix.Model.CsvImport
             if (IsColumnPresent(CsvFieldType.Country)) {
                 string country = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.Country));
                 if (country.Length == 0) {
-                    m_warningList.Add(String.Format(StringRepository.GetString(StringCode.IDS_CSV_NO_COUNTRY_FORLINE), lineNum));
+                    m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvCountryMissing), lineNum));
                 }
                 else {
                     ICountryRepository cRep = IoC.Resolve<ICountryRepository>();
@@ -241,7 +241,7 @@ namespace ValneTix.Model.CsvImport
                     if (c == null) {
                         c = cRep.GetByName(m_uow, FixCountryName(country));
                         if (c == null) {
-                            m_warningList.Add(String.Format(StringRepository.GetString(StringCode.IDS_CSV_COUNTRY_NOT_FOUND), country, lineNum));
+                            m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvCountryUnknown), country, lineNum));
                         }
                     }
                 }
@@ -251,7 +251,7 @@ namespace ValneTix.Model.CsvImport
             if (IsColumnPresent(CsvFieldType.Division)) {
                 string label = GetRowField(rowFields, GetCsvColumnIndex(CsvFieldType.Division));
                 if (label.Length == 0) {
-                    m_warningList.Add(String.Format(StringRepository.GetString(StringCode.IDS_CSV_NO_DIVISION_FORLINE), lineNum));
+                    m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvDivisionMissing), lineNum));
                     // Returning here leaves the division null but keeps any country already
                     // resolved above.
                     return;
@@ -266,7 +266,7 @@ namespace ValneTix.Model.CsvImport
                         ICountryRepository cRep = IoC.Resolve<ICountryRepository>();
                         c = cRep.GetByName(m_uow, label);
                         if (c == null) {
-                            m_warningList.Add(String.Format(StringRepository.GetString(StringCode.IDS_CSV_NO_DIVISION_NO_COUNTRY_FOUND), label, lineNum));
+                            m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvDivisionUnknown), label, lineNum));
                         }
                     }
                 }
@@ -286,7 +286,7 @@ namespace ValneTix.Model.CsvImport
                 string memNum = GetRowField(rowFields, GetCsvColumnIndex(memNumField)).ToUpper();
                 if (string.IsNullOrEmpty(memNum))
                 {
-                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER_NO_MEMNUM), fencerNum, teamName));
+                    m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvTeamFencerNoMemNum), fencerNum, teamName));
                     return null;
                 }
 
@@ -296,13 +296,13 @@ namespace ValneTix.Model.CsvImport
                     return fencer;
                 }
 
-                m_warningList.Add(string.Format(StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER_NOT_FOUND), memNum, teamName));
+                m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvTeamFencerNotFoundByMemNum), memNum, teamName));
                 return null;
             }
 
             string fullName = GetRowField(rowFields, GetCsvColumnIndex(fullNameField));
             if (string.IsNullOrEmpty(fullName)) {
-                m_warningList.Add(string.Format(StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER_NO_FULLNAME), fencerNum, teamName));
+                m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvTeamFencerNoName), fencerNum, teamName));
                 return null;
             }
 
@@ -310,7 +310,7 @@ namespace ValneTix.Model.CsvImport
             NameConverter.Convert(fullName, out first, out middle, out last, out preSuffix, out postSuffix);
 
             //try to match first w/ first name, or nickname
-            IList<Person> fencers = m_perRep.GetByLastName(m_uow, last);
+            IList<Person> fencers = m_perRep.GetByLastName(m_uow, last).ToList();
             foreach (Person p in fencers) {
                 if (String.Compare(p.FirstName, first, StringComparison.CurrentCultureIgnoreCase) == 0) {
                     return p;
@@ -320,7 +320,7 @@ namespace ValneTix.Model.CsvImport
                 }                
             }
 
-            m_warningList.Add(string.Format(StringRepository.GetString(StringCode.IDS_CSV_TEAM_FENCER_NOT_FOUND_F), fullName, teamName));
+            m_warningList.Add(string.Format(StringRepository.GetString(StringCode.CsvTeamFencerNotFoundByName), fullName, teamName));
             return null;
         }
 

@@ -65,7 +65,7 @@ namespace ValneTix.Model.DBSync
       if (!m_mappedClubs.ContainsKey(extID))
       {
         s_log.ErrorFormat("Club ID {0} not found in the club map!", extID);
-        throw new FTException(FTErrorCode.ExternalClubIDNotFound);
+        throw new FTException(FTErrorCode.DBSync_UnmappedClub);
       }
       return m_mappedClubs[extID];
     }
@@ -78,7 +78,7 @@ namespace ValneTix.Model.DBSync
       if (!m_mappedPeople.ContainsKey(extID))
       {
         s_log.ErrorFormat("Person ID {0} not found in the person map!", extID);
-        throw new FTException(FTErrorCode.ExternalPersonIDNotFound);
+        throw new FTException(FTErrorCode.DBSync_UnmappedPerson);
       }
       return m_mappedPeople[extID];
     }
@@ -259,7 +259,7 @@ namespace ValneTix.Model.DBSync
     /// <summary>
     /// Memberships are not de-duplicated, unlike ratings.
     /// </summary>
-    public void AddMembership(System.DateTime? expDate, string authAbbr, string memNum, bool bCanFenceLocal, bool bCanFenceRegional)
+    public void AddMembership(System.DateTime? expDate, string authAbbr, string memNum, bool bCanFenceLocal = true, bool bCanFenceRegional = false)
     {
       ExternalMembership exMem = new ExternalMembership(expDate, authAbbr, memNum, bCanFenceLocal, bCanFenceRegional);
       m_memberships.Add(exMem);
@@ -309,8 +309,8 @@ namespace ValneTix.Model.DBSync
       System.DateTime? expDate = XmlUtil.GetOptionalDateTime(el, "expirationDate", true);
       string auth = XmlUtil.GetString(el, "authority", true );
       // When missing, canFenceLocal defaults to true and canFenceRegional to false.
-      bool bCanFenceLocal = XmlUtil.GetOptionalBool(el, "canFenceLocal", true, asChild: true);
-      bool bCanFenceRegional = XmlUtil.GetOptionalBool(el, "canFenceRegional", false, asChild: true);
+      bool bCanFenceLocal = XmlUtil.GetOptionalBool(el, "canFenceLocal", true, bAttribute: true);
+      bool bCanFenceRegional = XmlUtil.GetOptionalBool(el, "canFenceRegional", false, bAttribute: true);
       // The element's text is the membership number. A membership without one is dropped.
       string val = (string)el;
       if (string.IsNullOrEmpty(auth) || string.IsNullOrEmpty(val))

@@ -82,7 +82,7 @@ namespace ValneTix.Model.DBSync
             {
                 // In any mode other than the two handled here, the internal value is kept without
                 // a log entry.
-                if (m_syncModes[PersonSyncFields.LastName] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.LastName] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.LastName, null, ftPerson.LastName, extPer.LastName);
                     ftPerson.LastName = extPer.LastName;
@@ -106,7 +106,7 @@ namespace ValneTix.Model.DBSync
             if (!string.IsNullOrEmpty(extPer.FirstName) &&
                 string.Compare(ftPerson.FirstName, extPer.FirstName, StringComparison.CurrentCultureIgnoreCase) != 0)
             {
-                if (m_syncModes[PersonSyncFields.FirstName] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.FirstName] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.FirstName, null, ftPerson.FirstName, extPer.FirstName);
                     ftPerson.FirstName = extPer.FirstName;
@@ -130,7 +130,7 @@ namespace ValneTix.Model.DBSync
             // log.
             if (string.Compare(ftPerson.MiddleName, extPer.MiddleName, StringComparison.CurrentCultureIgnoreCase) != 0)
             {
-                if (m_syncModes[PersonSyncFields.MiddleName] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.MiddleName] == ObjectSyncMode.AcceptExternal)
                 {
                     ftPerson.MiddleName = extPer.MiddleName;
                 }
@@ -151,7 +151,7 @@ namespace ValneTix.Model.DBSync
             // mode, but this change is logged.
             if (String.Compare(ftPerson.Suffix, extPer.Suffix, StringComparison.CurrentCultureIgnoreCase) != 0)
             {
-                if (m_syncModes[PersonSyncFields.Suffix] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.Suffix] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.Suffix, null, ftPerson.Suffix, extPer.Suffix);
                     ftPerson.Suffix = extPer.Suffix;
@@ -172,7 +172,7 @@ namespace ValneTix.Model.DBSync
 
             if (String.Compare(ftPerson.NickName, extPer.NickName, StringComparison.CurrentCultureIgnoreCase) != 0)
             {
-                if (m_syncModes[PersonSyncFields.NickName] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.NickName] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.NickName, null, ftPerson.NickName, extPer.NickName);
                     ftPerson.NickName = extPer.NickName;
@@ -196,7 +196,7 @@ namespace ValneTix.Model.DBSync
             // filling it in.
             if (extPer.IsMale != null && ftPerson.IsMale != (bool)extPer.IsMale)
             {
-                if (m_syncModes[PersonSyncFields.IsMale] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.IsMale] == ObjectSyncMode.AcceptExternal)
                 {
                     // The log records readable Male/Female text rather than true/false.
                     CreateLogEntry(log, ftPerson, SyncLogField.IsMale, null,
@@ -216,13 +216,13 @@ namespace ValneTix.Model.DBSync
             // mismatch.
             if (extPer.IsLeftHanded != null && ftPerson.IsLeftHanded != (bool)extPer.IsLeftHanded)
             {
-                if (m_syncModes[PersonSyncFields.IsLeftHanded] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.IsLeftHanded] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.IsLeftHanded, null,
-                                   ftPerson.IsLeftHanded ? StringRepository.GetString(StringCode.LeftHanded) :
-                                                           StringRepository.GetString(StringCode.RightHanded),
-                                   extPer.IsLeftHanded == true ? StringRepository.GetString(StringCode.LeftHanded) :
-                                                                 StringRepository.GetString(StringCode.RightHanded));
+                                   ftPerson.IsLeftHanded ? StringRepository.GetString(StringCode.Left) :
+                                                           StringRepository.GetString(StringCode.Right),
+                                   extPer.IsLeftHanded == true ? StringRepository.GetString(StringCode.Left) :
+                                                                 StringRepository.GetString(StringCode.Right));
                     ftPerson.IsLeftHanded = (bool)extPer.IsLeftHanded;
                 }
                 else if (m_syncModes[PersonSyncFields.IsLeftHanded] == ObjectSyncMode.ManualUnlessInternalUnknown)
@@ -251,7 +251,7 @@ namespace ValneTix.Model.DBSync
 
                 if (ftBD != extBD)
                 {
-                    if (m_syncModes[PersonSyncFields.BirthDate] == ObjectSyncMode.AcceptException)
+                    if (m_syncModes[PersonSyncFields.BirthDate] == ObjectSyncMode.AcceptExternal)
                     {
                         // A null external birth date never erases a known internal one.
                         if (extBD != null) // ignore any external BDs that are null
@@ -293,7 +293,7 @@ namespace ValneTix.Model.DBSync
                 if (ftPerson.BirthdateVerified != bdv)
                 {
                     // If accepting external or manual, always accept a transition from ! verified to verified.
-                    if (m_syncModes[PersonSyncFields.BDVerified] == ObjectSyncMode.AcceptException ||
+                    if (m_syncModes[PersonSyncFields.BDVerified] == ObjectSyncMode.AcceptExternal ||
                         m_syncModes[PersonSyncFields.BDVerified] == ObjectSyncMode.ManualUnlessInternalUnknown)
                     {
                         // The new value logged mirrors the |=. If internal is verified and
@@ -312,7 +312,7 @@ namespace ValneTix.Model.DBSync
             FencingClub extClub = clubMap != null && clubMap.ContainsKey(extPer.Club1ID) ? clubMap[extPer.Club1ID] : null;
             if (ftPerson.Club1 != extClub)
             {
-                if (m_syncModes[PersonSyncFields.Club1] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.Club1] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.Club1, null,
                                     ftPerson.Club1 == null ? strUnknown : ftPerson.Club1.Name,
@@ -332,7 +332,7 @@ namespace ValneTix.Model.DBSync
             extClub = clubMap != null && clubMap.ContainsKey(extPer.Club2ID) ? clubMap[extPer.Club2ID] : null;
             if (ftPerson.Club2 != extClub)
             {
-                if (m_syncModes[PersonSyncFields.Club2] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.Club2] == ObjectSyncMode.AcceptExternal)
                 {
                     // The same club is never set in both slots. When the external Club2 already
                     // equals Club1, the internal Club2 is left as is.
@@ -357,7 +357,7 @@ namespace ValneTix.Model.DBSync
                 (ftPerson.Division != null && String.Compare(ftPerson.Division.AuthDivAbbr, extPer.AuthDivAbbr, StringComparison.OrdinalIgnoreCase) != 0))
             {
                 IDivisionRepository divRep = IoC.Resolve<IDivisionRepository>();
-                if (m_syncModes[PersonSyncFields.Division] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.Division] == ObjectSyncMode.AcceptExternal)
                 {
                     // A null lookup result is stored as no division and logged as unknown.
                     Division extDiv = divRep.GetByAuthDivStr(m_uow, extPer.AuthDivAbbr);
@@ -378,7 +378,7 @@ namespace ValneTix.Model.DBSync
             {
                 ICountryRepository cRep = IoC.Resolve<ICountryRepository>();
 
-                if (m_syncModes[PersonSyncFields.Country] == ObjectSyncMode.AcceptException)
+                if (m_syncModes[PersonSyncFields.Country] == ObjectSyncMode.AcceptExternal)
                 {
                     CreateLogEntry(log, ftPerson, SyncLogField.Country, null,
                         ftPerson.Country == null ? strUnknown : ftPerson.Country.Abbreviation,
@@ -400,7 +400,7 @@ namespace ValneTix.Model.DBSync
 
                 if (ftPerson.Region != extRegion)
                 {
-                    if (m_syncModes[PersonSyncFields.Region] == ObjectSyncMode.AcceptException)
+                    if (m_syncModes[PersonSyncFields.Region] == ObjectSyncMode.AcceptExternal)
                     {
                         CreateLogEntry(log, ftPerson, SyncLogField.Region, null,
                                         ftPerson.Region == 0 ? strUnknown : ftPerson.Region.ToString(),
@@ -522,7 +522,7 @@ namespace ValneTix.Model.DBSync
                 return false;
             }
 
-            if (m_syncModes[PersonSyncFields.WeaponRatings] == ObjectSyncMode.AcceptException)
+            if (m_syncModes[PersonSyncFields.WeaponRatings] == ObjectSyncMode.AcceptExternal)
             {
                 foreach (Authority auth in allAuths)
                 {
@@ -683,7 +683,7 @@ namespace ValneTix.Model.DBSync
             {
                 return false;
             }
-            if (m_syncModes[PersonSyncFields.RefereeRatings] == ObjectSyncMode.AcceptException)
+            if (m_syncModes[PersonSyncFields.RefereeRatings] == ObjectSyncMode.AcceptExternal)
             {
                 foreach (Authority auth in allAuths)
                 {

@@ -38,7 +38,7 @@ namespace ValneTix.Model.LiveResults
         /// obj must be non-null because its Guid is read directly; a null parent gives a null
         /// ParentGuid. IDs use format "N": 32 hex digits, no hyphens, upper-cased.
         /// </summary>
-        protected HLRBaseDTO(string type, IPublishable obj, IPublishable parent)
+        protected HLRBaseDTO(string type, IPublishable obj, IPublishable parent = null)
         {
             Type = type;
             Guid = obj.Guid.ToString("N").ToUpper();

@@ -18,7 +18,7 @@ namespace ValneTix.Model.LiveResults
             Suffix = fen.Fencer.Suffix;
             NickName = fen.Fencer.NickName;
             Gender = fen.Fencer.IsMale ? "M" : "F";
-            ParaCategory = fen.Fencer.IWASClassification != IWASClass.None ? fen.Fencer.IWASClassification.ToString() : null;
+            ParaCategory = fen.Fencer.IWASClassification != WheelchairCategory.None ? fen.Fencer.IWASClassification.ToString() : null;
 
             // Ranks below 1 mean unranked and are sent as null rather than 0.
             PrimaryRank = fen.PrimaryRankInEvent >= 1 ? (float?)fen.PrimaryRankInEvent : null;

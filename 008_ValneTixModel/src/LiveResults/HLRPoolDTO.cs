@@ -24,7 +24,7 @@ namespace ValneTix.Model.LiveResults
             // Only wheelchair events may run a pool on several strips; a list of more than one
             // strip is rejoined with commas and sent with the bout indexes where strips 2 and 3
             // begin.
-            if (pd.ParentRound.ParentEvent.Wheelchair != WheelChairEventType.None)
+            if (pd.ParentRound.ParentEvent.Wheelchair != WheelchairCategory.None)
             {
                 //check for 2 sided table
                 var strips = PoolStripNumParser.ParseStripNums(pd.StripNum).ToArray();

@@ -58,7 +58,7 @@ namespace ValneTix.Model.Repository
 			XmlNodeList nodes = doc.SelectNodes("/ft:CountryList/ft:Country", nsm);
 			if (nodes == null)
 			{
-				throw new FTException(FTErrorCode.CountryFileError);
+				throw new FTException(FTErrorCode.Error_CountryList);
 			}
 
 			List<Country> countries = new List<Country>();
@@ -66,7 +66,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.CountryFileError);
+					throw new FTException(FTErrorCode.Error_CountryList);
 				}
 
 				// Get the data for the country.
@@ -79,7 +79,7 @@ namespace ValneTix.Model.Repository
 				if (countries.Any(cc => String.Compare(cc.Abbreviation, abbr, StringComparison.OrdinalIgnoreCase) == 0))
 				{
 					s_log.ErrorFormat("Country with duplicate abbreviation {0}", abbr);
-					throw new FTException(FTErrorCode.CountryFileError);
+					throw new FTException(FTErrorCode.Error_CountryList);
 				}
 
 				Country country = new Country(name, abbr);
@@ -116,7 +116,7 @@ namespace ValneTix.Model.Repository
 			XmlNodeList authorityNodes = doc.SelectNodes("/ft:AuthorityList/ft:Authority", nsm);
 			if (authorityNodes == null)
 			{
-				throw new FTException(FTErrorCode.AuthorityFileError);
+				throw new FTException(FTErrorCode.Error_AuthorityList);
 			}
 
 			ICountryRepository countryRepository = IoC.Resolve<ICountryRepository>();
@@ -128,7 +128,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (authorityNode.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.AuthorityFileError);
+					throw new FTException(FTErrorCode.Error_AuthorityList);
 				}
 
 				// Get the data for the authority.
@@ -174,7 +174,7 @@ namespace ValneTix.Model.Repository
 				if (createdAuthorities.Any(a => String.Compare(a.Abbreviation, abbr, StringComparison.OrdinalIgnoreCase) == 0))
 				{
 					s_log.ErrorFormat("Authority with duplicate abbreviation {0}", abbr);
-					throw new FTException(FTErrorCode.AuthorityFileError);
+					throw new FTException(FTErrorCode.Error_AuthorityList);
 				}
 
 				Country country = countryRepository.GetByAbbr(uow, countryAbbr);
@@ -229,7 +229,7 @@ namespace ValneTix.Model.Repository
 			XmlNode? nodeList = doc.SelectSingleNode("/ft:CountryList", nsm);
 			if (nodeList == null)
 			{
-				throw new FTException(FTErrorCode.CountryFileError);
+				throw new FTException(FTErrorCode.Error_CountryList);
 			}
 
 			int fileRevision = 0;
@@ -258,7 +258,7 @@ namespace ValneTix.Model.Repository
 			XmlNodeList? nodes = doc.SelectNodes("/ft:CountryList/ft:Country", nsm);
 			if (nodes == null)
 			{
-				throw new FTException(FTErrorCode.CountryFileError);
+				throw new FTException(FTErrorCode.Error_CountryList);
 			}
 
 			ICountryRepository repository = IoC.Resolve<ICountryRepository>();
@@ -269,7 +269,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.CountryFileError);
+					throw new FTException(FTErrorCode.Error_CountryList);
 				}
 
 				// Get the data for the country and find it in the database, if it exists.
@@ -340,7 +340,7 @@ namespace ValneTix.Model.Repository
 			XmlNode? nodeList = doc.SelectSingleNode("/ft:AuthorityList", nsm);
 			if (nodeList == null)
 			{
-				throw new FTException(FTErrorCode.AuthorityFileError);
+				throw new FTException(FTErrorCode.Error_AuthorityList);
 			}
 
 			int fileRevision = 0;
@@ -368,7 +368,7 @@ namespace ValneTix.Model.Repository
 			XmlNodeList? nodes = doc.SelectNodes("/ft:AuthorityList/ft:Authority", nsm);
 			if (nodes == null)
 			{
-				throw new FTException(FTErrorCode.AuthorityFileError);
+				throw new FTException(FTErrorCode.Error_AuthorityList);
 			}
 
 			ICountryRepository countryRepository = IoC.Resolve<ICountryRepository>();
@@ -380,7 +380,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.AuthorityFileError);
+					throw new FTException(FTErrorCode.Error_AuthorityList);
 				}
 
 				// Get the data for the authority and find it in the database, if it exists.
@@ -520,7 +520,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.DivisionFileError);
+					throw new FTException(FTErrorCode.Error_DivisionList);
 				}
 
 				// Gather the data.
@@ -535,7 +535,7 @@ namespace ValneTix.Model.Repository
 				if (created.Any(d => String.Compare(d.Abbreviation, abbr, StringComparison.OrdinalIgnoreCase) == 0))
 				{
 					s_log.ErrorFormat("Divsion with duplicate abbreviation {0} in auth {1}", abbr, auth.Name);
-					throw new FTException(FTErrorCode.DivisionFileError);
+					throw new FTException(FTErrorCode.Error_DivisionList);
 				}
 
 				Division div = new Division(name, abbr, auth);
@@ -576,7 +576,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.DivisionFileError);
+					throw new FTException(FTErrorCode.Error_DivisionList);
 				}
 
 				// Gather the data.
@@ -644,7 +644,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.AgeLimitFileError);
+					throw new FTException(FTErrorCode.Error_AgeLimitList);
 				}
 
 				// Ignore these.  They're handled in UpdateAgeLimits only.
@@ -671,7 +671,7 @@ namespace ValneTix.Model.Repository
 				if (created.Any(a => String.Compare(a.Abbreviation, abbr, StringComparison.OrdinalIgnoreCase) == 0))
 				{
 					s_log.ErrorFormat("AgeLimit with duplicate abbreviation {0} in auth {1}", abbr, auth.Name);
-					throw new FTException(FTErrorCode.AgeLimitFileError);
+					throw new FTException(FTErrorCode.Error_AgeLimitList);
 				}
 
 				AgeLimit age = new AgeLimit(auth, name, shortName, abbr, minYearAdj, maxYearAdj, endMonth, endDay, seasonStart, ssType);
@@ -714,7 +714,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.AgeLimitFileError);
+					throw new FTException(FTErrorCode.Error_AgeLimitList);
 				}
 
 				// Either gather all the data, or find the entry in the database and delete it later.
@@ -804,7 +804,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.PointListFileError);
+					throw new FTException(FTErrorCode.Error_PointListList);
 				}
 
 				// Gather the data.
@@ -817,7 +817,7 @@ namespace ValneTix.Model.Repository
 				if (created.Any(pkl => String.Compare(pkl.Abbreviation, abbr, StringComparison.OrdinalIgnoreCase) == 0))
 				{
 					s_log.ErrorFormat("PointList with duplicate abbreviation {0} in auth {1}", abbr, auth.Name);
-					throw new FTException(FTErrorCode.PointListFileError);
+					throw new FTException(FTErrorCode.Error_PointListList);
 				}
 
 				StandardPointList list = new StandardPointList(name, abbr, auth);
@@ -858,7 +858,7 @@ namespace ValneTix.Model.Repository
 			{
 				if (node.Attributes is not { } attrs)
 				{
-					throw new FTException(FTErrorCode.PointListFileError);
+					throw new FTException(FTErrorCode.Error_PointListList);
 				}
 
 				// Gather the data.

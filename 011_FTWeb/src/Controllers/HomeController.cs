@@ -90,7 +90,7 @@ namespace FTWeb.Controllers
         {
             const string TEST_STRING1 = @"http://localhost/ftweb";
             const string TEST_STRING2 = "00000000-0000-0000-0000-000000000000";
-            ISelbeNo ws = SelbeNoFactory.GetServiceV1(TEST_STRING1, TEST_STRING2);
+            ISelbeNoV1 ws = SelbeNoFactory.GetServiceV1(TEST_STRING1, TEST_STRING2);
 
             IEnumerable<Tournament> tournaments = ws.GetTournaments();
 
@@ -104,7 +104,7 @@ namespace FTWeb.Controllers
         {
             const string TEST_STRING1 = @"http://localhost/ftweb";              // NOTE:  For outside development, put in the real URL to your FTWeb website here
             const string TEST_STRING2 = "00000000-0000-0000-0000-000000000000"; // NOTE:  For outside development, put in your unique client application ID here
-            ISelbeNo ws = SelbeNoFactory.GetServiceV1(TEST_STRING1, TEST_STRING2);
+            ISelbeNoV1 ws = SelbeNoFactory.GetServiceV1(TEST_STRING1, TEST_STRING2);
 
             IEnumerable<Event> events = ws.GetEvents(tid);
 

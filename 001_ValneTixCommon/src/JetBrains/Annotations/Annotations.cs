@@ -30,4 +30,42 @@ namespace JetBrains.Annotations
 		Members = 2,
 		WithMembers = Itself | Members
 	}
+
+	/// <summary>
+	/// The marked value may be null.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Delegate | AttributeTargets.Field)]
+	public sealed class CanBeNullAttribute : Attribute
+	{
+	}
+
+	/// <summary>
+	/// The marked value is never null.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Delegate | AttributeTargets.Field)]
+	public sealed class NotNullAttribute : Attribute
+	{
+	}
+
+	/// <summary>
+	/// The marked symbol is used implicitly (reflection, NHibernate), so it is not unused.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
+	public sealed class UsedImplicitlyAttribute : Attribute
+	{
+		public UsedImplicitlyAttribute()
+			: this(ImplicitUseKindFlags.Default, ImplicitUseTargetFlags.Default)
+		{
+		}
+
+		public UsedImplicitlyAttribute(ImplicitUseKindFlags useKindFlags, ImplicitUseTargetFlags targetFlags)
+		{
+			UseKindFlags = useKindFlags;
+			TargetFlags = targetFlags;
+		}
+
+		public ImplicitUseKindFlags UseKindFlags { get; private set; }
+
+		public ImplicitUseTargetFlags TargetFlags { get; private set; }
+	}
 }

@@ -36,7 +36,7 @@ namespace ValneTix.Service
                 round = poolRepo.GetByID(uow, roundID);
                 if (round != null)
                 {
-                    rtype = RoundType.POOL;
+                    rtype = RoundType.Pool;
                     return round;
                 }
             }
@@ -49,7 +49,7 @@ namespace ValneTix.Service
                 round = elimRepo.GetByID(uow, roundID);
                 if (round != null)
                 {
-                    rtype = RoundType.ELIMINATION;
+                    rtype = RoundType.Elimination;
                     return round;
                 }
             }
@@ -62,7 +62,7 @@ namespace ValneTix.Service
                 round = regRepo.GetByID(uow, roundID);
                 if (round != null)
                 {
-                    rtype = RoundType.REGISTRATION;
+                    rtype = RoundType.Registration;
                     return round;
                 }
             }
@@ -75,7 +75,7 @@ namespace ValneTix.Service
                 round = resultsRepo.GetByID(uow, roundID);
                 if (round != null)
                 {
-                    rtype = RoundType.RESULTS;
+                    rtype = RoundType.Results;
                     return round;
                 }
             }

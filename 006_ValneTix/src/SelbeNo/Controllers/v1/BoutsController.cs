@@ -579,8 +579,8 @@ namespace SelbeNo.Controllers.v1
 				// If the pool's all-scores state changed, update the schedule and standings
 				if (pool.HasAllScores != bComplete)
 				{
-					ValneTix.Model.Core.ODFActionManager.UpdatePoolSchedule(uow, pool, pushSchedule: false);
-					ValneTix.Model.Core.ODFActionManager.PoolStandings(uow, pool);
+					ValneTix.Model.Core.ODFActionManager.UpdatePoolSchedule(uow, pool, bNew: false);
+					ValneTix.Model.Core.ODFActionManager.PoolStandings(uow, pool, null);
 				}
 			}
 			else
@@ -711,21 +711,21 @@ namespace SelbeNo.Controllers.v1
 				ValneTix.Model.Core.WDXReason? winnerWDX = null;
 				if (bs.WinnerAbandon)
 				{
-					winnerWDX = ValneTix.Model.Core.WDXReason.Abandon;
+					winnerWDX = ValneTix.Model.Core.WDXReason.MedicalWithdraw;
 				}
 				else if (bs.WinnerExclude)
 				{
-					winnerWDX = ValneTix.Model.Core.WDXReason.Excluded;
+					winnerWDX = ValneTix.Model.Core.WDXReason.Exclude;
 				}
 
 				ValneTix.Model.Core.WDXReason? loserWDX = null;
 				if (bs.LoserAbandon)
 				{
-					loserWDX = ValneTix.Model.Core.WDXReason.Abandon;
+					loserWDX = ValneTix.Model.Core.WDXReason.MedicalWithdraw;
 				}
 				else if (bs.LoserExclude)
 				{
-					loserWDX = ValneTix.Model.Core.WDXReason.Excluded;
+					loserWDX = ValneTix.Model.Core.WDXReason.Exclude;
 				}
 
 				if (bs.WinnerCompetitorID == bout.Competitor1.ID)

@@ -43,7 +43,7 @@ namespace SelbeNo.Controllers.v1
 						PoolBout bout = pool.GetBout(left, right);
 						if (bout != null)
 						{
-							PoolBoutDTO boutDTO = new PoolBoutDTO(bout, right, boutNum, bout.Referee1 ?? pool.Referee1, bout.Referee2 ?? pool.Referee2);
+							PoolBoutDTO boutDTO = new PoolBoutDTO(bout, right, boutNum, bout.Referee1 ?? pool.Referee1, bout.Referee2 ?? pool.Referee2, bout.Referee3, bout.Referee4);
 							retval.Add(boutDTO);
 							boutNum++;
 						}
@@ -144,15 +144,15 @@ namespace SelbeNo.Controllers.v1
 			switch (reason.ToUpper())
 			{
 				case "MED":
-					real_reason = WDXReason.MED;
+					real_reason = WDXReason.MedicalWithdraw;
 					fta = false;
 					break;
 				case "EXC":
-					real_reason = WDXReason.EXC;
+					real_reason = WDXReason.Exclude;
 					fta = false;
 					break;
 				case "FTA":
-					real_reason = WDXReason.FTA;
+					real_reason = WDXReason.ScratchNoShow;
 					fta = true;
 					break;
 				default:

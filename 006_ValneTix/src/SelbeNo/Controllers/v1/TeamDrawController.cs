@@ -131,7 +131,7 @@ namespace SelbeNo.Controllers.v1
 					var type = round.ParentEvent.TeamType;
 					// Each match is saved in its own transaction, so a failure part way leaves
 					// earlier matches saved and the call reports an error.
-					if (type == TeamType.TEAM_DUAL)
+					if (type == TeamType.Relay)
 					{
 						var repo = GetRepository<ITeamMatchRepository>();
 						foreach (var dto in matches)
@@ -149,7 +149,7 @@ namespace SelbeNo.Controllers.v1
 							}
 						}
 					}
-					else if (type == TeamType.TEAM_IND_DISCRETE)
+					else if (type == TeamType.DiscreteBout)
 					{
 						var repo = GetRepository<IDBTeamMatchRepository>();
 						foreach (var dto in matches)
@@ -265,7 +265,7 @@ namespace SelbeNo.Controllers.v1
 		/// <returns>True if we can draw the sides, false otherwise</returns>
 		private static bool CanDoDraw(FencingEvent ev, Round r)
 		{
-			var types = new[] {TeamType.TEAM_DUAL, TeamType.TEAM_IND_DISCRETE}; // We only do manual team sides here
+			var types = new[] {TeamType.Relay, TeamType.DiscreteBout}; // We only do manual team sides here
 			return !ev.IsFinished && ev.IsStarted && ev.IsTeam && types.Contains(ev.TeamType) && (r == null || !r.Finished);
 		}
 

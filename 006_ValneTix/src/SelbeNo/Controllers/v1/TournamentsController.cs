@@ -368,7 +368,7 @@ namespace SelbeNo.Controllers.v1
 						if (fencer == null)
 						{
 							s_log.InfoFormat("Attempted check-in by member #{0} - Rejected, unknown member number.", memNum);
-							if (t.RecordCheckIn(null, "Unknown", memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.MemberNumNotFound))
+							if (t.RecordCheckIn(null, "Unknown", memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.MemberNotFound))
 							{
 								PersistTournament(uow, rep, t);
 							}
@@ -402,8 +402,8 @@ namespace SelbeNo.Controllers.v1
 					// Find the event/comp from the first event/comp that:
 					//   is startlist or (postcheck and not started), and not already checked in or withdrawn, or
 					//   is poststart and started and not already checked in (use post start state)
-					var evComp = events.FirstOrDefault(tup => (! tup.Item1.PostStartCheckIn || (tup.Item1.PostStartCheckIn && ! tup.Item1.IsStarted)) && tup.Item2.CheckInState == CheckInState.NotCheckedIn ||
-                                                              (tup.Item1.PostStartCheckIn && tup.Item1.IsStarted && tup.Item2.PostStartCheckInState == CheckInState.NotCheckedIn));
+					var evComp = events.FirstOrDefault(tup => (! tup.Item1.PostStartCheckIn || (tup.Item1.PostStartCheckIn && ! tup.Item1.IsStarted)) && tup.Item2.CheckInState == CheckInState.Absent ||
+                                                              (tup.Item1.PostStartCheckIn && tup.Item1.IsStarted && tup.Item2.PostStartCheckInState == CheckInState.Absent));
 
                     // Otherwise we'll take the last event of the day, which will then report any issues
 					if (evComp == null)
@@ -437,9 +437,9 @@ namespace SelbeNo.Controllers.v1
 						return result;
 					}
 
-					if (checkInState == CheckInState.Withdrawn)
+					if (checkInState == CheckInState.Scratched)
 					{
-						if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.OtherIssue))
+						if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.Scratched))
 						{
 							PersistTournament(uow, rep, t);
 						}
@@ -451,7 +451,7 @@ namespace SelbeNo.Controllers.v1
 					var mbr = comp.EventFencers.First().Fencer.GetMembership(theEvent.Authority);
 					if (theEvent.Authority.Abbreviation == "USFA" && (mbr == null || ! mbr.IsCurrent(theEvent.DateAndTime, theEvent)))
 					{
-						if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.MembershipProblem))
+						if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.MembershipIssue))
 						{
 							PersistTournament(uow, rep, t);
 						}
@@ -463,7 +463,7 @@ namespace SelbeNo.Controllers.v1
                     var notes = t.GetRegNotes(fencer);
                     if (! String.IsNullOrEmpty(notes))
 				    {
-						if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.NotesQuestion))
+						if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.NotePresent))
 						{
 							PersistTournament(uow, rep, t);
 						}
@@ -486,7 +486,7 @@ namespace SelbeNo.Controllers.v1
 
 						if (hasPaymentIssue)
 						{
-							if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.PaymentProblem))
+							if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.PaymentIssue))
 							{
 								PersistTournament(uow, rep, t);
 							}
@@ -502,7 +502,7 @@ namespace SelbeNo.Controllers.v1
                         {
 							if (! fencer.BirthDate.HasValue || ! fencer.BirthdateVerified)
 							{
-								if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.BirthdateProblem))
+								if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.BirthdateIssue))
 								{
 									PersistTournament(uow, rep, t);
 								}
@@ -530,7 +530,7 @@ namespace SelbeNo.Controllers.v1
 					compRepository.Persist(uow, comp);
 					uow.EndTransaction();
 
-					if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.Normal))
+					if (t.RecordCheckIn(theEvent, lastName, memNum, srcName, true, CheckInState.CheckedIn, CheckInResult.CheckedIn))
 					{
 						PersistTournament(uow, rep, t);
 					}

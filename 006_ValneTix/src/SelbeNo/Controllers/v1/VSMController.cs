@@ -30,7 +30,7 @@ namespace SelbeNo.Controllers.v1
                         s_log.Error("GetVSMPool: Invalid event ID " + id);
                         throw new HttpResponseException(HttpStatusCode.NotFound);
                     }
-                    if (fevent.TeamType != TeamType.INDIVIDUAL)
+                    if (fevent.TeamType != TeamType.None)
                     {
                         s_log.Error("GetVSMPool: Team events not supported");
                         throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -41,7 +41,7 @@ namespace SelbeNo.Controllers.v1
                         s_log.Error("GetVSMPool: Invalid round num " + roundNum);
                         throw new HttpResponseException(HttpStatusCode.NotFound);
                     }
-                    if (round.RoundType != RoundType.POOL)
+                    if (round.RoundType != RoundType.Pool)
                     {
                         s_log.Error("GetVSMPool: Round " + roundNum + " is not a pool round!");
                         throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -79,7 +79,7 @@ namespace SelbeNo.Controllers.v1
                         s_log.Error("GetVSMElimBout: Invalid bout ID " + id);
                         throw new HttpResponseException(HttpStatusCode.NotFound);
                     }
-                    if (bout.ParentRound.ParentEvent.TeamType != TeamType.INDIVIDUAL)
+                    if (bout.ParentRound.ParentEvent.TeamType != TeamType.None)
                     {
                         s_log.Error("GetVSMElimBout: Team events not supported");
                         throw new HttpResponseException(HttpStatusCode.NotFound);

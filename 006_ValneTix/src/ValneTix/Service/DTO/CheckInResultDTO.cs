@@ -10,7 +10,7 @@ namespace ValneTix.Service.DTO
     [DataContract( Name = "CheckInResult", Namespace = "http://www.valnetix.com" )]
     public class CheckInResultDTO
     {
-        public CheckInResultDTO( CheckInStatusDTO status, Person p, FencingEvent ev )
+        public CheckInResultDTO( CheckInStatusDTO status, Person p = null, FencingEvent ev = null )
         {
             FencerName = PersonNameBuilder.Build( p );
             CheckInStatus = status;

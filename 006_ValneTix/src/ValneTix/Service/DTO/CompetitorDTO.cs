@@ -127,9 +127,9 @@ namespace ValneTix.Service.DTO
             // This test uses UsesTeamPoints, while Rank above uses UsesTeamRank; if both flags are
             // false, the two choose different values.
             float rankOrPoints = seedStrat.UsesTeamPoints ? team.TeamPoints : team.TeamRank;
-            // Only relay seeding shows points with decimals.
-            bool hasDecimalPoints = ( seedStrat.SeedStratType == SeedStrategyType.RelaySeed );
-            bool hasPrimary = ( seedStrat.SeedStratType == SeedStrategyType.TeamPointsSeed || seedStrat.PrimaryPointList != null );
+            // Only the USFA team formula seeds by fencer points.
+            bool hasDecimalPoints = ( seedStrat.SeedStratType == SeedStrategyType.SeedByUsfaTeamFormula );
+            bool hasPrimary = ( seedStrat.SeedStratType == SeedStrategyType.SeedByTeamRankComputedFromOtherEvent || seedStrat.PrimaryPointList != null );
 
             TeamRosterTeam teamItem = new TeamRosterTeam( team, rankOrPoints, hasPrimary, hasDecimalPoints );
             TeamData = new TeamDTO( teamItem, team.ParentEvent );

@@ -155,7 +155,7 @@ namespace ValneTix.Service.DTO
             }
             bool isFake = false;
                 // isFake is set when a result is not a real winner; it is used below as WinnerBye.
-                Competitor winner = bout.GetWinner(ref isFake);
+                Competitor winner = bout.GetWinner(out isFake);
             if ( winner != null )
             {
                 Winner = new ElimCompetitorDTO( winner );
@@ -174,18 +174,18 @@ namespace ValneTix.Service.DTO
                 else
                 {
                     bool dummy = false;
-                    var loser = bout.GetLoser(false, ref dummy);
+                    var loser = bout.GetLoser(false, out dummy);
                     WDXReason? wdxReason = bout.ParentTable.ParentTree.ParentRound.IsWDXInBout(bout, loser);
                     if (wdxReason != null)
                     {
-                        if (wdxReason.Value == WDXReason.Withdraw)
+                        if (wdxReason.Value == WDXReason.MedicalWithdraw)
                             Score = "Opponent withdrew";
                         else if (wdxReason.Value == WDXReason.Exclude)
                             Score = "Opponent excluded";
                         else
                             Score = "Opponent no-show";
                     }
-                    else if ( bout.ParentTable.ParentTree.ParentRound.ScoreSheet == ScoreSheetType.MultipleBouts )
+                    else if ( bout.ParentTable.ParentTree.ParentRound.ScoreSheet == ScoreSheetType.Best2Of3 )
                     {
                         // Scores are always written winner first. Team encounters stop at the
                         // first undetermined one, e.g. "5 - 3, 10 - 7".
@@ -276,16 +276,14 @@ namespace ValneTix.Service.DTO
             TeamMatchID = 0;
             var roundOfBout = bout.ParentRound as EliminationRound;
             // A team match supplies its own encounter count. Otherwise the round's score sheet
-            // decides: 3 or 2 encounters, else 1.
+            // decides: 3 encounters for best of 3, else 1.
             NumEncounters = 1;
             if (TeamMatchID != 0)
                 NumEncounters = bout.ITeamMatch.NumEncounters;
             else if (roundOfBout != null)
             {
-                if (roundOfBout.ScoreSheet == ScoreSheetType.Pentathlon || roundOfBout.ScoreSheet == ScoreSheetType.Epee || roundOfBout.ScoreSheet == ScoreSheetType.MultipleBouts)
+                if (roundOfBout.ScoreSheet == ScoreSheetType.Best2Of3)
                     NumEncounters = 3;
-                else if (roundOfBout.ScoreSheet == ScoreSheetType.CombinedScores || roundOfBout.ScoreSheet == ScoreSheetType.AllFoil || roundOfBout.ScoreSheet == ScoreSheetType.SingleBout)
-                    NumEncounters = 2;
             }
         }
 

@@ -52,16 +52,11 @@ namespace ValneTix.Service.DTO
 
 			// Some authority dependent display options
 			IAuthorityData ad = AuthDataFactory.GetAuthData(f.ParentTournament.Authority);
-			// Authorities without divisions or ratings have those display options cleared,
+			// Authorities without divisions have that display option cleared,
 			// whatever the feed stored.
 			if (!ad.HasDivisions)
 			{
 				DisplayOptions &= ~FeedDisplayOption.ShowDivisions;
-			}
-
-			if (ad.WeaponRatingFactory == null)
-			{
-				DisplayOptions &= ~FeedDisplayOption.ShowRating;
 			}
 
 			// One entry per event in the feed, in the feed's order.

@@ -1,6 +1,4 @@
 using System;
-using Common.Util;
-using ValneTix.Humanities;
 using ValneTix.Model.Core;
 using System.Runtime.Serialization;
 using System.Text;

@@ -81,8 +81,8 @@ public class RefStripAssignmentDTO : ICompetitorVisitor
         // An empty slot in the tree shows as "???" instead of failing on a null competitor.
         Comp1Name = bout.Competitor1 == null ? "???" : (string)bout.Competitor1.AcceptVisitor(this);
         Comp2Name = bout.Competitor2 == null ? "???" : (string)bout.Competitor2.AcceptVisitor(this);
-        // Video is true only in hooded DE events, and only for whoever is in the Referee2 slot.
-        Video = bout.ParentRound.ParentEvent.Type == EventType.DEHooded && referee == bout.Referee2;
+        // Video is true only in individual events, whose Referee2 slot holds the video referee.
+        Video = bout.ParentRound.ParentEvent.Type == EventType.Individual && referee == bout.Referee2;
         // Assist marks a referee who fills either the third or the fourth slot of the bout.
         Assist = referee == bout.Referee3 || referee == bout.Referee4;
     }

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Common.Util;
-using ValneTix.Humanities;
 using ValneTix.Model.Core;
 using JetBrains.Annotations;
 

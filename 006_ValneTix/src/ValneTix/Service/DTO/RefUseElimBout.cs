@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Util;
-using ValneTix.Humanities;
 using ValneTix.Model.Core;
 using JetBrains.Annotations;
 
@@ -84,6 +82,50 @@ namespace ValneTix.Service.DTO {
 		[System.Runtime.Serialization.DataMember] public string AssistRef2Country { get; private set; }
 
 		[System.Runtime.Serialization.DataMember] public RefUseTeamMatch TeamMatch { get; private set; }
+
+		public RefUseElimBout(EliminationBout bout, Competitor left, Competitor right, bool leftyOnRight, string nameLeft, string nameRight, RefUseNote[] notesLeft, RefUseNote[] notesRight) :
+			base(bout, bout.BoutIndex + 1, bout.StripNum, bout.StartTime, right.Guid.ToString("N"), left.Guid.ToString("N"), nameRight, nameLeft, right.Country?.Abbreviation, left.Country?.Abbreviation, notesRight, notesLeft) {
+
+			Round round = bout.ParentRound;
+			Round firstRound = round.ParentEvent.Rounds.First();
+			PositionSeedRight = round.GetSeed(right).Value;
+			PositionSeedLeft = round.GetSeed(left).Value;
+			CompetitorSeedRight = right == bout.Competitor1 ? bout.InherentSeedTop : bout.InherentSeedBottom;
+			CompetitorSeedLeft = left == bout.Competitor1 ? bout.InherentSeedTop : bout.InherentSeedBottom;
+			InitialSeedRight = firstRound.GetSeed(right).Value;
+			InitialSeedLeft = firstRound.GetSeed(left).Value;
+
+			TableName = TreeTableNameBuilder.GetShortTableName(bout.ParentTable);
+			TableSize = bout.ParentTable.TableSize;
+			NumBoutsInTable = bout.ParentTable.NumBouts;
+
+			// Referee2 holds the video referee, Referee3 and Referee4 the assistants.
+			if (bout.Referee1 != null) {
+				RefID = bout.Referee1.Guid.ToString("N");
+				RefName = PersonNameBuilder.Build(bout.Referee1.Person);
+				RefCountry = bout.Referee1.Country?.Abbreviation;
+			}
+			if (bout.Referee2 != null) {
+				VideoRefID = bout.Referee2.Guid.ToString("N");
+				VideoRefName = PersonNameBuilder.Build(bout.Referee2.Person);
+				VideoRefCountry = bout.Referee2.Country?.Abbreviation;
+			}
+			if (bout.Referee3 != null) {
+				AssistRef1ID = bout.Referee3.Guid.ToString("N");
+				AssistRef1Name = PersonNameBuilder.Build(bout.Referee3.Person);
+				AssistRef1Country = bout.Referee3.Country?.Abbreviation;
+			}
+			if (bout.Referee4 != null) {
+				AssistRef2ID = bout.Referee4.Guid.ToString("N");
+				AssistRef2Name = PersonNameBuilder.Build(bout.Referee4.Person);
+				AssistRef2Country = bout.Referee4.Country?.Abbreviation;
+			}
+
+			// The match's left team is the bout's first competitor, so a lefty on the right swaps it.
+			if (bout.ITeamMatch != null) {
+				TeamMatch = new RefUseTeamMatch(bout.ITeamMatch, leftyOnRight);
+			}
+		}
 	}
 
 	public class RefUseTeamMatch {

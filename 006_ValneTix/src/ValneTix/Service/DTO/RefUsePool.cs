@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Util;
-using ValneTix.Humanities;
 using ValneTix.Model.Core;
 using JetBrains.Annotations;
 

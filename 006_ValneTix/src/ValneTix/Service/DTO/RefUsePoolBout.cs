@@ -1,5 +1,3 @@
-using Common.Util;
-using ValneTix.Humanities;
 using ValneTix.Model.Core;
 using JetBrains.Annotations;
 

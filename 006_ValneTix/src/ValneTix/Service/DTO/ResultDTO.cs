@@ -70,8 +70,8 @@ public class ResultDTO : ICompetitorVisitor
     {
         // Only a black card counts as excluded and only a no-show as a no-show; every other reason
         // leaves both false.
-        IsExcluded = wdx.HasValue && wdx.Value == WDXReason.BlackCard;
-        IsNoShow = wdx.HasValue && wdx.Value == WDXReason.NoShow;
+        IsExcluded = wdx.HasValue && wdx.Value == WDXReason.Exclude;
+        IsNoShow = wdx.HasValue && wdx.Value == WDXReason.ScratchNoShow;
         EarnedRating = "";
         QualifiedFor = "";
     }

@@ -68,13 +68,13 @@ namespace ValneTix.Service.DTO
 		{
 			switch (er.ElimType)
 			{
-				case EliminationType.DirectLeaders:
+				case EliminationType.SingleElim:
 					return "Direct Elimination";
-				case EliminationType.Repechage32:
+				case EliminationType.Rep64:
 					return "Repechage from 64";
-				case EliminationType.Repechage16:
+				case EliminationType.Rep32:
 					return "Repechage from 32";
-				case EliminationType.Repechage8:
+				case EliminationType.Rep16:
 					return "Repechage from 16";
 				case EliminationType.APF16:
 					return "All Places Fenced from 16";

@@ -74,8 +74,8 @@ namespace ValneTix.Service.DTO
 		{
 			comp.AcceptVisitor(this);
 			Seed = s.ToString();
-			IsExcluded = wdx.HasValue && (wdx.Value == WDXReason.Excluded);
-			IsNoShow = wdx.HasValue && (wdx.Value == WDXReason.NoShow);
+			IsExcluded = wdx.HasValue && (wdx.Value == WDXReason.Exclude);
+			IsNoShow = wdx.HasValue && (wdx.Value == WDXReason.ScratchNoShow);
 			Status = GetStatus(comp, r, s, wdx);
 			// A missing club, division or country becomes an empty abbreviation and ID 0, so the
 			// client never receives null strings for these.
@@ -224,11 +224,11 @@ namespace ValneTix.Service.DTO
 			{
 				switch (wdx.Value)
 				{
-					case WDXReason.Eliminated:
+					case WDXReason.MedicalWithdraw:
 						return "Eliminated";
-					case WDXReason.Excluded:
+					case WDXReason.Exclude:
 						return "Excluded";
-					case WDXReason.NoShow:
+					case WDXReason.ScratchNoShow:
 						return "Eliminated";
 					default:
 						break;

@@ -36,9 +36,9 @@ public class TeamDrawTeamMatchDTO
     {
         ITeamMatch match;
         bool rightIs123;
-        // Freeform events keep the match in TeamMatch and all other team types in
+        // Relay events keep the match in TeamMatch and all other team types in
         // DiscreteBoutTeamMatch; reading the wrong one would hit the unset property.
-        if (bout.ParentRound.ParentEvent.TeamType == TeamType.Freeform)
+        if (bout.ParentRound.ParentEvent.TeamType == TeamType.Relay)
         {
             match = bout.TeamMatch;
             rightIs123 = bout.TeamMatch.RightIs123;

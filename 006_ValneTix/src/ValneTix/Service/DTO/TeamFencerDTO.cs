@@ -26,7 +26,7 @@ public class TeamFencerDTO
         }
 
         // Gender is sent only when genders are separated; mixed events leave it null.
-        if (ev.GenderMix == GenderMix.Separate)
+        if (ev.GenderMix != GenderMix.Mixed)
         {
             IsMale = f.Fencer.Fencer.IsMale;
         }
@@ -41,8 +41,8 @@ public class TeamFencerDTO
             RankOrPoints = f.Points;
         }
 
-        // WeaponOrReserve is sent only for Fleche events and stays null for every other team type.
-        if (ev.TeamType == TeamType.Fleche)
+        // WeaponOrReserve is sent only for six-weapon events and stays null for every other team type.
+        if (ev.TeamType == TeamType.SixWeapon)
         {
             WeaponOrReserve = f.Fencer.WeaponOrReserve;
         }

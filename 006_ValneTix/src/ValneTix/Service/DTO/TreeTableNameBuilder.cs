@@ -22,7 +22,7 @@ namespace ValneTix.Service.DTO
             // TableNum.
             switch (tt.ParentTree.ParentRound.ElimType)
             {
-                case EliminationType.SingleElimination:
+                case EliminationType.SingleElim:
                     // In single elimination, tree 1 only holds the bout for third place.
                     if (treeNum == 1) return "Fence-off for Third";
                     // With byes, a table of 2 or 4 is not called Finals or Semifinals and falls
@@ -33,7 +33,7 @@ namespace ValneTix.Service.DTO
                         if (tableSize == 4) return "Semifinals";
                     }
                     return $"Table of {tableSize}";
-                case EliminationType.DoubleElimination_T64:
+                case EliminationType.Rep64:
                     {
                         var tableNames = new[]
                         {
@@ -72,7 +72,7 @@ namespace ValneTix.Service.DTO
                         // than listed names throws.
                         return tableNames[treeNum][tt.TableNum];
                     }
-                case EliminationType.DoubleElimination_T32:
+                case EliminationType.Rep32:
                     {
                         var tableNames = new[]
                         {
@@ -101,7 +101,7 @@ namespace ValneTix.Service.DTO
                         }
                         return tableNames[treeNum][tt.TableNum];
                     }
-                case EliminationType.DoubleElimination:
+                case EliminationType.Rep16:
                     {
                         var tableNames = new[]
                         {
@@ -128,7 +128,7 @@ namespace ValneTix.Service.DTO
                         }
                         return tableNames[treeNum][tt.TableNum];
                     }
-                case EliminationType.TripleElimination:
+                case EliminationType.APF16:
                     var tableNamesTE = new[]
                     {
                         // Tree 0: Main tree
@@ -159,7 +159,7 @@ namespace ValneTix.Service.DTO
                             return tableNamesTE[0][tt.TableNum - (numTables - 4)];
                     }
                     return tableNamesTE[treeNum][tt.TableNum];
-                case EliminationType.RepOnly_T16:
+                case EliminationType.APF8:
                     var tableNamesRO = new[]
                     {
                         // Tree 0: Main tree
@@ -197,7 +197,7 @@ namespace ValneTix.Service.DTO
             var tableSize = tt.TableSize;
             switch (tt.ParentTree.ParentRound.ElimType)
             {
-                case EliminationType.SingleElimination:
+                case EliminationType.SingleElim:
                     // Tree 1 in single elimination is the third-place bout, shown here as
                     // "Bronze".
                     if (treeNum == 1) return "Bronze";
@@ -207,7 +207,7 @@ namespace ValneTix.Service.DTO
                         if (tableSize == 4) return "Semi";
                     }
                     return $"T{tableSize}";
-                case EliminationType.DoubleElimination_T64:
+                case EliminationType.Rep64:
                 {
                     var tableNames = new[]
                     {
@@ -242,7 +242,7 @@ namespace ValneTix.Service.DTO
                     }
                     return tableNames[treeNum][tt.TableNum];
                 }
-                case EliminationType.DoubleElimination_T32:
+                case EliminationType.Rep32:
                 {
                     var tableNames = new[]
                     {
@@ -271,7 +271,7 @@ namespace ValneTix.Service.DTO
                     }
                     return tableNames[treeNum][tt.TableNum];
                 }
-                case EliminationType.DoubleElimination:
+                case EliminationType.Rep16:
                 {
                     var tableNames = new[]
                     {
@@ -296,7 +296,7 @@ namespace ValneTix.Service.DTO
                     }
                     return tableNames[treeNum][tt.TableNum];
                 }
-                case EliminationType.TripleElimination:
+                case EliminationType.APF16:
                     var tableNamesTE = new[]
                     {
                         // Tree 0: Main tree
@@ -327,7 +327,7 @@ namespace ValneTix.Service.DTO
                             return tableNamesTE[0][tt.TableNum - (numTables - 4)];
                     }
                     return tableNamesTE[treeNum][tt.TableNum];
-                case EliminationType.RepOnly_T16:
+                case EliminationType.APF8:
                     var tableNamesRO = new[]
                     {
                         // Tree 0: Main tree

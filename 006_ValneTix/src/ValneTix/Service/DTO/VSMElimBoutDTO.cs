@@ -129,15 +129,15 @@ namespace ValneTix.Service.DTO
         /// </summary>
         public object VisitEliminationRound(EliminationRound er, params object[] args)
         {
-            if (er.ScoreSheet == ScoreSheetType.Veteran)
+            if (er.ScoreSheet == ScoreSheetType.TenTouch)
             {
                 SSAgeType = "3";
             }
-            else if (er.ScoreSheet == ScoreSheetType.Cadet_1B2o3)
+            else if (er.ScoreSheet == ScoreSheetType.Best2Of3)
             {
                 SSAgeType = "1B2of3";
             }
-            else if (er.ScoreSheet == ScoreSheetType.Cadet)
+            else if (er.ScoreSheet == ScoreSheetType.EightTouch)
             {
                 // Under a cadet sheet, only the Y10 and Y8 age limits get "2Y". Any other limit,
                 // or no limit, gets "2V".
