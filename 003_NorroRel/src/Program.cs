@@ -7,6 +7,8 @@ using ValneTix.Common;
 using log4net;
 using BeldaZo;
 
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace NorroRel
 {
 	static class Program

@@ -35,7 +35,9 @@ namespace NorroRel
 		/// Returns null for tournament nodes and for the placeholder node, whose Tags are not
 		/// Feeds.
 		/// </summary>
-		public Api.v1.Feed SelectedFeed => tvTournFeeds.SelectedNode.Tag as Api.v1.Feed;
+		public Api.v1.Feed SelectedFeed => m_selectedFeed;
+
+		Api.v1.Feed m_selectedFeed;
 
 		void SelectFeedForm_Load(object sender, EventArgs e)
 		{
@@ -45,6 +47,7 @@ namespace NorroRel
 		void SelectFeedForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			s_bShowWithoutFeds = chkShowNoFeeds.Checked;	// remember for next time
+			m_selectedFeed = tvTournFeeds.SelectedNode?.Tag as Api.v1.Feed;	// taken now: Mono's TreeView drops its selection once the dialog has closed
 		}
 
 		private void DoSearch()

@@ -334,7 +334,7 @@ namespace ValneTix.Data
 					ev = m_tourn.CreateIndividualEvent( false , guid );
 				}
 				else {
-					TeamType teamType = XmlUtil.GetOptionalEnum< TeamType >( evEl , "teamType" , TeamType.Standard , true );
+					TeamType teamType = XmlUtil.GetOptionalEnum< TeamType >( evEl , "teamType" , TeamType.Relay , true );
 					ev = m_tourn.CreateTeamEvent( false , teamType , guid );
 				}
 
@@ -503,7 +503,7 @@ namespace ValneTix.Data
 				feed.OmittedItems = (FeedItemType) XmlUtil.GetOptionalInt( feedEl , "OmittedItems" , 0 , false );
 				feed.DisplayOptions = (FeedDisplayOption) XmlUtil.GetOptionalInt( feedEl , "DisplayOptions" , 0x73 , false );
 				feed.AnnouncementMessage = XmlUtil.GetOptionalString( feedEl , "AnnouncementMessage" , "" , false );
-				feed.AnnouncementPriority = XmlUtil.GetOptionalEnum< Priority >( feedEl , "AnnouncementPriority" , Priority.Normal , false );
+				feed.AnnouncementPriority = XmlUtil.GetOptionalEnum< Priority >( feedEl , "AnnouncementPriority" , Priority.Medium , false );
 				// An announcement with no stored off time gets the current time, which is the
 				// moment of loading.
 				feed.AnnouncementOffTime = XmlUtil.GetOptionalDateTime( feedEl , "AnnouncementOffTime" , false ) ?? DateTime.Now;
@@ -668,7 +668,7 @@ namespace ValneTix.Data
 			foreach ( XElement noteEl in noteEls ) {
 				long fencerID = XmlUtil.GetLong( noteEl , "fencerID" , true );
 				Person person = extDB.GetPerson( fencerID );
-				NoteType type = XmlUtil.GetOptionalEnum< NoteType >( noteEl , "type" , NoteType.Yellow , true );				
+				NoteType type = XmlUtil.GetOptionalEnum< NoteType >( noteEl , "type" , NoteType.Other , true );				
 				string note = (string) noteEl;
 
 				AthleteNote an = new AthleteNote( ev , person , type );
@@ -721,7 +721,7 @@ namespace ValneTix.Data
 
 				comp.FencerVersion = XmlUtil.GetOptionalInt( compEl , "FencerVer" , 0 , false );
 				comp.PostStartCheckInState = XmlUtil.GetOptionalEnum< CheckInState >( compEl ,
-					"PSCheckInState" , CheckInState.None , false );
+					"PSCheckInState" , CheckInState.Absent , false );
 				comp.PresentInPool = XmlUtil.GetOptionalBool( compEl , "PresentInPool" , false , false );
 
 				List<EventFencer> evFencers = comp.GetPrivateField<List<EventFencer>>( "m_evFencers" );
@@ -758,7 +758,7 @@ namespace ValneTix.Data
 						if ( evFencers.Count < ev.MaxTeamMembers ) {
 							evFencers.Add( evFencer );
 						}
-						if ( ev.TeamType == TeamType.Skirmish ) {
+						if ( ev.TeamType == TeamType.SixWeapon ) {
 							evFencer.WeaponOrReserve = XmlUtil.GetString( feEl , "Weapon" , false );
 						}
 					}
@@ -869,16 +869,16 @@ namespace ValneTix.Data
 				case RoundType.Registration:
 					rnd = new RegRound( ev , seeds , guid );
 					break;
-				case RoundType.Pools:
+				case RoundType.Pool:
 					rnd = new PoolRound( ev , num , seeds , guid );
 					break;
 				case RoundType.Results:
 					rnd = new ResultsRound( ev , num , seeds , guid );
 					break;
 				case RoundType.Elimination:
-					// Elimination rounds are created as Promote. The saved elimination type is
+					// Elimination rounds are created as SingleElim. The saved elimination type is
 					// applied later in LoadElimRound.
-					rnd = new EliminationRound( EliminationType.Promote , ev , num , seeds , guid );
+					rnd = new EliminationRound( EliminationType.SingleElim , ev , num , seeds , guid );
 					break;
 				default:
 					throw new FTException( FTErrorCode.FTX4Loader_MissingData );
@@ -941,7 +941,7 @@ namespace ValneTix.Data
 				case RoundType.Registration:
 					// No more data to load
 					break;
-				case RoundType.Pools:
+				case RoundType.Pool:
 					LoadPoolRound( rndEl , (PoolRound) rnd , compMap , refMap , extDB );
 					break;
 				case RoundType.Results:
@@ -1293,7 +1293,7 @@ namespace ValneTix.Data
 					Guid tableGuid = XmlUtil.GetOptionalGuid( tableEl , "guid" , Guid.NewGuid() , true );
 					TreeTable table = new TreeTable( tree , tableNum , tableSize , tableGuid );
 					table.NumParts = XmlUtil.GetInt( tableEl , "numParts" , true );
-					table.SetPrivateField<MatchOrdering>( "m_ordering" , XmlUtil.GetOptionalEnum<MatchOrdering>( tableEl , "ordering" , MatchOrdering.CycleByBout , true ) );
+					table.SetPrivateField<MatchOrdering>( "m_ordering" , XmlUtil.GetOptionalEnum<MatchOrdering>( tableEl , "ordering" , MatchOrdering.None , true ) );
 					table.BoutDelayMins = XmlUtil.GetInt( tableEl , "boutDelayMins" , true );
 					table.StartTime = XmlUtil.GetOptionalDateTime( tableEl , "startTime" , true );
 					table.CycleByStrip = XmlUtil.GetOptionalBool( tableEl , "cycleByStrip" , false , true );
@@ -1315,9 +1315,9 @@ namespace ValneTix.Data
 						int seedBot = XmlUtil.GetInt( boutEl , "InhSeedBot" , false );
 
 						EliminationBout bout;
-						// Simple3x3 scoresheets use best-of-three bouts, which also load three
+						// Best2Of3 scoresheets use best-of-three bouts, which also load three
 						// pairs of part scores further down.
-						if ( er.ScoreSheet == ScoreSheetType.Simple3x3 ) {
+						if ( er.ScoreSheet == ScoreSheetType.Best2Of3 ) {
 							bout = new EliminationBoutBest2of3( table , boutNum , qid , seedTop , seedBot , boutGuid );
 						}
 						else {

@@ -1049,20 +1049,20 @@ namespace ValneTix.Data
 					else
 					{
 						// The competitor is not in the seeding, so the event is asked for a
-						// withdrawal. Reasons are tried in order TooLate, Medical, Yellow, and the
+						// withdrawal. Reasons are tried in order ScratchNoShow, MedicalWithdraw, Exclude, and the
 						// first that finds a round (not -1) is written. If none matches, no wdx
 						// attribute is written.
-						if (r.ParentEvent.GetRoundOfWDX(c, WDXReason.TooLate) != -1)
+						if (r.ParentEvent.GetRoundOfWDX(c, WDXReason.ScratchNoShow) != -1)
 						{
-							m_writer.WriteAttributeString("wdx", WDXReason.TooLate.ToString());
+							m_writer.WriteAttributeString("wdx", WDXReason.ScratchNoShow.ToString());
 						}
-						else if (r.ParentEvent.GetRoundOfWDX(c, WDXReason.Medical) != -1)
+						else if (r.ParentEvent.GetRoundOfWDX(c, WDXReason.MedicalWithdraw) != -1)
 						{
-							m_writer.WriteAttributeString("wdx", WDXReason.Medical.ToString());
+							m_writer.WriteAttributeString("wdx", WDXReason.MedicalWithdraw.ToString());
 						}
-						else if (r.ParentEvent.GetRoundOfWDX(c, WDXReason.Yellow) != -1)
+						else if (r.ParentEvent.GetRoundOfWDX(c, WDXReason.Exclude) != -1)
 						{
-							m_writer.WriteAttributeString("wdx", WDXReason.Yellow.ToString());
+							m_writer.WriteAttributeString("wdx", WDXReason.Exclude.ToString());
 						}
 					}
 					// The seed is the element text, and it is written even when no seeding entry
@@ -1481,7 +1481,7 @@ namespace ValneTix.Data
 								bo.LoserNextBout == null ? "0" : bo.LoserNextBout.QuickID.ToString());
 
 						// Per-period scores are written only for this scoresheet type.
-						if (er.ScoreSheet == ScoreSheetType.VariableDecisiveBout)
+						if (er.ScoreSheet == ScoreSheetType.Best2Of3)
 						{
 							//tableVDScore
 							int i = 1;

@@ -8,7 +8,6 @@ using System.Threading;
 using JetBrains.Annotations;
 using log4net;
 using ValneTix.Common;
-using ValneTix.Common.Settings;
 using ValneTix.Data.Repository;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;

@@ -1112,7 +1112,7 @@ namespace ValneTix.Presenters
                 EliminationBout priorBout1 = null;
                 EliminationBout priorBout2 = null;
 
-                if (m_round.ElimType == EliminationType.TripleDERound)
+                if (m_round.ElimType == EliminationType.Rep64)
                 {
                     // First, see if this vm is one that we expect to match up with previous rounds
                     TreeTable priorD64Table = m_round.Behavior.GetTablesOfSize(64).First();
@@ -1171,7 +1171,7 @@ namespace ValneTix.Presenters
                     }
                 }
 
-                if (m_round.ElimType == EliminationType.DERound)
+                if (m_round.ElimType == EliminationType.Rep32)
                 {
                     TreeTable newDE32Table = m_round.Behavior.GetTablesOfSize(32).First();
                     TreeTable newDE16Table = m_round.Behavior.GetTablesOfSize(16).First();
@@ -1204,7 +1204,7 @@ namespace ValneTix.Presenters
                     }
                 }
 
-                if (m_round.ElimType == EliminationType.TripleElimRound)
+                if (m_round.ElimType == EliminationType.Rep16)
                 {
                     TreeTable newD16Table = m_round.Behavior.GetTablesOfSize(16).First();
                     TreeTable newD8Table = m_round.Behavior.GetTablesOfSize(8).First();

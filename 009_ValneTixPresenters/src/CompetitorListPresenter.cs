@@ -557,7 +557,7 @@ namespace ValneTix.Presenters
 		{
 			m_xmlImporter = new ValneTix.Model.Core.FIEXmlCompetitorImporter( false, m_curEvent.Authority );
 			// wheelchair logic -- don't import non-wheelchair, no images
-			return m_xmlImporter.LoadPeople( UnitOfWork, fname, null, exClubs, m_curEvent.Wheelchair != WheelchairCategory.NoWheels );
+			return m_xmlImporter.LoadPeople( UnitOfWork, fname, null, exClubs, m_curEvent.Wheelchair != WheelchairCategory.None );
 		}
 
 		public void OnImportFIEFencers( List<ExternalPerson> toImport, List<ExternalClub> exClubs )
@@ -704,7 +704,7 @@ namespace ValneTix.Presenters
 					per.Country = ev.Authority.Country;
 					// Gender comes from the event, so every fencer in a mixed or women's event is
 					// stored as not male.
-					per.IsMale = ev.GenderMix == GenderMix.MenOnly;
+					per.IsMale = ev.GenderMix == GenderMix.Mens;
 					per.IsLeftHanded = iFencer.IsLeftHanded;
 
 					UnitOfWork.BeginTransaction();
@@ -818,7 +818,7 @@ namespace ValneTix.Presenters
 						memberNum = ind.Membership.MemberNum;
 
 					string name = ind.Fencer.LastName + ", " + ind.Fencer.FirstName;
-					m_tournament.RecordCheckIn( m_curEvent, name, memberNum, Environment.MachineName, false, ind.CheckInState, CheckInResult.OnPC );
+					m_tournament.RecordCheckIn( m_curEvent, name, memberNum, Environment.MachineName, false, ind.CheckInState, CheckInResult.CheckedIn );
 					break;
 
 				case CompetitorVisitMode.NeedsBirthdate:				

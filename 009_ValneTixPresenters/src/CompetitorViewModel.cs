@@ -20,7 +20,7 @@ namespace ValneTix.Presenters
             FencingEvent ev = c.ParentBaseEvent;
             // An initial seed is shown only when seeding is the current round and pool results are
             // not used; it is read from the round after the first.
-            if (!ev.PBlackUsePoolResults && ev.CurrentRound.RoundType == RoundType.FinalSeeding)
+            if (!ev.PBlackUsePoolResults && ev.CurrentRound.RoundType == RoundType.Registration)
             {
                 Round rd = ev.Rounds.Skip(1).FirstOrDefault();
                 if (rd != null)

@@ -26,8 +26,8 @@ namespace ValneTix.Presenters
         /// </summary>
         public bool VerifyNoTies(BoutScore[] scoresLeft, BoutScore[] scoresRight)
         {
-            int fencerBoutsWonLeft = scoresLeft.Count(s => s.State == BoutScore.ScoreState.Valid);
-            int fencerBoutsWonRight = scoresRight.Count(s => s.State == BoutScore.ScoreState.Valid);
+            int fencerBoutsWonLeft = scoresLeft.Count(s => s.State == BoutScore.ScoreState.Victory);
+            int fencerBoutsWonRight = scoresRight.Count(s => s.State == BoutScore.ScoreState.Victory);
 
             if ((fencerBoutsWonLeft == fencerBoutsWonRight) && (fencerBoutsWonLeft + fencerBoutsWonRight != 0))
             {
@@ -40,8 +40,8 @@ namespace ValneTix.Presenters
 
         public bool SaveChanges(EventFencer[] fencersLeft, EventFencer[] fencersRight, BoutScore[] scoresLeft, BoutScore[] scoresRight)
         {
-            int fencerBoutsWonLeft = scoresLeft.Count(s => s.State == BoutScore.ScoreState.Valid);
-            int fencerBoutsWonRight = scoresRight.Count(s => s.State == BoutScore.ScoreState.Valid);
+            int fencerBoutsWonLeft = scoresLeft.Count(s => s.State == BoutScore.ScoreState.Victory);
+            int fencerBoutsWonRight = scoresRight.Count(s => s.State == BoutScore.ScoreState.Victory);
 
             if (m_scoreSetter != null)
             {

@@ -83,15 +83,15 @@ namespace ValneTix.Presenters
                         {
                             // Repechage sizes other than 64 or 32 fall back to the plain double
                             // elimination layout.
-                            if (rrf.RepSize == 64) eType = EliminationType.DoubleElim64;
-                            else if (rrf.RepSize == 32) eType = EliminationType.DoubleElim32;
-                            else eType = EliminationType.DoubleElim;
+                            if (rrf.RepSize == 64) eType = EliminationType.Rep64;
+                            else if (rrf.RepSize == 32) eType = EliminationType.Rep32;
+                            else eType = EliminationType.DoubleElimination;
                             fenceOff = rrf.FenceOff;
                         }
                         if (rf is APFRoundFormat arf)
                         {
                             if (arf.APFSize == 16) eType = EliminationType.APF16;
-                            else eType = EliminationType.APF64;
+                            else eType = EliminationType.APF8;
                         }
                     }
                     numCompetitors = r.ParentEvent.GetActiveCompetitors(r.RoundNum, false).Count();
@@ -125,7 +125,7 @@ namespace ValneTix.Presenters
                             elimTrees.Add(fTree);
                         }
                         break;
-                    case EliminationType.DoubleElim:
+                    case EliminationType.DoubleElimination:
                         var lbDETree = new PreAssignStripsElimTree(0, r.ParentEvent, numCompetitors, initSpacingSec, 8);
                         var wbDE2Tree = new PreAssignStripsElimTree(1, r.ParentEvent, 8, initSpacingSec, 8);
                         var lbDE2Tree = new PreAssignStripsElimTree(2, r.ParentEvent, 8, initSpacingSec, 8);
@@ -140,7 +140,7 @@ namespace ValneTix.Presenters
                             elimTrees.Add(fTree);
                         }
                         break;
-                    case EliminationType.DoubleElim32:
+                    case EliminationType.Rep32:
                         var lbDE32Tree = new PreAssignStripsElimTree(0, r.ParentEvent, numCompetitors, initSpacingSec, 8);
                         var wbDE32Tree = new PreAssignStripsElimTree(1, r.ParentEvent, 16, initSpacingSec, 16);
                         var wbDE322Tree = new PreAssignStripsElimTree(2, r.ParentEvent, 16, initSpacingSec, 8);
@@ -157,7 +157,7 @@ namespace ValneTix.Presenters
                             elimTrees.Add(fTree);
                         }
                         break;
-                    case EliminationType.DoubleElim64:
+                    case EliminationType.Rep64:
                         var lbDE64Tree = new PreAssignStripsElimTree(0, r.ParentEvent, numCompetitors, initSpacingSec, 32);
                         var wbDE64Tree1 = new PreAssignStripsElimTree(1, r.ParentEvent, 32, initSpacingSec, 32);
                         var wbDE64Tree2 = new PreAssignStripsElimTree(2, r.ParentEvent, 32, initSpacingSec, 32);

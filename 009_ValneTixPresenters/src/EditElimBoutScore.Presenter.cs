@@ -49,7 +49,7 @@ namespace ValneTix.Presenters
 
     public bool CurBoutIs2of3
     {
-      get { return this.m_round.ScoreSheet == ScoreSheetType.TwoOfThree; }
+      get { return this.m_round.ScoreSheet == ScoreSheetType.Best2Of3; }
     }
 
     public WDXReason? IsWDXInBout(Competitor c)
@@ -70,20 +70,18 @@ namespace ValneTix.Presenters
     {
       get
       {
-        if (this.m_round.ScoreSheet == ScoreSheetType.FirstTo15)
+        if (this.m_round.ScoreSheet == ScoreSheetType.FifteenTouch)
           return 15;
-        else if (m_round.ScoreSheet == ScoreSheetType.FirstTo10)
+        else if (m_round.ScoreSheet == ScoreSheetType.TenTouch)
           return 10;
-        else if (m_round.ScoreSheet == ScoreSheetType.FirstTo12)
+        else if (m_round.ScoreSheet == ScoreSheetType.TwelveTouch)
           return 12;
-        else if (m_round.ScoreSheet == ScoreSheetType.FirstTo8)
+        else if (m_round.ScoreSheet == ScoreSheetType.EightTouch)
           return 8;
-        else if (m_round.ScoreSheet == ScoreSheetType.FirstTo6)
+        else if (m_round.ScoreSheet == ScoreSheetType.SixTouch)
           return 6;
-        else if (m_round.ScoreSheet == ScoreSheetType.TwoOfThree)
+        else if (m_round.ScoreSheet == ScoreSheetType.Best2Of3)
           return 5;
-        else if (m_round.ScoreSheet == ScoreSheetType.FirstTo9)
-          return 9;
         else
           return 45;
       }
@@ -252,7 +250,7 @@ namespace ValneTix.Presenters
         // On a lefty-swapped bout the top side of the view shows Competitor2, so that fencer is
         // the one checked for earlier bouts.
         Competitor wf = m_curBout.LeftySwapped ? m_curBout.Competitor2 : m_curBout.Competitor1;
-        wdxTopNew = WDXReason.Withdrawal;
+        wdxTopNew = WDXReason.MedicalWithdraw;
 
         bool bFencedAlready = false;
         foreach (var rnd in m_curBout.ParentRound.ParentEvent.Rounds)
@@ -276,16 +274,16 @@ namespace ValneTix.Presenters
           bool? bMedical = this.m_view.AskIfMedicalDuringBout(wf);
           if (!bMedical.HasValue)
             return false;
-          // The medical reason is stored only when the answer is false; a true answer keeps the
-          // Withdrawal reason.
+          // A fencer who fenced nothing and did not withdraw for a medical reason is stored as a
+          // scratch; a true answer keeps the medical withdrawal.
           if (!bMedical.Value)
-            wdxTopNew = WDXReason.Medical;
+            wdxTopNew = WDXReason.ScratchNoShow;
         }
       }
       else if (this.m_view.TopBlackCard)
-        wdxTopNew = WDXReason.Default;
+        wdxTopNew = WDXReason.Exclude;
       else if (this.m_view.TopNoShow)
-        wdxTopNew = WDXReason.Medical;
+        wdxTopNew = WDXReason.ScratchNoShow;
 
       // Handle Bottom
       WDXReason? wdxBotOld = null;
@@ -293,7 +291,7 @@ namespace ValneTix.Presenters
       {
         // On a lefty-swapped bout the bottom side shows Competitor1.
         Competitor wf = m_curBout.LeftySwapped ? m_curBout.Competitor1 : m_curBout.Competitor2;
-        wdxBotOld = WDXReason.Withdrawal;
+        wdxBotOld = WDXReason.MedicalWithdraw;
 
         bool bFencedAlready = false;
         foreach (var rnd in m_curBout.ParentRound.ParentEvent.Rounds)
@@ -315,13 +313,13 @@ namespace ValneTix.Presenters
           if (!bMedical.HasValue)
             return false;
           if (!bMedical.Value)
-            wdxBotOld = WDXReason.Medical;
+            wdxBotOld = WDXReason.ScratchNoShow;
         }
       }
       else if (this.m_view.BotBlackCard)
-        wdxBotOld = WDXReason.Default;
+        wdxBotOld = WDXReason.Exclude;
       else if (this.m_view.BotNoShow)
-        wdxBotOld = WDXReason.Medical;
+        wdxBotOld = WDXReason.ScratchNoShow;
 
       // Under FIE or confederation authority a lefty-swapped bout has its two WDX reasons and
       // waivers passed in swapped order, so each value follows the competitor it was chosen for.
@@ -515,7 +513,7 @@ namespace ValneTix.Presenters
         else
         {
           // validate team match data in team events only
-          if (evt.Type == EventType.TeamTableau)
+          if (evt.Type == EventType.Team)
           {
             bool bError = false;
             if (!bout.HasTeamMatch)

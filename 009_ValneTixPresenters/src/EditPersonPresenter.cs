@@ -226,14 +226,14 @@ namespace ValneTix.Presenters
             // change.
             if (newClub1 != m_person.Club1)
             {
-                m_tourn.RecordPersonChange(m_person, PersonChangeField.Club, 
+                m_tourn.RecordPersonChange(m_person, PersonChangeField.Club1, 
                     m_person.Club1 == null ? none : m_person.Club1.Name,
                     newClub1 == null ? none : newClub1.Name);
                 result = true;
             }
             if (newClub2 != m_person.Club2)
             {
-                m_tourn.RecordPersonChange(m_person, PersonChangeField.SecondClub,
+                m_tourn.RecordPersonChange(m_person, PersonChangeField.Club2,
                     m_person.Club2 == null ? none : m_person.Club2.Name,
                     newClub2 == null ? none : newClub2.Name);
                 result = true;
@@ -273,15 +273,15 @@ namespace ValneTix.Presenters
                 PersonChangeField fld;
                 if (w == Weapon.Foil)
                 {
-                    fld = PersonChangeField.FoilRating;
+                    fld = PersonChangeField.FoilWeaponRating;
                 }
                 else if (w == Weapon.Epee)
                 {
-                    fld = PersonChangeField.EpeeRating;
+                    fld = PersonChangeField.EpeeWeaponRating;
                 }
                 else
                 {
-                    fld = PersonChangeField.SaberRating;
+                    fld = PersonChangeField.SaberWeaponRating;
                 }
                 string oldStr = existing == null ? "U" : existing.StrVal;  // in database, "U" is used to indicate no rating
                 string newStr = newRating == null ? "U" : newRating.StrVal;

@@ -68,7 +68,7 @@ namespace ValneTix.Presenters
 
         /// <summary>
         /// Members may change before the event starts, and while started only until scores exist in
-        /// the team's first round of team matches. Finished events and the X team type are always
+        /// the team's first round of team matches. Finished events and the dual-meet team type are always
         /// locked.
         /// </summary>
         private bool CanChangeTeamMembers()
@@ -83,7 +83,7 @@ namespace ValneTix.Presenters
                 // Don't allow any changes after finishing the event
                 return false;
             }
-            else if (m_eventObj.TeamType == TeamType.X)
+            else if (m_eventObj.TeamType == TeamType.DualMeet)
             {
                 return false;
             }
@@ -233,7 +233,7 @@ namespace ValneTix.Presenters
         {
             // Points are computed only under the computed USFA strategy, from the current rating,
             // ranking and the event's year; any other strategy gives 0.
-            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.USFAComputed)
+            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByUsfaTeamFormula)
             {
                 WeaponRating wr = OnGetTeamMemberWeaponRating(per);
                 int ranking = OnGetTeamMemberWeaponRanking(per);
@@ -244,7 +244,7 @@ namespace ValneTix.Presenters
 
         public float OnGetTeamMemberComputedRank(Person per)
         {
-            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultsFromPreviousTwo)
+            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTeamRankComputedFromOtherEvent)
             {
                 IEnumerable<FinalResult> fr1 = m_eventObj.SeedStrategy.SeedFromEvent.GetFinalResults(GenderMix.Mixed);
                 FencingEvent ev2 = m_eventObj.SeedStrategy.SeedFromEvent2;
@@ -252,12 +252,12 @@ namespace ValneTix.Presenters
                 // The second event is optional and passed as null when it is not set.
                 return OtherEventResultTeamFormula.GetFencerRank(per, fr1, fr2);
             }
-            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultOfPreviousEvent)
+            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopThreeRankedOnTeam)
             {
                 return Top3TeamFormula.GetFencerRankForDisplay(m_team, per);
             }
-            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultFromAnotherVetCategoryAndPrevAgeGroup ||
-                     m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultFromYoungerCategory)
+            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopVetInEachAge ||
+                     m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopTwoVetsOnTeam)
             {
                 EventFencer evFen = m_team.FindTeamMember(per);
                 if (evFen != null)
@@ -276,7 +276,7 @@ namespace ValneTix.Presenters
         public List<Person> GetFencersInDependentEvents(Country country)
         {
             List<FencingEvent> seedFromEvs = new List<FencingEvent>();
-            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultsFromPreviousTwo)
+            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTeamRankComputedFromOtherEvent)
             {
                 if (m_eventObj.SeedStrategy.SeedFromEvent != null)
                 {
@@ -287,21 +287,21 @@ namespace ValneTix.Presenters
                     seedFromEvs.Add(m_eventObj.SeedStrategy.SeedFromEvent2);
                 }
             }
-            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultFromAnotherVetCategoryAndPrevAgeGroup ||
-                     m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.FinalResultFromYoungerCategory)
+            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopVetInEachAge ||
+                     m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopTwoVetsOnTeam)
             {
                 // For the veteran strategies, every individual veteran event of the same weapon
                 // and gender mix counts, whatever its age group.
-                IEnumerable<FencingEvent> evs = m_tournament.Events.Where(ev => ev.Type == EventType.IndividualEvent && ev.Weapon == m_eventObj.Weapon &&
+                IEnumerable<FencingEvent> evs = m_tournament.Events.Where(ev => ev.Type == EventType.Individual && ev.Weapon == m_eventObj.Weapon &&
                     ev.GenderMix == m_eventObj.GenderMix && ev.AgeLimit != null && ev.AgeLimit.IsVeteran);
                 if (evs.Any())
                 {
                     seedFromEvs.AddRange(evs);
                 }
             }
-            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SixWeapon)
+            else if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopSixWeaponOtherEvents)
             {
-                FencingEvent indivEv = m_tournament.Events.FirstOrDefault(ev => ev.Type == EventType.IndividualEvent && ev.Weapon == m_eventObj.Weapon &&
+                FencingEvent indivEv = m_tournament.Events.FirstOrDefault(ev => ev.Type == EventType.Individual && ev.Weapon == m_eventObj.Weapon &&
                     ev.AgeLimit == m_eventObj.AgeLimit && ev.GenderMix == m_eventObj.GenderMix);
                 if (indivEv != null)
                 {
@@ -327,7 +327,7 @@ namespace ValneTix.Presenters
 
         public float OnGetTeamMemberComputedRank(Person per, string weaponCode)
         {
-            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SixWeapon)
+            if (m_eventObj.SeedStrategy.SeedStratType == SeedStrategyType.SeedByTopSixWeaponOtherEvents)
             {
                 return SixWeaponTeamFormula.GetFencerRank(m_team, per, weaponCode);
             }
@@ -401,13 +401,13 @@ namespace ValneTix.Presenters
         }
 
         /// <summary>
-        /// Military teams need 2 or 3 men and 2 or 3 women; collegiate teams exactly 2 of each;
-        /// veteran teams 1 or 2 fencers from each of V50, V60 and V70. Other team types are not
+        /// Mixed-gender teams need 2 or 3 men and 2 or 3 women; para mixed teams exactly 2 of each;
+        /// vet worlds teams 1 or 2 fencers from each of V50, V60 and V70. Other team types are not
         /// checked.
         /// </summary>
         public void OnValidateFencers(List<Person> newFencers)
         {
-            if (m_eventObj.TeamType == TeamType.Military)
+            if (m_eventObj.TeamType == TeamType.MixedGender)
             {
                 int males = newFencers.Count(f => f.IsMale);
                 int females = newFencers.Count(f => !f.IsMale);
@@ -416,7 +416,7 @@ namespace ValneTix.Presenters
                     throw new FTValidationException(FTErrorCode.Validation_TeamGenderMix);
                 }
             }
-            else if (m_eventObj.TeamType == TeamType.Collegiate)
+            else if (m_eventObj.TeamType == TeamType.ParaMixed)
             {
                 int males = newFencers.Count(f => f.IsMale);
                 int females = newFencers.Count(f => !f.IsMale);
@@ -425,7 +425,7 @@ namespace ValneTix.Presenters
                     throw new FTValidationException(FTErrorCode.Validation_ParaMixedTeamGenderMix);
                 }
             }
-            else if (m_eventObj.TeamType == TeamType.Veteran)
+            else if (m_eventObj.TeamType == TeamType.VetWorlds)
             {
                 int v50 = newFencers.Count(f => f.GetVetAgeCategoryInEvent(m_eventObj) == "V50");
                 int v60 = newFencers.Count(f => f.GetVetAgeCategoryInEvent(m_eventObj) == "V60");
@@ -469,9 +469,9 @@ namespace ValneTix.Presenters
 
             if (foundDifference)
             {
-                // For a started XItem event, existing members are kept and only new people are
+                // For a started ABC event, existing members are kept and only new people are
                 // added; nobody is removed.
-                if (m_eventObj.TeamType == TeamType.XItem && m_eventObj.IsStarted)
+                if (m_eventObj.TeamType == TeamType.ABC && m_eventObj.IsStarted)
                 {
                     // No changes to existing fencers
                     foreach (Person per in newFencers)
@@ -491,10 +491,10 @@ namespace ValneTix.Presenters
                     }
                 }
 
-                // Resetting matches and checking reseeding are skipped for a started XItem event,
+                // Resetting matches and checking reseeding are skipped for a started ABC event,
                 // so scores already entered stay.
-                if (m_eventObj.TeamType != TeamType.XItem ||
-                   (m_eventObj.TeamType == TeamType.XItem && !m_eventObj.IsStarted))
+                if (m_eventObj.TeamType != TeamType.ABC ||
+                   (m_eventObj.TeamType == TeamType.ABC && !m_eventObj.IsStarted))
                 {
                     // If we added new fencers, clear any scoring we've done on the team.
                     Round curRound = m_eventObj.CurrentRound;

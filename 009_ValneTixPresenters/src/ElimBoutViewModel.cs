@@ -322,12 +322,12 @@ public class ElimBoutViewModel : ViewModelBase {
 			Competitor loser = bout.GetLoser(false, out bTie);
 			if (loser != null) {
 				WDXReason? withdrawReason = round.IsWDXInBout(bout, loser);
-				this.LoserWithdrawn = withdrawReason.HasValue && withdrawReason == WDXReason.Withdrawn;
-				this.LoserExcluded = withdrawReason.HasValue && withdrawReason == WDXReason.Excluded;
-				this.LoserNoShow = withdrawReason.HasValue && withdrawReason == WDXReason.NoShow;
+				this.LoserWithdrawn = withdrawReason.HasValue && withdrawReason == WDXReason.MedicalWithdraw;
+				this.LoserExcluded = withdrawReason.HasValue && withdrawReason == WDXReason.Exclude;
+				this.LoserNoShow = withdrawReason.HasValue && withdrawReason == WDXReason.ScratchNoShow;
 			}
 
-			if (round.ScoreSheet == ScoreSheetType.IndividualDE) {
+			if (round.ScoreSheet == ScoreSheetType.Best2Of3) {
 				var scoresTop = bout.TopScores;
 				var scoresBottom = bout.BottomScores;
 				StringBuilder builder = new StringBuilder();

@@ -31,7 +31,7 @@ namespace ValneTix.Presenters
     /// </summary>
     public ElimTreeViewModel(int size)
     {
-      ElimType = EliminationType.FourPool; // Actual tree type won't be known until the brackets are finished, use a placeholder
+      ElimType = EliminationType.SingleElim; // Actual tree type won't be known until the brackets are finished, use a placeholder
       TreeNum = 0;
       UseFinalsNotation = true;
       var seedingTables = EliminationTree.BuildSeedTables(size);

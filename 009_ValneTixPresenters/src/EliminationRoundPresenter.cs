@@ -1214,7 +1214,7 @@ namespace ValneTix.Presenters
                     if (er == null)
                         return false;
                     //if it's not a team round, return
-                    if (er.ParentEvent.TeamType != TeamType.TwoFencer)
+                    if (er.ParentEvent.TeamType != TeamType.Relay)
                         return false;
 
                     var unrecordedBouts = er.GetActiveBouts(false);

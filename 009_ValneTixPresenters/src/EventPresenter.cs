@@ -307,7 +307,7 @@ namespace ValneTix.Presenters
 
                     // If this is the first round, we need to reseed when we finish to account
                     // for post-start check in
-                    if (ev.CurrentRound.RoundType == RoundType.RegRound)
+                    if (ev.CurrentRound.RoundType == RoundType.Registration)
                     {
                         forceReseed = true;
                     }
@@ -335,14 +335,14 @@ namespace ValneTix.Presenters
                     }
 
                     // Switch our current round
-                    Round previousRound = ev.CurrentRound.RoundType == RoundType.PoolRound ? ev.CurrentRound : null;
+                    Round previousRound = ev.CurrentRound.RoundType == RoundType.Pool ? ev.CurrentRound : null;
                     IChangeRoundResponder responder = m_view.GetFinishRoundResponder(uow);
                     // A null result means no round change happened, for example when the responder
                     // cancelled.
                     Round nextRound = ev.StartNextRound(responder);
                     if (nextRound != null)
                     {
-                        if (nextRound.RoundType == RoundType.ResultsRound)
+                        if (nextRound.RoundType == RoundType.Results)
                         {
                             // This event is now in its results round, so it counts as finished in
                             // this check.
@@ -398,7 +398,7 @@ namespace ValneTix.Presenters
                         }
 
                         // And update the elimination table seeding
-                        if (ev.CurrentRound.RoundType == RoundType.EliminationRound)
+                        if (ev.CurrentRound.RoundType == RoundType.Elimination)
                         {
                             // The elimination seeding may differ from what was last sent, so the
                             // bracket and bouts are resent.
@@ -415,12 +415,12 @@ namespace ValneTix.Presenters
                             previousRound.AcceptVisitor(this, new object[] {uow, "FinishedPools", nextRound});
                         }
 
-                        if (ev.CurrentRound.RoundType == RoundType.ResultsRound)
+                        if (ev.CurrentRound.RoundType == RoundType.Results)
                         {
                             ODFActionManager.FinishEvent(uow, ev);
                         }
 
-                        if (ev.CurrentRound.RoundType == RoundType.EliminationRound)
+                        if (ev.CurrentRound.RoundType == RoundType.Elimination)
                         {
                             ev.CurrentRound.AcceptVisitor(this, new object[] {uow, "StartElimRound"});
                         }
@@ -613,7 +613,7 @@ namespace ValneTix.Presenters
                         return false;
 
                     // Reg rounds don't get refs
-                    if (round.RoundType == RoundType.RegRound && ev.IsStarted)
+                    if (round.RoundType == RoundType.Registration && ev.IsStarted)
                         return false;
 
                     m_view.ShowRoundRefs(uow, round);
@@ -818,23 +818,23 @@ namespace ValneTix.Presenters
                     }
 
                     // Create a new default repechage event - we will update based on seeding list anyway
-                    var param = new NewEventParams(new SeedStrategy(SeedStrategyType.Natural, seedList))
+                    var param = new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, seedList, 0, null, null, null))
                                 {
                                     Weapon = ev.Weapon, DateAndTime = DateTime.Now, EntryFee = 0, Wheelchair = ev.Wheelchair,
                                     FormatID = "DE_ONLY", ScratchExcluded = ev.ScratchExcluded, UseAflRules = ev.UseAFLRules,
                                     EventLevel = ev.RatingLevel, QualRuleID = 0, AutoFormat = false, FIEType = ev.FIEEventType,
-                                    IsTeamEvent = false, TeamType = TeamType.OneV1, AgeLimit = selAgeLimit ?? ev.AgeLimit
+                                    IsTeamEvent = false, TeamType = TeamType.None, AgeLimit = selAgeLimit ?? ev.AgeLimit
                                 };
 
                     // Gender mix follows the selected fencers. An empty list is never reached
                     // because cancel returns earlier.
                     if (fencerList.All(f => f.IsMale))
                     {
-                        param.GenderMix = GenderMix.Male;
+                        param.GenderMix = GenderMix.Mens;
                     }
                     else if (fencerList.All(f => !f.IsMale))
                     {
-                        param.GenderMix = GenderMix.Female;
+                        param.GenderMix = GenderMix.Womens;
                     }
                     else
                     {
@@ -849,7 +849,7 @@ namespace ValneTix.Presenters
                     }
                     // Fencers are added as checked in before the initial seeding, so all of them
                     // are seeded.
-                    newEv.DoInitialSeeding();
+                    newEv.DoInitialSeeding(true, true);
 
                     ITournamentRepository tourneyRepo = GetRepository<ITournamentRepository>();
                     uow.BeginTransaction();
@@ -888,8 +888,8 @@ namespace ValneTix.Presenters
             Tuple<Competitor, Seed, WDXReason?, bool> compDetails;
             compDetails = (Tuple<Competitor, Seed, WDXReason?, bool>)args[2];
             FinalResult result;
-            result = new IndividualResult(ev, ind, compDetails.Item2, compDetails.Item3 == WDXReason.Expelled,
-                compDetails.Item3 == WDXReason.Withdraw, 0, null);
+            result = new IndividualResult(ev, ind, compDetails.Item2, compDetails.Item3 == WDXReason.Exclude,
+                compDetails.Item3 == WDXReason.MedicalWithdraw, 0, null);
 
             results.Add(result);
             return null;
@@ -972,11 +972,11 @@ namespace ValneTix.Presenters
                             {
                                 foreach (EliminationBout bout in tt.Bouts)
                                 {
-                                    ODFActionManager.AddChangedElimBout(bout);
+                                    ODFActionManager.AddChangedElimBout(bout, true, true, false, false);
                                 }
                             }
                         }
-                        ODFActionManager.ProcessElimBoutChanges(uow);
+                        ODFActionManager.ProcessElimBoutChanges(uow, null);
                     }
                 }
             }

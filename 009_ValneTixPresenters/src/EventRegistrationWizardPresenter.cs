@@ -27,12 +27,12 @@ namespace ValneTix.Presenters
         public object VisitIndividualEvent(IndividualEvent ev, params object[] args)
         {
             ValneTix.Model.Repository.IUnitOfWork uow = (ValneTix.Model.Repository.IUnitOfWork)args[0];
-            return new ValneTix.Model.CsvImport.IndividualEventRegCsvImporter(ev, uow, ValneTix.Model.DBSync.ObjectSyncMode.DBSyncModeDivAndSeed);
+            return new ValneTix.Model.CsvImport.IndividualEventRegCsvImporter(ev, uow, ValneTix.Model.DBSync.ObjectSyncMode.ManualUnlessInternalUnknown);
         }
         public object VisitTeamEvent(TeamEvent ev, params object[] args)
         {
             ValneTix.Model.Repository.IUnitOfWork uow = (ValneTix.Model.Repository.IUnitOfWork)args[0];
-            return new ValneTix.Model.CsvImport.TeamEventRegCsvImporter(ev, uow, ValneTix.Model.DBSync.ObjectSyncMode.DBSyncModeDivAndSeed);
+            return new ValneTix.Model.CsvImport.TeamEventRegCsvImporter(ev, uow, ValneTix.Model.DBSync.ObjectSyncMode.ManualUnlessInternalUnknown);
         }
         public ValneTix.Model.CsvImport.ICsvImporter Importer
         {

@@ -198,15 +198,15 @@ namespace ValneTix.Presenters
                 PersonChangeField fld;
                 if (w == Weapon.Foil)
                 {
-                    fld = PersonChangeField.FoilRating;
+                    fld = PersonChangeField.FoilWeaponRating;
                 }
                 else if (w == Weapon.Epee)
                 {
-                    fld = PersonChangeField.EpeeRating;
+                    fld = PersonChangeField.EpeeWeaponRating;
                 }
                 else
                 {
-                    fld = PersonChangeField.SaberRating;
+                    fld = PersonChangeField.SaberWeaponRating;
                 }
                 string oldStr = existing == null ? "U" : existing.StrVal;  // in database, "U" is used to indicate no rating
                 string newStr = newRating == null ? "U" : newRating.StrVal;

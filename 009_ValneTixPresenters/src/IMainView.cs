@@ -7,10 +7,10 @@ using ValneTix.Model.Repository;
 namespace ValneTix.Presenters
 {
     /// <summary>
-    /// Contract the main window implements for its presenter; it also answers USFA XML import and
-    /// FIE results export callbacks through the inherited responder interfaces.
+    /// Contract the main window implements for its presenter; it also answers USFA XML import, FRED
+    /// tournament import and FIE results export callbacks through the inherited responder interfaces.
     /// </summary>
-    public interface IMainView : IUsfaXmlImportResponder, IExportFIEResultsResponder
+    public interface IMainView : IUsfaXmlImportResponder, IImportFREDTournResponder, IExportFIEResultsResponder
     {
         void UpdateViewNoTournament();
         void UpdateViewWithTournament(IUnitOfWork uow, Tournament t);

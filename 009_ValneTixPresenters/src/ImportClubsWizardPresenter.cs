@@ -34,7 +34,7 @@ namespace ValneTix.Presenters
 		{
             m_view = view;
             Authority auth = GetRepository<IAuthorityRepository>().GetByAbbr(UnitOfWork, authAbbr);
-            m_importer = new ClubCsvImporter(UnitOfWork, auth, defCountryAbbr, ObjectSyncMode.UpdateMissingOnly);
+            m_importer = new ClubCsvImporter(UnitOfWork, auth, defCountryAbbr, ObjectSyncMode.ManualUnlessInternalUnknown);
 		}
 
         #endregion

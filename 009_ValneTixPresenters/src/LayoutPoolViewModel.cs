@@ -21,7 +21,7 @@ namespace ValneTix.Presenters
 
             this.UseTeamOrder = pool.UseTeamOrder;
             this.IsFIE = pr.ParentEvent.Authority.UseFIERules;
-            this.IsABCTeam = pr.ParentEvent.TeamType == TeamType.Unequal;
+            this.IsABCTeam = pr.ParentEvent.TeamType == TeamType.ABC;
             this.IsSetupMode = pr.IsSetupMode;
 
             m_minSize = pr.LayoutData.MinPoolSize;

@@ -24,7 +24,7 @@ namespace ValneTix.Presenters
     private MixedGenderTeamMatch m_match = null;
     private string m_matchName = null;
     private bool m_bReadOnly = false;
-    private MatchOrdering m_order = MatchOrdering.FilNeutre;
+    private MatchOrdering m_order = MatchOrdering.None;
     #endregion
 
     #region Ctor
@@ -151,10 +151,10 @@ namespace ValneTix.Presenters
         // pair; a match means men fence first, otherwise women-first is assumed.
         if ((m_match.Encounters.First().NumLeft == MixedGenderTeamMatch.MatchOrderMenFirst[0].Item1) || (m_match.Encounters.First().NumLeft == MixedGenderTeamMatch.MatchOrderMenFirst[0].Item2))
         {
-          return MatchOrdering.HommesD;
+          return MatchOrdering.OrderMF;
         }
 
-        return MatchOrdering.FemmesD;
+        return MatchOrdering.OrderFM;
       }
     }
     #endregion Properties
@@ -203,15 +203,15 @@ namespace ValneTix.Presenters
       // assume at least two men and two women per team, and ElementAt throws otherwise.
       if ((elim.MixedGenderTeamMatch.TeamLeft.EventFencers.Count() > 2) && (elim.MixedGenderTeamMatch.TeamRight.EventFencers.Count() > 2))
       {
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.RightMale1, elim.MixedGenderTeamMatch.TeamRight.Males.ElementAt(0));
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.RightMale2, elim.MixedGenderTeamMatch.TeamRight.Males.ElementAt(1));
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.RightFemale1, elim.MixedGenderTeamMatch.TeamRight.Females.ElementAt(0));
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.RightFemale2, elim.MixedGenderTeamMatch.TeamRight.Females.ElementAt(1));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos1, elim.MixedGenderTeamMatch.TeamRight.Males.ElementAt(0));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos2, elim.MixedGenderTeamMatch.TeamRight.Males.ElementAt(1));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos3, elim.MixedGenderTeamMatch.TeamRight.Females.ElementAt(0));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos4, elim.MixedGenderTeamMatch.TeamRight.Females.ElementAt(1));
 
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.LeftMale1, elim.MixedGenderTeamMatch.TeamLeft.Males.ElementAt(0));
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.LeftMale2, elim.MixedGenderTeamMatch.TeamLeft.Males.ElementAt(1));
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.LeftFemale1, elim.MixedGenderTeamMatch.TeamLeft.Females.ElementAt(0));
-        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.LeftFemale2, elim.MixedGenderTeamMatch.TeamLeft.Females.ElementAt(1));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos5, elim.MixedGenderTeamMatch.TeamLeft.Males.ElementAt(0));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos6, elim.MixedGenderTeamMatch.TeamLeft.Males.ElementAt(1));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos7, elim.MixedGenderTeamMatch.TeamLeft.Females.ElementAt(0));
+        fensAtPos.Add(MixedGenderTeamMatch.TeamPositions.Pos8, elim.MixedGenderTeamMatch.TeamLeft.Females.ElementAt(1));
 
         // Set fencer positions on match
         elim.MixedGenderTeamMatch.SetFencerPositions(fensAtPos, true, false);
@@ -241,7 +241,7 @@ namespace ValneTix.Presenters
       {
         // Positions are skipped in read-only mode, but strip, start time and referees are still
         // saved.
-        m_match.SetFencerPositions(fensAtPos, bRightIs1234, OrderInUse == MatchOrdering.HommesD);
+        m_match.SetFencerPositions(fensAtPos, bRightIs1234, OrderInUse == MatchOrdering.OrderMF);
       }
 
       m_match.ParentBout.StripNum = stripNum;

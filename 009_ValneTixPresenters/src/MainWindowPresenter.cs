@@ -2361,7 +2361,7 @@ namespace ValneTix.Presenters
                         return false;
                     }
 
-                    memChecker = new MembershipChecker(uow, tourn.Authority);
+                    memChecker = new MembershipChecker(uow, tourn.Authority, false);
                     memCheckResponder = m_view.GetMemCheckResponder();
 
                     //Ensure we can reach the membership service

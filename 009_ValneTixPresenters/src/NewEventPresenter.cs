@@ -25,14 +25,14 @@ namespace ValneTix.Presenters
             // Authorities with weapon ratings seed by rating. The rest seed by a point list: first
             // "<abbr> Sr", then "FIE Sr". The point list may still be null if neither list exists.
             if (authData.WeaponRatingFactory != null)
-                m_defIndSeedStrategy = new SeedStrategy(SeedStrategyType.WeaponRating, null, 0, null, null, null);
+                m_defIndSeedStrategy = new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null);
             else
             {
                 String sAuthSploitListName = m_tournament.Authority.Abbreviation + " Sr";
                 PointList pl = m_tournament.GetPointList(sAuthSploitListName);
                 if (pl == null)
                     pl = m_tournament.GetPointList("FIE Sr");
-                m_defIndSeedStrategy = new SeedStrategy(SeedStrategyType.FencerPoints, pl, 0, null, null, null);
+                m_defIndSeedStrategy = new SeedStrategy(SeedStrategyType.SeedByRank, pl, 0, null, null, null);
             }
 
             m_nep = new NewEventParams(m_defIndSeedStrategy);
@@ -70,7 +70,7 @@ namespace ValneTix.Presenters
             if (m_tournament.Authority.IsFIEOrConfederation)
             {
                 m_nep.GenderMix = GenderMix.Mixed;
-                m_nep.FIEType = FIEEventType.Individual;
+                m_nep.FIEType = FIEEventType.WorldCup;
                 m_nep.AgeLimit = ageRepos.GetByAbbr(UnitOfWork, m_tournament.Authority, authData.DefaultAgeAbbr);
                 m_nep.FormatID = EventFormats.GetDefaultFormat(m_nep.FIEType, TeamType.None, m_nep.AgeLimit, 0, 
                     AuthDataFactory.IsWPForIWAS(m_tournament.Authority.Abbreviation), m_nep.Wheelchair);

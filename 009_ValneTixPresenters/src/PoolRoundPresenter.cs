@@ -510,7 +510,7 @@ namespace ValneTix.Presenters
                     return false;
 
                 // If the fencer is already in the event, don't add him
-                if (ev.GetEventFencers(CheckInState.CurrentlyCheckedIn).Contains(p))
+                if (ev.GetEventFencers(CheckInState.CheckedIn).Contains(p))
                 {
                     m_view.ShowLateFencerAlreadyInEventError(p);
                     return false;

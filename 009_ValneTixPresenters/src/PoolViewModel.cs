@@ -18,9 +18,9 @@ namespace ValneTix.Presenters
         {
             this.PoolNum = pd.PoolNum;
             this.StripNum = pd.StripNum;
-            this.IsTeamPool = pd.ParentRound.ParentEvent.Type == EventType.TEAM;
+            this.IsTeamPool = pd.ParentRound.ParentEvent.Type == EventType.Team;
             this.IsFIE = pd.ParentRound.ParentEvent.Authority.UseFIERules;
-            this.IsABCMatch = pd.ParentRound.ParentEvent.TeamType == TeamType.ABCDTeamBouts;
+            this.IsABCMatch = pd.ParentRound.ParentEvent.TeamType == TeamType.ABC;
             this.Weapon = pd.ParentRound.ParentEvent.Weapon;
             this.Gender = pd.ParentRound.ParentEvent.GenderMix;
 

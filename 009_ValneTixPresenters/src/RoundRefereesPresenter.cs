@@ -141,8 +141,8 @@ namespace ValneTix.Presenters
     {
       get
       {
-        // Only a staged round counts as begun here. Any other round type stays editable.
-        return m_round.RoundType == RoundType.Staged;
+        // A round with scores counts as begun here. Any other round stays editable.
+        return m_round.HasScores;
       }
     }
     #endregion

@@ -122,7 +122,7 @@ namespace ValneTix.Presenters
 
         if(evnt.AgeLimit != null)
         {
-          if(evnt.FIEEventType == FIEEventType.Team)
+          if(evnt.FIEEventType != FIEEventType.None)
           {
             if((evnt.AgeLimit.Abbreviation == "VETRN") || (evnt.AgeLimit.Abbreviation == "GRVET"))
             { return true; }
@@ -178,13 +178,13 @@ namespace ValneTix.Presenters
       // but the withdrawal is still recorded.
       if ((m_match.TeamLeft.EventFencers.Count() > 2) && (m_match.TeamRight.EventFencers.Count() > 2))
       {
-        fensAtPos.Add(TeamPositions.RightTop, m_match.TeamRight.EventFencers.ElementAt(0));
-        fensAtPos.Add(TeamPositions.RightMiddle, m_match.TeamRight.EventFencers.ElementAt(1));
-        fensAtPos.Add(TeamPositions.RightBottom, m_match.TeamRight.EventFencers.ElementAt(2));
+        fensAtPos.Add(TeamPositions.Pos4, m_match.TeamRight.EventFencers.ElementAt(0));
+        fensAtPos.Add(TeamPositions.Pos5, m_match.TeamRight.EventFencers.ElementAt(1));
+        fensAtPos.Add(TeamPositions.Pos6, m_match.TeamRight.EventFencers.ElementAt(2));
 
-        fensAtPos.Add(TeamPositions.LeftTop, m_match.TeamLeft.EventFencers.ElementAt(0));
-        fensAtPos.Add(TeamPositions.LeftMiddle, m_match.TeamLeft.EventFencers.ElementAt(1));
-        fensAtPos.Add(TeamPositions.LeftBottom, m_match.TeamLeft.EventFencers.ElementAt(2));
+        fensAtPos.Add(TeamPositions.Pos1, m_match.TeamLeft.EventFencers.ElementAt(0));
+        fensAtPos.Add(TeamPositions.Pos2, m_match.TeamLeft.EventFencers.ElementAt(1));
+        fensAtPos.Add(TeamPositions.Pos3, m_match.TeamLeft.EventFencers.ElementAt(2));
 
         // Set fencer positions on match
         m_match.SetFencers(fensAtPos, false);

@@ -92,7 +92,7 @@ namespace ValneTix.Presenters
       // Check for sending inserted so external programs can see this person is available for use
       foreach (Referee r in inserted)
       {
-        ODFActionManager.UpdateParticipant(UnitOfWork, r, true);
+        ODFActionManager.UpdateParticipant(UnitOfWork, r, true, false);
       }
 
       m_refView.UpdateAfterRefereesAdded(inserted);
@@ -338,7 +338,7 @@ namespace ValneTix.Presenters
         {
           // With no existing membership, one is created only when a number was given. The result
           // can therefore be null.
-          mem = p.AddOrUpdateMembership(auth, memNum);
+          mem = p.AddOrUpdateMembership(auth, memNum, null, true, false);
         }
       }
       else
@@ -361,7 +361,7 @@ namespace ValneTix.Presenters
         {
           // The number is an empty string here because a membership needs one. No membership is
           // created when the date is null.
-          mem = p.AddOrUpdateMembership(auth, "", newExp);
+          mem = p.AddOrUpdateMembership(auth, "", newExp, true, false);
         }
       }
       else

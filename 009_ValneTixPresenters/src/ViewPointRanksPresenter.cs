@@ -45,10 +45,10 @@ namespace ValneTix.Presenters
 		public IEnumerable<RankValue> GetFencerRanks(PointList pl, Weapon w, GenderMix gender)
 		{
 			// Any gender other than Men or Women gets all ranks for the list and weapon.
-			if(gender == GenderMix.Men)
+			if(gender == GenderMix.Mens)
 				return m_tournament.AllRanks.Where(rv => rv.PointList == pl && rv.Weapon == w && rv.Fencer.IsMale).OrderBy(rv => rv.Value).ToList();
 
-			if(gender == GenderMix.Women)
+			if(gender == GenderMix.Womens)
 				return m_tournament.AllRanks.Where(rv => rv.PointList == pl && rv.Weapon == w && !rv.Fencer.IsMale).OrderBy(rv => rv.Value).ToList();
 
 			return m_tournament.AllRanks.Where(rv => rv.PointList == pl && rv.Weapon == w).OrderBy(rv => rv.Value).ToList();

@@ -11,7 +11,6 @@ using NHibernate.Linq;
 
 using ValneTix.Common;
 using ValneTix.Model.Core;
-using ValneTix.Model.Payment;
 using ValneTix.Model.Repository;
 
 
@@ -368,14 +367,14 @@ namespace ValneTix.Data.Repository {
         }
 
         /// <summary>
-        /// The three operations treat a missing rating or missing rank differently. Equal matches
-        /// when both are missing, or when both are present with the same rank. Less matches when
+        /// The three operations treat a missing rating or missing rank differently. Equals matches
+        /// when both are missing, or when both are present with the same rank. LessOrEqual matches when
         /// either is missing, otherwise when rating rank &lt;= wanted rank, so a rank of 3 passes
         /// for a wanted rank of 3 or 5. Any other operation matches every person when no rank is
         /// wanted, and otherwise needs a rating with rank &gt;= wanted rank.
         /// </summary>
         private static bool RatingMeetsCriteria(Rating rr, RatingSearchCriteria rsc) {
-            if (rsc.Operation == SearchCompareOp.Equal) {
+            if (rsc.Operation == SearchCompareOp.Equals) {
                 if ((rsc.Rank == null) && (rr == null)) {
                     return (true);
                 }
@@ -383,7 +382,7 @@ namespace ValneTix.Data.Repository {
                     return (true);
                 }
             }
-            else if (rsc.Operation == SearchCompareOp.Less) {
+            else if (rsc.Operation == SearchCompareOp.LessOrEqual) {
                 if ((rr == null) || (rsc.Rank == null)) {
                     return (true);
                 }

@@ -7,9 +7,7 @@ using System.Data;
 
 using ValneTix.Model;
 using ValneTix.Model.Core;
-using ValneTix.Model.Misc;
 using ValneTix.Model.Repository;
-using ValneTix.Model.Utils;
 using ValneTix.Common;
 
 using JetBrains.Annotations;

@@ -1050,7 +1050,7 @@ namespace ValneTix.Model.Core
                     // Equality is exact, so even a difference in seconds produces a change entry.
                     if ( !ftEvent.DateAndTime.Equals( extDT ) )
                     {
-                        m_log.Add( new SyncLogEntry( resp.GetEventName( ftEvent ), SyncLogField.EventDateTime,
+                        m_log.Add( new SyncLogEntry( resp.GetEventName( ftEvent ), SyncLogField.EventStartTime,
                             ftEvent.DateAndTime.ToShortDateString() + " " + ftEvent.DateAndTime.ToShortTimeString(),
                             extDT.ToShortDateString() + " " + extDT.ToShortTimeString(), "" ) );
                         ftEvent.DateAndTime = extDT;

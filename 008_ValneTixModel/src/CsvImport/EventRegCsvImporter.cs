@@ -122,7 +122,7 @@ namespace ValneTix.Model.CsvImport
         protected float? GetFee(IList<string> rowFields, bool bRegFee)
         {
             float? fee = null;
-            var fieldType = bRegFee ? CsvFieldType.RegistrationFee : CsvFieldType.LateFee;
+            var fieldType = bRegFee ? CsvFieldType.RegFeePaid : CsvFieldType.EventFeePaid;
             if (IsColumnPresent(fieldType))
             {
                 var strFee = GetRowField(rowFields, GetCsvColumnIndex(fieldType));

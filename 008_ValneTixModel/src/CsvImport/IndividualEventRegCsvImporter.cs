@@ -157,8 +157,8 @@ namespace ValneTix.Model.CsvImport {
             }
 
             // get applicable fees - null if they aren't in this line.
-            float? regFee = GetFee(rowFields, false);
-            float? evFee = GetFee(rowFields, true);
+            float? regFee = GetFee(rowFields, true);
+            float? evFee = GetFee(rowFields, false);
 
             // find the fencer, if possible, and add him/her to the list. Otherwise add this as a warning.
             Person per = null;

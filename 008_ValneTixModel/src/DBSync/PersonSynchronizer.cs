@@ -441,10 +441,10 @@ namespace ValneTix.Model.DBSync
                 }
             }
 
-            // The IWAS classification is only filled in while the internal value is Unknown. A
+            // The IWAS classification is only filled in while the internal value is None. A
             // known internal classification is never replaced or flagged.
-            if (ftPerson.IWASClassification != extPer.IwasClass && extPer.IwasClass != Person.IwasClassification.Unknown &&
-                ftPerson.IWASClassification == Person.IwasClassification.Unknown)
+            if (ftPerson.IWASClassification != extPer.IwasClass && extPer.IwasClass != WheelchairCategory.None &&
+                ftPerson.IWASClassification == WheelchairCategory.None)
             {
                 CreateLogEntry(log, ftPerson, SyncLogField.IwasClassification, null, 
                     ftPerson.IWASClassification.ToString(), extPer.IwasClass.ToString());

@@ -32,7 +32,7 @@ namespace ValneTix.Model.LiveResults
                     };
 
                     // Check for rating change
-                    if(r.ParentEvent.Type == EventType.Category
+                    if(r.ParentEvent.Type == EventType.Individual
                         && authData.WeaponRatingFactory != null
                         && fr.NewRating != null 
                         && fr.NewRating > fr.OldRating)

@@ -84,7 +84,7 @@ namespace ValneTix.Model.RemoteServices
 
 				List<TeamOrderPositionDTO> dtos = new();
 				// Each of the first three fencers takes a distinct random position, removed so it
-				// is never reused; any further fencer becomes the side's Additional position.
+				// is never reused; any further fencer becomes the side's alternate (AltLeft or AltRight).
 				foreach (var fencer in dto.Fencers!)
 				{
 					TeamOrderPositionDTO dto3 = new();
@@ -96,8 +96,8 @@ namespace ValneTix.Model.RemoteServices
 					if (available.Count == 0)
 					{
 						dto3.Position = (dto.Is123
-							? TeamPositions.Additional123
-							: TeamPositions.Additional456).ToString();
+							? TeamPositions.AltLeft
+							: TeamPositions.AltRight).ToString();
 					}
 					else
 					{

@@ -1,0 +1,49 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Check-in list of an event: input ArrayOfCompetitor (CheckInStatusRenderer). -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+  <xsl:output method="html" indent="yes"/>
+  <xsl:param name="localPath"/>
+  <xsl:param name="flagPath"/>
+  <xsl:param name="langCode"/>
+  <xsl:param name="bgClass"/>
+  <xsl:param name="fontSize" select="'1.00'"/>
+  <xsl:param name="isTeam" select="'false'"/>
+  <xsl:param name="rankType"/>
+  <xsl:param name="showClubs" select="'false'"/>
+  <xsl:param name="showDivs" select="'false'"/>
+  <xsl:param name="showCountries" select="'false'"/>
+  <xsl:param name="countryStr" select="'Country'"/>
+  <xsl:param name="numComps" select="0"/>
+
+  <xsl:template match="/ArrayOfCompetitor">
+    <html>
+      <head><link rel="stylesheet" type="text/css" href="{$localPath}\Styles\default.css"/></head>
+      <body class="{$bgClass}" style="font-size: {$fontSize}em;">
+        <div class="page"><div class="pageContent">
+          <h1>Check-in: <xsl:value-of select="count(Competitor[CheckInStatus='Checked-In'])"/> of <xsl:value-of select="$numComps"/> checked in</h1>
+          <table class="data">
+            <tr>
+              <th><xsl:choose><xsl:when test="$isTeam='true'">Team</xsl:when><xsl:otherwise>Name</xsl:otherwise></xsl:choose></th>
+              <xsl:if test="$rankType != ''"><th class="num"><xsl:choose><xsl:when test="$rankType='rating'">Rating</xsl:when><xsl:when test="$rankType='points'">Points</xsl:when><xsl:otherwise>Rank</xsl:otherwise></xsl:choose></th></xsl:if>
+              <xsl:if test="$showClubs='true'"><th>Club</th></xsl:if>
+              <xsl:if test="$showDivs='true'"><th>Division</th></xsl:if>
+              <xsl:if test="$showCountries='true'"><th><xsl:choose><xsl:when test="$countryStr='CountryRegion'">Country/Region</xsl:when><xsl:otherwise>Country</xsl:otherwise></xsl:choose></th></xsl:if>
+              <th>Status</th>
+            </tr>
+            <xsl:for-each select="Competitor">
+              <tr>
+                <xsl:if test="position() mod 2 = 0"><xsl:attribute name="class">alt</xsl:attribute></xsl:if>
+                <td><xsl:value-of select="Name"/><xsl:if test="$isTeam='true' and TeamMembers != ''"><div class="details"><xsl:value-of select="TeamMembers"/></div></xsl:if></td>
+                <xsl:if test="$rankType != ''"><td class="num"><xsl:value-of select="Rank"/></td></xsl:if>
+                <xsl:if test="$showClubs='true'"><td><xsl:value-of select="PrimaryClubAbbr"/><xsl:if test="SecondaryClubAbbr != ''"> / <xsl:value-of select="SecondaryClubAbbr"/></xsl:if></td></xsl:if>
+                <xsl:if test="$showDivs='true'"><td><xsl:value-of select="DivisionAbbr"/></td></xsl:if>
+                <xsl:if test="$showCountries='true'"><td><xsl:value-of select="CountryAbbr"/></td></xsl:if>
+                <td><xsl:value-of select="CheckInStatus"/></td>
+              </tr>
+            </xsl:for-each>
+          </table>
+        </div></div>
+      </body>
+    </html>
+  </xsl:template>
+</xsl:stylesheet>

@@ -1,0 +1,9 @@
+using ValneTix.Model.Core;
+
+namespace ValneTix.Presenters
+{
+    public interface IAddFencerView : IHasPersonGridView
+    {
+        void AddPersonToGrid(Person per);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValneTix.Presenters
+{
+    public interface ILiveResultsConfigView
+    {
+        void SetTournamentUrl(string liveUrl);
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="FTWeb.WebApiApplication" Language="C#" %>
