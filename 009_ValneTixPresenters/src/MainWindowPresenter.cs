@@ -1946,7 +1946,7 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsStarted && !ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.AgeLimit != null && ev.GenderMix != GenderMix.BothMen)
+                            ev.AgeLimit != null && ev.GenderMix != GenderMix.Mixed)
                         {
                             if (ev.AgeLimit.Abbreviation == "CDT" || ev.AgeLimit.Abbreviation == "U16" ||
                                 ev.AgeLimit.Abbreviation == "JR" || ev.AgeLimit.Abbreviation == "U19")
@@ -1995,8 +1995,7 @@ namespace ValneTix.Presenters
         }
 
         /// <summary>
-        /// ROC candidates are SR or VET individual events rated Unrated, Division III or
-        /// ClubLocalDiv3.
+        /// ROC candidates are SR or VET individual events rated Unrated or Division III.
         /// </summary>
         public bool BulkROCCommand()
         {
@@ -2011,13 +2010,13 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsStarted && !ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.GenderMix != GenderMix.BothMen && ev.AgeLimit != null)
+                            ev.GenderMix != GenderMix.Mixed && ev.AgeLimit != null)
                         {
                             if (ev.AgeLimit.Abbreviation == "SR" || ev.AgeLimit.Abbreviation == "VET")
                             {
                                 if (ev.RatingLevel == UsfaEventLevel.Unrated ||
-                                    ev.RatingLevel == UsfaEventLevel.DivisionIII ||
-                                    ev.RatingLevel == UsfaEventLevel.ClubLocalDiv3)
+                                    ev.RatingLevel == UsfaEventLevel.DivIII ||
+                                    ev.RatingLevel == UsfaEventLevel.DivIII)
                                 {
                                     lst.Add(ev);
                                 }
@@ -2072,7 +2071,7 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsStarted && !ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.GenderMix != GenderMix.BothMen && ev.AgeLimit != null)
+                            ev.GenderMix != GenderMix.Mixed && ev.AgeLimit != null)
                         {
                             if (ev.AgeLimit.Abbreviation == "Y14" || ev.AgeLimit.Abbreviation == "Y12" ||
                                 ev.AgeLimit.Abbreviation == "Y10" ||
@@ -2134,7 +2133,7 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.GenderMix != GenderMix.BothMen && ev.AgeLimit != null)
+                            ev.GenderMix != GenderMix.Mixed && ev.AgeLimit != null)
                         {
                             if (ev.AgeLimit.Abbreviation == "JR" || ev.AgeLimit.Abbreviation == "CDT")
                             {
@@ -2187,7 +2186,7 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.GenderMix != GenderMix.BothMen && ev.AgeLimit != null)
+                            ev.GenderMix != GenderMix.Mixed && ev.AgeLimit != null)
                         {
                             if (ev.AgeLimit.Abbreviation == "Y14")
                             {
@@ -2228,8 +2227,8 @@ namespace ValneTix.Presenters
         }
 
         /// <summary>
-        /// The combined qualifier uses only ClubLocalDiv3 events. The separate setup below also
-        /// takes DivisionII events.
+        /// The combined qualifier uses only Division III events. The separate setup below also
+        /// takes Division II events.
         /// </summary>
         public bool SetupCombinedD2D3QualsCommand()
         {
@@ -2244,7 +2243,7 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.GenderMix != GenderMix.BothMen && ev.RatingLevel == UsfaEventLevel.ClubLocalDiv3)
+                            ev.GenderMix != GenderMix.Mixed && ev.RatingLevel == UsfaEventLevel.DivIII)
                         {
                             lst.Add(ev);
                         }
@@ -2294,10 +2293,10 @@ namespace ValneTix.Presenters
                     foreach (var ev in tourn.Events)
                     {
                         if (!ev.IsFinished && ev.Type == EventType.Individual &&
-                            ev.GenderMix != GenderMix.BothMen)
+                            ev.GenderMix != GenderMix.Mixed)
                         {
-                            if (ev.RatingLevel == UsfaEventLevel.ClubLocalDiv3 ||
-                                ev.RatingLevel == UsfaEventLevel.DivisionII)
+                            if (ev.RatingLevel == UsfaEventLevel.DivIII ||
+                                ev.RatingLevel == UsfaEventLevel.DivII)
                             {
                                 lst.Add(ev);
                             }
@@ -2670,7 +2669,7 @@ namespace ValneTix.Presenters
 
                     //Prompt the user for the events
                     var lst =
-                        tourn.Events.Where(ev => ev.IsFinished && ev.TeamType == TeamType.Individual).ToList();
+                        tourn.Events.Where(ev => ev.IsFinished && ev.TeamType == TeamType.None).ToList();
                     var events = m_view.SelectLPJSReportEvents(lst);
                     if (events == null || !events.Any()) return false;
 
@@ -3519,7 +3518,7 @@ namespace ValneTix.Presenters
 
                     foreach (var ev in tourn.Events)
                     {
-                        if (ev.CurrentRound.RoundType == RoundType.Table)
+                        if (ev.CurrentRound.RoundType == RoundType.Elimination)
                         {
                             // Only events whose current round is a table are updated. WasHeld
                             // records the held state at this publish so that later changes can be

@@ -72,7 +72,8 @@ namespace SelbeNo.Controllers.v1
 		[HttpGet, Route("{id}/results")]
 		public IEnumerable<ResultDTO> GetFinalResults(long id)
 		{
-			return FromEvent(id, "GetFinalResults", ev => ev.GetFinalResults(GenderMix.Mixed)
+			// An event that is not finished has no final results yet: an empty list.
+			return FromEvent(id, "GetFinalResults", ev => (ev.GetFinalResults(GenderMix.Mixed) ?? Enumerable.Empty<FinalResult>())
 				.Where(fr => !fr.Hide)
 				.Select(fr => fr is TeamResult tr ? new ResultDTO(tr) : new ResultDTO(ev, (IndividualResult)fr)).ToList());
 		}
