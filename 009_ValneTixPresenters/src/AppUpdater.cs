@@ -20,7 +20,7 @@ namespace ValneTix.Presenters
     /// </summary>
     public class AppUpdater
     {
-        private const string kUpdateUrl = "http://www.valnetix.com/updates/";
+        private const string kUpdateUrl = "http://update.valnetix.example/";
         private static readonly ILog s_log = LogManager.GetLogger(typeof(AppUpdater));
 
         private readonly Version m_appVer;

@@ -145,7 +145,7 @@ namespace ValneTix.Presenters
                 ei.Date = ParseDate(GetAttribute(xmlEl, "Date"));
                 // Any root element other than the two individual names is a team file.
                 ei.IsTeam = (xmlEl.Name != "BaseCompetitionIndividuelle" && xmlEl.Name != "CompetitionIndividuelle");
-                ei.TeamType = (ei.IsTeam)  ? TeamType.Direct : TeamType.Individual;
+                ei.TeamType = (ei.IsTeam)  ? TeamType.Relay : TeamType.None;
 				
 				// For wheelchair tournaments a file marked OPHARDTTEAMSPORTEVENT is treated as
 				// belonging to the tournament's own authority.
@@ -172,23 +172,23 @@ namespace ValneTix.Presenters
                 if(ei.FileAuth == "FIE")
                 {
                     if(fieCat == "V" || fieCat == "GV")
-                        ei.FIEType = FIEEventType.Personal;
+                        ei.FIEType = FIEEventType.WorldChampionships;
                     else
-                        ei.FIEType = FIEEventType.Open;
+                        ei.FIEType = FIEEventType.WorldCup;
                 }
                 else if(ei.FileAuth == "EFC" && (fieCat == "U" || fieCat == "U23"))
-                    ei.FIEType = FIEEventType.U23;
+                    ei.FIEType = FIEEventType.EuropeanU23Circuit;
                 else if(ei.FileAuth == "EFC" && (fieCat == "4" || fieCat == "U14"))
-                    ei.FIEType = FIEEventType.U14;
+                    ei.FIEType = FIEEventType.EuropeanU14Circuit;
                 else if(ei.FileAuth == "EFC" && fieCat == "C")
-                    ei.FIEType = FIEEventType.D1D2;
+                    ei.FIEType = FIEEventType.EuropeanCadetCircuit;
                 else if(ei.FileAuth == "FCA" && fieCat == "C")
-                    ei.FIEType = FIEEventType.D3;
+                    ei.FIEType = FIEEventType.AsianCadetCircuit;
 
                 else if(AuthDataFactory.IsWPForIWAS(ei.FileAuth))
-                    ei.FIEType = FIEEventType.Open;
+                    ei.FIEType = FIEEventType.WorldCup;
                 else
-                    ei.FIEType = FIEEventType.ClubTeam;
+                    ei.FIEType = FIEEventType.None;
                 
                 switch(GetAttribute(xmlEl, "Arme"))
                 {
@@ -196,15 +196,15 @@ namespace ValneTix.Presenters
                         ei.Weapon = Weapon.Foil;
                         break;
                     case "S":
-                        ei.Weapon = Weapon.Sabre;
+                        ei.Weapon = Weapon.Saber;
                         break;
                     case "M":
-                    // Team files with these weapon values become supplemental team events; the
+                    // Team files with these weapon values become six-weapon team events; the
                     // weapon is still set to Epee.
                     case "S, E, F":
                         ei.Weapon = Weapon.Epee;
                         if(ei.IsTeam)
-                            ei.TeamType = TeamType.Supplemental;
+                            ei.TeamType = TeamType.SixWeapon;
 						break;
                     default:
                         ei.Weapon = Weapon.Epee;
@@ -218,17 +218,17 @@ namespace ValneTix.Presenters
                         ei.ChairCategory = WheelchairCategory.None;
                         break;
                     case "A":
-                        ei.ChairCategory = WheelchairCategory.ClassA;
+                        ei.ChairCategory = WheelchairCategory.A;
                         break;
                     case "B":
-                        ei.ChairCategory = WheelchairCategory.ClassB;
+                        ei.ChairCategory = WheelchairCategory.B;
                         break;
                     case "C":
-                        ei.ChairCategory = WheelchairCategory.ClassC;
+                        ei.ChairCategory = WheelchairCategory.C;
                         break;
-                    // Any class value other than empty, A, B or C is mapped to RW.
+                    // Any class value other than empty, A, B or C is mapped to Combined.
                     default:
-                        ei.ChairCategory = WheelchairCategory.RW;
+                        ei.ChairCategory = WheelchairCategory.Combined;
                         break;
                 }
                 
@@ -241,12 +241,12 @@ namespace ValneTix.Presenters
                     {
                         case "M": // for Men
                         case "H": // for Hommes (in French)
-                            ei.Gender = GenderMix.Boys;
+                            ei.Gender = GenderMix.Mens;
                             break;
                         case "F": // for Femmes (Female in French) 
                         case "D": // for Damen (in German)
                         case "W": // for Women
-                            ei.Gender = GenderMix.Girls;
+                            ei.Gender = GenderMix.Womens;
                             break;
                         default:
                             ei.Gender = GenderMix.Mixed;
@@ -354,18 +354,18 @@ namespace ValneTix.Presenters
                         break;
                 }
                 
-                // Individual and Personal IWAS team events are forced to class RW, and their team
-                // type depends on whether gender is mixed.
+                // World cup and world championship IWAS team events are forced to class Combined,
+                // and their team type depends on whether gender is mixed.
                 if(ei.IsTeam && AuthDataFactory.IsWPForIWAS(m_tournament.Authority.Abbreviation))
                 {
                     // Fix the intricacies for the new IWAS 2014 rules
-                    if(ei.FIEType == FIEEventType.Open || ei.FIEType == FIEEventType.Personal)
+                    if(ei.FIEType == FIEEventType.WorldCup || ei.FIEType == FIEEventType.WorldChampionships)
                     {
-                        ei.ChairCategory = WheelchairCategory.RW;
+                        ei.ChairCategory = WheelchairCategory.Combined;
                         if(ei.Gender == GenderMix.Mixed)
-                            ei.TeamType = TeamType.MixedIWAS;
+                            ei.TeamType = TeamType.ParaMixed;
                         else
-                            ei.TeamType = TeamType.SingleIWAS;
+                            ei.TeamType = TeamType.ParaRelay;
                     }
                 }
                 
@@ -548,7 +548,7 @@ namespace ValneTix.Presenters
         {
             NewEventParams nep = new NewEventParams(null);
             nep.IsTeamEvent = ei.IsTeam;
-            nep.TeamType = (ei.IsTeam) ? ei.TeamType : TeamType.Individual;
+            nep.TeamType = (ei.IsTeam) ? ei.TeamType : TeamType.None;
             nep.GenderMix = ei.Gender;
             // Only the date is kept from the file; the start is always set to 9:00.
             nep.DateAndTime = new DateTime(ei.Date.Year, ei.Date.Month, ei.Date.Day, 9, 0, 0);
@@ -558,7 +558,7 @@ namespace ValneTix.Presenters
             nep.Wheelchair = ei.ChairCategory;
             nep.ScratchExcluded = m_tournament.Authority.DefaultScratchExcluded;
             nep.UseAflRules = false;
-            nep.EventLevel = UsfaEventLevel.Maidens;
+            nep.EventLevel = UsfaEventLevel.Unrated;
             nep.QualRuleID = 0;
             nep.AutoFormat = true;
             nep.FIEType = ei.FIEType;
@@ -570,15 +570,15 @@ namespace ValneTix.Presenters
 				// FIE veteran events seed by totals or running sums; all others use team standings
 				// or the weapon ranking from the chosen point list.
 				if(ei.FileAuth == "FIE" && nep.AgeLimit != null && nep.AgeLimit.IsVeteran)
-					nep.SeedStrategy = new SeedStrategy(SeedStrategyType.TotalOfTopNSeeds, null, 0, null, null, null);
+					nep.SeedStrategy = new SeedStrategy(SeedStrategyType.SeedByTopTwoVetsOnTeam, null, 0, null, null, null);
 				else
-					nep.SeedStrategy = new SeedStrategy(SeedStrategyType.TeamStandings, null, 0, null, null, null);
+					nep.SeedStrategy = new SeedStrategy(SeedStrategyType.SeedByTeamRanks, null, 0, null, null, null);
             }
             else
             {
-				SeedStrategyType stype = SeedStrategyType.WeaponRanking;
+				SeedStrategyType stype = SeedStrategyType.SeedByRank;
 				if(ei.FileAuth == "FIE" && nep.AgeLimit != null && nep.AgeLimit.IsVeteran)
-					stype = SeedStrategyType.RunningSum;
+					stype = SeedStrategyType.SeedByRankAndAge;
 
                 nep.SeedStrategy = new SeedStrategy(stype, ei.PointList, 0, null, null, null);
 			}

@@ -18,6 +18,8 @@ namespace Mono.WebServer.XSP
         }
 
         public override string GetUriPath() { return m_context.Request.Url.LocalPath; }
+        public override string GetFilePath() { return GetUriPath(); }
+        public override string GetPathInfo() { return ""; }
         public override string GetQueryString() { return m_context.Request.Url.Query.TrimStart('?'); }
         public override string GetRawUrl() { return m_context.Request.RawUrl; }
         public override string GetHttpVerbName() { return m_context.Request.HttpMethod; }

@@ -1,6 +1,7 @@
 namespace ValneTix.UI.Printing {
     using ValneTix.Model.Core;
     using ValneTix.UI.Properties;
+    using Graphics = System.Drawing.Graphics;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -7,6 +7,7 @@ using System.Text;
 
 using ValneTix.UI.Printing;
 using ValneTix.UI.Properties;
+using Graphics = System.Drawing.Graphics;
 using ValneTix.UI.Reports;
 using ValneTix.Model.Core;
 using Team = ValneTix.Model.Core.Team;

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using ValneTix.UI.Fencers;
 using ValneTix.UI.Properties;
+using Graphics = System.Drawing.Graphics;
 
 namespace ValneTix.UI.Printing
 {

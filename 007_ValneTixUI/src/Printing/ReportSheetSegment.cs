@@ -5,6 +5,7 @@ using System.Linq;
 using ValneTix.Common;
 using ValneTix.Model.Core;
 using ValneTix.UI.Properties;
+using Graphics = System.Drawing.Graphics;
 
 namespace ValneTix.UI.Printing
 {

@@ -9,6 +9,7 @@ using ValneTix.Model.Utilities;
 using ValneTix.Model.Core;
 using ValneTix.UI.Reports;
 using ValneTix.UI.Properties;
+using Graphics = System.Drawing.Graphics;
 
 namespace ValneTix.UI.Printing
 {
