@@ -1,6 +1,5 @@
 using ValneTix.Common;
 using ValneTix.Model.Core;
-using ValneTix.Model.PoolRound;
 using ValneTix.UI.Properties;
 
 namespace ValneTix.UI

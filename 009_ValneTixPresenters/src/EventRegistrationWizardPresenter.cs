@@ -72,7 +72,7 @@ namespace ValneTix.Presenters
         }
         /// <summary>
         /// Returns null after Summary, and that ends the wizard loop. A known file format skips
-        /// column mapping. A file that names its event skips event selection.
+        /// column mapping. Event selection is shown only for a file that names events.
         /// </summary>
         private ImportEventRegWizardState? ChangeToNextState(ImportEventRegWizardState? curState)
         {
@@ -95,13 +95,13 @@ namespace ValneTix.Presenters
                 else
                 {
                     bool bHasEventName = eventRegImporter.HasEventName;
-                    nextState = bHasEventName ? ImportEventRegWizardState.Summary : ImportEventRegWizardState.SelectEvent;
+                    nextState = bHasEventName ? ImportEventRegWizardState.SelectEvent : ImportEventRegWizardState.Summary;
                 }
             }
             else if (curState.Value == ImportEventRegWizardState.MapCols)
             {
                 bool bHasEventName = eventRegImporter.HasEventName;
-                nextState = bHasEventName ? ImportEventRegWizardState.Summary : ImportEventRegWizardState.SelectEvent;
+                nextState = bHasEventName ? ImportEventRegWizardState.SelectEvent : ImportEventRegWizardState.Summary;
             }
             else if (curState.Value == ImportEventRegWizardState.SelectEvent)
                 nextState = ImportEventRegWizardState.Summary;

@@ -29,7 +29,7 @@ namespace ValneTix.UI.Controls
 		/// </summary>
 		public CheckInCell() : base(true)
 		{
-			TrueValue = CheckInState.Attending;
+			TrueValue = CheckInState.CheckedIn;
 			FalseValue = CheckInState.Scratched;
 			IndeterminateValue = CheckInState.Absent;
 		}
@@ -60,7 +60,7 @@ namespace ValneTix.UI.Controls
 			// the same order.
 			DrawButton(graphics, x, y, Properties.Graphics.Absent, selectedValue == CheckInState.Absent);
 			x += kButtonWidth + kButtonGap;
-			DrawButton(graphics, x, y, Properties.Graphics.CheckIn, selectedValue == CheckInState.Attending);
+			DrawButton(graphics, x, y, Properties.Graphics.CheckIn, selectedValue == CheckInState.CheckedIn);
 			x += kButtonWidth + kButtonGap;
 			DrawButton(graphics, x, y, Properties.Graphics.Scratch, selectedValue == CheckInState.Scratched);
 		}
@@ -110,7 +110,7 @@ namespace ValneTix.UI.Controls
 			}
 			else if (e.X < (kButtonWidth + kButtonGap + 1) * 2)
 			{
-				Value = CheckInState.Attending;
+				Value = CheckInState.CheckedIn;
 			}
 			else
 			{

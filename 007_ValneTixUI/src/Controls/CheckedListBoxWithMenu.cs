@@ -1,15 +1,36 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using ValneTix.Model.Core;
-using ValneTix.Presenters;
+using ValneTix.UI.Properties;
 
 namespace ValneTix.UI.Controls
 {
+    /// <summary>
+    /// A CheckedListBox whose right-click menu checks or unchecks every item.
+    /// </summary>
     internal class CheckedListBoxWithMenu : CheckedListBox
     {
+        public CheckedListBoxWithMenu()
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add(Strings.GridManager_CheckAll, null, (s, e) => SelectAll());
+            menu.Items.Add(Strings.GridManager_UncheckAll, null, (s, e) => SelectNone());
+            ContextMenuStrip = menu;
+        }
+
+        public void SelectAll()
+        {
+            SetAll(true);
+        }
+
+        public void SelectNone()
+        {
+            SetAll(false);
+        }
+
+        private void SetAll(bool bChecked)
+        {
+            for (int i = 0; i < Items.Count; i++)
+                SetItemChecked(i, bChecked);
+        }
     }
 }

@@ -137,7 +137,7 @@ namespace ValneTix.UI.Controls
                 state = EventState.Finished;
             else if (ev.CurrentRound.RoundType == RoundType.Pool)
                 state = EventState.Pool;
-            else if (ev.CurrentRound.RoundType == RoundType.DE)
+            else if (ev.CurrentRound.RoundType == RoundType.Elimination)
                 state = EventState.DE;
             else if (ev.CurrentRound.RoundType == RoundType.Registration)
             {

@@ -9,7 +9,6 @@ using ValneTix.Model.Core;
 using ValneTix.Presenters;
 using ValneTix.UI.Forms;
 using ValneTix.Common;
-using ValneTix.Flags;
 using ValneTix.UI.Properties;
 
 namespace ValneTix.UI.Controls
@@ -68,11 +67,11 @@ namespace ValneTix.UI.Controls
                 else
                 {
                     // All fencers list
-                    WeaponRating wr = pres.OnGetWeaponRating(per, Weapon.FOIL, m_auth);
+                    WeaponRating wr = pres.OnGetWeaponRating(per, Weapon.Foil, m_auth);
                     mgr.SetCellValue(row, GridColumnID.FoilWeapRating, wr == null ? strUnrated : ((Rating)wr).ToString());
-                    wr = pres.OnGetWeaponRating(per, Weapon.EPEE, m_auth);
+                    wr = pres.OnGetWeaponRating(per, Weapon.Epee, m_auth);
                     mgr.SetCellValue(row, GridColumnID.EpeeWeapRating, wr == null ? strUnrated : ((Rating)wr).ToString());
-                    wr = pres.OnGetWeaponRating(per, Weapon.SABRE, m_auth);
+                    wr = pres.OnGetWeaponRating(per, Weapon.Saber, m_auth);
                     mgr.SetCellValue(row, GridColumnID.SaberWeapRating, wr == null ? strUnrated : ((Rating)wr).ToString());
                 }
             }
@@ -125,12 +124,12 @@ namespace ValneTix.UI.Controls
                     if (string.IsNullOrEmpty(strRating) ||
                         strRating == m_authData.WeaponRatingFactory.UnratedStr)
                     {
-                        pres.OnClearWeaponRating(per, Weapon.FOIL, m_authData.AuthAbbr);
+                        pres.OnClearWeaponRating(per, Weapon.Foil, m_authData.AuthAbbr);
                     }
                     else
                     {
                         pres.OnSetWeaponRating(
-                            per, m_authData.WeaponRatingFactory, Weapon.FOIL, strRating);
+                            per, m_authData.WeaponRatingFactory, Weapon.Foil, strRating);
                     }
                     break;
                 case GridColumnID.EpeeWeapRating:
@@ -138,12 +137,12 @@ namespace ValneTix.UI.Controls
                     if (string.IsNullOrEmpty(strRating) ||
                         strRating == m_authData.WeaponRatingFactory.UnratedStr)
                     {
-                        pres.OnClearWeaponRating(per, Weapon.EPEE, m_authData.AuthAbbr);
+                        pres.OnClearWeaponRating(per, Weapon.Epee, m_authData.AuthAbbr);
                     }
                     else
                     {
                         pres.OnSetWeaponRating(
-                            per, m_authData.WeaponRatingFactory, Weapon.EPEE, strRating);
+                            per, m_authData.WeaponRatingFactory, Weapon.Epee, strRating);
                     }
                     break;
                 case GridColumnID.SaberWeapRating:
@@ -151,12 +150,12 @@ namespace ValneTix.UI.Controls
                     if (string.IsNullOrEmpty(strRating) ||
                         strRating == m_authData.WeaponRatingFactory.UnratedStr)
                     {
-                        pres.OnClearWeaponRating(per, Weapon.SABRE, m_authData.AuthAbbr);
+                        pres.OnClearWeaponRating(per, Weapon.Saber, m_authData.AuthAbbr);
                     }
                     else
                     {
                         pres.OnSetWeaponRating(
-                            per, m_authData.WeaponRatingFactory, Weapon.SABRE, strRating);
+                            per, m_authData.WeaponRatingFactory, Weapon.Saber, strRating);
                     }
                     break;
                 case GridColumnID.Rank1:

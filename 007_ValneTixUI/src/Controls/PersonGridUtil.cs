@@ -353,7 +353,7 @@ namespace ValneTix.UI.Controls
 					if(t != null && club1 != per.Club1)
 					{
 						// Record the change of club
-						t.RecordPersonChange(per, PersonChangeField.Club, (per.Club1 == null) ? Strings.General_NoneParens : per.Club1.Name,
+						t.RecordPersonChange(per, PersonChangeField.Club1, (per.Club1 == null) ? Strings.General_NoneParens : per.Club1.Name,
 							(club1 == null) ? Strings.General_NoneParens : club1.Name);
 						clubChanged = true;
 					}

@@ -44,11 +44,11 @@ namespace ValneTix.UI.Controls
 
 			RefRating left = null;
 			if(string.Compare(szleft, Properties.Strings.General_Unrated, StringComparison.CurrentCultureIgnoreCase) != 0)
-				left = m_pres.OnCreateRefRating(m_factory, Weapon.epee, szleft, m_authAbbr);
+				left = m_pres.OnCreateRefRating(m_factory, Weapon.Epee, szleft, m_authAbbr);
 
 			RefRating right = null;
 			if(string.Compare(szright, Properties.Strings.General_Unrated, StringComparison.CurrentCultureIgnoreCase) != 0)
-				right = m_pres.OnCreateRefRating(m_factory, Weapon.epee, szright, m_authAbbr);
+				right = m_pres.OnCreateRefRating(m_factory, Weapon.Epee, szright, m_authAbbr);
 
 			if(left < right) return 1;
 			return -1;

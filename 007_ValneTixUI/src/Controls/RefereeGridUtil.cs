@@ -35,7 +35,7 @@ namespace ValneTix.UI.Controls
             mgr.SetCellValue(row, GridColumnID.FoilRefRating, (r == null) ? "" : r.ToString());
 			r = pres.OnGetRefRating(per, Weapon.Epee, m_authData.AuthAbbr);
             mgr.SetCellValue(row, GridColumnID.EpeeRefRating, (r == null) ? "" : r.ToString());
-			r = pres.OnGetRefRating(per, Weapon.Sabre, m_authData.AuthAbbr);
+			r = pres.OnGetRefRating(per, Weapon.Saber, m_authData.AuthAbbr);
             mgr.SetCellValue(row, GridColumnID.SaberRefRating, (r == null) ? "" : r.ToString());
 
 			DateTime? expiration = null;
@@ -92,10 +92,10 @@ namespace ValneTix.UI.Controls
 					string saberRating = cell.FormattedValue as string;
 					if(string.IsNullOrEmpty(saberRating))
 					{
-						refPres.OnClearRefRating(per, Weapon.Sabre, m_authData.AuthAbbr);
+						refPres.OnClearRefRating(per, Weapon.Saber, m_authData.AuthAbbr);
 					}
 					else
-						refPres.OnSetRefRating(per, m_authData.RefRatingFactory, Weapon.Sabre, saberRating, m_authData.AuthAbbr);
+						refPres.OnSetRefRating(per, m_authData.RefRatingFactory, Weapon.Saber, saberRating, m_authData.AuthAbbr);
 					break;
 			}
 

@@ -293,24 +293,24 @@ namespace ValneTix.UI.Controls
                 else if (m_cbWeapon.SelectedIndex == 2)
                     psc.RefRating.Weapon = Weapon.Epee;
                 else if (m_cbWeapon.SelectedIndex == 3)
-                    psc.RefRating.Weapon = Weapon.Sabre;
+                    psc.RefRating.Weapon = Weapon.Saber;
                 else
                     psc.RefRating.Weapon = null; // "Any weapon"
 
                 // Operation
                 if (m_cbRatingOp.SelectedIndex == 0) // is
-                    psc.RefRating.Operation = SearchCompareOp.Equal;
+                    psc.RefRating.Operation = SearchCompareOp.Equals;
                 else if (m_cbRatingOp.SelectedIndex == 1) // is at most
                 {
                     // Nothing ranks below unrated, so "at most unrated" is treated the same as "is
                     // unrated".
                     if (m_cbRating.SelectedIndex == 0) // "Unrated"
-                        psc.RefRating.Operation = SearchCompareOp.Equal;
+                        psc.RefRating.Operation = SearchCompareOp.Equals;
                     else
-                        psc.RefRating.Operation = SearchCompareOp.LessThan;
+                        psc.RefRating.Operation = SearchCompareOp.LessOrEqual;
                 }
                 else // is at least
-                    psc.RefRating.Operation = SearchCompareOp.GreaterThan;
+                    psc.RefRating.Operation = SearchCompareOp.GreaterOrEqual;
 
                 // Rating and rank
                 if (m_cbRating.SelectedIndex == 0) // "Unrated"

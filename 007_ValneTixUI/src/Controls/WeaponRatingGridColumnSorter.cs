@@ -40,8 +40,8 @@ namespace ValneTix.UI.Controls
 			if(string.IsNullOrEmpty(szright) || szright == m_factory.UnratedStr) return -1;
 
 			// Every rating is built as an epee rating, whatever the column's weapon.
-			WeaponRating left = m_pres.OnCreateWeaponRating(m_factory, Weapon.epee, szleft);
-			WeaponRating right = m_pres.OnCreateWeaponRating(m_factory, Weapon.epee, szright);
+			WeaponRating left = m_pres.OnCreateWeaponRating(m_factory, Weapon.Epee, szleft);
+			WeaponRating right = m_pres.OnCreateWeaponRating(m_factory, Weapon.Epee, szright);
 			// When left is less than right, left is placed after right. A rating of the same rank
 			// entered as different text never compares equal.
 			if(left < right) return 1;

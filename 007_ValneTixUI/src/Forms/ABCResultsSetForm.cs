@@ -45,7 +45,7 @@ namespace ValneTix.UI.Forms
         private void butNew_Click(object sender, EventArgs e)
         {
             // Gather the team events
-            List<FencingEvent> evs = m_tournament.Events.Where(ev => ev.TeamType == TeamType.FencingLeagueEvent).ToList();
+            List<FencingEvent> evs = m_tournament.Events.Where(ev => ev.TeamType == TeamType.ABC).ToList();
             // Only fencing-league team events are offered for selection.
             SelectEventsForm sef = new SelectEventsForm(evs, Properties.Strings.ABCResultsSetForm_Select_three_events__one_in_each_weapon__for_tabulating_the_overall_results_, false, false, false, false);
             using ( sef )
@@ -83,7 +83,7 @@ namespace ValneTix.UI.Forms
                         return;
 
                     // Determine ordinal or aggregate
-                    bool isOrdinal = (orf.ResultsType == ABCOveralResultsType.Ordinal);
+                    bool isOrdinal = (orf.ResultsType == ABCOveralResultsType.OrdinalPlace);
                 
                     // Get a name for the results
                     InputDialog dlg = new InputDialog(Properties.Strings.ABCResultsSetForm_Enter_a_name_for_these_results_, Properties.Strings.ABCResultsSetForm_CBA_Result_Set_Name);

@@ -100,7 +100,7 @@ namespace ValneTix.UI.Forms
                 if (m_gridUtil.AuthData.AuthAbbr == "USFA")
                 {
                     m_gridMgr.AddComboBoxColumn(GridColumnID.Region, Strings.GridColumnHeader_Region, Strings.GridColumnDesc_Region);
-                    m_gridMgr.SetComboBoxColumnItems(GridColumnID.Region, Region.Regions, "Name");
+                    m_gridMgr.SetComboBoxColumnItems(GridColumnID.Region, Model.Core.Region.Regions, "Name");
                 }
             }
             m_gridMgr.AddComboBoxColumn(GridColumnID.Country, Strings.GridColumnHeader_Country, Strings.GridColumnDesc_Country);
@@ -110,7 +110,7 @@ namespace ValneTix.UI.Forms
             // rating factory.
             if (m_gridUtil.AuthData.WeaponRatingFactory != null)
             {
-                m_gridMgr.AddWeaponRatingColumn(GridColumnID.WeaponRating, Weapon.All, AuthDataFactory.GetAuthData(m_pres.Authority).WeaponRatingFactory, m_pres, Strings.GridColumnHeader_Rating, Strings.GridColumnDesc_Rating);
+                m_gridMgr.AddWeaponRatingColumn(GridColumnID.WeaponRating, default(Weapon), AuthDataFactory.GetAuthData(m_pres.Authority).WeaponRatingFactory, m_pres, Strings.GridColumnHeader_Rating, Strings.GridColumnDesc_Rating);
                 m_gridMgr.SetColumnSorter(GridColumnID.WeaponRating, new WeaponRatingGridColumnSorter(m_pres, m_gridUtil.AuthData.WeaponRatingFactory));
             }
             // Only one of the two birth columns is ever created. Visibility defaults are still set

@@ -4,6 +4,7 @@ using ValneTix.Common;
 using log4net;
 using System.Threading;
 using System.ComponentModel;
+using ValneTix.Presenters;
 
 namespace ValneTix.UI.Forms
 {

@@ -205,7 +205,7 @@ namespace ValneTix.UI.Forms
 
 			// Both label sets keep four entries in referee, video, assistant 1, assistant 2 order.
 			string[] strRole;
-			if (m_pres.Event.Type == EventType.YCup)
+			if (m_pres.Event.Type == EventType.Individual)
 				strRole = new string[] { Properties.Strings.General_Referee, Properties.Strings.General_Video, Properties.Strings.General_Assesseur + " 1", Properties.Strings.General_Assesseur + " 2" };
 			else
 				strRole = new string[] { Properties.Strings.General_Referee + " 1", Properties.Strings.General_Referee + " 2", Properties.Strings.General_Assesseur + " 1", Properties.Strings.General_Assesseur + " 2" };

@@ -378,7 +378,7 @@ public partial class AssignRefPartitionControl : UserControl
     public delegate void RemoveRefFunc(List<Referee> refs, AssignRefPartitionControl ctl);
     public event RemoveRefFunc OnRemoveRefs;
 
-    private Weapon m_weapon = null;
+    private Weapon m_weapon = default;
     private List<Referee> m_referees = null;
     private List<Referee> m_aRefs = new List<Referee>();
     private List<Referee> m_bRefs = new List<Referee>();

@@ -81,7 +81,7 @@ namespace ValneTix.UI.Forms
       pools.Add(pool);
       foreach (TempPoolResult result in lbComps.Items)
         pool.AddCompetitor(result.Competitor);
-      pool.SelectBoutOrder(true, evt.Wheelchair != WheelchairType.NotWheelchair,
+      pool.SelectBoutOrder(true, evt.Wheelchair != WheelchairCategory.None,
         pool.StripNum);
 
       PoolPrintDocument pdoc = new PoolPrintDocument(

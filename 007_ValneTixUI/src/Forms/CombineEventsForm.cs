@@ -1,7 +1,6 @@
 using ValneTix.Model.Core;
 using ValneTix.Presenters;
 using ValneTix.UI.Properties;
-using ValneTix.UI.Things;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,8 +10,6 @@ using log4net;
 using ValneTix.Model.Core;
 
 using ValneTix.UI.Controls;
-using ValneTix.UI.Controls.BindableControls;
-using ValneTix.UI.Controls.ColorClasses;
 using ValneTix.UI.Properties;
 
 namespace ValneTix.UI.Forms
@@ -124,10 +122,10 @@ namespace ValneTix.UI.Forms
 
 
             //////////
-            if (ev.GenderMix == GenderMix.NA)
+            if (ev.GenderMix == GenderMix.Mixed)
             {
-                cbSelect.Items.Add(GenderMix.Male);
-                cbSelect.Items.Add(GenderMix.Female);
+                cbSelect.Items.Add(GenderMix.Mens);
+                cbSelect.Items.Add(GenderMix.Womens);
             }
 
             List<AgeLimit> tempAgeLimits = new List<AgeLimit>();
@@ -190,7 +188,7 @@ namespace ValneTix.UI.Forms
             if (e.ListItem is GenderMix)
             {
                 // Only Male and Female are ever added, so every other value is shown as female.
-                if ((GenderMix)e.ListItem == GenderMix.Male)
+                if ((GenderMix)e.ListItem == GenderMix.Mens)
                 {
                     e.Value = Strings.General_Male;
                 }
@@ -218,7 +216,7 @@ namespace ValneTix.UI.Forms
                 {
                     Person fencer = ((Tuple<Competitor, Seed>)row.Tag).Item1.EventFencers.First().Fencer;
 
-                    bool bSel = ( fencer.IsMale && gm == GenderMix.Male ) || ( !fencer.IsMale && gm == GenderMix.Female );
+                    bool bSel = ( fencer.IsMale && gm == GenderMix.Mens ) || ( !fencer.IsMale && gm == GenderMix.Womens );
 
                     m_gridMgr.SetCellValue<bool>(row, GridColumnID.Select, bSel);
                 }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using log4net;
 using ValneTix.Model;
 using ValneTix.Presenters;
-using ValneTix.Flags;
 
 namespace ValneTix.UI.Forms
 {
@@ -29,7 +28,7 @@ namespace ValneTix.UI.Forms
 			if (bAcceptExternal)
 			{
 				m_bDidSyncPrompt = true;
-				m_syncMode = Model.DBSync.ObjectSyncMode.Automatic;
+				m_syncMode = Model.DBSync.ObjectSyncMode.AcceptExternal;
 			}
 		}
 
@@ -62,9 +61,9 @@ namespace ValneTix.UI.Forms
 						return true;
 				}
 			}
-			else if (m_syncMode == Model.DBSync.ObjectSyncMode.Automatic)
+			else if (m_syncMode == Model.DBSync.ObjectSyncMode.AcceptExternal)
 			{
-				Model.DBSync.ClubSynchronizer autoClubSync = new Model.DBSync.ClubSynchronizer(uow, clubSync, Model.DBSync.ObjectSyncMode.Automatic);
+				Model.DBSync.ClubSynchronizer autoClubSync = new Model.DBSync.ClubSynchronizer(uow, clubSync, Model.DBSync.ObjectSyncMode.AcceptExternal);
 				autoClubSync.Synchronize(extClub, ftClub);
 			}
 
@@ -104,10 +103,10 @@ namespace ValneTix.UI.Forms
 						return true;
 				}
 			}
-			else if (m_syncMode == Model.DBSync.ObjectSyncMode.Automatic)
+			else if (m_syncMode == Model.DBSync.ObjectSyncMode.AcceptExternal)
 			{
 				Model.DBSync.PersonSynchronizer autoPersonSync = new Model.DBSync.PersonSynchronizer(uow, 
-					perSync, Model.DBSync.ObjectSyncMode.Automatic);
+					perSync, Model.DBSync.ObjectSyncMode.AcceptExternal);
 
 				autoPersonSync.Synchronize(extPer, ftPer, clubMap);
 			}
@@ -142,7 +141,7 @@ namespace ValneTix.UI.Forms
 				}
 			}
 
-			return m_syncMode == Model.DBSync.ObjectSyncMode.Manual;
+			return m_syncMode == Model.DBSync.ObjectSyncMode.ManualUnlessInternalUnknown;
 		}
 	}
 }

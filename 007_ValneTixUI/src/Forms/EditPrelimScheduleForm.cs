@@ -2,7 +2,6 @@ using ValneTix.Common;
 using ValneTix.Model.Core;
 using ValneTix.UI.Controls;
 using ValneTix.UI.Properties;
-using ValneTix.UI.Things;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ValneTix.Model.Core;
-using ValneTix.Model.Operations;
 using ValneTix.Presenters;
 using ValneTix.UI.Controls;
 using ValneTix.UI.Printing;
@@ -345,7 +344,7 @@ namespace ValneTix.UI.Forms
             else
                 grid = gridByRef;
 
-            string sHeader = Report.GetEventReportHeader(Properties.Strings.ElimRefereeCallReportForm_Referee_Call_Report, "", m_event);
+            ReportHeader sHeader = Report.GetEventReportHeader(Properties.Strings.ElimRefereeCallReportForm_Referee_Call_Report, "", m_event);
             PrintUtil.PrintReportGrid(sHeader, grid, 1, null, false, false, null);
         }
 

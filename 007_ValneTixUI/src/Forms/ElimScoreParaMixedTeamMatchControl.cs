@@ -6,7 +6,6 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
 using ValneTix.Model.Core;
-using ValneTix.Model.Core.Store;
 using ValneTix.Model.Repository;
 using ValneTix.Presenters;
 using ValneTix.UI.Properties;

@@ -90,28 +90,28 @@ namespace ValneTix.UI.Forms
             string tmName = "";
             switch (ev.TeamType)
 			{
-			case TeamType.TouchRelay:
+			case TeamType.Relay:
 				tmName = Properties.Strings.NewEventForm__45_touch_relay;
 				break;
 			case TeamType.MixedGender:
 				tmName = Properties.Strings.NewEventForm_Mixed_gender;
 				break;
-			case TeamType.BestOf5of9:
+			case TeamType.DiscreteBout:
 				tmName = Properties.Strings.NewEventForm_Best5of9;
 				break;
 			case TeamType.VetWorlds:
 				tmName = Properties.Strings.NewEventForm_Vet_Worlds;
 				break;
-			case TeamType.AAB:
+			case TeamType.ParaRelay:
 				tmName = Properties.Strings.NewEventForm_Parafencing_AAB_Relay;
 				break;
-			case TeamType.PFMixedGender:
+			case TeamType.ParaMixed:
 				tmName = Properties.Strings.NewEventForm_Parafencing_Mixed_Gender;
 				break;
-            case TeamType.CBA:
+            case TeamType.ABC:
                 tmName = Properties.Strings.NewEventForm_CBA_format;
                 break;
-            case TeamType.ThreeWeaponMixedGender:
+            case TeamType.SixWeapon:
                 tmName = Properties.Strings.NewEventForm__3_weapon_mixed_gender;
                 break;
 			}
@@ -145,11 +145,12 @@ namespace ValneTix.UI.Forms
 
             // The format button is only usable when the event has a FormatID and is not a CBA team
             // event.
-            bool bFormatApplicable = !string.IsNullOrEmpty(ev.FormatID) && ev.TeamType != TeamType.CBA;
+            bool bFormatApplicable = !string.IsNullOrEmpty(ev.FormatID) && ev.TeamType != TeamType.ABC;
 
             // Nothing in this control sets this button visible again, so once hidden it stays
             // hidden.
-            if( ev.Type == EventType.UnlimitedRepechage )
+            // A continuation event seeds from the custom point list its creation made.
+            if( ev.SeedStrategy.PrimaryPointList != null && ev.SeedStrategy.PrimaryPointList.Name.StartsWith("Custom Seeding Points", StringComparison.Ordinal) )
             {
                 // Event can't be continued if it's already a continuation event.
                 butCreateContinuationEvent.Visible = false;
@@ -393,7 +394,7 @@ namespace ValneTix.UI.Forms
         {
             switch (r.RoundType)
             {
-            case RoundType.Regular:
+            case RoundType.Registration:
                 return new RegRoundTabPage(r.ID, m_pres, m_commandMap, m_mainView);
             case RoundType.Pool:
                 return new PoolRoundTabPage(r.ID, m_pres, m_commandMap, m_mainView);

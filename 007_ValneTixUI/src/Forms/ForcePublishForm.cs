@@ -136,9 +136,9 @@ namespace ValneTix.UI.Forms
 
             if (chkPublishHLR.Checked && rbPublishEvents.Checked)
             {
-                foreach (FencingEvent e in lbEvents.CheckedItems)
+                foreach (FencingEvent ev in lbEvents.CheckedItems)
                 {
-                    m_pres.ForcePublishHLREvents.Add(e);
+                    m_pres.ForcePublishHLREvents.Add(ev);
                 }
             }
 

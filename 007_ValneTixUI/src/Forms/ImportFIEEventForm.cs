@@ -38,27 +38,27 @@ namespace ValneTix.UI.Forms {
             m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.EuropeanU23Circuit, Strings.FIEEventType_EuropeanU23Circuit));
             m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.EuropeanU14Circuit, Strings.FIEEventType_EuropeanU14Circuit));
             m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.AsianCadetCircuit, Strings.FIEEventType_AsianCadetCircuit));
-            m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.ZonalChampionship, Strings.FIEEventType_ZonalChampionships));
-            m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.WorldChampionship, Strings.FIEEventType_WorldChampionships));
+            m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.ZonalChampionships, Strings.FIEEventType_ZonalChampionships));
+            m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.WorldChampionships, Strings.FIEEventType_WorldChampionships));
             m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.OlympicGames, Strings.FIEEventType_OlympicGames));
-            m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.Other, Strings.FIEEventType_Other));
+            m_fieTypes.Add(new ItemInList<FIEEventType>(FIEEventType.None, Strings.FIEEventType_Other));
 
             m_chairTypes = new List<ItemInList<WheelchairCategory>>();
-            m_chairTypes.Add(new ItemInList<WheelchairCategory>(WheelchairCategory.Ambulant, Strings.General_None));
+            m_chairTypes.Add(new ItemInList<WheelchairCategory>(WheelchairCategory.None, Strings.General_None));
             m_chairTypes.Add(new ItemInList<WheelchairCategory>(WheelchairCategory.A, Strings.Wheelchair_CategoryA));
             m_chairTypes.Add(new ItemInList<WheelchairCategory>(WheelchairCategory.B, Strings.Wheelchair_CategoryB));
             m_chairTypes.Add(new ItemInList<WheelchairCategory>(WheelchairCategory.C, Strings.Wheelchair_CategoryC));
             m_chairTypes.Add(new ItemInList<WheelchairCategory>(WheelchairCategory.Combined, Strings.Wheelchair_Combined));
 
             m_genders = new List<ItemInList<GenderMix>>();
-            m_genders.Add(new ItemInList<GenderMix>(GenderMix.Men, EventNameBuilder.BuildGenderName(GenderMix.Men)));
-            m_genders.Add(new ItemInList<GenderMix>(GenderMix.Women, EventNameBuilder.BuildGenderName(GenderMix.Women)));
+            m_genders.Add(new ItemInList<GenderMix>(GenderMix.Mens, EventNameBuilder.BuildGenderName(GenderMix.Mens)));
+            m_genders.Add(new ItemInList<GenderMix>(GenderMix.Womens, EventNameBuilder.BuildGenderName(GenderMix.Womens)));
             m_genders.Add(new ItemInList<GenderMix>(GenderMix.Mixed, EventNameBuilder.BuildGenderName(GenderMix.Mixed)));
 
             m_weapons = new List<ItemInList<Weapon>>();
-            m_weapons.Add(new ItemInList<Weapon>(Weapon.Foil, EventNameBuilder.BuildWeaponName(Weapon.Foil, TeamType.Individual)));
-            m_weapons.Add(new ItemInList<Weapon>(Weapon.Epee, EventNameBuilder.BuildWeaponName(Weapon.Epee, TeamType.Individual)));
-            m_weapons.Add(new ItemInList<Weapon>(Weapon.Sabre, EventNameBuilder.BuildWeaponName(Weapon.Sabre, TeamType.Individual)));
+            m_weapons.Add(new ItemInList<Weapon>(Weapon.Foil, EventNameBuilder.BuildWeaponName(Weapon.Foil, TeamType.None)));
+            m_weapons.Add(new ItemInList<Weapon>(Weapon.Epee, EventNameBuilder.BuildWeaponName(Weapon.Epee, TeamType.None)));
+            m_weapons.Add(new ItemInList<Weapon>(Weapon.Saber, EventNameBuilder.BuildWeaponName(Weapon.Saber, TeamType.None)));
 
             m_ages = m_pres.GetAgeLimits();
 
@@ -321,7 +321,7 @@ namespace ValneTix.UI.Forms {
         private void cbType_SelectedIndexChanged(object sender, EventArgs e) {
             ItemInList<FIEEventType> ili = cbType.SelectedItem as ItemInList<FIEEventType>;
             if(ili != null) {
-                if(!m_pres.Tournament.Authority.IsFIEOrConfederation && ili.Value != FIEEventType.Other) {
+                if(!m_pres.Tournament.Authority.IsFIEOrConfederation && ili.Value != FIEEventType.None) {
                     UIUtil.ShowWarning(string.Format(Strings.ImportFIEEventForm_WrongAuth, ili.DisplayString));
                 } else {
                     foreach(DataGridViewRow row in gridEvents.Rows) {
@@ -354,11 +354,11 @@ namespace ValneTix.UI.Forms {
             // applies in bulk.
             if(!m_pres.Tournament.Authority.IsFIEOrConfederation && columnID == GridColumnID.FIEType) {
                 ItemInList<FIEEventType> ili = cell.Value as ItemInList<FIEEventType>;
-                if(ili != null && ili.Value != FIEEventType.Other) {
+                if(ili != null && ili.Value != FIEEventType.None) {
                     UIUtil.ShowWarning(string.Format(Strings.ImportFIEEventForm_WrongAuth, ili.DisplayString));
                     // Writing the cell raises CellValueChanged again. The new value is Other, so
                     // this branch does not run a second time.
-                    m_gridMgr.SetCellValue(row, GridColumnID.FIEType, m_fieTypes.Single(x => x.Value == FIEEventType.Other));
+                    m_gridMgr.SetCellValue(row, GridColumnID.FIEType, m_fieTypes.Single(x => x.Value == FIEEventType.None));
                 }
             }
             if(columnID == GridColumnID.PointListName) {

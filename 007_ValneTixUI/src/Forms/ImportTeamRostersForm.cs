@@ -386,8 +386,8 @@ namespace ValneTix.UI.Forms
 
         // Boys events skip "F" teams and Girls events skip "M" teams. Any other mix or gender
         // value is kept.
-        if (!((m_event.GenderMix == GenderMix.Boys) && (gender == "F") ||
-              (m_event.GenderMix == GenderMix.Girls) && (gender == "M")))
+        if (!((m_event.GenderMix == GenderMix.Mens) && (gender == "F") ||
+              (m_event.GenderMix == GenderMix.Womens) && (gender == "M")))
           {
           if (!string.IsNullOrEmpty(divAbbr))
             {

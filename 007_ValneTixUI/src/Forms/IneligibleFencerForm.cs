@@ -26,9 +26,9 @@ namespace ValneTix.UI.Forms
                         // Only these six reasons block a qualifying event. Unknown birthdate, too
                         // young and too old are listed but allow a start without the extra
                         // warning. One blocker is enough, so the loop stops at the first.
-                        if (fencers[fencer] == Eligibility.wrongGender || fencers[fencer] == Eligibility.ratingLowForQual 
-                            || fencers[fencer] == Eligibility.foreign || fencers[fencer] == Eligibility.noDivision 
-                            || fencers[fencer] == Eligibility.invalidRatingYear || fencers[fencer] == Eligibility.ratingTooHigh)
+                        if (fencers[fencer] == Eligibility.WrongGender || fencers[fencer] == Eligibility.RatingTooLow 
+                            || fencers[fencer] == Eligibility.Foreign || fencers[fencer] == Eligibility.NoDivision 
+                            || fencers[fencer] == Eligibility.InvalidRatingYear || fencers[fencer] == Eligibility.RatingTooHigh)
                         {
                             m_bQualBlocker = true;
                             break;
@@ -63,31 +63,31 @@ namespace ValneTix.UI.Forms
         {
             switch (e)
             {
-                case Eligibility.wrongGender:
+                case Eligibility.WrongGender:
                     return Properties.Strings.Eligibility_WrongGender;
 
-                case Eligibility.birthdateUnknown:
+                case Eligibility.BirthdateUnknown:
                     return Properties.Strings.Eligibility_BirthdateUnknown;
 
-                case Eligibility.tooYoung:
+                case Eligibility.TooYoung:
                     return Properties.Strings.Eligibility_TooYoung;
 
-                case Eligibility.tooOld:
+                case Eligibility.TooOld:
                     return Properties.Strings.Eligibility_TooOld;
 
-                case Eligibility.ratingTooHigh:
+                case Eligibility.RatingTooHigh:
                     return Properties.Strings.Eligibility_RatingToHigh;
 
-                case Eligibility.ratingLowForQual:
+                case Eligibility.RatingTooLow:
                     return Properties.Strings.Eligibility_RatingTooLow;
 
-                case Eligibility.foreign:
+                case Eligibility.Foreign:
                     return Properties.Strings.Eligibility_Foreign;
 
-                case Eligibility.noDivision:
+                case Eligibility.NoDivision:
                     return Properties.Strings.Eligibility_NoDivision;
 
-                case Eligibility.invalidRatingYear:
+                case Eligibility.InvalidRatingYear:
                     return Properties.Strings.Eligibility_InvaidRatingYear;
 
                 default:

@@ -25,15 +25,15 @@ namespace ValneTix.UI.Forms
             udNumPromoted.Value = 64;
 
             // Only certain elim types are supported
-			cbElimType.Items.Add ( EliminationType.SES );
+			cbElimType.Items.Add ( EliminationType.SingleElim );
             // Only these four types are offered. The Format handler also has text for PRE32 and
             // PRE16, so adding either here needs no other change.
-            cbElimType.Items.Add(EliminationType.REP64 );
-			cbElimType.Items.Add ( EliminationType.REP32 );
-            cbElimType.Items.Add(EliminationType.REP16);
+            cbElimType.Items.Add(EliminationType.Rep64 );
+			cbElimType.Items.Add ( EliminationType.Rep32 );
+            cbElimType.Items.Add(EliminationType.Rep16);
 
             // Default to repechage from 16
-            cbElimType.SelectedItem = EliminationType.REP16;
+            cbElimType.SelectedItem = EliminationType.Rep16;
 		}
 
 		/// <summary>
@@ -71,27 +71,27 @@ namespace ValneTix.UI.Forms
         {
             switch ((EliminationType)e.ListItem)
             {
-                case EliminationType.SES:
+                case EliminationType.SingleElim:
                     e.Value = Properties.Strings.InitialPreAssignStripsForm_Single_elimination;
                     break;
 
-                case EliminationType.PRE32:
+                case EliminationType.APF16:
                     e.Value = Properties.Strings.InitialPreAssignStripsForm_All_places_fenced_from_16;
                     break;
 
-                case EliminationType.PRE16:
+                case EliminationType.APF8:
                     e.Value = Properties.Strings.InitialPreAssignStripsForm_All_places_fenced_from_8;
                     break;
 
-                case EliminationType.REP64:
+                case EliminationType.Rep64:
                     e.Value = Properties.Strings.InitialPreAssignStripsForm_Repechage_from_64;
                     break;
 
-                case EliminationType.REP32:
+                case EliminationType.Rep32:
                     e.Value = Properties.Strings.InitialPreAssignStripsForm_Repechage_from_32;
                     break;
 
-                case EliminationType.REP16:
+                case EliminationType.Rep16:
                     e.Value = Properties.Strings.InitialPreAssignStripsForm_Repechage_from_16;
                     break;
             }

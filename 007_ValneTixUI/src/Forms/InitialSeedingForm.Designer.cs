@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ValneTix.Model.Database;
 using ValneTix.Model.Repository;
 using ValneTix.Presenters;
 using ValneTix.Model.Core;
 using ValneTix.UI.Printing;
 using ValneTix.Common;
-using ValneTix.Model.Games;
 using ValneTix.UI.Properties;
 using Strings = ValneTix.UI.Properties.Strings;
 

@@ -30,7 +30,7 @@ namespace ValneTix.UI.Forms
 			{
 				if (pe.TeamType == TeamType.Relay)
 				{
-					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.Best5Of9TeamRelay, Strings.ElimRoundOptionsForm_Best5of9));
+					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.Best5of9Team, Strings.ElimRoundOptionsForm_Best5of9));
 				}
 				else
 				{
@@ -39,17 +39,17 @@ namespace ValneTix.UI.Forms
 			}
 			else
 			{
-				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType._15Touch, Strings.ScoreSheetType_15Touch));
-				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType._12Touch, Strings.ScoreSheetType_12Touch));
-				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType._10Touch, Strings.ScoreSheetType_10Touch));
-				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType._8Touch, Strings.ScoreSheetType_8Touch));
-				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType._6Touch, Strings.ScoreSheetType_6Touch));
+				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.FifteenTouch, Strings.ScoreSheetType_15Touch));
+				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.TwelveTouch, Strings.ScoreSheetType_12Touch));
+				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.TenTouch, Strings.ScoreSheetType_10Touch));
+				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.EightTouch, Strings.ScoreSheetType_8Touch));
+				sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.SixTouch, Strings.ScoreSheetType_6Touch));
 
 				// BestTwoOfThree is listed only when the round already uses it, and the combo is
 				// then disabled below, so this dialog never newly assigns it.
-				if (er.ScoreSheet == ScoreSheetType.BestTwoOfThree)
+				if (er.ScoreSheet == ScoreSheetType.Best2Of3)
 				{
-					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.BestTwoOfThree, Strings.ScoreSheetType_BestTwoOfThree));
+					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.Best2Of3, Strings.ScoreSheetType_BestTwoOfThree));
 				}
 			}
 
@@ -109,7 +109,7 @@ namespace ValneTix.UI.Forms
 			{
 				cbScoresheet.Enabled = false;
 			}
-			else if(er.ScoreSheet == ScoreSheetType.BestTwoOfThree)
+			else if(er.ScoreSheet == ScoreSheetType.Best2Of3)
 			{
 				cbScoresheet.Enabled = false;
 			}

@@ -29,12 +29,12 @@ namespace ValneTix.UI.Forms
                 chkSwapRanked.Enabled = false;
 
                 switch( ev.TeamType ) {
-                    case TeamType.Medley: txtMaxScore.Text = "9"; break;
-                    case TeamType.TeamRelay:
-                    case TeamType.DoubleTeamRelay:
-                    case TeamType.TripleTeamRelay: txtMaxScore.Text = "30"; break;
-                    case TeamType.TeamsOfFour: txtMaxScore.Text = "20"; break;
-                    case TeamType.TeamsOfEight: txtMaxScore.Text = "40"; break;
+                    case TeamType.DiscreteBout: txtMaxScore.Text = "9"; break;
+                    case TeamType.VetWorlds:
+                    case TeamType.ParaRelay:
+                    case TeamType.SixWeapon: txtMaxScore.Text = "30"; break;
+                    case TeamType.ParaMixed: txtMaxScore.Text = "20"; break;
+                    case TeamType.MixedGender: txtMaxScore.Text = "40"; break;
                     default: txtMaxScore.Text = "45"; break;
                 }
             }  else {
@@ -46,9 +46,9 @@ namespace ValneTix.UI.Forms
             chkUseOptimizedAlg.Checked = m_poolOpts.UseOptimizedAlgorithm;
             chkTopSeedBigPools.Checked = m_poolOpts.TopSeedInLargestPool;
 
-            cbTeammates.Items.Add(AffiliationType.Justified);
+            cbTeammates.Items.Add(AffiliationType.Club);
             if( authData.HasDivisions ) {
-                cbTeammates.Items.Add(AffiliationType.Club);
+                cbTeammates.Items.Add(AffiliationType.Division);
             }
             cbTeammates.Items.Add(AffiliationType.Country);
             cbTeammates.SelectedItem = m_poolOpts.TeammateType;
@@ -98,11 +98,10 @@ namespace ValneTix.UI.Forms
 
         private void cbTeammates_Format(object sender, ListControlConvertEventArgs e)
         {
-            // Display names differ from the enum: Justified shows as clubs and Club shows as
-            // divisions.
+            // Each affiliation shows under its plural name.
             switch( (AffiliationType)e.ListItem ) {
-                case AffiliationType.Justified: e.Value = Properties.Strings.LayoutPoolOptionsForm_Clubs; break;
-                case AffiliationType.Club: e.Value = Properties.Strings.LayoutPoolOptionsForm_Divisions; break;
+                case AffiliationType.Club: e.Value = Properties.Strings.LayoutPoolOptionsForm_Clubs; break;
+                case AffiliationType.Division: e.Value = Properties.Strings.LayoutPoolOptionsForm_Divisions; break;
                 case AffiliationType.Country: e.Value = Properties.Strings.LayoutPoolOptionsForm_Countries; break;
             }
         }

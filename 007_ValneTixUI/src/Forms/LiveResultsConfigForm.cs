@@ -58,8 +58,8 @@ namespace ValneTix.UI.Forms
       lbOptions.Items.Add(LiveResultsSettings.ShowCountries, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowCountries));
       lbOptions.Items.Add(LiveResultsSettings.ShowStrips, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowStrips));
       lbOptions.Items.Add(LiveResultsSettings.ShowTimes, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowTimes));
-      lbOptions.Items.Add(LiveResultsSettings.ShowPoolRounds, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowPoolRounds)); // Show pool rounds
-      lbOptions.Items.Add(LiveResultsSettings.ShowMemberNumbers, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowMemberNumbers));
+      lbOptions.Items.Add(LiveResultsSettings.ShowTempPoolResults, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowTempPoolResults)); // Show pool rounds
+      lbOptions.Items.Add(LiveResultsSettings.ShowMemberNums, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowMemberNums));
       lbOptions.Items.Add(LiveResultsSettings.ShowBarcodes, LiveResultsSettings.IsSet(m_pres.Tournament, LiveResultsSettings.ShowBarcodes));
 
       chkIncludeIndex.Checked = LiveResultManager.IncludeIndex;
@@ -115,7 +115,7 @@ namespace ValneTix.UI.Forms
         }
       }
 
-      butTeamResults.Visible = m_pres.Events.Any(e => e.TeamType == TeamType.ElimTeams);
+      butTeamResults.Visible = m_pres.Events.Any(e => e.TeamType == TeamType.ABC);
 
       lblAltUrl.Text = "";
       txtAltUrl.Text = "";
@@ -278,10 +278,10 @@ namespace ValneTix.UI.Forms
         case LiveResultsSettings.ShowTimes:
           e.Value = Strings.LiveResultsConfigForm_Pool_and_bout_times;
           break;
-        case LiveResultsSettings.ShowPoolRounds:
+        case LiveResultsSettings.ShowTempPoolResults:
           e.Value = Strings.LiveResultsConfigForm_Temporary_pool_results;
           break;
-        case LiveResultsSettings.ShowMemberNumbers:
+        case LiveResultsSettings.ShowMemberNums:
           e.Value = Strings.LiveResultsConfigForm_Member_numbers;
           break;
         case LiveResultsSettings.ShowBarcodes:

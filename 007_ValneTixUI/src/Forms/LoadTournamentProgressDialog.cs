@@ -5,7 +5,6 @@ using System.Threading;
 
 using ValneTix.UI.Properties;
 using ValneTix.Model.Core;
-using ValneTix.Model.Services;
 using ValneTix.Model.DBSync;
 using ValneTix.Model.Repository;
 using ValneTix.Common;

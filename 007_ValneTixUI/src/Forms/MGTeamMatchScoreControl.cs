@@ -1,15 +1,15 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
-using System.Windows.Forms;
-
 using ValneTix.Model.Core;
-using ValneTix.Presenters;
 
 namespace ValneTix.UI.Forms
 {
-    internal class MGTeamMatchScoreControl : UserControl
+    /// <summary>
+    /// Score entry for a mixed-gender team match; the same relay layout as TeamMatchScoreControl.
+    /// </summary>
+    internal class MGTeamMatchScoreControl : TeamMatchScoreControl
     {
+        public void Initialize(MixedGenderTeamMatch match, bool bReadOnly)
+        {
+            Initialize(match, bReadOnly, true);
+        }
     }
 }

@@ -459,8 +459,8 @@ namespace ValneTix.UI.Forms
             if (operation == "GetVideoFlag")
             {
                 bool bIncludeVideo = false;
-                // Video is offered only in single round robin trees numbered 0, 2, 3 or 4.
-                if (bout.ParentTable.ParentITree.ParentRound.ElimType == EliminationType.SingleRoundRobin)
+                // Video is offered only in the all-places-fenced-from-16 trees numbered 0, 2, 3 or 4.
+                if (bout.ParentTable.ParentITree.ParentRound.ElimType == EliminationType.APF16)
                 {
                     int tnum = bout.ParentTable.ParentITree.TreeNum;
                     if (tnum == 0 || tnum == 2 || tnum == 3 || tnum == 4)

@@ -1,5 +1,4 @@
 using ValneTix.Model.Core;
-using ValneTix.Common.Util;
 using ValneTix.Presenters;
 using ValneTix.UI.Controls;
 using System;
@@ -130,13 +129,13 @@ namespace ValneTix.UI.Forms {
     /// string.
     /// </summary>
     private string GetCardName(CardType card) {
-      if (card == CardType.YELLOW) { return UI.Properties.Strings.General_Yellow; }
-      else if (card == CardType.RED) { return UI.Properties.Strings.General_Red; }
-      else if (card == CardType.G3_RED) { return UI.Properties.Strings.General_G3Red; }
-      else if (card == CardType.BLACK) { return UI.Properties.Strings.General_Black; }
-      else if (card == CardType.PRE_YELLOW) { return "P-" + UI.Properties.Strings.General_Yellow; }
-      else if (card == CardType.PRE_RED) { return "P-" + UI.Properties.Strings.General_Red; }
-      else if (card == CardType.PRE_BLACK) { return "P-" + UI.Properties.Strings.General_Black; }
+      if (card == CardType.Yellow) { return UI.Properties.Strings.General_Yellow; }
+      else if (card == CardType.Red) { return UI.Properties.Strings.General_Red; }
+      else if (card == CardType.G3Red) { return UI.Properties.Strings.General_G3Red; }
+      else if (card == CardType.Black) { return UI.Properties.Strings.General_Black; }
+      else if (card == CardType.PYellow) { return "P-" + UI.Properties.Strings.General_Yellow; }
+      else if (card == CardType.PRed) { return "P-" + UI.Properties.Strings.General_Red; }
+      else if (card == CardType.PBlack) { return "P-" + UI.Properties.Strings.General_Black; }
       else { return ""; }
     }
 
@@ -228,12 +227,12 @@ namespace ValneTix.UI.Forms {
       }
       Referee referee = cbReferee.SelectedItem as Referee;
       CardType card;
-      if (rbYellow.Checked) { card = CardType.YELLOW; }
-      else if (rbRed.Checked) { card = CardType.RED; }
-      else if (rbBlack.Checked) { card = CardType.BLACK; }
-      else if (rbG3Red.Checked) { card = CardType.G3_RED; }
-      else if (rbPRed.Checked) { card = CardType.PRE_RED; }
-      else { card = CardType.PRE_BLACK; }
+      if (rbYellow.Checked) { card = CardType.Yellow; }
+      else if (rbRed.Checked) { card = CardType.Red; }
+      else if (rbBlack.Checked) { card = CardType.Black; }
+      else if (rbG3Red.Checked) { card = CardType.G3Red; }
+      else if (rbPRed.Checked) { card = CardType.PRed; }
+      else { card = CardType.PBlack; }
       // Surrounding whitespace is trimmed. An empty reason is stored as an empty string.
       string reason = txtReason.Text.Trim();
       if (m_teamMatch != null) {

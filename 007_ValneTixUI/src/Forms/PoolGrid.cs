@@ -216,7 +216,7 @@ namespace ValneTix.UI.Forms
 				{
 					bgColor = EditPrefsForm.ColorNameToColor(EditPrefsForm.BGColorME);
 				}
-				else if( m_pool.Weapon == Weapon.Epee && m_pool.Gender == GenderMix.Women )
+				else if( m_pool.Weapon == Weapon.Epee && m_pool.Gender == GenderMix.Womens )
 				{
 					bgColor = EditPrefsForm.ColorNameToColor(EditPrefsForm.BGColorWE);
 				}
@@ -224,15 +224,15 @@ namespace ValneTix.UI.Forms
 				{
 					bgColor = EditPrefsForm.ColorNameToColor(EditPrefsForm.BGColorMF);
 				}
-				else if( m_pool.Weapon == Weapon.Foil && m_pool.Gender == GenderMix.Women )
+				else if( m_pool.Weapon == Weapon.Foil && m_pool.Gender == GenderMix.Womens )
 				{
 					bgColor = EditPrefsForm.ColorNameToColor(EditPrefsForm.BGColorWF);
 				}
-				else if( m_pool.Weapon == Weapon.Sabre && m_pool.Gender == GenderMix.Mixed )
+				else if( m_pool.Weapon == Weapon.Saber && m_pool.Gender == GenderMix.Mixed )
 				{
 					bgColor = EditPrefsForm.ColorNameToColor(EditPrefsForm.BGColorMS);
 				}
-				else if( m_pool.Weapon == Weapon.Sabre && m_pool.Gender == GenderMix.Women )
+				else if( m_pool.Weapon == Weapon.Saber && m_pool.Gender == GenderMix.Womens )
 				{
 					bgColor = EditPrefsForm.ColorNameToColor(EditPrefsForm.BGColorWS);
 				}
@@ -457,15 +457,15 @@ namespace ValneTix.UI.Forms
 		{
 			if( wdx.HasValue )
 			{
-				if( wdx.Value == WDXReason.Withdrawn )
+				if( wdx.Value == WDXReason.MedicalWithdraw )
 				{
 					return " " + Properties.Strings.PoolGrid_Withdrawn;
 				}
-				else if( wdx.Value == WDXReason.Excluded )
+				else if( wdx.Value == WDXReason.Exclude )
 				{
 					return " " + Properties.Strings.PoolGrid_Excluded;
 				}
-				else if( wdx.Value == WDXReason.NoShow )
+				else if( wdx.Value == WDXReason.ScratchNoShow )
 				{
 					return " " + Properties.Strings.PoolGrid_NoShow;
 				}

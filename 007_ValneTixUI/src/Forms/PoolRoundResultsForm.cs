@@ -205,7 +205,7 @@ namespace ValneTix.UI.Forms
             m_gridMgr.SetCellValue<string>(row, GridColumnID.PoolInd, "");
             // Only a withdrawn competitor keeps a real name. Other reasons get a generic label
             // chosen by the visitor for an individual or a team.
-            if (reason.Value == WDXReason.Withdrawn)
+            if (reason.Value == WDXReason.MedicalWithdraw)
             {
                 m_gridMgr.SetCellValue<string>(row, GridColumnID.FullName, NameBuilder.BuildName(comp, false));
             }
@@ -215,11 +215,11 @@ namespace ValneTix.UI.Forms
                 m_gridMgr.SetCellValue<string>(row, GridColumnID.FullName, comp.AcceptVisitor(this, reason.Value) as string);
             }
 
-            if (reason.Value == WDXReason.Withdrawn)
+            if (reason.Value == WDXReason.MedicalWithdraw)
             {
                 m_gridMgr.SetCellValue<string>(row, GridColumnID.PoolStatus, Strings.PoolRoundResultsForm_Withdrew);
             }
-            else if (reason.Value == WDXReason.Excluded)
+            else if (reason.Value == WDXReason.Exclude)
             {
                 m_gridMgr.SetCellValue<string>(row, GridColumnID.PoolStatus, Strings.PoolRoundResultsForm_Excluded);
             }
@@ -236,7 +236,7 @@ namespace ValneTix.UI.Forms
         /// </summary>
         public object VisitIndividual(Individual ind, params object[] args)
         {
-            if ((WDXReason?)(args[0]) == WDXReason.Excluded)
+            if ((WDXReason?)(args[0]) == WDXReason.Exclude)
                 return Strings.General_FencerExcluded;
 
             return Strings.General_FencerScratched;
@@ -245,7 +245,7 @@ namespace ValneTix.UI.Forms
 
         public object VisitTeam(Team t, params object[] args)
         {
-            if ((WDXReason?)(args[0]) == WDXReason.Excluded)
+            if ((WDXReason?)(args[0]) == WDXReason.Exclude)
                 return Strings.General_TeamExcluded;
 
             return Strings.General_TeamScratched;

@@ -84,13 +84,13 @@ namespace ValneTix.UI.Forms
             }
             else if (rbBlackCard.Checked)
             {
-                m_withdrawParams = new WithdrawParams(comp, WDXReason.Excluded, this.chkReorderTeammates.Checked);
+                m_withdrawParams = new WithdrawParams(comp, WDXReason.Exclude, this.chkReorderTeammates.Checked);
                 caption = Properties.Strings.PoolWithdrawalForm_ExcludeCaption;
                 question = Properties.Strings.PoolWithdrawalForm_ExcludeQuestion;
             }
             else if (rbNoShow.Checked)
             {
-                m_withdrawParams = new WithdrawParams(comp, WDXReason.Scratch, this.chkReorderTeammates.Checked);
+                m_withdrawParams = new WithdrawParams(comp, WDXReason.ScratchNoShow, this.chkReorderTeammates.Checked);
                 caption = Properties.Strings.PoolWithdrawalForm_ScratchCaption;
                 question = Properties.Strings.PoolWithdrawalForm_ScratchQuestion;
             }

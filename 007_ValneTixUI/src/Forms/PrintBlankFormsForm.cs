@@ -1,6 +1,5 @@
 using ValneTix.Model.Core;
 using ValneTix.Presenters;
-using ValneTix.UI.Presenters;
 using System;
 using System.Windows.Forms;
 using ValneTix.UI.Printing;
@@ -208,15 +207,15 @@ namespace ValneTix.UI.Forms
             ScoreSheetType scoreSheetType;
             if (rb10Touch.Checked)
             {
-                scoreSheetType = ScoreSheetType.Bouts10;
+                scoreSheetType = ScoreSheetType.TenTouch;
             }
             else if (rbBest2of3.Checked)
             {
-                scoreSheetType = ScoreSheetType.Bouts2Of3;
+                scoreSheetType = ScoreSheetType.Best2Of3;
             }
             else
             {
-                scoreSheetType = ScoreSheetType.Bouts15;
+                scoreSheetType = ScoreSheetType.FifteenTouch;
             }
 
             // Expanded score boxes are the default, and the checkbox starts checked.

@@ -84,13 +84,13 @@ namespace ValneTix.UI.Forms
 			if (chkPrintSeeded.Checked)
 				teams = teams.OrderBy(t => m_event.CurrentRound.GetSeed(t)).ToList();
 			PrintDocument pd;
-            // The mobile-forms flag wins over team type, so a men's foil or epee event still gets
+            // The mobile-forms flag wins over team type, so a mixed-gender or six-weapon event still gets
             // mobile pages when it is set.
             if (m_bMobileForms)
                 pd = new MobileTeamPrintDocument(m_event, teams);
-            else if (m_event.TeamType == TeamType.Mens_Foil)
+            else if (m_event.TeamType == TeamType.MixedGender)
                 pd = new MGTeamTrackingPrintDocument(m_event, teams);
-            else if (m_event.TeamType == TeamType.Epee)
+            else if (m_event.TeamType == TeamType.SixWeapon)
             {
                 pd = new LandscapeTeamTrackingPrintDocument(m_event, teams);
             }

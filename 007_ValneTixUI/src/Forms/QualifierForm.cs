@@ -217,11 +217,11 @@ namespace ValneTix.UI.Forms
 		{
 			switch (lev)
 			{
-				case UsfaEventLevel.NA:
+				case UsfaEventLevel.Open:
 					return "all";
 				case UsfaEventLevel.Unrated:
 					return "Unrated";
-				case UsfaEventLevel.EandU:
+				case UsfaEventLevel.EAndUnder:
 					return "E & Under";
 				case UsfaEventLevel.DivIII:
 					return "Div III";

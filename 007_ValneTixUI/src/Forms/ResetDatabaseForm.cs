@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using ValneTix.Model.Core;
 using ValneTix.Presenters;
-using ValneTix.UI.Presenters;
 
 namespace ValneTix.UI.Forms
 {

@@ -10,7 +10,6 @@ using ValneTix.Model.Core;
 using ValneTix.UI.Printing;
 using ValneTix.UI.Reports;
 using ValneTix.UI.Controls;
-using ValneTix.UI.Util;
 
 namespace ValneTix.UI.Forms
 {
@@ -63,12 +62,12 @@ namespace ValneTix.UI.Forms
             // true the report is built twice.
             GenerateReport();
 
-            // Team tracking forms are offered only for team events that are not relay, DE-choose
-            // or mixed relay.
+            // Team tracking forms are offered only for team events that are not relay, ABC
+            // or dual meet.
             butPrintTeamForms.Visible = round.ParentEvent.Type == EventType.Team &&
                                         round.ParentEvent.TeamType != TeamType.Relay &&
-                                        round.ParentEvent.TeamType != TeamType.DEChoose &&
-                                        round.ParentEvent.TeamType != TeamType.MixedRelay;
+                                        round.ParentEvent.TeamType != TeamType.ABC &&
+                                        round.ParentEvent.TeamType != TeamType.DualMeet;
 			// In games mode, round 0 uploads a C46 report and round 1 keeps the default label and
 			// uploads C48. Later rounds get no PDF button.
 			if (ClientLicenseManager.Instance.GamesVersion && round.ParentEvent.ParentTournament.GamesMode)

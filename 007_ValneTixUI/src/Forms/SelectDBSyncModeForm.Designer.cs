@@ -33,7 +33,7 @@ namespace ValneTix.UI.Forms
 			if(rbAcceptInternal.Checked)
 				return ObjectSyncMode.AcceptInternal;
 			else	// rbPrompt
-				return ObjectSyncMode.Prompt;
+				return ObjectSyncMode.ManualUnlessInternalUnknown;
 		}
 
 		//*****************************************************************************

@@ -28,16 +28,16 @@ namespace ValneTix.UI.Forms
 
 			lblNumComps.Text = String.Format( Strings.SelectNextRoundForm_NumRemaining, numActive);
 
-			if (nrp.RoundType == NewRoundType.DirectElim)
+			if (nrp.RoundType == NewRoundType.SingleElim)
 				butDE.Checked = true;
 			else if (nrp.RoundType == NewRoundType.Repechage)
 				butRep.Checked = true;
-			else if (nrp.RoundType == NewRoundType.APF)
+			else if (nrp.RoundType == NewRoundType.AllPlacesFenced)
 			{
 				butAPF.Checked = true;
 				chkSPF.Checked = nrp.PartialAPF;
 			}
-			else if (nrp.RoundType == NewRoundType.DoneFencing)
+			else if (nrp.RoundType == NewRoundType.None)
 				butNone.Checked = true;
 			else
 				butPools.Checked = true;
@@ -65,7 +65,7 @@ namespace ValneTix.UI.Forms
 				chkByes.Checked = true;
 			}
 
-            if (tt == TeamType.vTeamMatches)
+            if (tt == TeamType.ABC)
             {
                 butDE.Enabled = false;
                 butAPF.Enabled = false;
@@ -111,7 +111,7 @@ namespace ValneTix.UI.Forms
             else if (cbRepFrom.Items.Count > 0)
                 cbRepFrom.SelectedIndex = 0;
 
-            if (repEnabled != 0 && m_teamType != TeamType.vTeamMatches)
+            if (repEnabled != 0 && m_teamType != TeamType.ABC)
             {
                 butRep.Enabled = true;
                 cbRepFrom.Enabled = butRep.Checked;
@@ -144,7 +144,7 @@ namespace ValneTix.UI.Forms
             else if (cbApfFrom.Items.Count > 0)
                 cbApfFrom.SelectedIndex = 0;
 
-            if (apfEnabled != 0 && m_teamType != TeamType.vTeamMatches)
+            if (apfEnabled != 0 && m_teamType != TeamType.ABC)
             {
                 butAPF.Enabled = true;
                 cbApfFrom.Enabled = butAPF.Checked;
@@ -191,9 +191,9 @@ namespace ValneTix.UI.Forms
 		private void butOk_Click(object sender, EventArgs e)
 		{
 			if (butPools.Checked)
-				m_newRoundParams.RoundType = NewRoundType.Pools;
+				m_newRoundParams.RoundType = NewRoundType.Pool;
 			else if (butDE.Checked)
-				m_newRoundParams.RoundType = NewRoundType.DirectElim;
+				m_newRoundParams.RoundType = NewRoundType.SingleElim;
 			else if (butRep.Checked)
 			{
 				m_newRoundParams.RoundType = NewRoundType.Repechage;
@@ -202,12 +202,12 @@ namespace ValneTix.UI.Forms
             }
 			else if (butAPF.Checked)
 			{
-				m_newRoundParams.RoundType = NewRoundType.APF;
+				m_newRoundParams.RoundType = NewRoundType.AllPlacesFenced;
 				m_newRoundParams.RepApfSize = Int32.Parse(cbApfFrom.Text);
 				m_newRoundParams.PartialAPF = chkSPF.Checked;
             }
             else
-				m_newRoundParams.RoundType = NewRoundType.DoneFencing;
+				m_newRoundParams.RoundType = NewRoundType.None;
 
 			// An unchecked bye box stores 0, meaning no byes.
 			if (chkByes.Checked)

@@ -36,7 +36,7 @@ namespace ValneTix.UI.Forms
 				sicName.SetItemNoSync(ftClub.Name);
 			}
 
-			if (fieldsToSync.Contains(ClubSyncFields.Abbr))
+			if (fieldsToSync.Contains(ClubSyncFields.Abbreviation))
 			{
 				sicAbbr.SetItemsToSync(extClub.Abbreviation, ftClub.Abbreviation, null);
 			}
@@ -45,7 +45,7 @@ namespace ValneTix.UI.Forms
 				sicAbbr.SetItemNoSync(ftClub.Abbreviation);
 			}
 
-			if (fieldsToSync.Contains(ClubSyncFields.ClubNum))
+			if (fieldsToSync.Contains(ClubSyncFields.MemberNum))
 			{
 				sicMemNum.SetItemsToSync(extClub.MemberNum, ftClub.MemberNum, null);
 			}

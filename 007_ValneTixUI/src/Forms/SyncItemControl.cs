@@ -1,5 +1,4 @@
 using ValneTix.Model.DBSync;
-using ValneTix.Model.Fencer;
 using ValneTix.UI.Controls;
 using System;
 using System.ComponentModel;
@@ -105,7 +104,7 @@ namespace ValneTix.UI.Forms
         /// <param name="extObjStr">Display string for external setting</param>
         /// <param name="ftObjStr">Display string for ft setting</param>
         /// <param name="extObj">External setting as an object</param>
-        public void SetItemsToSync(String extObjStr, String ftObjStr, object extObj)
+        public void SetItemsToSync(String extObjStr, String ftObjStr, object extObj = null)
         {
             // Kept so the caller can apply the incoming value when ExternalSelected is true.
             this.m_extObj = extObj;

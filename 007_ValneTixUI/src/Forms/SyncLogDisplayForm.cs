@@ -126,17 +126,17 @@ namespace ValneTix.UI.Forms
                     return Strings.SyncLogDisplayForm_Suffix;
                 case SyncLogField.NickName:
                     return Strings.SyncLogDisplayForm_Nickname;
-                case SyncLogField.Gender:
+                case SyncLogField.IsMale:
                     return Strings.SyncLogDisplayForm_Gender;
-                case SyncLogField.Handedness:
+                case SyncLogField.IsLeftHanded:
                     return Strings.SyncLogDisplayForm_Handedness;
-                case SyncLogField.DateOfBirth:
+                case SyncLogField.BirthDate:
                     return Strings.SyncLogDisplayForm_Birthdate;
-                case SyncLogField.DateOfBirthVerified:
+                case SyncLogField.BirthDateVerified:
                     return Strings.SyncLogDisplayForm_Birthdate_Verified;
-                case SyncLogField.PrimaryClub:
+                case SyncLogField.Club1:
                     return Strings.SyncLogDisplayForm_Primary_club;
-                case SyncLogField.SecondClub:
+                case SyncLogField.Club2:
                     return Strings.SyncLogDisplayForm_Secondary_club;
                 case SyncLogField.Country:
                     return Strings.SyncLogDisplayForm_Country;
@@ -145,40 +145,40 @@ namespace ValneTix.UI.Forms
 
                 // Per-weapon labels share one pattern: abbreviation, a space, then the localized
                 // weapon text.
-                case SyncLogField.ClassificationF:
+                case SyncLogField.FoilWeaponRating:
                     return authAbbr + " " + Strings.SyncLogDisplayForm_Foil_classification;
-                case SyncLogField.ClassificationE:
+                case SyncLogField.EpeeWeaponRating:
                     return authAbbr + " " + Strings.SyncLogDisplayForm_Epee_classification;
-                case SyncLogField.ClassificationS:
+                case SyncLogField.SaberWeaponRating:
                     return authAbbr + " " + Strings.SyncLogDisplayForm_Saber_classification;
 
-                case SyncLogField.RefRatingF:
+                case SyncLogField.FoilRefereeRating:
                     return authAbbr + " " + Strings.SyncLogDisplayForm_Foil_referee_rating;
-                case SyncLogField.RefRatingE:
+                case SyncLogField.EpeeRefereeRating:
                     return authAbbr + " " + Strings.SyncLogDisplayForm_Epee_referee_rating;
-                case SyncLogField.RefRatingS:
+                case SyncLogField.SaberRefereeRating:
                     return authAbbr + " " + Strings.SyncLogDisplayForm_Saber_referee_rating;
 
                 case SyncLogField.Region:
                     return Strings.SyncLogDisplayForm_Region_number;
-                case SyncLogField.RegistrationFee:
+                case SyncLogField.RegFeePaid:
                     return Strings.SyncLogDisplayForm_Registration_fee_paid;
-                case SyncLogField.EventFee:
+                case SyncLogField.EventFeePaid:
                     return Strings.SyncLogDisplayForm_Event_fee_paid;
-                case SyncLogField.RefInTnmt:
+                case SyncLogField.RefereeAdded:
                     return Strings.SyncLogDisplayForm_Referee_in_tournament;
-                case SyncLogField.StartTime:
+                case SyncLogField.EventStartTime:
                     return Strings.SyncLogDisplayForm_Event_date_and_start_time;
-                case SyncLogField.FencerInEvent:
+                case SyncLogField.FencerStatusInEvent:
                     return Strings.SyncLogDisplayForm_Fencer_in_event;
 
-                case SyncLogField.RefExpiration:
+                case SyncLogField.RefExpires:
                     return Strings.SyncLogDisplayForm_RefExpiration;
 
-                case SyncLogField.IWASClassification:
+                case SyncLogField.IwasClassification:
                     return Strings.SyncLogDisplayForm_IWAS_Classification;
 
-                case SyncLogField.TeamEventAdded:
+                case SyncLogField.TeamAdded:
                     return Strings.SyncLogDisplayForm_TeamAdded;
 
                 // A field without a case here shows an empty cell rather than throwing.

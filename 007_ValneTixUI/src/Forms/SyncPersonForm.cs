@@ -7,7 +7,6 @@ using ValneTix.Model.DBSync;
 using ValneTix.Model.Repository;
 using ValneTix.UI.Properties;
 using ValneTix.Common;
-using ValneTix.UI.Forms.DBSync;
 
 namespace ValneTix.UI.Forms
 {
@@ -102,7 +101,7 @@ namespace ValneTix.UI.Forms
         sicNick.SetItemNoSync(ftPer.NickName);
       }
 
-      if (fieldsToSync.Contains(PersonSyncFields.Gender))
+      if (fieldsToSync.Contains(PersonSyncFields.IsMale))
       {
         // Gender is offered only when the external value is known. Otherwise only the local value
         // is shown and the row is not counted.
@@ -122,7 +121,7 @@ namespace ValneTix.UI.Forms
         sicGender.SetItemNoSync(ftPer.IsMale ? Strings.General_Male : Strings.General_Female); // 3.8.1.1010
       }
 
-      if (fieldsToSync.Contains(PersonSyncFields.Handedness))
+      if (fieldsToSync.Contains(PersonSyncFields.IsLeftHanded))
       {
         // Handedness follows the gender rule: an unknown external value is never offered.
         if (extPer.IsLeftHanded != null)
@@ -141,7 +140,7 @@ namespace ValneTix.UI.Forms
         sicHand.SetItemNoSync(ftPer.IsLeftHanded ? Strings.General_Left : Strings.General_Right); // 3.8.1.1010
       }
 
-      if (fieldsToSync.Contains(PersonSyncFields.Birthdate))
+      if (fieldsToSync.Contains(PersonSyncFields.BirthDate))
       {
         // Only the year is compared and shown, and a missing date shows as Unknown.
         sicBirthdate.SetItemsToSync(extPer.BirthDate != null ? extPer.BirthDate.Value.Year.ToString() : Strings.General_Unknown,

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using ValneTix.Common;
 using ValneTix.Model.Core;
-using ValneTix.Model.ValneTixModel;
 using ValneTix.UI.Controls;
 using ValneTix.UI.Printing;
 using ValneTix.UI.Reports;
@@ -80,12 +79,12 @@ namespace ValneTix.UI.Forms
 				ITeamMatch match = null;
 				// With any other team type, match stays null and the bout gets no row and no
 				// number.
-				if (m_round.ParentEvent.TeamType == TeamType.FullTeamBouts)
+				if (m_round.ParentEvent.TeamType == TeamType.Relay)
 				{
 					match = b.TeamMatch;
 					rightIs123 = b.TeamMatch.RightIs123;
 				}
-				else if (m_round.ParentEvent.TeamType == TeamType.DiscreteBouts)
+				else if (m_round.ParentEvent.TeamType == TeamType.DiscreteBout)
 				{
 					match = b.DiscreteBoutTeamMatch;
 					rightIs123 = b.DiscreteBoutTeamMatch.RightIs123;
@@ -211,7 +210,7 @@ namespace ValneTix.UI.Forms
 		{
 			foreach (var kv in m_changedMatches)
 			{
-				if (m_round.ParentEvent.TeamType == TeamType.DiscreteBouts)
+				if (m_round.ParentEvent.TeamType == TeamType.DiscreteBout)
 				{
 					var m = (DiscreteBoutTeamMatch)kv.Key;
 					// Each match is written and flagged as drawn, so reopening the dialog lists it
@@ -219,7 +218,7 @@ namespace ValneTix.UI.Forms
 					m.SetEncounterSides(kv.Value);
 					m.DidSideDraw = true;
 				}
-				else if (m_round.ParentEvent.TeamType == TeamType.FullTeamBouts)
+				else if (m_round.ParentEvent.TeamType == TeamType.Relay)
 				{
 					var m = (TeamMatch)kv.Key;
 					m.SetEncounterSides(kv.Value);

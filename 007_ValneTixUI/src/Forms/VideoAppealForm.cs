@@ -1,6 +1,5 @@
 using ValneTix.UI.Controls;
 using ValneTix.Model.Core;
-using ValneTix.Model.Exceptions;
 using ValneTix.Presenters;
 using System;
 using System.Collections.Generic;
@@ -28,20 +27,20 @@ namespace ValneTix.UI.Forms
             FontFixer.FixFonts(this);
 
             m_requestors = new List<ItemInList<AppealRequestor>>();
-            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.LeftFencer, Properties.Strings.VideoAppealForm_FenLeft));
-            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.RightFencer, Properties.Strings.VideoAppealForm_FenRight));
+            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.FencerLeft, Properties.Strings.VideoAppealForm_FenLeft));
+            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.FencerRight, Properties.Strings.VideoAppealForm_FenRight));
             m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.Referee, Properties.Strings.General_Referee));
-            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.VideoReferee, Properties.Strings.General_Video));
-            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.DoubleTouch, Properties.Strings.VideoAppealForm_DecTouch));
-            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.NoQuorum, Properties.Strings.VideoAppealForm_NoEntry));
+            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.VideoRef, Properties.Strings.General_Video));
+            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.FinalTouch, Properties.Strings.VideoAppealForm_DecTouch));
+            m_requestors.Add(new ItemInList<AppealRequestor>(AppealRequestor.NoEntry, Properties.Strings.VideoAppealForm_NoEntry));
 
             m_opinions = new List<ItemInList<VideoOpinion>>();
-            m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.LeftTouch, Properties.Strings.VideoAppealForm_TouchLeft));
-            m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.RightTouch, Properties.Strings.VideoAppealForm_TouchRight));
+            m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.TouchLeft, Properties.Strings.VideoAppealForm_TouchLeft));
+            m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.TouchRight, Properties.Strings.VideoAppealForm_TouchRight));
             m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.Simultaneous, Properties.Strings.VideoAppealForm_Simultaneous));
             m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.NoTouch, Properties.Strings.VideoAppealForm_NoTouch));
             m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.Abstain, Properties.Strings.VideoAppealForm_Abstain));
-            m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.NoQuorum, Properties.Strings.VideoAppealForm_NoEntry));
+            m_opinions.Add(new ItemInList<VideoOpinion>(VideoOpinion.NoEntry, Properties.Strings.VideoAppealForm_NoEntry));
 
             // Each appeal is wrapped in a new VideoAppeal for editing. The bout's own list is only
             // written in butOk_Click.
@@ -223,23 +222,23 @@ namespace ValneTix.UI.Forms
             AppealRequestor requestor;
             // If no button in a group is checked, the else branch yields NoQuorum.
             if (rbReqFL.Checked)
-                requestor = AppealRequestor.LeftFencer;
+                requestor = AppealRequestor.FencerLeft;
             else if (rbReqFR.Checked)
-                requestor = AppealRequestor.RightFencer;
+                requestor = AppealRequestor.FencerRight;
             else if (rbReqRef.Checked)
                 requestor = AppealRequestor.Referee;
             else if (rbReqVR.Checked)
-                requestor = AppealRequestor.VideoReferee;
+                requestor = AppealRequestor.VideoRef;
             else if (rbReqDT.Checked)
-                requestor = AppealRequestor.DoubleTouch;
+                requestor = AppealRequestor.FinalTouch;
             else
-                requestor = AppealRequestor.NoQuorum;
+                requestor = AppealRequestor.NoEntry;
 
             VideoOpinion refOpinion;
             if (refL.Checked)
-                refOpinion = VideoOpinion.LeftTouch;
+                refOpinion = VideoOpinion.TouchLeft;
             else if (refR.Checked)
-                refOpinion = VideoOpinion.RightTouch;
+                refOpinion = VideoOpinion.TouchRight;
             else if (refS.Checked)
                 refOpinion = VideoOpinion.Simultaneous;
             else if (refN.Checked)
@@ -247,13 +246,13 @@ namespace ValneTix.UI.Forms
             else if (refA.Checked)
                 refOpinion = VideoOpinion.Abstain;
             else
-                refOpinion = VideoOpinion.NoQuorum;
+                refOpinion = VideoOpinion.NoEntry;
 
             VideoOpinion vidOpinion;
             if (videoL.Checked)
-                vidOpinion = VideoOpinion.LeftTouch;
+                vidOpinion = VideoOpinion.TouchLeft;
             else if (videoR.Checked)
-                 vidOpinion = VideoOpinion.RightTouch;
+                 vidOpinion = VideoOpinion.TouchRight;
             else if (videoS.Checked)
                 vidOpinion = VideoOpinion.Simultaneous;
             else if (videoN.Checked)
@@ -261,13 +260,13 @@ namespace ValneTix.UI.Forms
             else if (videoA.Checked)
                 vidOpinion = VideoOpinion.Abstain;
             else
-                vidOpinion = VideoOpinion.NoQuorum;
+                vidOpinion = VideoOpinion.NoEntry;
 
             VideoOpinion finalOpinion;
             if (finalL.Checked)
-                finalOpinion = VideoOpinion.LeftTouch;
+                finalOpinion = VideoOpinion.TouchLeft;
             else if (finalR.Checked)
-                finalOpinion = VideoOpinion.RightTouch;
+                finalOpinion = VideoOpinion.TouchRight;
             else if (finalS.Checked)
                 finalOpinion = VideoOpinion.Simultaneous;
             else if (finalN.Checked)
@@ -275,7 +274,7 @@ namespace ValneTix.UI.Forms
             else if (finalA.Checked)
                 finalOpinion = VideoOpinion.Abstain;
             else
-                finalOpinion = VideoOpinion.NoQuorum;
+                finalOpinion = VideoOpinion.NoEntry;
 
             // The new index is the current count. For example, with appeals 0..2 the new one gets
             // 3. This stays unique only because butDelete_Click renumbers the appeals without

@@ -232,7 +232,7 @@ namespace ValneTix.UI.Forms
             // in the confirmation text.
             if (!UIUtil.ShowYesNoPrompt(string.Format(Strings.ViewPointRanksForm_ConfirmImportXml,
                 EventNameBuilder.BuildGenderName(gender), 
-                EventNameBuilder.BuildWeaponName(weapon, TeamType.Indiv),
+                EventNameBuilder.BuildWeaponName(weapon, TeamType.None),
                 selList.Name),
                 Strings.ViewPointRanksForm_ImportFromXML, true))
                 return;
@@ -373,11 +373,11 @@ namespace ValneTix.UI.Forms
             // weapon, so index 4 is women's epee and index 8 is mixed sabre. Adding, removing or
             // reordering entries in the constructor breaks this mapping.
             if (weapIndex < 3)
-                gender = GenderMix.Male;
+                gender = GenderMix.Mens;
             else if (weapIndex < 6)
-                gender = GenderMix.Female;
+                gender = GenderMix.Womens;
             else
-                gender = GenderMix.BoyGirl;
+                gender = GenderMix.Mixed;
 
             // Foil is the fallback for indexes 0, 3 and 6, and also for any index outside 0-8,
             // including -1 when nothing is selected.
@@ -386,7 +386,7 @@ namespace ValneTix.UI.Forms
                 case 1: case 4: case 7:
                     return Weapon.Epee;
                 case 2: case 5: case 8:
-                    return Weapon.Sabre;
+                    return Weapon.Saber;
             }
             return Weapon.Foil;
         }

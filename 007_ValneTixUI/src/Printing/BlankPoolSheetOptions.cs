@@ -1,15 +1,13 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
-using System.Windows.Forms;
-
-using ValneTix.Model.Core;
-using ValneTix.Presenters;
-
 namespace ValneTix.UI.Printing
 {
+    /// <summary>
+    /// What a blank pool sheet is printed for: the pool size, the page orientation and whether the
+    /// totals columns are included.
+    /// </summary>
     internal class BlankPoolSheetOptions
     {
+        public int PoolSize { get; set; }
+        public bool Landscape { get; set; }
+        public bool TotalCols { get; set; }
     }
 }

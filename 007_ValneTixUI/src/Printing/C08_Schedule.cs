@@ -104,7 +104,7 @@ namespace ValneTix.UI.Printing {
                 // An item is left out entirely if either its start or its end time fails to parse.
                 if (DateTime.TryParse(si.StartTime, out start) && DateTime.TryParse(si.EndTime, out end)) {
                     string descStr = "";
-                    ODFPhase phase = ODFPhase.NotSet;
+                    ODFPhase phase = ODFPhase.None;
                     // desc is indexed by position, so the items from GetPrelimSchedule must come
                     // in the same order as this array and be no more than it holds, or desc[i]
                     // throws.
@@ -112,7 +112,7 @@ namespace ValneTix.UI.Printing {
                         case "Pool flight 1":
                         case "Pool flight 2":
                         case "Pool flight 3":
-                            phase = ODFPhase.PoolRound;
+                            phase = ODFPhase.Pools;
                             descStr = "Pools";
                             break;
                         case "T256":
@@ -146,39 +146,39 @@ namespace ValneTix.UI.Printing {
                             break;
                         case "Bronze":
                             descStr = "Bronze Medal Match";
-                            phase = ODFPhase.MedalMatch;
+                            phase = ODFPhase.Final;
                             break;
                         case "Final":
                         case "Gold":
                             descStr = "Gold Medal Match";
-                            phase = ODFPhase.MedalMatch;
+                            phase = ODFPhase.Final;
                             break;
                         case "Pl. 9-16":
                             descStr = "Classifications 9-16";
-                            phase = ODFPhase.Classification9_16;
+                            phase = ODFPhase.Table9to16;
                             break;
                         case "T9-16":
                             descStr = "Classifications 9-16";
-                            phase = ODFPhase.Classification9_16;
+                            phase = ODFPhase.Table9to16;
                             break;
                         case "T9-12":
                             descStr = "Classifications 9-12";
-                            phase = ODFPhase.Classification9_12;
+                            phase = ODFPhase.Table9to12;
                             break;
                         case "T13-16":
                             descStr = "Classifications 13-16";
-                            phase = ODFPhase.Classification13_16;
+                            phase = ODFPhase.Table13to16;
                             break;
                         case "Pl. 5-8":
                         case "T5-8":
-                            phase = ODFPhase.Classification5_8;
+                            phase = ODFPhase.Table5to8;
                             descStr = "Classifications 5-8";
                             break;
                     }
 
-                    // Labels with no case above, such as "T512", keep NotSet and never reach the
+                    // Labels with no case above, such as "T512", keep None and never reach the
                     // report.
-                    if (phase != ODFPhase.NotSet) {
+                    if (phase != ODFPhase.None) {
                         ScheduleEntry se = new ScheduleEntry
                         {
                             Event = e,

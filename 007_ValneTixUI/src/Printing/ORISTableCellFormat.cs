@@ -1,15 +1,19 @@
-using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Printing;
-using System.Windows.Forms;
-
-using ValneTix.Model.Core;
-using ValneTix.Presenters;
 
 namespace ValneTix.UI.Printing
 {
+    /// <summary>
+    /// How one cell of an ORIS table row is drawn.
+    /// </summary>
     internal class ORISTableCellFormat
     {
+        public ORISTableCellFormat(bool bBold, StringFormat align)
+        {
+            Bold = bBold;
+            Align = align;
+        }
+
+        public bool Bold { get; private set; }
+        public StringFormat Align { get; private set; }
     }
 }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using ValneTix.Model.Core;
-using ValneTix.Database;
 using ValneTix.UI;
 
 namespace ValneTix.UI.Printing
@@ -80,7 +79,7 @@ namespace ValneTix.UI.Printing
                     else if(fe.Weapon == Weapon.Epee) {
                         fi.Epee = true;
                     }
-                    else if(fe.Weapon == Weapon.Sabre) {
+                    else if(fe.Weapon == Weapon.Saber) {
                         fi.Saber = true;
                     }
                 }

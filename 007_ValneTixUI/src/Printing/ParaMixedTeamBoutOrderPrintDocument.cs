@@ -3,8 +3,6 @@ using System.Drawing.Printing;
 
 using ValneTix;
 using ValneTix.Model.Core;
-using ValneTix.Model.Fencers;
-using ValneTix.Database;
 using ValneTix.UI;
 
 namespace ValneTix.UI.Printing

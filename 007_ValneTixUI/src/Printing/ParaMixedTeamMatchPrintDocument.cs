@@ -130,7 +130,7 @@ namespace ValneTix.UI.Printing
             var e = m_match.ParentBout.ParentRound.ParentEvent;
             string eventCode = EventNameBuilder.BuildEventCode(e, true);
 
-            if (m_match.ParentBout.ParentRound.RoundType == RoundType.Printable)
+            if (m_match.ParentBout.ParentRound.RoundType == RoundType.Elimination)
             {
                 // The barcode sits at the right edge of the page. When there is an event code, it
                 // drops down by one barcode height plus 10 so that it does not overlap the code in
@@ -202,13 +202,13 @@ namespace ValneTix.UI.Printing
             yPos += 12;
             //right side of the header
             //men's A
-            var mra = m_match.GetFencer(teamRight, GenderMix.Male, WheelchairCategory.A);
+            var mra = m_match.GetFencer(teamRight, GenderMix.Mens, WheelchairCategory.A);
             //men's B
-            var mrb = m_match.GetFencer(teamRight, GenderMix.Male, WheelchairCategory.B);
+            var mrb = m_match.GetFencer(teamRight, GenderMix.Mens, WheelchairCategory.B);
             //women's A
-            var fra = m_match.GetFencer(teamRight, GenderMix.Female, WheelchairCategory.A);
+            var fra = m_match.GetFencer(teamRight, GenderMix.Womens, WheelchairCategory.A);
             //women's B
-            var frb = m_match.GetFencer(teamRight, GenderMix.Female, WheelchairCategory.B);
+            var frb = m_match.GetFencer(teamRight, GenderMix.Womens, WheelchairCategory.B);
 
             //full name and left handedness
             string[] rtext = {
@@ -219,13 +219,13 @@ namespace ValneTix.UI.Printing
 
             //left side of the header
             //men's A
-            var mla = m_match.GetFencer(teamLeft, GenderMix.Male, WheelchairCategory.A);
+            var mla = m_match.GetFencer(teamLeft, GenderMix.Mens, WheelchairCategory.A);
             //men's B
-            var mlb = m_match.GetFencer(teamLeft, GenderMix.Male, WheelchairCategory.B);
+            var mlb = m_match.GetFencer(teamLeft, GenderMix.Mens, WheelchairCategory.B);
             //women's A
-            var fla = m_match.GetFencer(teamLeft, GenderMix.Female, WheelchairCategory.A);
+            var fla = m_match.GetFencer(teamLeft, GenderMix.Womens, WheelchairCategory.A);
             //women's B
-            var flb = m_match.GetFencer(teamLeft, GenderMix.Female, WheelchairCategory.B);
+            var flb = m_match.GetFencer(teamLeft, GenderMix.Womens, WheelchairCategory.B);
 
             //full name and left handedness
             string[] ltext = {

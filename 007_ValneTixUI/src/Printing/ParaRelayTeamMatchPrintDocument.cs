@@ -3,10 +3,8 @@ using System.Linq;
 using System.Text;
 using ValneTix.Model.Core;
 using ValneTix.UI.Reports;
-using ValneTix.UI.Common;
 using System.Drawing;
 using System.Drawing.Printing;
-using ValneTix.UI.Fencers;
 using ValneTix.UI.Properties;
 using Graphics = System.Drawing.Graphics;
 
@@ -119,9 +117,9 @@ namespace ValneTix.UI.Printing
             string sEvCode = evCode == null ? null : EventNameBuilder.BuildEventCode(evCode, true);
 
             //  Draw match barcode if needed
-            if ((m_match != null) && (m_match.ParentBout.ParentRound.RoundType == RoundType.Finals))
+            if ((m_match != null) && (m_match.ParentBout.ParentRound.RoundType == RoundType.Elimination))
             {
-                // The barcode is only printed for final rounds and sits at the top right edge.
+                // The barcode is only printed for elimination rounds and sits at the top right edge.
                 float x = rect.Left + rect.Width - kBarcodeWidth;
                 float y = ypos;
                 // When the header shows an event code, the barcode is pushed down by one barcode

@@ -201,7 +201,7 @@ namespace ValneTix.UI.Printing
 
                 // Any gender mix other than Men, including mixed events, goes into the second
                 // group.
-                if(ev.GenderMix == GenderMix.Men)
+                if(ev.GenderMix == GenderMix.Mens)
                 {
                     fencerListByNation = totalFencerListMen;
                     // Within each group the three dictionaries hold epee, foil and any other

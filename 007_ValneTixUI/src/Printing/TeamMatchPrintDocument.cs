@@ -130,8 +130,8 @@ namespace ValneTix.UI.Printing
 			FencingEvent fencingEvent = m_match == null ? null : m_match.ParentBout.ParentRound.ParentEvent;
 			string eventCode = fencingEvent == null ? null : EventNameBuilder.BuildEventCode(fencingEvent, true);
 
-			// The bout barcode and ID are printed only for table-of-8 rounds.
-			if (m_match != null && m_match.ParentBout.ParentRound.RoundType == RoundType.TableOf8)
+			// The bout barcode and ID are printed only for elimination rounds.
+			if (m_match != null && m_match.ParentBout.ParentRound.RoundType == RoundType.Elimination)
 			{
 				float barcodeX = bounds.Left + bounds.Width - kBarcodeWidth;
 				float barcodeY = yPos;

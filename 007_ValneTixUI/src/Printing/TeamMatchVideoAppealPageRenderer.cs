@@ -4,7 +4,6 @@ using System.Linq;
 using System.Drawing;
 using System.Drawing.Printing;
 
-using ValneTix.CommonCode;
 using ValneTix.Model.Core;
 using ValneTix.UI.Reports;
 
@@ -50,7 +49,7 @@ namespace ValneTix.UI.Printing
             string eventCode = fencingEvent == null ? null : EventNameBuilder.BuildEventCode(fencingEvent, true);
 
             // Draw the barcode and ID num.
-            if (m_match != null && m_match.ParentBout.ParentRound.RoundType == RoundType.Finals)
+            if (m_match != null && m_match.ParentBout.ParentRound.RoundType == RoundType.Elimination)
             {
                 // The barcode is right-aligned to the page edge and is kBarcodeWidth (100) wide.
                 float barcodeX = pageBounds.Left + pageBounds.Width - kBarcodeWidth;

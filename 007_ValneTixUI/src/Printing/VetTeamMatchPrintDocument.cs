@@ -5,7 +5,6 @@ using System.Text;
 using System.Drawing.Printing;
 using System.Drawing;
 
-using ValneTix.Model.Utilities;
 using ValneTix.Model.Core;
 using ValneTix.UI.Reports;
 using ValneTix.UI.Properties;
@@ -139,7 +138,7 @@ namespace ValneTix.UI.Printing
 			string eventCode = evt == null ? null : EventNameBuilder.BuildEventCode(evt, true);
 			// The barcode is drawn only for pool rounds. It sits at the right edge, sharing the
 			// top band with the strip and time boxes.
-			if (m_match != null && m_match.ParentBout.ParentRound.RoundType == RoundType.pool)
+			if (m_match != null && m_match.ParentBout.ParentRound.RoundType == RoundType.Pool)
 			{
 				float x = pageRect.Left + pageRect.Width - kBarcodeWidth;
 				float y = yPos;
@@ -616,10 +615,10 @@ namespace ValneTix.UI.Printing
 		{
 			switch(n)
 			{
-			case NoteType.penaltyMedical:
+			case NoteType.Medical:
 				return Strings.ElimBoutScoreSheetRenderer_MEDICAL + " - ";
 
-			case NoteType.penaltyCoach:
+			case NoteType.Coach:
 				return Strings.ElimBoutScoreSheetRenderer_COACH + " - ";
 
 			default:

@@ -27,7 +27,7 @@ namespace ValneTix.UI.Reports
             // first event fencer of the team.
             if (!bIsIndividual && bShowBirthdate) AddStringColumn(Strings.General_Birthdate);
 
-            foreach (var res in ev.GetFinalResults(GenderMix.All))
+            foreach (var res in ev.GetFinalResults(GenderMix.Mixed))
             {
                 if (!res.Hide)
                 {

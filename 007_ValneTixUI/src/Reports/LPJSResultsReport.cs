@@ -23,7 +23,7 @@ namespace ValneTix.UI.Reports
 
             foreach (var ev in events)
             {
-                foreach (var res in ev.GetFinalResults(GenderMix.All))
+                foreach (var res in ev.GetFinalResults(GenderMix.Mixed))
                 {
                     if (!res.Hide)
                     {

@@ -21,7 +21,7 @@ namespace ValneTix.UI.Reports
 
             List<WritableTuple<Country, float>> results = new List<WritableTuple<Country, float>>();
             foreach (var ev in t.Events.Where(e => e.IsFinished).ToList())
-                foreach (var res in ev.GetFinalResults(GenderMix.All).Where(r => r.FinalPlace.Value >= 1 && r.FinalPlace.Value <= 64).ToList())
+                foreach (var res in ev.GetFinalResults(GenderMix.Mixed).Where(r => r.FinalPlace.Value >= 1 && r.FinalPlace.Value <= 64).ToList())
                     if (!res.BlackCarded && !res.ScratchedNoShow && !res.Hide && res.Country != null)  // skip black-carded, scratched, hidden, and countryless results
                     {
                         if (!res.FinalPlace.DidNotFinish)
@@ -103,7 +103,7 @@ namespace ValneTix.UI.Reports
             var wdx = er.IsWDXInBout(bout, comp);
             // A withdrawal by the competitor removes the score; withdrawals for other reasons
             // still count.
-            if (wdx != null && wdx == WDXReason.ByCompetitor) // a WDX by the competitor does not count
+            if (wdx != null && wdx == WDXReason.MedicalWithdraw) // a WDX by the competitor does not count
                 return false;
 
             return true;
@@ -120,7 +120,7 @@ namespace ValneTix.UI.Reports
             var mult = 1f; // individual cadet+
             if (ev.IsTeam)
             {
-                if (ev.FIEEventType == FIEEventType.SeniorWorlds)
+                if (ev.FIEEventType == FIEEventType.WorldChampionships)
                     return 2f;
                 return 1f;
             }
@@ -128,7 +128,7 @@ namespace ValneTix.UI.Reports
             // most one applies.
             if (ev.FIEEventType == FIEEventType.Youth || ev.FIEEventType == FIEEventType.U17Worlds)  // individual youth, u17 worlds
                 mult = 1.5f;
-            if (ev.FIEEventType == FIEEventType.SeniorWorlds)  // individual senior worlds
+            if (ev.FIEEventType == FIEEventType.WorldChampionships)  // individual senior worlds
                 mult = 2.5f;
             if (ev.FIEEventType == FIEEventType.GrandPrix)  // grand prix
                 mult = 3f;

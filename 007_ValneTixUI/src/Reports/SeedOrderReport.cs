@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ValneTix.Model.Core;
-using ValneTix.Model.DataExchangeFile;
-using ValneTix.Office;
 using ValneTix.UI.Utils;
 
 namespace ValneTix.UI.Reports
@@ -25,7 +23,7 @@ namespace ValneTix.UI.Reports
                 if (bSortByName)
                     m_header.Title2 = ValneTix.UI.Properties.Strings.SeedOrderReport_InitialSeedingAlphabetical;
 
-                m_header.AddFIEDocumentNumber((round.ParentEvent.Type == EventType.Pools) ? "FE_FIE_0001.2" : "FE_FIE_0019", round.ParentEvent.Authority);
+                m_header.AddFIEDocumentNumber((round.ParentEvent.Type == EventType.Individual) ? "FE_FIE_0001.2" : "FE_FIE_0019", round.ParentEvent.Authority);
             }
             else
             {
@@ -112,7 +110,7 @@ namespace ValneTix.UI.Reports
                     // An excluded fencer shows only the seed and an "excluded" label. Every
                     // optional column up to the rank columns gets an empty string, and each
                     // condition must mirror its column condition above.
-                    if (s.Item3.HasValue && s.Item3.Value == WDXReason.Exclusion)
+                    if (s.Item3.HasValue && s.Item3.Value == WDXReason.Exclude)
                     {
                         objArray.Add(ValneTix.UI.Properties.Strings.General_FencerExcluded);
                         if (bShowClubs)
@@ -171,7 +169,7 @@ namespace ValneTix.UI.Reports
                     {
                         // Pool results are shown for everyone except exclusions, who get five
                         // blanks to match V, V/M, TS, TR and Ind.
-                        if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclusion))
+                        if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclude))
                             AddPoolResults(fencer, poolResults, objArray);
                         else
                         {
@@ -252,7 +250,7 @@ namespace ValneTix.UI.Reports
 
                     // The two blank entries at the end cover the country column and the rank or
                     // points column.
-                    if (s.Item3.HasValue && s.Item3.Value == WDXReason.Exclusion)
+                    if (s.Item3.HasValue && s.Item3.Value == WDXReason.Exclude)
                     {
                         objArray.Add(ValneTix.UI.Properties.Strings.General_TeamExcluded);
                         if (bShowClubs)
@@ -291,7 +289,7 @@ namespace ValneTix.UI.Reports
                     // row is five cells short.
                     if (poolResults != null)
                     {
-                        if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclusion))
+                        if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclude))
                             AddPoolResults(team, poolResults, objArray);
                     }
 
@@ -358,17 +356,17 @@ namespace ValneTix.UI.Reports
             // The checks run in priority order: withdrawal, exclusion, failure to appear,
             // elimination, and then exemption. Only the first match is reported. -1 means the
             // event never happened, and only events in earlier rounds count.
-            int round = r.ParentEvent.GetRoundOfWDX(c, WDXReason.Withdrawal);
+            int round = r.ParentEvent.GetRoundOfWDX(c, WDXReason.MedicalWithdraw);
             if ((round != -1) && (round < r.RoundNum))
                 args.Add(ValneTix.UI.Properties.Strings.SeedOrderReport_Withdrew);
             else
             {
-                round = r.ParentEvent.GetRoundOfWDX(c, WDXReason.Exclusion);
+                round = r.ParentEvent.GetRoundOfWDX(c, WDXReason.Exclude);
                 if ((round != -1) && (round < r.RoundNum))
                     args.Add(ValneTix.UI.Properties.Strings.SeedOrderReport_Excluded);
                 else
                 {
-                    round = r.ParentEvent.GetRoundOfWDX(c, WDXReason.FailedToAppear);
+                    round = r.ParentEvent.GetRoundOfWDX(c, WDXReason.ScratchNoShow);
                     if ((round != -1) && (round < r.RoundNum))
                         args.Add(ValneTix.UI.Properties.Strings.SeedOrderReport_FailedToAppear);
                     else

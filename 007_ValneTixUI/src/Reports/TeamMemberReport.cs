@@ -38,11 +38,11 @@ namespace ValneTix.UI.Reports
       // optional and its results stay null when absent.
       if (ev.SeedStrategy.SeedFromEvent != null)
       {
-        frs = ev.SeedStrategy.SeedFromEvent.GetFinalResults(GenderMix.All);
+        frs = ev.SeedStrategy.SeedFromEvent.GetFinalResults(GenderMix.Mixed);
 
         FencingEvent ev2 = ev.SeedStrategy.SeedFromEvent2;
         if (ev2 != null)
-          frs2 = ev2.GetFinalResults(GenderMix.All);
+          frs2 = ev2.GetFinalResults(GenderMix.Mixed);
 
         AddStringColumn(Strings.General_Rank);
       }

@@ -262,7 +262,7 @@ namespace ValneTix.UI.Reports
             int retval = 3;
 
             // Skip over the men's columns.
-            if (trd.Gender == GenderMix.Women)
+            if (trd.Gender == GenderMix.Womens)
             {
                 retval += 3;
             }
@@ -274,7 +274,7 @@ namespace ValneTix.UI.Reports
             }
 
             // Skip epee and foil.
-            if (trd.Weapon == Weapon.Sabre)
+            if (trd.Weapon == Weapon.Saber)
             {
                 retval += 2;
             }
@@ -318,7 +318,7 @@ namespace ValneTix.UI.Reports
             }
             else if (ev.AgeLimit == null || ev.AgeLimit.Abbreviation == "SR")
             {
-                if (ev.RatingLevel != UsfaEventLevel.None)
+                if (ev.RatingLevel != UsfaEventLevel.Open)
                 {
                     trd.AgeOrLevel = EventNameBuilder.BuildLevelName(ev);
                 }
@@ -336,7 +336,7 @@ namespace ValneTix.UI.Reports
 
             // Every gender mix other than Women is reported under the men's columns, so mixed
             // events share the men's figures.
-            trd.Gender = ev.GenderMix == GenderMix.Women ? GenderMix.Women : GenderMix.Men;
+            trd.Gender = ev.GenderMix == GenderMix.Womens ? GenderMix.Womens : GenderMix.Mens;
             trd.Weapon = ev.Weapon;
             trd.IsTeam = false;
             // Only checked-in competitors are counted, not everyone entered.
@@ -374,7 +374,7 @@ namespace ValneTix.UI.Reports
             }
             else if (ev.AgeLimit == null || ev.AgeLimit.Abbreviation == "SR")
             {
-                if (ev.RatingLevel != UsfaEventLevel.None)
+                if (ev.RatingLevel != UsfaEventLevel.Open)
                 {
                     trd.AgeOrLevel = EventNameBuilder.BuildLevelName(ev);
                 }
@@ -388,7 +388,7 @@ namespace ValneTix.UI.Reports
                 trd.AgeOrLevel = ev.AgeLimit == null ? string.Empty : ev.AgeLimit.ShortName;
             }
 
-            trd.Gender = ev.GenderMix == GenderMix.Women ? GenderMix.Women : GenderMix.Men;
+            trd.Gender = ev.GenderMix == GenderMix.Womens ? GenderMix.Womens : GenderMix.Mens;
             trd.Weapon = ev.Weapon;
             trd.IsTeam = true;
             // For team events this counts the checked-in teams, and it is reported in the Teams

@@ -112,7 +112,7 @@ namespace ValneTix.UI.Reports
                   // up to the appeal total.
                   if (appeal.RefOpinion == appeal.VidOpinion)
                     refStats.NumAgreements++;
-                  else if (appeal.VidOpinion != VideoOpinion.Off)
+                  else if (appeal.VidOpinion != VideoOpinion.NoEntry)
                     refStats.NumDisagreements++;
                 }
               }

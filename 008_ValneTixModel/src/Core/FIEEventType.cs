@@ -18,6 +18,8 @@ namespace ValneTix.Model.Core
 		EuropeanCadetCircuit,
 		EuropeanU23Circuit,
 		AsianCadetCircuit,
-		EuropeanU14Circuit
+		EuropeanU14Circuit,
+		Youth,
+		U17Worlds
 	}
 }

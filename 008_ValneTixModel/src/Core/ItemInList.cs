@@ -13,7 +13,7 @@ namespace ValneTix
 
         public T Value { get; }
 
-        public string DisplayString { get; }
+        public string DisplayString { get; set; }
 
         public override string ToString()
         {
