@@ -54,7 +54,7 @@ namespace ValneTix.Presenters
                 xa.Load(listFile);
 
                 XmlNamespaceManager xnsm = new XmlNamespaceManager(xa.NameTable);
-                xnsm.AddNamespace("ft", "http://www.valnetix.com");
+                xnsm.AddNamespace("ft", "http://www.valnetix.example");
 
                 XmlNodeList authList = xa.SelectNodes("/ft:AuthorityList/ft:Authority", xnsm);
                 if (authList == null)

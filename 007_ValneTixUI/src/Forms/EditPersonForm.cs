@@ -374,24 +374,24 @@ namespace ValneTix.UI.Forms
             this.Controls.Add(this.butNewClub2);
 
             // Ratings: one row each for classifications and referee ratings, foil, epee, saber.
-            this.lblWeapRatings = NewLabel(Strings.EditPersonForm_WeaponClassifications, 336, 12 + 6 * 28, 100);
-            this.lblRefRatings = NewLabel(Strings.EditRefereeForm_Ratings, 336, 12 + 7 * 28, 100);
-            this.cbFoil = NewRatingBox(0, 6, ComboBoxStyle.DropDown);
-            this.cbEpee = NewRatingBox(1, 6, ComboBoxStyle.DropDown);
-            this.cbSaber = NewRatingBox(2, 6, ComboBoxStyle.DropDown);
-            this.cbRefFoil = NewRatingBox(0, 7, ComboBoxStyle.DropDownList);
-            this.cbRefEpee = NewRatingBox(1, 7, ComboBoxStyle.DropDownList);
-            this.cbRefSaber = NewRatingBox(2, 7, ComboBoxStyle.DropDownList);
-            NewLabel(Strings.General_Foil, 440, 12 + 5 * 28 + 8, 70);
-            NewLabel(Strings.General_Epee, 516, 12 + 5 * 28 + 8, 70);
-            NewLabel(Strings.General_Saber, 592, 12 + 5 * 28 + 8, 70);
+            this.lblWeapRatings = NewLabel(Strings.EditPersonForm_WeaponClassifications, 336, 15 + 7 * 28, 100);
+            this.lblRefRatings = NewLabel(Strings.EditRefereeForm_Ratings, 336, 15 + 8 * 28, 100);
+            this.cbFoil = NewRatingBox(0, 7, ComboBoxStyle.DropDown);
+            this.cbEpee = NewRatingBox(1, 7, ComboBoxStyle.DropDown);
+            this.cbSaber = NewRatingBox(2, 7, ComboBoxStyle.DropDown);
+            this.cbRefFoil = NewRatingBox(0, 8, ComboBoxStyle.DropDownList);
+            this.cbRefEpee = NewRatingBox(1, 8, ComboBoxStyle.DropDownList);
+            this.cbRefSaber = NewRatingBox(2, 8, ComboBoxStyle.DropDownList);
+            NewLabel(Strings.General_Foil, 440, 15 + 6 * 28, 70);
+            NewLabel(Strings.General_Epee, 516, 15 + 6 * 28, 70);
+            NewLabel(Strings.General_Saber, 592, 15 + 6 * 28, 70);
             foreach (ComboBox cb in new ComboBox[] { cbGender, cbHand, cbClub1, cbClub2, cbDivision, cbCountry })
                 cb.DropDownStyle = ComboBoxStyle.DropDownList;
             // 
             // butOk
             // 
             this.butOk = new Button();
-            this.butOk.Location = new System.Drawing.Point(504, 280);
+            this.butOk.Location = new System.Drawing.Point(504, 282);
             this.butOk.Size = new System.Drawing.Size(75, 25);
             this.butOk.Text = Strings.Button_OK;
             this.butOk.Click += new EventHandler(this.butOk_Click);
@@ -400,7 +400,7 @@ namespace ValneTix.UI.Forms
             // 
             this.butCancel = new Button();
             this.butCancel.DialogResult = DialogResult.Cancel;
-            this.butCancel.Location = new System.Drawing.Point(585, 280);
+            this.butCancel.Location = new System.Drawing.Point(585, 282);
             this.butCancel.Size = new System.Drawing.Size(75, 25);
             this.butCancel.Text = Strings.Button_Cancel;
             // 
@@ -408,7 +408,7 @@ namespace ValneTix.UI.Forms
             // 
             this.AcceptButton = this.butOk;
             this.CancelButton = this.butCancel;
-            this.ClientSize = new System.Drawing.Size(672, 317);
+            this.ClientSize = new System.Drawing.Size(672, 319);
             this.Controls.Add(this.butOk);
             this.Controls.Add(this.butCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

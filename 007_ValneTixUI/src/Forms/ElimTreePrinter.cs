@@ -10,7 +10,7 @@ namespace ValneTix.UI.Forms
     /// <summary>
     /// Lays an elimination tree out on printed pages and is the render target the tree renderer
     /// asks how to draw. Each page holds up to TablesPerPage tables side by side and BoutsPerPage
-    /// lines of the leftmost of them; the tables further right follow on later pages.
+    /// bouts of the leftmost of them; the tables further right follow on later pages.
     /// </summary>
     internal class ElimTreePrinter : ITreeRenderTarget
     {
@@ -28,14 +28,15 @@ namespace ValneTix.UI.Forms
             m_renderer = new EliminationTreeRenderer(this, bRefTableau);
             m_renderer.ViewParams = renderParams;
 
-            // Pages as (start table, number of tables, start line, number of lines)
+            // Pages as (start table, number of tables, first bout and number of bouts of the start
+            // table); the renderer draws the entrants of those bouts to their left.
             for (int startTable = 0; startTable < tree.NumTables; startTable += renderParams.TablesPerPage)
             {
                 int numTables = Math.Min(renderParams.TablesPerPage, tree.NumTables - startTable);
-                int size = tree.GetTableSize(startTable);
-                int numLines = Math.Min(renderParams.BoutsPerPage, size);
-                for (int startLine = 0; startLine < size; startLine += numLines)
-                    m_pages.Add(Tuple.Create(startTable, numTables, startLine, numLines));
+                int numBouts = tree.GetTableSize(startTable) / 2;
+                int boutsPerPage = Math.Min(renderParams.BoutsPerPage, numBouts);
+                for (int startBout = 0; startBout < numBouts; startBout += boutsPerPage)
+                    m_pages.Add(Tuple.Create(startTable, numTables, startBout, boutsPerPage));
             }
         }
 

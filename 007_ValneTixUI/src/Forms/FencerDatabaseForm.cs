@@ -403,11 +403,11 @@ namespace ValneTix.UI.Forms
         private T SearchBox<T>(string title, int col, int row, int width) where T : Control, new()
         {
             Label lbl = new Label();
-            lbl.Location = new System.Drawing.Point(8 + col * 210, 15 + row * 28);
-            lbl.Size = new System.Drawing.Size(width < 100 ? 140 - width : 70, 20);
+            lbl.Location = new System.Drawing.Point(8 + col * 230, 15 + row * 28);
+            lbl.Size = new System.Drawing.Size(width < 100 ? 150 - width : 76, 20);
             lbl.Text = title;
             T ctl = new T();
-            ctl.Location = new System.Drawing.Point(8 + col * 210 + lbl.Width + 4, 12 + row * 28);
+            ctl.Location = new System.Drawing.Point(8 + col * 230 + lbl.Width + 4, 12 + row * 28);
             ctl.Size = new System.Drawing.Size(width, 21);
             this.panelSearch.Controls.Add(lbl);
             this.panelSearch.Controls.Add(ctl);

@@ -10,7 +10,6 @@ using ValneTix.Model;
 using ValneTix.Model.Core;
 using ValneTix.Model.LiveResults;
 using ValneTix.Presenters;
-using ValneTix.UI.Forms.LiveResults;
 using ValneTix.UI.LiveResults;
 using ValneTix.UI.Properties;
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using ValneTix.Model.Core;
 using ValneTix.UI.Properties;
 
-namespace ValneTix.UI.Forms.LiveResults
+namespace ValneTix.UI.Forms
 {
 	/// <summary>
 	/// Edits the strips whose bouts are streamed live and the URL of each stream. The tournament

@@ -22,6 +22,7 @@ using ValneTix.Model.Repository;
 using ValneTix.UI.Printing;
 using ValneTix.UI.Properties;
 using ValneTix.UI.Reports;
+using ValneTix.UI.LiveResults;
 
 namespace ValneTix.UI.Forms {
 	internal partial class MainWindow : Form, IMainView, IExportFIEResultsResponder, IUsfaXmlImportResponder, IResetDatabaseResponder, IImportFREDTournResponder, ILocalizable {
@@ -260,7 +261,20 @@ namespace ValneTix.UI.Forms {
 
 		private void liveResultsTimer_Tick(object sender, EventArgs e)
 		{
-			m_pres.UpdateLiveResultManager();
+			// The live results dialog sets the period in minutes.
+			liveResultsTimer.Interval = Math.Max(1, LiveResultManager.LiveResultsUpdateMinutes) * 60000;
+			if (!m_pres.UpdateLiveResultManager())
+				return;
+
+			Version ver = typeof(MainWindow).Assembly.GetName().Version;
+			if (LiveResultManager.UseFtp || LiveResultManager.UseFileSystem)
+			{
+				m_pres.PublishLiveResults(ver, new LiveResultDataSerializer());
+				m_pres.MarkHtmlLiveResultsPublishDone();
+			}
+			if (LiveResultManager.UseFTLive)
+				m_pres.PublishLiveResults(ver, new HostedLiveResultsDataSerializer());
+			m_pres.UpdateWasHeldFlags();
 		}
 
 		private void kaTimer_Tick(object sender, EventArgs e)
@@ -978,7 +992,12 @@ namespace ValneTix.UI.Forms {
 				return dlg.ShowDialog(this) == DialogResult.OK;
 		}
 
-		public void ShowMoveDatabaseWizard() { ShowScreenMissing("TransferDBWizard"); }
+		public void ShowMoveDatabaseWizard()
+		{
+			// After an import (or a failure that closed the database) the program must start again.
+			if (new TransferDBWizard(this).Run())
+				Close();
+		}
 
 		public bool EditTournamentDetails(ref long tournID, out string authAbbr)
 		{
@@ -1056,7 +1075,7 @@ namespace ValneTix.UI.Forms {
 				dlg.ShowDialog(this);
 		}
 
-		public void PrintEventSigns(Tournament t) { ShowScreenMissing("EventSignPrintDocument"); }
+		public void PrintEventSigns(Tournament t) { PrintUtil.PrintDocumentWithPreview(new EventSignPrintDocument(t)); }
 
 		public IWebMembershipResponder GetMemCheckResponder()
 		{
@@ -1089,25 +1108,43 @@ namespace ValneTix.UI.Forms {
 				return dlg.ShowDialog(this) == DialogResult.OK ? dlg.ExportParams : null;
 		}
 
-		public void ShowClassificationChanges(Tournament t) { ShowScreenMissing("ClassificationChangeReport"); }
-		public void ShowTournResultsReport(Tournament t) { ShowScreenMissing("TournamentResultsReport"); }
-		public void ShowTournCompetitorsReport(Tournament t) { ShowScreenMissing("TournamentCompetitorReport"); }
-		public void ShowScratchedFencerReport(Tournament t) { ShowScreenMissing("ScratchedFencerReport"); }
-		public void ShowWDXCompetitorReport(Tournament t) { ShowScreenMissing("WDXCompetitorReport"); }
-		public void ShowTournFinancialReport(Tournament t) { ShowScreenMissing("TournamentFinancialReport"); }
-		public void ShowEventScheduleReport(Tournament t) { ShowScreenMissing("EventScheduleReport"); }
+		public void ShowClassificationChanges(Tournament t) { using (var dlg = new ClassificationChangeReportForm(new ClassificationChangeReport(t))) dlg.ShowDialog(this); }
+		public void ShowTournResultsReport(Tournament t) { TabularReportForm.ShowReport(this, new TournamentResultsReport(t)); }
+		public void ShowTournCompetitorsReport(Tournament t) { TabularReportForm.ShowReport(this, new TournamentCompetitorReport(t)); }
+		public void ShowScratchedFencerReport(Tournament t) { TabularReportForm.ShowReport(this, new ScratchedFencerReport(t)); }
+		public void ShowWDXCompetitorReport(Tournament t) { TabularReportForm.ShowReport(this, new WDXCompetitorReport(t)); }
+		public void ShowTournFinancialReport(Tournament t) { TabularReportForm.ShowReport(this, new TournamentFinancialReport(t)); }
+		public void ShowEventScheduleReport(Tournament t) { TabularReportForm.ShowReport(this, new EventScheduleReport(t)); }
 		public void ShowPersonChangesReport(Tournament t) { ShowScreenMissing("FencerChangeReport"); }
-		public void SaveAllRefereeReports(Tournament t) { ShowScreenMissing("RefereeUsageReport"); }
-		public void ShowMedalistReport(Tournament t) { ShowScreenMissing("MedalistReport"); }
-		public void ShowMedalsByReport(Tournament t) { ShowScreenMissing("MedalsByCountryReport"); }
-		public void ShowNationsGrandPrixReport(Tournament t) { ShowScreenMissing("NationsGrandPrixReport"); }
-		public void ShowCountryRankReport(Tournament t) { ShowScreenMissing("CountryRankingReport"); }
-		public void ShowStatisticsReport(Tournament t) { ShowScreenMissing("StatisticsReport"); }
-		public void ShowDTChangeReports(Tournament t) { ShowScreenMissing("ViewChangeReportsForm"); }
-		public void CreateCrossoverReport(Tournament t, string fname) { ShowScreenMissing("CrossoverReportSpreadsheet"); }
+		public void SaveAllRefereeReports(Tournament t)
+		{
+			using (var dlg = new FolderBrowserDialog())
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return;
+				new RefereeUsageReport(t, false).SaveAsCSV(Path.Combine(dlg.SelectedPath, Strings.RefereeUsageReport_RefereeUsageReport + ".csv"));
+				new RefereeUsageReport(t, true).SaveAsCSV(Path.Combine(dlg.SelectedPath, Strings.RefereeUsageReport_RefereeActivityReport + ".csv"));
+			}
+		}
+		public void ShowMedalistReport(Tournament t) { TabularReportForm.ShowReport(this, new MedalistReport(t)); }
+		public void ShowMedalsByReport(Tournament t) { TabularReportForm.ShowReport(this, new MedalsByCountryReport(t)); }
+		public void ShowNationsGrandPrixReport(Tournament t) { TabularReportForm.ShowReport(this, new NationsGrandPrixReport(t)); }
+		public void ShowCountryRankReport(Tournament t) { TabularReportForm.ShowReport(this, new CountryRankingReport(t)); }
+		public void ShowStatisticsReport(Tournament t) { TabularReportForm.ShowReport(this, new StatisticsReport(t)); }
+		public void ShowDTChangeReports(Tournament t)
+		{
+			using (ViewChangeReportsForm dlg = new ViewChangeReportsForm(t))
+				dlg.ShowDialog(this);
+		}
+		public void CreateCrossoverReport(Tournament t, string fname)
+		{
+			CrossoverReportSpreadsheet xls = new CrossoverReportSpreadsheet();
+			xls.Create(t);
+			xls.Save(fname);
+		}
 		public void PrintEntryChecklists(Tournament t) { ShowScreenMissing("EntryChecklistPrintDocument"); }
-		public void ShowUnverifiedBirthdatesReport(Tournament t) { ShowScreenMissing("UnverifiedBirthdatesReport"); }
-		public void ShowDailyResultsReport(Tournament t) { ShowScreenMissing("DailyResultsReport"); }
+		public void ShowUnverifiedBirthdatesReport(Tournament t) { TabularReportForm.ShowReport(this, new UnverifiedBirthdatesReport(t)); }
+		public void ShowDailyResultsReport(Tournament t) { TabularReportForm.ShowReport(this, new DailyResultsReport(t)); }
 
 		public void ShowTournamentQualifierReport(Tournament t)
 		{
@@ -1139,8 +1176,8 @@ namespace ValneTix.UI.Forms {
 
 		public bool EditODFSettings(ODFSettings odf)
 		{
-			ShowScreenMissing("ODFSettingsForm");
-			return false;
+			using (ODFSettingsForm dlg = new ODFSettingsForm(odf))
+				return dlg.ShowDialog(this) == DialogResult.OK;
 		}
 
 		public void SendODFMessages(IUnitOfWork uow, Tournament t)
@@ -1183,12 +1220,23 @@ namespace ValneTix.UI.Forms {
 			return 0;
 		}
 
-		public void EditElimBoutScore(IUnitOfWork uow, int quickID, Tournament t) { ShowScreenMissing("EditElimBoutScoreForm"); }
+		public void EditElimBoutScore(IUnitOfWork uow, int quickID, Tournament t)
+		{
+			EliminationBout bout = IoC.Resolve<IElimBoutRepository>().GetByQuickID(uow, t.ID, quickID);
+			if (bout == null)
+			{
+				UIUtil.ShowWarning(Strings.QuickID_NotFound);
+				return;
+			}
+			using (EditElimBoutScoreForm dlg = new EditElimBoutScoreForm(uow, t, bout.ID, this))
+				dlg.ShowDialog(this);
+			m_pres.UpdateMainViewCommand();
+		}
 
 		public bool EditABCTeamMatch(ABCTeamMatch abc, PoolData pool)
 		{
-			ShowScreenMissing("EditABCTeamMatchForm");
-			return false;
+			using (EditABCTeamMatchForm dlg = new EditABCTeamMatchForm(abc, pool.Bouts.Select(b => b.ABCTeamMatch).ToList()))
+				return dlg.ShowDialog(this) == DialogResult.OK;
 		}
 
 		public void ShowPool(IUnitOfWork uow, PoolData pd)

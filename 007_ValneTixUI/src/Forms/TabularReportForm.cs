@@ -32,6 +32,15 @@ namespace ValneTix.UI.Forms
             report.CreateGridRows(m_gridMgr);
         }
 
+        /// <summary>
+        /// Shows the report in the viewer, modal to the owner.
+        /// </summary>
+        public static void ShowReport(IWin32Window owner, TabularReport report)
+        {
+            using (TabularReportForm dlg = new TabularReportForm(report))
+                dlg.ShowDialog(owner);
+        }
+
         private void TabularReportForm_Shown(object sender, EventArgs e)
         {
             m_gridMgr.ResizeColumnsToContents();

@@ -21,7 +21,7 @@ namespace ValneTix.UI.Printing
         protected override void GenerateReportData()
         {
             ClearRows();
-            foreach (FinalResult fr in m_event.GetFinalResults(m_event.GenderMix).Where(r => !r.Hide && r.FinalPlace.Value > 0 && r.FinalPlace.Value <= 3))
+            foreach (FinalResult fr in m_event.GetFinalResults(GenderMix.Mixed).Where(r => !r.Hide && r.FinalPlace.Value > 0 && r.FinalPlace.Value <= 3))
             {
                 string medal = fr.FinalPlace.Value == 1 ? Strings.General_Gold : fr.FinalPlace.Value == 2 ? Strings.General_Silver : Strings.General_Bronze;
                 string country = fr.Country == null ? "" : fr.Country.Abbreviation + " - " + fr.Country.Name;

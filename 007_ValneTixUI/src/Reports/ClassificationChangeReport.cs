@@ -24,7 +24,7 @@ namespace ValneTix.UI.Reports
             foreach (FencingEvent ev in t.Events.Where(e => e.IsFinished && !e.IsTeam))
             {
                 string eventName = EventNameBuilder.Build(ev);
-                foreach (FinalResult fr in ev.GetFinalResults(ev.GenderMix))
+                foreach (FinalResult fr in ev.GetFinalResults(GenderMix.Mixed))
                 {
                     string oldRating = fr.OldRating == null ? "" : fr.OldRating.ToString();
                     string newRating = fr.NewRating == null ? "" : fr.NewRating.ToString();

@@ -24,7 +24,7 @@ namespace ValneTix.UI.Reports
             foreach (FencingEvent ev in t.Events.Where(e => e.IsFinished && e.IsQualifier))
             {
                 string eventName = EventNameBuilder.Build(ev);
-                foreach (FinalResult fr in ev.GetFinalResults(ev.GenderMix).Where(r => r.EarnedQualification || r.Competitor.PreQualified))
+                foreach (FinalResult fr in ev.GetFinalResults(GenderMix.Mixed).Where(r => r.EarnedQualification || r.Competitor.PreQualified))
                 {
                     string clubs = AffiliationBuilder.Build(fr.Club1, fr.Club2, null, null, false);
                     string points = fr.GetQualificationString(true);

@@ -107,7 +107,7 @@ namespace ValneTix.UI.Reports
                 {
                   refStats.NumAppeals++;
 
-                  // An appeal with differing opinions whose video opinion is Off counts as an
+                  // An appeal with differing opinions whose video opinion is NoEntry counts as an
                   // appeal but neither as an agreement nor a disagreement, so the two may not add
                   // up to the appeal total.
                   if (appeal.RefOpinion == appeal.VidOpinion)
