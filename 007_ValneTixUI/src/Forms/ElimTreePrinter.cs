@@ -51,7 +51,7 @@ namespace ValneTix.UI.Forms
         public void PrintPage(Graphics gfx, RectangleF bounds, int pageIndex)
         {
             Tuple<int, int, int, int> page = m_pages[pageIndex];
-            m_renderer.Render(gfx, m_tree, (int)bounds.Left, (int)bounds.Top, page.Item1, page.Item2, page.Item3, page.Item4,
+            m_renderer.Render(gfx, m_tree, (int)bounds.Left, (int)bounds.Top, page.Item1, page.Item3, page.Item2, page.Item4,
                 true, m_bBlank, !m_bBlank);
         }
 

@@ -422,7 +422,7 @@ namespace ValneTix.UI.Forms {
 		{
 			FencingEvent ev = e.ListItem as FencingEvent;
 			if (ev != null)
-				e.Value = EventDateBuilder.BuildShortDate(ev, true) + "  " + EventNameBuilder.Build(ev);
+				e.Value = EventNameBuilder.Build(ev);
 		}
 
 		private void chkHideCompleted_CheckedChanged(object sender, EventArgs e)

@@ -53,10 +53,15 @@ namespace ValneTix.UI.Printing
             {
                 string[] title = new string[numCols];
                 title[0] = string.Format(Strings.General_PoolNum, pool.PoolNum) + "   " + Strings.General_Strip + " " + (pool.StripNum ?? "");
-                title[1] = "";
-                title[3] = Strings.C73P_Referees + " " + string.Join(", ", pool.AllReferees.Where(r => r != null)
-                    .Select(r => NameBuilder.BuildName(r, false) + " " + (r.Country == null ? "" : r.Country.Abbreviation)));
                 AddRow(new ORISTableRowData { ColumnData = title, Bold = true, LeadingGap = true });
+                List<Referee> refs = pool.AllReferees.Where(r => r != null).ToList();
+                if (refs.Count > 0)
+                {
+                    string[] refRow = new string[numCols];
+                    refRow[0] = Strings.C73P_Referees + " " + string.Join(", ", refs.Select(r => NameBuilder.BuildName(r, false) +
+                        (r.Country == null ? "" : " " + r.Country.Abbreviation)));
+                    AddRow(new ORISTableRowData { ColumnData = refRow });
+                }
 
                 List<Competitor> comps = pool.AllCompetitors.ToList();
                 for (int i = 0; i < comps.Count; i++)

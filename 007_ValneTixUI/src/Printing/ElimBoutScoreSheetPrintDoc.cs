@@ -16,6 +16,9 @@ namespace ValneTix.UI.Printing
     {
         private const int kSheetsPerPage = 3;
 
+        // Height of a drawn sheet (its vertical bar code runs this long)
+        private const float kSheetHeight = 250f;
+
         private readonly ElimBoutScoreSheetRendererBase m_renderer;
         private readonly List<EliminationBout> m_bouts;
         private readonly bool m_bAppeals;
@@ -72,7 +75,7 @@ namespace ValneTix.UI.Printing
                 if (!bHaveBout && !ElimBoutPrintOptions.FillPageWithBlankSlips)
                     break;
 
-                RectangleF formRect = new RectangleF(page.Left, page.Top + i * sheetHeight, page.Width, sheetHeight - 24);
+                RectangleF formRect = new RectangleF(page.Left, page.Top + i * sheetHeight, page.Width, System.Math.Min(sheetHeight - 24, kSheetHeight));
                 m_renderer.DrawBout(e.Graphics, bHaveBout ? m_bouts[m_nextSheet] : null, null, formRect);
                 if (i < kSheetsPerPage - 1)
                     e.Graphics.DrawLine(FTPens.ThinGrayDashedPen, page.Left, page.Top + (i + 1) * sheetHeight - 8, page.Right, page.Top + (i + 1) * sheetHeight - 8);

@@ -26,7 +26,7 @@ namespace ValneTix.UI.Reports
                 foreach (FinalResult fr in ev.GetFinalResults(GenderMix.Mixed).Where(r => !r.Hide && r.FinalPlace.Value >= 1 && r.FinalPlace.Value <= 3))
                 {
                     string medal = fr.FinalPlace.Value == 1 ? Strings.MedalistReport_Gold
-                        : fr.FinalPlace.Value == 2 ? Strings.MedalistReport_Silver : Strings.MedalistReport_Bronze3;
+                        : fr.FinalPlace.Value == 2 ? Strings.MedalistReport_Silver : Strings.General_Bronze;
                     AddRowData(eventName, medal, NameBuilder.BuildName(fr.Competitor, true), AffiliationBuilder.Build(fr.Club1, fr.Club2, null, null, false),
                         fr.Division == null ? "" : fr.Division.Abbreviation, fr.Country == null ? "" : fr.Country.Abbreviation);
                 }
