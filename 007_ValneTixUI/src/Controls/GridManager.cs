@@ -432,6 +432,12 @@ namespace ValneTix.UI.Controls
         /// </summary>
         public List<DataGridViewRow> GetSelectedRows()
         {
+            // A grid with a selection column picks its rows by their check boxes.
+            if (m_selectCol != GridColumnID.None)
+            {
+                m_grid.EndEdit();
+                return m_grid.Rows.Cast<DataGridViewRow>().Where(r => GetCellValue<bool>(r, m_selectCol)).ToList();
+            }
             HashSet<DataGridViewRow> rows = new HashSet<DataGridViewRow>(m_grid.SelectedRows.Cast<DataGridViewRow>());
             foreach (DataGridViewCell cell in m_grid.SelectedCells)
                 rows.Add(cell.OwningRow);
@@ -588,7 +594,7 @@ namespace ValneTix.UI.Controls
         {
             if (e.ColumnIndex < 0 || e.Value == null || !(m_grid.Columns[e.ColumnIndex].Tag is GridColumnID))
                 return;
-            if (m_blankZeroCols.Contains((GridColumnID)m_grid.Columns[e.ColumnIndex].Tag) && Convert.ToDouble(e.Value) == 0)
+            if (m_blankZeroCols.Contains((GridColumnID)m_grid.Columns[e.ColumnIndex].Tag) && !(e.Value is string) && Convert.ToDouble(e.Value) == 0)
             {
                 e.Value = "";
                 e.FormattingApplied = true;

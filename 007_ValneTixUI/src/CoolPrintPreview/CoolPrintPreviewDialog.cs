@@ -43,7 +43,7 @@ namespace CoolPrintPreview
             ShowInTaskbar = false;
             KeyPreview = true;
 
-            m_butPrint.Text = ValneTix.UI.Properties.Strings.CoolPrintPreviewControl_Printing;
+            m_butPrint.Text = ValneTix.UI.Properties.Strings.Button_Print;
             m_butPrint.Click += (s, e) => PrintNow();
             m_cbZoom.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (object o in kZoomChoices)

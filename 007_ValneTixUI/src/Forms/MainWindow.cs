@@ -236,9 +236,11 @@ namespace ValneTix.UI.Forms {
 				m_pres.UpdateMainViewCommand();
 		}
 
+		/// <summary>
+		/// Nothing is held while the window is in the background.
+		/// </summary>
 		private void MainWindow_Deactivate(object sender, EventArgs e)
 		{
-			tsTxtBoutID.Text = "";
 		}
 
 		/// <summary>
@@ -1036,7 +1038,7 @@ namespace ValneTix.UI.Forms {
 				dlg.ShowDialog(this);
 		}
 
-		public void ShowManageFeeds() { ShowScreenMissing("FeedConfigForm"); }
+		public void ShowManageFeeds() { using (FeedConfigForm dlg = new FeedConfigForm(m_pres.TournamentID)) dlg.ShowDialog(this); }
 
 		public void ShowPointRanks(long tournID)
 		{

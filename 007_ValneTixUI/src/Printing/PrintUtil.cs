@@ -376,11 +376,16 @@ namespace ValneTix.UI.Printing
                 float blockGap = 12;
                 float blockWidth = (page.Width - blockGap * (m_numMajorCols - 1)) / m_numMajorCols;
 
-                // Column widths in proportion to the grid's
-                float totalWidth = m_cols.Sum(c => (float)c.Width);
-                float[] widths = m_cols.Select(c => c.Width * blockWidth / Math.Max(1, totalWidth)).ToArray();
+                // Column widths from the printed texts: cells keep their width before headings do
+                float[] cellW = m_cols.Select(c => m_rows.Select(r => g.MeasureString(r.Cells[c.Index].FormattedValue?.ToString() ?? "", m_font).Width)
+                                                         .DefaultIfEmpty(0).Max() + 4).ToArray();
+                float[] fullW = m_cols.Select((c, i) => Math.Max(cellW[i], g.MeasureString(c.HeaderText, boldFont).Width + 4)).ToArray();
+                float cellSum = cellW.Sum(), fullSum = Math.Max(1, fullW.Sum());
+                float[] widths = fullSum <= blockWidth ? fullW.Select(w => w * blockWidth / fullSum).ToArray()
+                    : cellSum <= blockWidth ? cellW.Select((w, i) => w + (fullW[i] - w) * (blockWidth - cellSum) / (fullSum - cellSum)).ToArray()
+                    : cellW.Select(w => w * blockWidth / Math.Max(1, cellSum)).ToArray();
 
-                for (int block = 0; block < m_numMajorCols && m_nextRow < m_rows.Count; block++)
+                for (int block = 0; block < m_numMajorCols && (m_nextRow < m_rows.Count || block == 0); block++)
                 {
                     float x0 = page.Left + block * (blockWidth + blockGap);
                     float yy = y;

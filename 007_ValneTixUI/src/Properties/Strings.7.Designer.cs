@@ -17,8 +17,8 @@ namespace ValneTix.UI.Properties {
         
         public static string ErrorCodeStrings_The_installed_database_is_not_compatible_with_this_version_of_ValneTix_ {
             get {
-                return ResourceManager.GetString("ErrorCodeStrings_The_installed_database_is_not_compatible_with_this_version_of_Fenci" +
-                        "ng_Time_", resourceCulture);
+                return ResourceManager.GetString("ErrorCodeStrings_The_installed_database_is_not_compatible_with_this_version_of_ValneTix_" +
+                        "", resourceCulture);
             }
         }
         
@@ -318,8 +318,8 @@ namespace ValneTix.UI.Properties {
         
         public static string ErrorCodeStrings_You_can_only_have_one_event_per_tournament_in_the_trial_version_of_ValneTix_ {
             get {
-                return ResourceManager.GetString("ErrorCodeStrings_You_can_only_have_one_event_per_tournament_in_the_trial_version_of_F" +
-                        "encing_Time_", resourceCulture);
+                return ResourceManager.GetString("ErrorCodeStrings_You_can_only_have_one_event_per_tournament_in_the_trial_version_of_ValneTix_" +
+                        "", resourceCulture);
             }
         }
         
