@@ -66,6 +66,7 @@ namespace ValneTix.UI.Forms
             colCheckIn.HeaderText = Strings.GridColumnHeader_CheckIn;
             colCheckIn.ToolTipText = Strings.GridColumnDesc_CheckIn;
             colCheckIn.Width = CheckInCell.kControlWidth;
+            colCheckIn.MinimumWidth = CheckInCell.kControlWidth;
             grid.Columns.Add(colCheckIn);
             if (m_logic.IsMemCheckAvailable)
                 m_gridMgr.AddButtonColumn(GridColumnID.CheckMem, Strings.MemCheck_MemCheck, true);

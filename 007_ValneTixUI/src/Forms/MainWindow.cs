@@ -71,6 +71,12 @@ namespace ValneTix.UI.Forms {
 			m_pres.OnTournamentFileSaved += OnTournamentFileSaved;
 			m_pres.OnTournamentFileSaveFailed += OnTournamentFileSaveFailed;
 
+			// The feed and remote monitor commands have no item in the designer.
+			mnuTools.DropDownItems.Insert(mnuTools.DropDownItems.IndexOf(mnuToolsSep),
+				new ToolStripMenuItem("Scoreboard feeds...", null, OnControlCommand) { Tag = "ManageFeeds" });
+			mnuTools.DropDownItems.Insert(mnuTools.DropDownItems.IndexOf(mnuToolsSep),
+				new ToolStripMenuItem("Remote monitors...", null, OnControlCommand) { Tag = "RemoteMonitors" });
+
 			m_commandMap = new CommandMap(null);
 			InitCommandMap();
 
@@ -99,6 +105,8 @@ namespace ValneTix.UI.Forms {
 			m_commandMap.Register("ClubDB", p.ViewClubDatabaseCommand);
 			m_commandMap.Register("RefereeDB", p.ViewRefereeDatabaseCommand);
 			m_commandMap.Register("DualScreen", ToggleDualScreen);
+			m_commandMap.Register("ManageFeeds", p.ManageFeedsCommand);
+			m_commandMap.Register("RemoteMonitors", ShowRemoteMonitors);
 			m_commandMap.Register("LiveResults", p.ConfigLiveResultsCommand);
 			m_commandMap.Register("ODFSettings", p.ConfigureODFSettingsCommand);
 			m_commandMap.Register("EventSched", p.EventScheduleReportCommand);
@@ -435,6 +443,14 @@ namespace ValneTix.UI.Forms {
 		private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			RefreshEventTab(tabControlMain.SelectedContent as EventControl);
+		}
+
+		private bool ShowRemoteMonitors()
+		{
+			using (IUnitOfWork uow = CreateUnitOfWork())
+			using (RemoteControlForm dlg = new RemoteControlForm(uow))
+				dlg.ShowDialog(this);
+			return true;
 		}
 
 		private bool ToggleDualScreen()

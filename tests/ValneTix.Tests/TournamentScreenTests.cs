@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ValneTix.Common;
+using ValneTix.Data;
+using ValneTix.Model.Core;
+using ValneTix.Model.Repository;
+using ValneTix.Presenters;
+using Xunit;
+
+namespace ValneTix.Tests
+{
+    /// <summary>
+    /// The tournament and event screens (issue 11) as a user reaches them from the real MainWindow:
+    /// its command tags run the presenter, whose dialogs are answered by a timer as a user would.
+    /// Local database in a temp folder, no licence file (trial).
+    /// </summary>
+    [Collection("LocalDatabase")]
+    public class TournamentScreenTests : IDisposable
+    {
+        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
+        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vttourn-" + Guid.NewGuid());
+        private readonly List<Form> m_windows = new List<Form>();
+
+        public TournamentScreenTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
+            PathManager.AppDataPath = m_dir;
+            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
+            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
+            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
+            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+            DatabaseDefaults.Update();
+            AuthDataFactory.Initialize();
+            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
+        }
+
+        public void Dispose()
+        {
+            m_windows.ForEach(w => w.Dispose());
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        private static object Field(object o, string name) => o.GetType().GetField(name, kAll).GetValue(o);
+
+        private static T Control<T>(Form f, string name) => (T)Field(f, name);
+
+        private static void Type(Form f, string textBox, string text) => Control<TextBox>(f, textBox).Text = text;
+
+        private static void Click(Form f, string button) => Control<Button>(f, button).PerformClick();
+
+        /// <summary>
+        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
+        /// form's type and what the user does there. Returns the type names of the forms answered.
+        /// </summary>
+        private static List<string> Answering(Action act, params (string form, Action<Form> user)[] steps)
+        {
+            var todo = new Queue<(string form, Action<Form> user)>(steps);
+            var seen = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
+                        return;
+                    var step = todo.Dequeue();
+                    seen.Add(step.form);
+                    step.user(top);
+                };
+                timer.Start();
+                act();
+            }
+            Assert.Empty(todo);
+            return seen;
+        }
+
+        // A message box (Mono's MessageBoxForm) answered with the given button.
+        private static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
+
+        private Form NewMainWindow(string importFile)
+        {
+            var w = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), importFile, false);
+            m_windows.Add(w);
+            Answering(w.Show);
+            return w;
+        }
+
+        private static MainWindowPresenter Pres(Form window) => (MainWindowPresenter)Field(window, "m_pres");
+
+        // Runs a main-window command by its tag, as a click on its button or menu item does.
+        private static bool Command(Form window, string tag)
+        {
+            object map = Field(window, "m_commandMap");
+            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
+        }
+
+        private static Tournament Current(Form window, IUnitOfWork uow) => Pres(window).GetTournament(uow);
+
+        private static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
+
+        private static Tournament NewTournament(IUnitOfWork uow, string name, params Weapon[] events)
+        {
+            var tourns = IoC.Resolve<ITournamentRepository>();
+            var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA")) { Name = name, Venue = "Hall" };
+            tourns.Persist(uow, t);
+            foreach (Weapon w in events)
+                t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = w, DateAndTime = DateTime.Today });
+            tourns.Persist(uow, t);
+            return t;
+        }
+
+        // A one-event tournament saved as a file of the program's own format; the database is then
+        // emptied, as a new process would have it.
+        private string SavedTournament(string name)
+        {
+            string file = Path.Combine(m_dir, name + ".ftx4");
+            using (var uow = Uow())
+                new XmlTournamentFileManager("4.0").SaveTournament(file, NewTournament(uow, name, Weapon.Foil), uow);
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+            return file;
+        }
+
+        [Fact]
+        public void NewTournamentRefusesAnEmptyNameThenOpensWithTheEventOfTheWizard()
+        {
+            var window = NewMainWindow("");
+            var seen = Answering(() => Command(window, "NewTourn"),
+                ("EditTournamentForm", f => { Type(f, "txtName", "  "); Click(f, "butOk"); }),
+                Box(DialogResult.OK),
+                ("EditTournamentForm", f => { Type(f, "txtName", "Spring Open"); Type(f, "txtVenue", "City Gym"); Click(f, "butOk"); }),
+                ("NewEventWizard", f => { Control<RadioButton>(f, "rbSaber").Checked = true; Click(f, "butFinish"); }));
+            Assert.Equal(4, seen.Count);
+
+            Assert.True(Pres(window).IsTournamentLoaded);
+            Assert.Contains("Spring Open", window.Text);
+            using (var uow = Uow())
+            {
+                Tournament t = Current(window, uow);
+                Assert.Equal("City Gym", t.Venue);
+                Assert.Equal(Weapon.Saber, Assert.Single(t.Events).Weapon);
+                // Only the accepted dialog made a tournament.
+                Assert.Single(IoC.Resolve<ITournamentRepository>().GetByHideState(uow, false));
+            }
+        }
+
+        [Fact]
+        public void EditedDetailsAreSavedAndComeBackWhenTheFileIsOpenedAgain()
+        {
+            string file = SavedTournament("Autumn Cup");
+            var window = NewMainWindow(file);
+            Assert.True(Pres(window).IsTournamentLoaded);
+
+            Answering(() => Command(window, "EditTourn"),
+                ("EditTournamentForm", f => { Type(f, "txtName", "Autumn Cup 2026"); Type(f, "txtRegFee", "15.00"); Click(f, "butStaff"); }),
+                ("TournamentStaffForm", f => { Type(f, "txtChair", "Pat Lee"); Click(f, "butOk"); }),
+                ("EditTournamentForm", f => Click(f, "butOk")));
+            Assert.Contains("Autumn Cup 2026", window.Text);
+
+            // The file was opened in the program's format, so Save writes it without asking.
+            Assert.Empty(Answering(() => Assert.True(Command(window, "SaveTourn"))));
+            // Saved: closing asks nothing and empties the local database.
+            Assert.Empty(Answering(() => Command(window, "CloseTourn")));
+            Assert.False(Pres(window).IsTournamentLoaded);
+
+            var again = NewMainWindow(file);
+            using (var uow = Uow())
+            {
+                Tournament t = Current(again, uow);
+                Assert.Equal("Autumn Cup 2026", t.Name);
+                Assert.Equal(15f, t.RegistrationFee);
+                Assert.Equal("Pat Lee", t.BoutCommitteeChair);
+                Assert.Single(t.Events);
+            }
+        }
+
+        [Fact]
+        public void CancelEventAsksFirstAndOnlyYesRemovesTheEvent()
+        {
+            var window = NewMainWindow(SavedTournament("Winter Open"));
+            var list = Control<ListBox>(window, "lbEvents");
+            list.SelectedIndex = 0;
+
+            Answering(() => Command(window, "CancelEvent"), Box(DialogResult.No));
+            Assert.Single(list.Items);
+
+            list.SelectedIndex = 0;
+            Answering(() => Command(window, "CancelEvent"), Box(DialogResult.Yes));
+            Assert.Empty(list.Items);
+            using (var uow = Uow())
+                Assert.Empty(Current(window, uow).Events);
+        }
+
+        [Fact]
+        public void CombineEventsMovesTheCompetitorsOfTheFirstIntoTheSecondAndCancelsIt()
+        {
+            long tournID;
+            using (var uow = Uow())
+            {
+                Tournament t = NewTournament(uow, "Two Events", Weapon.Epee, Weapon.Epee);
+                int n = 0;
+                foreach (FencingEvent ev in t.Events)
+                    for (int i = 0; i < 2; i++, n++)
+                    {
+                        var p = new Person { FirstName = "F", LastName = "N" + n, BirthDate = new DateTime(1990, 1, 1) };
+                        IoC.Resolve<IPersonRepository>().Persist(uow, p);
+                        ((IndividualEvent)ev).AddFencer(p, CheckInState.CheckedIn);
+                    }
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+                tournID = t.ID;
+            }
+
+            var dlg = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.CombineEventsForm"), tournID);
+            m_windows.Add(dlg);
+            // Its first two events are offered as source and destination.
+            Answering(() =>
+            {
+                dlg.Show();
+                Click(dlg, "butOk");
+            }, Box(DialogResult.Yes));
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+
+            using (var uow = Uow())
+            {
+                Tournament t = IoC.Resolve<ITournamentRepository>().GetByID(uow, tournID);
+                FencingEvent left = Assert.Single(t.Events);
+                Assert.Equal(4, left.AllCompetitors.Count());
+                Assert.NotEqual(left.ID, (long)dlg.GetType().GetProperty("CancelledEventID").GetValue(dlg));
+            }
+        }
+    }
+}
