@@ -70,8 +70,9 @@ namespace ValneTix.Tests
             {
                 timer.Tick += (s, e) =>
                 {
+                    // Only forms of this thread: tests of other collections run beside this one.
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f.Modal && f.GetType().Name != "LoadTournamentProgressDialog")
+                        if (!f.InvokeRequired && f.Modal && f.GetType().Name != "LoadTournamentProgressDialog")
                         {
                             shown.Add(f.GetType().Name);
                             f.Close();

@@ -64,21 +64,35 @@ namespace ValneTix.Tests
         {
             var todo = new Queue<(string form, Action<Form> user)>(steps);
             var seen = new List<string>();
+            var idle = System.Diagnostics.Stopwatch.StartNew();
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                     if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
+                    {
+                        // A form nobody expected: closed after a while, so the test fails instead of waiting.
+                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
+                        {
+                            seen.Add("unexpected " + top.GetType().Name);
+                            top.Close();
+                            idle.Restart();
+                        }
                         return;
+                    }
+                    idle.Restart();
                     var step = todo.Dequeue();
                     seen.Add(step.form);
-                    step.user(top);
+                    // Run from the message loop, not in the tick: Mono fires no tick while one runs,
+                    // and the user's click may open the next dialog.
+                    top.BeginInvoke(new Action(() => step.user(top)));
                 };
                 timer.Start();
                 act();
             }
             Assert.Empty(todo);
+            Assert.DoesNotContain(seen, f => f.StartsWith("unexpected"));
             return seen;
         }
 

@@ -88,7 +88,7 @@ namespace ValneTix.UI.Forms
             if (m_tree == null || m_tree.NumTables == 0)
                 return;
             e.Graphics.Clear(Color.White);
-            m_renderer.Render(e.Graphics, m_tree, kMargin, kMargin, m_startTable, m_tree.NumTables - m_startTable, 0, NumBouts, true, false, true);
+            m_renderer.Render(e.Graphics, m_tree, kMargin, kMargin, m_startTable, 0, m_tree.NumTables - m_startTable, NumBouts, true, false, true);
         }
 
         private void canvas_MouseClick(object sender, MouseEventArgs e)

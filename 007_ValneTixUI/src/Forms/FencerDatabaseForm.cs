@@ -345,16 +345,18 @@ namespace ValneTix.UI.Forms
             this.txtBirthYearFrom = SearchBox<TextBox>("", 3, 1, 60);
             this.txtBirthYearTo = SearchBox<TextBox>("", 3, 2, 60);
             this.cbTop = SearchBox<ComboBox>(Strings.FencerDatabaseForm_LimitResults, 3, 3, 60);
-            foreach (ComboBox cb in new ComboBox[] { cbClub, cbDivision, cbCountry, cbGender, cbWeapon, cbRatingOp, cbRating, cbBirthYearOp, cbTop })
+            foreach (ComboBox cb in new ComboBox[] { cbClub, cbDivision, cbCountry, cbGender, cbWeapon, cbRatingOp, cbRating, cbBirthYearOp })
                 cb.DropDownStyle = ComboBoxStyle.DropDownList;
+            // The result limit is typed or picked; the search manager reads its text.
+            this.cbTop.Items.AddRange(new object[] { "25", "50", "100", "250", "500", "1000", "5000" });
             this.butSearch = new Button();
             this.butSearch.BackColor = System.Drawing.Color.LightGreen;
-            this.butSearch.Location = new System.Drawing.Point(850, 12);
-            this.butSearch.Size = new System.Drawing.Size(90, 25);
+            this.butSearch.Location = new System.Drawing.Point(862, 12);
+            this.butSearch.Size = new System.Drawing.Size(86, 25);
             this.butSearch.Text = Strings.Button_Search;
             this.butClear = new Button();
-            this.butClear.Location = new System.Drawing.Point(850, 44);
-            this.butClear.Size = new System.Drawing.Size(90, 25);
+            this.butClear.Location = new System.Drawing.Point(862, 44);
+            this.butClear.Size = new System.Drawing.Size(86, 25);
             this.butClear.Text = Strings.Button_Clear;
             this.panelSearch.Controls.Add(this.butSearch);
             this.panelSearch.Controls.Add(this.butClear);

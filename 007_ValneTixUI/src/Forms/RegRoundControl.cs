@@ -591,7 +591,7 @@ namespace ValneTix.UI.Forms
             butPreAssignStrips = AddSetting(null, new Button { Text = "Pre-assign strips..." }, "PreAssignStrips");
             butReloadFIE = AddSetting(null, new Button { Text = Strings.RegRoundControl_Re_Import_Competitors }, "ReloadFIEComps");
 
-            lblStatus = new Label { Dock = DockStyle.Top, Height = 90, Padding = new Padding(6), Font = FTFonts.GetSansSerifFont(10f, true) };
+            lblStatus = new Label { Dock = DockStyle.Top, Height = 100, Padding = new Padding(6), Font = FTFonts.GetSansSerifFont(10f, true) };
             butPrintAffils = new Button { Dock = DockStyle.Bottom, Height = 28, Text = Strings.Button_Print, Tag = "PrintAffilStats", Name = "butPrintAffils" };
             butPrintAffils.Click += new EventHandler(OnControlCommand);
             lvAffils = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HeaderStyle = ColumnHeaderStyle.Nonclickable };
