@@ -65,12 +65,12 @@ namespace ValneTix.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => !f.InvokeRequired);
                     if (!done && form != null && form.Visible)
                         done = onShown(form);
                     if (done || ++ticks > 100)
                     {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList())
                             f.Close();
                     }
                 };

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Moq;
 using ValneTix.Common;
 using ValneTix.Data;
 using ValneTix.Model.Core;
@@ -75,7 +77,7 @@ namespace ValneTix.Tests
                         // A form nobody expected: closed after a while, so the test fails instead of waiting.
                         if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
                         {
-                            seen.Add("unexpected " + top.GetType().Name);
+                            seen.Add("unexpected " + top.GetType().Name + " " + string.Join(" ", top.GetType().GetFields(kAll).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(top))));
                             top.Close();
                             idle.Restart();
                         }
@@ -91,8 +93,7 @@ namespace ValneTix.Tests
                 timer.Start();
                 act();
             }
-            Assert.Empty(todo);
-            Assert.DoesNotContain(seen, f => f.StartsWith("unexpected"));
+            Assert.True(todo.Count == 0 && !seen.Any(f => f.StartsWith("unexpected")), "answered: " + string.Join(", ", seen) + "; not shown: " + string.Join(", ", todo.Select(t => t.form)));
             return seen;
         }
 
@@ -140,6 +141,43 @@ namespace ValneTix.Tests
                 new XmlTournamentFileManager("4.0").SaveTournament(file, NewTournament(uow, name, Weapon.Foil), uow);
             IoC.Resolve<ITournamentRepository>().ResetAll();
             return file;
+        }
+
+        // An epee event of the given fencers, fenced to the end by direct elimination in which the
+        // first-named of each bout wins, as the round screens would record it.
+        private static IndividualEvent FinishedEvent(Tournament t, IEnumerable<Person> fencers)
+        {
+            var ev = (IndividualEvent)t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, null, 0, null, null, null)) { Weapon = Weapon.Epee, DateAndTime = DateTime.Today });
+            var comps = fencers.Select(p => (Competitor)ev.AddFencer(p, CheckInState.CheckedIn)).ToList();
+            ((RegRound)ev.CurrentRound).SetInitialSeeding(comps);
+            ev.DidManualSeedChange = true;
+            var er = (EliminationRound)ev.StartNextRound(Rounds(NewRoundType.SingleElim));
+            for (EliminationBout b; (b = er.GetActiveBouts(false).FirstOrDefault()) != null;)
+                er.SetBoutScores(b, new BoutScore(15, true), new BoutScore(9, false), null, null);
+            ev.StartNextRound(Rounds(NewRoundType.None));
+            return ev;
+        }
+
+        // The answers of the round dialogs: the next round is of the given type.
+        private static IChangeRoundResponder Rounds(NewRoundType next)
+        {
+            var r = new Mock<IChangeRoundResponder>();
+            bool keep;
+            r.Setup(x => x.OnShowInitialSeeding(It.IsAny<FencingEvent>(), out keep)).Returns(true);
+            r.Setup(x => x.OnSelectNextRound(It.IsAny<NewRoundParams>(), It.IsAny<int>(), It.IsAny<TeamType>(), It.IsAny<bool>()))
+                .Callback((NewRoundParams p, int n, TeamType tt, bool m) => p.RoundType = next).Returns(true);
+            r.Setup(x => x.OnSelectElimOptions(It.IsAny<int>(), It.IsAny<FencingEvent>(), It.IsAny<NewRoundParams>())).Returns(true);
+            r.Setup(x => x.OnConfirmFinishEvent()).Returns(true);
+            return r.Object;
+        }
+
+        private static Person Fencer(IUnitOfWork uow, string auth, string last, string country, int id)
+        {
+            var p = new Person { FirstName = "F", LastName = last, IsMale = true, BirthDate = new DateTime(1990, 1, 1), FIEID = id,
+                Country = IoC.Resolve<ICountryRepository>().GetByAbbr(uow, country) };
+            p.AddOrUpdateMembership(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth), "M" + id, new DateTime(2030, 7, 31), true, false);
+            IoC.Resolve<IPersonRepository>().Persist(uow, p);
+            return p;
         }
 
         [Fact]
@@ -248,6 +286,99 @@ namespace ValneTix.Tests
                 Assert.Equal(4, left.AllCompetitors.Count());
                 Assert.NotEqual(left.ID, (long)dlg.GetType().GetProperty("CancelledEventID").GetValue(dlg));
             }
+        }
+
+        [Fact]
+        public void FieResultsOfAFinishedEventAreExportedFromTheFileMenuAndReadBack()
+        {
+            string file = Path.Combine(m_dir, "fie.ftx4");
+            using (var uow = Uow())
+            {
+                var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "FIE")) { Name = "Grand Prix", Venue = "Hall" };
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+                FinishedEvent(t, new[] { ("ALPHA", "FRA"), ("BRAVO", "ITA"), ("CHARLIE", "HUN"), ("DELTA", "USA") }.Select((f, i) => Fencer(uow, "FIE", f.Item1, f.Item2, 1001 + i)));
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+                new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
+            }
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+
+            var window = NewMainWindow(file);
+            string outDir = Directory.CreateDirectory(Path.Combine(m_dir, "fie-out")).FullName;
+            Answering(() => Command(window, "ExportToFIE"),
+                ("ExportFIEResultsForm", f => { Type(f, "txtFolder", outDir); Click(f, "butOk"); }),
+                ("StringListForm", f => f.Close()));
+
+            XDocument x = XDocument.Load(Assert.Single(Directory.GetFiles(outDir, "*.xml")));
+            Assert.Equal("CompetitionIndividuelle", x.Root.Name.LocalName);
+            var fencers = x.Descendants("Tireurs").Single().Elements("Tireur").ToList();
+            Assert.Equal(new[] { "ALPHA", "BRAVO", "CHARLIE", "DELTA" }, fencers.Select(f => (string)f.Attribute("Nom")).OrderBy(n => n));
+            // The first seed won every bout.
+            Assert.Equal("1", (string)fencers.Single(f => (string)f.Attribute("Nom") == "ALPHA").Attribute("Classement"));
+        }
+
+        [Fact]
+        public void AskFredFileIsReadIntoANewTournamentAndItsResultsAreWrittenBackForAskFred()
+        {
+            string frd = Path.Combine(m_dir, "prereg.frd");
+            File.WriteAllText(frd, @"<?xml version=""1.0"" encoding=""utf-8""?>
+<FencingData xmlns=""http://www.askfred.net"" Version=""1.1"" Context=""prereg"">
+  <Tournament TournamentID=""501"" Org=""USFA"" Name=""River Open"" StartDate=""2026-12-13"" EndDate=""2026-12-13"" Venue=""River Hall"">
+    <Event EventID=""11"" Weapon=""Epee"" Gender=""Mixed"" Rating=""Open"" StartTime=""2026-12-13T09:00:00"">
+      <PreReg CompetitorID=""1"" Rating=""E""/><PreReg CompetitorID=""2""/><PreReg CompetitorID=""3""/><PreReg CompetitorID=""4""/>
+    </Event>
+  </Tournament>
+  <Club ClubID=""7"" Name=""Blade Club"" Abbrev=""BLADE""/>
+  <Competitor CompetitorID=""1"" FirstName=""Ada"" LastName=""ARCHER"" Gender=""F"" ClubID=""7"" MemberNumber=""100201""/>
+  <Competitor CompetitorID=""2"" FirstName=""Bo"" LastName=""BOWMAN"" Gender=""M""/>
+  <Competitor CompetitorID=""3"" FirstName=""Cy"" LastName=""CUTLER"" Gender=""M""/>
+  <Competitor CompetitorID=""4"" FirstName=""Di"" LastName=""DYER"" Gender=""F""/>
+</FencingData>");
+            var window = NewMainWindow("");
+            // The user picks the file in the AskFRED dialog.
+            Answering(() => Command(window, "NewFredTourn"),
+                ("AskFredImportForm", f => { f.GetType().GetField("m_frdFile", kAll).SetValue(f, frd); f.DialogResult = DialogResult.OK; }),
+                Box(DialogResult.OK));
+
+            long tournID = Pres(window).TournamentID;
+            using (var uow = Uow())
+            {
+                Tournament t = Current(window, uow);
+                Assert.NotNull(t);
+                Assert.Equal("River Open", t.Name);
+                IndividualEvent ev = Assert.IsType<IndividualEvent>(Assert.Single(t.Events));
+                Assert.All(ev.AllCompetitors, c => Assert.NotNull(((Individual)c).Fencer));
+                Assert.Equal(new[] { "ARCHER", "BOWMAN", "CUTLER", "DYER" }, ev.AllCompetitors.Select(c => ((Individual)c).Fencer.LastName).OrderBy(n => n));
+                Assert.Equal("100201", ev.AllCompetitors.Select(c => ((Individual)c).Fencer).Single(p => p.LastName == "ARCHER").GetMembership(t.Authority)?.MemberNum);
+                Assert.NotNull(ev.CurrentRound);
+                foreach (Competitor c in ev.AllCompetitors)
+                    Assert.True(ev.SetCheckInState(((Individual)c).Fencer, CheckInState.CheckedIn));
+                var order = ev.AllCompetitors.OrderBy(c => ((Individual)c).Fencer.LastName).ToList();
+                ((RegRound)ev.CurrentRound).SetInitialSeeding(order);
+                ev.DidManualSeedChange = true;
+                var er = (EliminationRound)ev.StartNextRound(Rounds(NewRoundType.SingleElim));
+                Assert.NotNull(er);
+                for (EliminationBout b; (b = er.GetActiveBouts(false).FirstOrDefault()) != null;)
+                    er.SetBoutScores(b, new BoutScore(15, true), new BoutScore(9, false), null, null);
+                ev.StartNextRound(Rounds(NewRoundType.None));
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+            }
+
+            // File > Export to AskFRED; the user saves the results file.
+            string results = Path.Combine(m_dir, "results.frd");
+            Answering(() => Command(window, "ExportToFred"),
+                ("AskFredExportForm", f => { Assert.True((bool)f.GetType().GetMethod("CreateFrdFile", kAll).Invoke(f, new object[] { results })); f.DialogResult = DialogResult.OK; }));
+
+            XNamespace fred = "http://www.askfred.net";
+            XElement root = XDocument.Load(results).Root;
+            Assert.Equal("results", (string)root.Attribute("Context"));
+            Assert.Equal("501", (string)root.Element(fred + "Tournament").Attribute("TournamentID"));
+            var places = root.Descendants(fred + "Result").ToDictionary(r => (string)r.Attribute("CompetitorID"), r => (string)r.Attribute("Place"));
+            Assert.Equal(4, places.Count);
+            // ARCHER, seeded first, won every bout.
+            Assert.Equal("1", places["1"]);
+            // A results file is not taken for a pre-registration.
+            var e = Assert.Throws<FTException>(() => FredFileConverter.ConvertFrdToFtx4(results, new Dictionary<string, string> { { "USFA", "USFA" } }, "USFA", Mock.Of<IImportFREDTournResponder>()));
+            Assert.Equal(FTErrorCode.Fred_IsResultsFile, e.ErrorCode);
         }
     }
 }

@@ -238,6 +238,8 @@ namespace ValneTix.UI.Controls
         public void SetComboBoxColumnItems<T>(GridColumnID id, IEnumerable<T> items, string displayMember)
         {
             DataGridViewComboBoxColumn col = (DataGridViewComboBoxColumn)GetColumn(id);
+            if (col == null)
+                return;
             col.Items.Clear();
             col.DisplayMember = displayMember;
             foreach (T item in items)

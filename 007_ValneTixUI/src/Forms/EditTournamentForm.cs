@@ -209,6 +209,18 @@ namespace ValneTix.UI.Forms
             }
 
             Tournament t = m_tourn ?? new Tournament(auth);
+            if (m_tourn == null)
+            {
+                // A new tournament gets the standard point lists, FIE's and its authority's, as a
+                // tournament file without lists does when loaded.
+                var plr = IoC.Resolve<IPointListRepository>();
+                Authority fie = IoC.Resolve<IAuthorityRepository>().GetByAbbr(m_uow, "FIE");
+                var lists = plr.GetByAuthority(m_uow, fie).ToList();
+                if (auth != fie)
+                    lists.AddRange(plr.GetByAuthority(m_uow, auth));
+                foreach (StandardPointList sl in lists)
+                    t.AddPointList(sl.AuthAndName, sl.AuthAndAbbr);
+            }
             t.Name = name;
             t.StartDate = dtStart.Value.Date;
             t.EndDate = dtEnd.Value.Date;

@@ -1,0 +1,331 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ValneTix.Common;
+using ValneTix.Data;
+using ValneTix.Model.Core;
+using ValneTix.Model.Repository;
+using ValneTix.Presenters;
+using Xunit;
+
+namespace ValneTix.Tests
+{
+    /// <summary>
+    /// The round screens (issue 10) as a user drives them in the real MainWindow: the event tab's
+    /// and the round tabs' command tags run the presenters, the pool grid takes typed scores, the
+    /// tableau takes clicks, and the dialogs are answered by a timer as a user would.
+    /// Local database in a temp folder, no licence file (trial: one event of at most 16).
+    /// </summary>
+    [Collection("LocalDatabase")]
+    public class RoundScreenTests : IDisposable
+    {
+        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
+        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private const int kFencers = 7;
+
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtround-" + Guid.NewGuid());
+        private readonly List<Form> m_windows = new List<Form>();
+        private readonly List<string> m_names = new List<string>();
+
+        public RoundScreenTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
+            PathManager.AppDataPath = m_dir;
+            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
+            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
+            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
+            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+            DatabaseDefaults.Update();
+            AuthDataFactory.Initialize();
+            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
+        }
+
+        public void Dispose()
+        {
+            m_windows.ForEach(w => w.Dispose());
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, kAll | BindingFlags.DeclaredOnly);
+                if (f != null)
+                    return f.GetValue(f.IsStatic ? null : o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        private static object Call(object o, string method, params object[] args) =>
+            o.GetType().GetMethod(method, kAll).Invoke(o, args);
+
+        private static void Click(Form f, string button) => ((Button)Field(f, button)).PerformClick();
+
+        // Runs a command by its tag through the command map of a window or control, as a click on
+        // its button does.
+        private static bool Command(object owner, string tag)
+        {
+            object map = Field(owner, "m_commandMap");
+            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
+        }
+
+        /// <summary>
+        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
+        /// form's type and what the user does there.
+        /// </summary>
+        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
+        {
+            var todo = new Queue<(string form, Action<Form> user)>(steps);
+            var expected = steps.Select(st => st.form).ToList();
+            var seen = new List<string>();
+            var idle = System.Diagnostics.Stopwatch.StartNew();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
+                    {
+                        // A form nobody expected is closed after a while, so the test fails instead of waiting.
+                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
+                        {
+                            seen.Add("unexpected " + top.GetType().Name);
+                            top.Close();
+                            idle.Restart();
+                        }
+                        return;
+                    }
+                    idle.Restart();
+                    var step = todo.Dequeue();
+                    seen.Add(step.form);
+                    top.BeginInvoke(new Action(() => step.user(top)));
+                };
+                timer.Start();
+                act();
+            }
+            Assert.Equal(expected, seen);
+        }
+
+        private static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
+
+        private static (string, Action<Form>) Ok(string form) => (form, f => Click(f, "butOk"));
+
+        private static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
+
+        // A tournament file with one foil event and seven registered fencers, none checked in yet;
+        // with entered false the fencers are only in the fencer database.
+        private string RegisteredTournament(bool entered = true)
+        {
+            string file = Path.Combine(m_dir, "Round Open.ftx4");
+            using (var uow = Uow())
+            {
+                var tourns = IoC.Resolve<ITournamentRepository>();
+                var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA")) { Name = "Round Open" };
+                tourns.Persist(uow, t);
+                t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = Weapon.Foil, DateAndTime = DateTime.Today });
+                var ev = (IndividualEvent)t.Events.Single();
+                for (int i = 0; i < kFencers; i++)
+                {
+                    var p = new Person { FirstName = "F" + i, LastName = "FENCER" + (char)('A' + i), BirthDate = new DateTime(1990, 1, 1) };
+                    IoC.Resolve<IPersonRepository>().Persist(uow, p);
+                    if (entered)
+                        ev.AddFencer(p, CheckInState.Absent);
+                }
+                tourns.Persist(uow, t);
+                new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
+            }
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+            return file;
+        }
+
+        private Control OpenEvent(string file)
+        {
+            var window = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), file, false);
+            m_windows.Add(window);
+            Answering(window.Show);
+            ((ListBox)Field(window, "lbEvents")).SelectedIndex = 0;
+            Assert.True(Command(window, "ShowEvent"));
+            object tabs = Field(window, "tabControlMain");
+            return (Control)tabs.GetType().GetProperty("SelectedContent").GetValue(tabs);
+        }
+
+        private static TabControl Rounds(Control eventControl) => (TabControl)Field(eventControl, "tabControlRounds");
+
+        // The round control shown in the selected round tab.
+        private static Control Round(Control eventControl) => (Control)Field(Rounds(eventControl).SelectedTab, "m_roundControl");
+
+        private static FencingEvent Event(IUnitOfWork uow) => IoC.Resolve<ITournamentRepository>().GetByHideState(uow, false).Single().Events.Single();
+
+        // Checks everyone in from the competitor list, then starts the event with one pool of all.
+        private static Control StartPools(Control evCtl)
+        {
+            Answering(() => Command(evCtl, "ShowCompList"),
+                ("CompetitorListForm", f => Click(f, "butCheckInAll")),
+                Box(DialogResult.Yes),
+                ("CompetitorListForm", f => Click(f, "butClose")));
+
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("ExpiredMembershipsForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { ((RadioButton)Field(f, "butPools")).Checked = true; Click(f, "butOk"); }),
+                Ok("PoolRoundSetupForm"));
+            Control pools = Round(evCtl);
+            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+            return pools;
+        }
+
+        // Types a score into the pool grid's box for row against col, as the keyboard does.
+        private static void TypeScore(object grid, int row, int col, string text)
+        {
+            // The grid places its boxes from where its last paint drew the names, as on screen.
+            ((Control)Field(grid, "gridPanel")).Refresh();
+            Call(grid, "SelectScoreBox", row, col);
+            ((TextBox)Field(grid, "scoreBox")).Text = text;
+        }
+
+        // The fencer higher in the pool beats everyone below, 5 to 2.
+        private static void ScoreWholePool(object grid)
+        {
+            for (int r = 0; r < kFencers; r++)
+                for (int c = 0; c < kFencers; c++)
+                    if (r != c)
+                        TypeScore(grid, r, c, r < c ? "V" : "2");
+        }
+
+        private static List<string> PoolOrder(object grid) =>
+            ((PoolViewModel)Field(grid, "m_pool")).Competitors.Select(c => c.Name).ToList();
+
+        [Fact]
+        public void AddCompetitorsEntersTheFencersCheckedInTheSearchNotTheHighlightedOne()
+        {
+            Control evCtl = OpenEvent(RegisteredTournament(false));
+            var picked = new List<string>();
+            Answering(() => Command(evCtl, "ShowCompList"),
+                ("CompetitorListForm", f => Click(f, "butAdd")),
+                ("AddFencerForm", f =>
+                {
+                    Click(f, "butSearch");
+                    var grid = (DataGridView)Field(f, "gridFencers");
+                    int check = grid.Columns.Cast<DataGridViewColumn>().First(c => c is DataGridViewCheckBoxColumn).Index;
+                    foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Take(2))
+                    {
+                        row.Cells[check].Value = true;
+                        picked.Add(((Person)row.Tag).LastName);
+                    }
+                    grid.ClearSelection();
+                    grid.Rows[4].Selected = true;
+                    Click(f, "butAdd");
+                }),
+                Box(DialogResult.No),
+                ("CompetitorListForm", f => Click(f, "butClose")));
+
+            using (var uow = Uow())
+                Assert.Equal(picked.OrderBy(n => n), Event(uow).AllCompetitors.Select(c => c.EventFencers.Single().Fencer.LastName).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void CheckedInFencersArePooledAndAWrongScoreIsRefusedThenThePoolGivesItsResults()
+        {
+            Control evCtl = OpenEvent(RegisteredTournament());
+            Assert.Equal("RegRoundControl", Round(evCtl).GetType().Name);
+
+            Control pools = StartPools(evCtl);
+            Assert.Equal("PoolControl", pools.GetType().Name);
+            // The registration tally counted the check-ins before the start.
+            Assert.Contains(kFencers.ToString(), ((Label)Field((Control)Field(Rounds(evCtl).TabPages[0], "m_roundControl"), "lblStatus")).Text);
+
+            object grid = Field(pools, "poolGrid");
+            var pool = (PoolViewModel)Field(grid, "m_pool");
+            Assert.Equal(kFencers, pool.PoolSize);
+
+            // 7 touches in a bout to 5: the grid says so and stores nothing.
+            Answering(() => TypeScore(grid, 0, 1, "7"), Box(DialogResult.OK));
+            Assert.True(((PoolViewModel)Field(grid, "m_pool")).GetScore(0, 1).Undetermined);
+            using (var uow = Uow())
+                Assert.False(((PoolRound)Event(uow).CurrentRound).Pools.Single().HasAllScores);
+
+            List<string> order = PoolOrder(grid);
+            ScoreWholePool(grid);
+            using (var uow = Uow())
+                Assert.True(((PoolRound)Event(uow).CurrentRound).Pools.Single().HasAllScores);
+
+            // The temporary results list the fencers by their wins: the pool order, here.
+            List<string> results = null;
+            Answering(() => Command(Round(evCtl), "ShowTemporaryResults"),
+                ("TempPoolResultsForm", f =>
+                {
+                    results = ((ListView)Field(f, "lvResults")).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList();
+                    f.Close();
+                }));
+            Assert.Equal(order.Select(n => n.Split(' ')[0]), results.Select(n => n.Split(' ')[0]));
+        }
+
+        [Fact]
+        public void TheEliminationTableauIsFencedToAWinnerAndTheFinalResultsFollowIt()
+        {
+            Control evCtl = OpenEvent(RegisteredTournament());
+            object grid = Field(StartPools(evCtl), "poolGrid");
+            List<string> order = PoolOrder(grid).Select(n => n.Split(' ')[0]).ToList();
+            ScoreWholePool(grid);
+
+            Answering(() => Command(evCtl, "StartNextRound"),
+                Ok("PoolRoundResultsForm"),
+                ("SelectNextRoundForm", f => { ((RadioButton)Field(f, "butDE")).Checked = true; Click(f, "butOk"); }),
+                Ok("ElimRoundOptionsForm"));
+            Control elim = Round(evCtl);
+            Assert.Equal("EliminationControl", elim.GetType().Name);
+
+            // The tableau of 8 draws every bout of its first table, the top one (seed 1 and its
+            // bye) and the bottom one (seeds 7 and 2) too.
+            var view = (Control)Field(elim, "deView");
+            var canvas = (Control)Field(view, "m_canvas");
+            using (var bmp = new Bitmap(canvas.Width, canvas.Height))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    Call(view, "canvas_Paint", canvas, new PaintEventArgs(g, new Rectangle(Point.Empty, bmp.Size)));
+                Func<int, bool> inked = y0 => Enumerable.Range(10, 150).Any(x => Enumerable.Range(y0, 18).Any(y => bmp.GetPixel(x, y).GetBrightness() < 0.3f));
+                Assert.True(inked(32), "first bout of the table of 8 drawn");
+                Assert.True(inked(32 + 3 * 72 + 36), "last bout of the table of 8 drawn");
+            }
+
+            // Bouts are clicked on the tableau; the upper fencer wins each, 15 to 10.
+            foreach (var (col, bouts) in new[] { (0, new[] { 1, 2, 3 }), (1, new[] { 0, 1 }), (2, new[] { 0 }) })
+                foreach (int bn in bouts)
+                {
+                    int x = 10 + col * 190 + 95, y = 32 + bn * 72 * (1 << col) + 36 * (1 << col);
+                    Answering(() => Call(view, "canvas_MouseClick", canvas, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)),
+                        ("EditElimBoutScoreForm", f =>
+                        {
+                            object sc = Field(f, "m_scoreControl");
+                            ((TextBox)Field(sc, "txtTopScore")).Text = "15";
+                            ((TextBox)Field(sc, "txtBotScore")).Text = "10";
+                            Click(f, "butSave");
+                        }));
+                }
+
+            Answering(() => Command(evCtl, "FinishEvent"),
+                Ok("AwardRatingsForm"),
+                Box(DialogResult.Yes),
+                ("FinishTournForm", f => f.Close()));
+            Control results = Round(evCtl);
+            Assert.Equal("EventResultsControl", results.GetType().Name);
+
+            // Seed 1 had the bye and beat seed 5, then seed 3 (who beat seed 7) in the final.
+            var rows = ((DataGridView)Field(results, "gridResults")).Rows.Cast<DataGridViewRow>()
+                .Select(r => (place: r.Cells[0].Value.ToString(), name: r.Cells[1].Value.ToString().Split(' ')[0])).ToList();
+            Assert.Equal(kFencers, rows.Count);
+            Assert.Equal(("1", order[0]), rows[0]);
+            Assert.Equal(("2", order[2]), rows[1]);
+            Assert.Equal(new[] { order[4], order[6] }.OrderBy(n => n), rows.Where(r => r.place == "3T").Select(r => r.name).OrderBy(n => n));
+            using (var uow = Uow())
+                Assert.True(Event(uow).IsFinished);
+        }
+    }
+}
