@@ -162,6 +162,8 @@ namespace ValneTix.Tests
         private static IChangeRoundResponder Rounds(NewRoundType next)
         {
             var r = new Mock<IChangeRoundResponder>();
+            // Any other question (e.g. a fencer whose eligibility is unknown) is answered yes.
+            r.SetReturnsDefault(true);
             bool keep;
             r.Setup(x => x.OnShowInitialSeeding(It.IsAny<FencingEvent>(), out keep)).Returns(true);
             r.Setup(x => x.OnSelectNextRound(It.IsAny<NewRoundParams>(), It.IsAny<int>(), It.IsAny<TeamType>(), It.IsAny<bool>()))
