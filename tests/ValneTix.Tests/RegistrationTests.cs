@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ValneTix.Common;
+using ValneTix.Data;
+using ValneTix.Model.Core;
+using ValneTix.Model.Repository;
+using ValneTix.UI.Forms;
+using Xunit;
+
+namespace ValneTix.Tests
+{
+    /// <summary>
+    /// Registration and the local databases (issue 12) through the real forms and their presenters:
+    /// the club editor, the fencer import wizard and the competitor list's quick check-in. Dialogs
+    /// are answered by a timer as a user would. Local database in a temp folder.
+    /// </summary>
+    [Collection("LocalDatabase")]
+    public class RegistrationTests : IDisposable
+    {
+        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtreg-" + Guid.NewGuid());
+        private readonly IUnitOfWork m_uow;
+
+        public RegistrationTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, typeof(ValneTix.UI.AppMain).Assembly.GetName().Version);
+            PathManager.AppDataPath = m_dir;
+            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
+            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
+            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
+            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+            DatabaseDefaults.Update();
+            AuthDataFactory.Initialize();
+            ValneTix.UI.UIPreferences.DefaultAuthAbbr = "USFA";
+            ValneTix.UI.UIPreferences.DefaultCountryAbbr = "USA";
+            m_uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        private static T R<T>() => IoC.Resolve<T>();
+
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, kAll | BindingFlags.DeclaredOnly);
+                if (f != null)
+                    return f.GetValue(f.IsStatic ? null : o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        private static void Click(Form f, string button) => ((Button)Field(f, button)).PerformClick();
+
+        /// <summary>
+        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
+        /// form's type and what the user does there.
+        /// </summary>
+        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
+        {
+            var todo = new Queue<(string form, Action<Form> user)>(steps);
+            var expected = steps.Select(st => st.form).ToList();
+            var seen = new List<string>();
+            var idle = System.Diagnostics.Stopwatch.StartNew();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
+                    {
+                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
+                        {
+                            seen.Add("unexpected " + top.GetType().Name);
+                            top.Close();
+                            idle.Restart();
+                        }
+                        return;
+                    }
+                    idle.Restart();
+                    var step = todo.Dequeue();
+                    seen.Add(step.form);
+                    top.BeginInvoke(new Action(() => step.user(top)));
+                };
+                timer.Start();
+                act();
+            }
+            Assert.Equal(expected, seen);
+        }
+
+        // Walks a CSV import wizard of the given number of pages with Next: the "none of the above"
+        // layout, the file, the column mapping as guessed from the header, then Finish and Close
+        // on the summary in one step (the import pumps messages while it runs).
+        private static (string, Action<Form>)[] Wizard(string type, string file, int pages) =>
+            Enumerable.Repeat<(string, Action<Form>)>((type, f =>
+            {
+                var lb = (ListBox)Field(f, "lbFormats");
+                if (lb.Visible)
+                    lb.SelectedIndex = lb.Items.Count - 1;
+                var txt = (TextBox)Field(f, "txtFile");
+                if (txt.Visible)
+                    txt.Text = file;
+                Click(f, "butNext");
+                if (((Control)Field(f, "pnlSummary")).Visible)
+                    Click(f, "butNext");
+            }), pages).ToArray();
+
+        [Fact]
+        public void ClubWithEmptyNameIsRefusedThenNamedClubIsSaved()
+        {
+            IAuthorityData authData = AuthDataFactory.GetAuthData("USFA");
+            long id = 0;
+            DialogResult result = DialogResult.None;
+            Answering(() =>
+                {
+                    using (var f = new EditClubForm(m_uow, 0, authData))
+                    {
+                        result = f.ShowDialog();
+                        id = f.EditedClubID;
+                    }
+                },
+                ("EditClubForm", f => { ((TextBox)Field(f, "txtName")).Text = "  "; ((TextBox)Field(f, "txtAbbr")).Text = "SALPHA"; Click(f, "butOk"); }),
+                ("MessageBoxForm", f => f.DialogResult = DialogResult.OK),
+                ("EditClubForm", f => { ((TextBox)Field(f, "txtName")).Text = "Salle Alpha"; ((TextBox)Field(f, "txtLocation")).Text = "Lyon"; Click(f, "butOk"); }));
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.NotEqual(0, id);
+            var clubs = R<IClubRepository>().GetAllAlphabetical(m_uow).ToList();
+            var club = Assert.Single(clubs);
+            Assert.Equal(id, club.ID);
+            Assert.Equal("Salle Alpha", club.Name);
+            Assert.Equal("SALPHA", club.Abbreviation);
+            Assert.Equal("Lyon", club.Location);
+        }
+
+        [Fact]
+        public void FencersImportedFromCsvLandInTheDatabaseWithTheirClub()
+        {
+            string csv = Path.Combine(m_dir, "fencers.csv");
+            File.WriteAllText(csv, "Last Name,First Name,Gender,Birthdate,Primary Club Name,Country,Member\r\n" +
+                "Dupont,Marie,F,2000-02-03,Rapier House,FRA,200001\r\n" +
+                "Martin,Luc,M,1999-07-12,Rapier House,FRA,200002\r\n");
+            Authority usfa = R<IAuthorityRepository>().GetByAbbr(m_uow, "USFA");
+
+            Answering(() => { using (var w = new ImportFencerWizard(m_uow, usfa)) w.Run(); }, Wizard("ImportFencerWizard", csv, 5));
+
+            var people = R<IPersonRepository>().GetAllUnsorted(m_uow).OrderBy(p => p.LastName).ToList();
+            Assert.Equal(new[] { "Dupont", "Martin" }, people.Select(p => p.LastName));
+            Assert.Equal(new[] { "Marie", "Luc" }, people.Select(p => p.FirstName));
+            Assert.Equal(new[] { false, true }, people.Select(p => p.IsMale));
+            Assert.Equal(new DateTime(2000, 2, 3), people[0].BirthDate);
+            Assert.All(people, p => Assert.Equal("Rapier House", p.Club1.Name));
+            Assert.Equal("200002", people[1].Memberships.Single().MemberNum);
+            Assert.Equal("Rapier House", Assert.Single(R<IClubRepository>().GetAllAlphabetical(m_uow)).Name);
+        }
+
+        [Fact]
+        public void RegistrationsImportedIntoAnEventAreCheckedInByMemberNumber()
+        {
+            Authority usfa = R<IAuthorityRepository>().GetByAbbr(m_uow, "USFA");
+            m_uow.BeginTransaction();
+            foreach (var (first, last, num) in new[] { ("Marie", "Dupont", "200001"), ("Luc", "Martin", "200002"), ("Eva", "Klein", "200003") })
+            {
+                var p = new Person { FirstName = first, LastName = last, IsMale = false, BirthDate = new DateTime(1995, 1, 2) };
+                p.AddOrUpdateMembership(usfa, num, new DateTime(2030, 7, 31), true, false);
+                R<IPersonRepository>().Persist(m_uow, p);
+            }
+            var t = new Tournament(usfa) { Name = "Open", Venue = "Gym" };
+            var nep = new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = Weapon.Foil, DateAndTime = DateTime.Today.AddHours(18) };
+            var ev = t.AddNewEvent(nep);
+            R<ITournamentRepository>().Persist(m_uow, t);
+            m_uow.EndTransaction();
+            string csv = Path.Combine(m_dir, "registrations.csv");
+            File.WriteAllText(csv, "Member\r\n200001\r\n200002\r\n");
+
+            var steps = new List<(string, Action<Form>)> { ("CompetitorListForm", f => Click(f, "butImport")) };
+            steps.AddRange(Wizard("ImportEventRegWizard", csv, 5));
+            steps.Add(("CompetitorListForm", f =>
+            {
+                var box = (TextBox)Field(f, "txtQuickCheckIn");
+                box.Text = "200002";
+                f.GetType().GetMethod("txtQuickCheckIn_KeyDown", kAll).Invoke(f, new object[] { box, new KeyEventArgs(Keys.Enter) });
+            }));
+            steps.Add(("MessageBoxForm", f => f.DialogResult = DialogResult.Yes));
+            steps.Add(("CompetitorListForm", f => Click(f, "butClose")));
+            Answering(() => { using (var f = new CompetitorListForm(m_uow, t.ID, ev.ID)) f.ShowDialog(); }, steps.ToArray());
+
+            var states = R<ITournamentRepository>().GetByID(m_uow, t.ID).Events.Single().AllCompetitors.Cast<Individual>()
+                .ToDictionary(i => i.Fencer.LastName, i => i.CheckInState);
+            Assert.Equal(2, states.Count);
+            Assert.Equal(CheckInState.CheckedIn, states["Martin"]);
+            Assert.NotEqual(CheckInState.CheckedIn, states["Dupont"]);
+        }
+    }
+}
