@@ -415,41 +415,20 @@ namespace ValneTix.UI.Forms
 
         #region IFIEXmlImportResponder
 
+        private readonly FIEXmlImportDialogs m_importDialogs = new FIEXmlImportDialogs();
+
         public bool SynchronizePerson(IUnitOfWork uow, Person ftPer, ExternalPerson extPer, IEnumerable<PersonSyncFields> fieldsToSync,
             PersonSynchronizer perSync, IDictionary<long, FencingClub> clubMap)
-        {
-            using (SyncPersonForm syncForm = new SyncPersonForm(uow, ftPer, extPer, fieldsToSync, perSync, clubMap))
-            {
-                if (syncForm.NoFieldsToSync)
-                    return false;
-                // Cancel stops the whole synchronization.
-                return syncForm.ShowDialog() == DialogResult.Cancel;
-            }
-        }
+            => m_importDialogs.SynchronizePerson(uow, ftPer, extPer, fieldsToSync, perSync, clubMap);
 
         public bool SynchronizeClub(IUnitOfWork uow, FencingClub ftClub, ExternalClub extClub, IEnumerable<ClubSyncFields> fieldsToSync)
-        {
-            using (SyncClubForm syncForm = new SyncClubForm(uow, ftClub, extClub, fieldsToSync))
-            {
-                return syncForm.ShowDialog() == DialogResult.Cancel;
-            }
-        }
+            => m_importDialogs.SynchronizeClub(uow, ftClub, extClub, fieldsToSync);
 
         public Dictionary<ExternalPerson, Person> MatchSimilarPeople(Dictionary<ExternalPerson, IEnumerable<Person>> matchList, IDictionary<long, FencingClub> clubMap)
-        {
-            using (MatchSimilarPeopleForm matchForm = new MatchSimilarPeopleForm(matchList, clubMap))
-            {
-                return matchForm.ShowDialog() == DialogResult.Cancel ? null : matchForm.MatchedPeople;
-            }
-        }
+            => m_importDialogs.MatchSimilarPeople(matchList, clubMap);
 
         public Dictionary<ExternalClub, FencingClub> MatchSimilarClubs(Dictionary<ExternalClub, IEnumerable<FencingClub>> matchList)
-        {
-            using (MatchSimilarClubsForm matchForm = new MatchSimilarClubsForm(matchList, false))
-            {
-                return matchForm.ShowDialog() == DialogResult.Cancel ? null : matchForm.MatchedClubs;
-            }
-        }
+            => m_importDialogs.MatchSimilarClubs(matchList);
 
         #endregion
 
