@@ -30,11 +30,15 @@ namespace ValneTix.Tests
         [Fact]
         public void MappingsBuildTheSchemaAndCompileTheServerQueries()
         {
-            // NHDatabase.InitializeNHibernate's dialect and driver; no keyword lookup, which would connect.
+            // NHDatabase.InitializeNHibernate's settings, with no server and no keyword lookup (which would connect).
             Configuration cfg = new Configuration();
+            cfg.Properties[NHibernate.Cfg.Environment.ConnectionProvider] = "NHibernate.Connection.DriverConnectionProvider";
             cfg.Properties[NHibernate.Cfg.Environment.Dialect] = "NHibernate.Dialect.MsSql2008Dialect";
             cfg.Properties[NHibernate.Cfg.Environment.ConnectionDriver] = "NHibernate.Driver.SqlClientDriver";
             cfg.Properties[NHibernate.Cfg.Environment.ConnectionString] = "Data Source=none";
+            cfg.Properties[NHibernate.Cfg.Environment.UseQueryCache] = "true";
+            cfg.Properties["cache.use_second_level_cache"] = "true";
+            cfg.Properties["cache.provider_class"] = "NHibernate.Cache.HashtableCacheProvider";
             cfg.Properties[NHibernate.Cfg.Environment.Hbm2ddlKeyWords] = "none";
             cfg.AddAssembly(typeof(NHDatabase).Assembly);
             cfg.SetInterceptor(new StopAtSql());
