@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using NHibernate;
 using NHibernate.Cfg;
+using NHibernate.Criterion;
 using NHibernate.SqlCommand;
 using NHibernate.Tool.hbm2ddl;
 using ValneTix.Data;
@@ -54,9 +55,13 @@ namespace ValneTix.Tests
             {
                 Assert.Throws<Compiled>(() => uow.Session.CreateQuery("from DatabaseInfo").List<DatabaseInfo>());
                 Assert.Throws<Compiled>(() => uow.Session.CreateQuery("from ServerLicense").List<ServerLicense>());
+                // NHODFMessageVersionRepository.GetVersionNum's query, which it runs in a transaction (so on a server).
+                Assert.Throws<Compiled>(() => uow.Session.CreateCriteria<ODFMessageVersion>().Add(Restrictions.Eq("m_compCode", ""))
+                    .Add(Restrictions.Eq("m_rsc", "")).Add(Restrictions.Eq("m_docType", default(ODFDocumentType))).Add(Restrictions.Eq("m_docSubtype", ""))
+                    .Add(Restrictions.Eq("m_source", "")).CreateCriteria("m_tourn").Add(Restrictions.Eq("m_id", 1L)).List<ODFMessageVersion>());
 
-                // Every query method of the NH repositories, with stand-in arguments. GetVersionNum
-                // opens a transaction and MergeClubs runs native SQL; GetByAuthDivStr needs IoC.
+                // Every other query method of the NH repositories, with stand-in arguments. MergeClubs runs
+                // native SQL; GetByAuthDivStr needs IoC.
                 string[] skipped = { "GetVersionNum", "MergeClubs", "GetByAuthDivStr", "ResetAll" };
                 List<string> failures = new List<string>();
                 int compiled = 0;
