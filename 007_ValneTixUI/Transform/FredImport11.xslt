@@ -27,10 +27,15 @@
               <Gender><xsl:value-of select="@Gender"/></Gender>
               <xsl:if test="@BirthDate"><BirthDate><xsl:value-of select="@BirthDate"/></BirthDate></xsl:if>
               <FredID><xsl:value-of select="@CompetitorID"/></FredID>
+              <Club1><xsl:value-of select="concat(@ClubID, substring('0', 1, number(not(@ClubID))))"/></Club1>
               <ArrayOfMembership>
                 <xsl:if test="@MemberNumber"><Membership authority="{$auth}"><xsl:value-of select="@MemberNumber"/></Membership></xsl:if>
               </ArrayOfMembership>
-              <ArrayOfWeaponRating/>
+              <ArrayOfWeaponRating>
+                <xsl:for-each select="/fred:FencingData/fred:Tournament/fred:Event/fred:PreReg[@CompetitorID = current()/@CompetitorID and @Rating != '']">
+                  <WeaponRating weapon="{../@Weapon}" authority="{$auth}"><xsl:value-of select="@Rating"/></WeaponRating>
+                </xsl:for-each>
+              </ArrayOfWeaponRating>
               <ArrayOfRefereeRating/>
             </Fencer>
           </xsl:for-each>
@@ -42,6 +47,7 @@
           <Venue><xsl:value-of select="@Venue"/></Venue>
           <City><xsl:value-of select="@City"/></City>
           <State><xsl:value-of select="@State"/></State>
+          <Country>USA</Country>
           <StartDate><xsl:value-of select="@StartDate"/></StartDate>
           <EndDate><xsl:value-of select="@EndDate"/></EndDate>
           <Authority><xsl:value-of select="$auth"/></Authority>
