@@ -695,7 +695,8 @@ namespace ValneTix.Presenters
         /// <summary>
         /// Fills in the live-results default city, state and country when the tournament lacks a
         /// city or country. It also does this for a USA tournament with no state. An existing
-        /// location is never overwritten once complete.
+        /// location is never overwritten once complete. A default country the database does not
+        /// hold (none set) leaves the tournament's own country.
         /// </summary>
         private void SetTournamentLocation(IUnitOfWork uow)
         {
@@ -710,7 +711,7 @@ namespace ValneTix.Presenters
                 tourn.State = LiveResultManager.DefaultState;
 
                 var countryRepo = GetRepository<ICountryRepository>();
-                tourn.Country = countryRepo.GetByAbbr(uow, LiveResultManager.DefaultCountry);
+                tourn.Country = countryRepo.GetByAbbr(uow, LiveResultManager.DefaultCountry) ?? tourn.Country;
 
                 var repo = GetRepository<ITournamentRepository>();
                 uow.BeginTransaction();
