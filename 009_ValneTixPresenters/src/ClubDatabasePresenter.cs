@@ -121,6 +121,18 @@ namespace ValneTix.Presenters
 		}
 
 		/// <summary>
+		/// Invoked by the view when the user chooses to delete a club from the database.
+		/// </summary>
+		public void OnDeleteClub(FencingClub club)
+		{
+			IClubRepository repo = GetRepository<IClubRepository>();
+			UnitOfWork.BeginTransaction();
+			repo.Delete(UnitOfWork, club);
+			UnitOfWork.EndTransaction();
+			m_clubs.Remove(club);
+		}
+
+		/// <summary>
 		/// Invoked by the view when the user chooses the Merge Clubs command to
 		/// merge two clubs together.
 		/// </summary>

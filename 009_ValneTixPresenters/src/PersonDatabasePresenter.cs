@@ -32,6 +32,13 @@ namespace ValneTix.Presenters
                 ((IPersonDatabaseView)m_view).AddPersonToGrid(p);
             }
         }
+        public void OnDeletePerson(Person per)
+        {
+            UnitOfWork.BeginTransaction();
+            GetRepository<IPersonRepository>().Delete(UnitOfWork, per);
+            UnitOfWork.EndTransaction();
+            m_people.Remove(per);
+        }
         public IEnumerable<Person> OnFindPeople(PersonSearchCriteria psc, int maxResults)
         {
             IPersonRepository personRepo = GetRepository<IPersonRepository>();

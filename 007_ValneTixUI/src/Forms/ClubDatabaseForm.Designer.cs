@@ -14,6 +14,7 @@ namespace ValneTix.UI.Forms
         private System.Windows.Forms.Button butSave;
         private System.Windows.Forms.Button butImportClubs;
         private System.Windows.Forms.Button butMerge;
+        private System.Windows.Forms.Button butDelete;
 
         protected override void Dispose(bool disposing)
         {
@@ -38,6 +39,7 @@ namespace ValneTix.UI.Forms
             this.butSave = new System.Windows.Forms.Button();
             this.butImportClubs = new System.Windows.Forms.Button();
             this.butMerge = new System.Windows.Forms.Button();
+            this.butDelete = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.gridClubs)).BeginInit();
             this.SuspendLayout();
             // 
@@ -100,9 +102,17 @@ namespace ValneTix.UI.Forms
             this.butMerge.UseVisualStyleBackColor = true;
             this.butMerge.Click += new System.EventHandler(this.butMerge_Click);
             // 
+            // butDelete
+            // 
+            resources.ApplyResources(this.butDelete, "butDelete");
+            this.butDelete.Name = "butDelete";
+            this.butDelete.Text = Strings.ClubDatabaseForm_Delete;
+            this.butDelete.Click += new System.EventHandler(this.butDelete_Click);
+            // 
             // ClubDatabaseForm
             // 
             resources.ApplyResources(this, "$this");
+            this.Controls.Add(this.butDelete);
             this.Controls.Add(this.butMerge);
             this.Controls.Add(this.butImportClubs);
             this.Controls.Add(this.butSave);

@@ -74,6 +74,7 @@ namespace ValneTix.UI.Forms
             {
                 butImportClubs.Enabled = false;
                 butMerge.Enabled = false;
+                butDelete.Enabled = false;
             }
         }
 
@@ -352,6 +353,20 @@ namespace ValneTix.UI.Forms
             m_pres.OnMergeClubs();
             m_pres.RefreshClubList();
             PopulateGrid();
+        }
+
+        private void butDelete_Click(object sender, EventArgs e)
+        {
+            // Each selected club is deleted from the database after its own confirmation.
+            foreach (DataGridViewRow row in gridClubs.SelectedRows.Cast<DataGridViewRow>().ToList())
+            {
+                FencingClub fc = (FencingClub)row.Tag;
+                if (!UIUtil.ShowYesNoPrompt(String.Format(Strings.ClubDatabaseForm_DeleteClubConfirm, fc.Name), Strings.ClubDatabaseForm_DeleteClubTitle, false))
+                    continue;
+                m_pres.OnDeleteClub(fc);
+                gridClubs.Rows.Remove(row);
+            }
+            UpdateCountString();
         }
 
         private void butPrint_Click(object sender, EventArgs e)

@@ -75,6 +75,7 @@ namespace ValneTix.UI.Forms
             {
                 butNew.Enabled = false;
                 butImport.Enabled = false;
+                butDelete.Enabled = false;
                 gridFencers.ReadOnly = true;
             }
         }
@@ -254,6 +255,20 @@ namespace ValneTix.UI.Forms
             }
         }
 
+        private void butDelete_Click(object sender, EventArgs e)
+        {
+            // Each selected fencer is deleted from the database after its own confirmation.
+            foreach (DataGridViewRow row in gridFencers.SelectedRows.Cast<DataGridViewRow>().ToList())
+            {
+                Person per = (Person)row.Tag;
+                if (!UIUtil.ShowYesNoPrompt(string.Format(Strings.FencerDatabaseForm_ConfirmDelete, NameBuilder.MakeLongName(per)),
+                    Strings.FencerDatabaseForm_ConfirmDeleteTitle, false))
+                    continue;
+                m_pres.OnDeletePerson(per);
+                gridFencers.Rows.Remove(row);
+            }
+        }
+
         private void butPrint_Click(object sender, EventArgs e)
         {
             ReportHeader header = new ReportHeader(Strings.FencerDatabaseForm_ReportTitle, null, null);
@@ -314,7 +329,7 @@ namespace ValneTix.UI.Forms
         private Button butClear, butSearch;
         private Label lblGridTitle;
         private DataGridView gridFencers;
-        private Button butNew, butImport, butEvents, butPrint, butSave, butClose;
+        private Button butNew, butImport, butEvents, butPrint, butSave, butDelete, butClose;
 
         private void InitializeComponent()
         {
@@ -381,6 +396,7 @@ namespace ValneTix.UI.Forms
             this.butEvents = BottomButton(Strings.FencerDatabaseForm_FindEventsFenced, 2, this.butEvents_Click);
             this.butPrint = BottomButton(Strings.Button_Print, 3, this.butPrint_Click);
             this.butSave = BottomButton(Strings.Button_Export, 4, this.butSave_Click);
+            this.butDelete = BottomButton(Strings.RefereeDatabaseForm_DeleteButton, 5, this.butDelete_Click);
             this.butClose = BottomButton(Strings.Button_Close, 6, null);
             this.butClose.DialogResult = DialogResult.OK;
             // 

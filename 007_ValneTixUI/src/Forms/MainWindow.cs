@@ -1133,7 +1133,15 @@ namespace ValneTix.UI.Forms {
 		public void ShowWDXCompetitorReport(Tournament t) { TabularReportForm.ShowReport(this, new WDXCompetitorReport(t)); }
 		public void ShowTournFinancialReport(Tournament t) { TabularReportForm.ShowReport(this, new TournamentFinancialReport(t)); }
 		public void ShowEventScheduleReport(Tournament t) { TabularReportForm.ShowReport(this, new EventScheduleReport(t)); }
-		public void ShowPersonChangesReport(Tournament t) { ShowScreenMissing("FencerChangeReport"); }
+		public void ShowPersonChangesReport(Tournament t)
+		{
+			// The tournament's recorded changes shown as a sync log; the fields share their names but for the gender.
+			IEnumerable<SyncLogEntry> log = t.PersonChanges.Select(pc => new SyncLogEntry(NameBuilder.MakeLongName(pc.Person),
+				pc.Field == PersonChangeField.Gender ? SyncLogField.IsMale : (SyncLogField)Enum.Parse(typeof(SyncLogField), pc.Field.ToString()),
+				pc.OldVal, pc.NewVal, t.Authority.Abbreviation)).ToList();
+			using (SyncLogDisplayForm dlg = new SyncLogDisplayForm(log, null, t, false, false))
+				dlg.ShowDialog(this);
+		}
 		public void SaveAllRefereeReports(Tournament t)
 		{
 			using (var dlg = new FolderBrowserDialog())
@@ -1160,7 +1168,7 @@ namespace ValneTix.UI.Forms {
 			xls.Create(t);
 			xls.Save(fname);
 		}
-		public void PrintEntryChecklists(Tournament t) { ShowScreenMissing("EntryChecklistPrintDocument"); }
+		public void PrintEntryChecklists(Tournament t) { PrintUtil.PrintDocumentWithPreview(new EntryChecklistPrintDocument(t)); }
 		public void ShowUnverifiedBirthdatesReport(Tournament t) { TabularReportForm.ShowReport(this, new UnverifiedBirthdatesReport(t)); }
 		public void ShowDailyResultsReport(Tournament t) { TabularReportForm.ShowReport(this, new DailyResultsReport(t)); }
 

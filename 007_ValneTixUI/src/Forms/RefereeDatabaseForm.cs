@@ -103,6 +103,7 @@ namespace ValneTix.UI.Forms
             {
                 this.butNew.Enabled = false;
                 this.butImport.Enabled = false;
+                this.butDelete.Enabled = false;
                 this.gridRefs.ReadOnly = true;
             }
         }
@@ -343,6 +344,20 @@ namespace ValneTix.UI.Forms
             UpdateClubLists();
         }
 
+        private void butDelete_Click(object sender, EventArgs e)
+        {
+            // Each selected referee is deleted from the database after its own confirmation.
+            foreach (DataGridViewRow row in this.gridRefs.SelectedRows.Cast<DataGridViewRow>().ToList())
+            {
+                Person per = (Person)(row.Tag);
+                if (!UIUtil.ShowYesNoPrompt(string.Format(UI.Properties.Strings.RefereeDatabaseForm_ConfirmDelete, NameBuilder.MakeLongName(per)),
+                    UI.Properties.Strings.RefereeDatabaseForm_ConfirmDeleteTitle, false))
+                    continue;
+                m_pres.OnDeletePerson(per);
+                this.gridRefs.Rows.Remove(row);
+            }
+        }
+
         private void butPrint_Click(object sender, EventArgs e)
         {
             ReportHeader header = new ReportHeader(UI.Properties.Strings.RefereeDatabaseForm_ReportTitle, null, null);
@@ -472,6 +487,7 @@ namespace ValneTix.UI.Forms
         private System.Windows.Forms.ComboBox chCountry;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Button butSave;
+        private System.Windows.Forms.Button butDelete;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.TextBox txtMemNum;
         private System.Windows.Forms.ComboBox cbTop;
@@ -523,6 +539,7 @@ namespace ValneTix.UI.Forms
             this.gridRefs = new System.Windows.Forms.DataGridView();
             this.label8 = new System.Windows.Forms.Label();
             this.butSave = new System.Windows.Forms.Button();
+            this.butDelete = new System.Windows.Forms.Button();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gridRefs)).BeginInit();
             this.SuspendLayout();
@@ -761,10 +778,18 @@ namespace ValneTix.UI.Forms
             this.butSave.Text = UI.Properties.Strings.Button_Export;
             this.butSave.Click += new System.EventHandler(this.butSave_Click);
             // 
+            // butDelete
+            // 
+            resources.ApplyResources(this.butDelete, "butDelete");
+            this.butDelete.Name = "butDelete";
+            this.butDelete.Text = UI.Properties.Strings.RefereeDatabaseForm_DeleteButton;
+            this.butDelete.Click += new System.EventHandler(this.butDelete_Click);
+            // 
             // RefereeDatabaseForm
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.butDelete);
             this.Controls.Add(this.butSave);
             this.Controls.Add(this.label8);
             this.Controls.Add(this.gridRefs);
