@@ -162,10 +162,10 @@ namespace ValneTix.Tests
         }
 
         /// <summary>
-        /// A tournament of one event with the given fencers checked in, saved as a file of the
+        /// A tournament of one event with the given fencers in the given state, saved as a file of the
         /// program's own format; the database is then emptied, as a new process would have it.
         /// </summary>
-        protected string SavedTournament(string auth, string name, Weapon weapon, params string[] fencers)
+        protected string SavedTournament(string auth, string name, Weapon weapon, CheckInState state = CheckInState.CheckedIn, params string[] fencers)
         {
             string file = Path.Combine(m_dir, name + ".ftx4");
             using (var uow = Uow())
@@ -174,7 +174,7 @@ namespace ValneTix.Tests
                 var ev = (IndividualEvent)t.Events.Single();
                 int id = 2001;
                 foreach (string last in fencers)
-                    ev.AddFencer(Fencer(uow, auth, last, "USA", id++), CheckInState.CheckedIn);
+                    ev.AddFencer(Fencer(uow, auth, last, "USA", id++), state);
                 IoC.Resolve<ITournamentRepository>().Persist(uow, t);
                 new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
             }

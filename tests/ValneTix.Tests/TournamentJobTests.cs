@@ -125,5 +125,79 @@ namespace ValneTix.Tests
                 Assert.Contains(ev.TimeMarks, m => m.Description == "Doors open");
             }
         }
+    
+        [Fact]
+        public void RegistrationRoundSettingsAreSavedInTheTournamentFile()
+        {
+            string file = SavedTournament("USFA", "Settings Open", Weapon.Foil);
+            var window = NewMainWindow(file);
+            Control reg = Round(OpenEvent(window));
+
+            // A list box stores its choice at once, a text box when it is left.
+            var gender = Control<ComboBox>(reg, "cbGender");
+            gender.SelectedIndex = gender.Items.Cast<ItemInList<GenderMix>>().ToList().FindIndex(i => i.Value == GenderMix.Womens);
+            Type(reg, "txtFee", "25");
+            Assert.True(Command(reg, "SetEventFee"));
+            Type(reg, "txtOperator", "Kim Ode");
+            Assert.True(Command(reg, "SetOperatorName"));
+
+            Assert.True(Command(window, "SaveTourn"));
+            Answering(() => Command(window, "CloseTourn"));
+            var again = NewMainWindow(file);
+            using (var uow = Uow())
+            {
+                FencingEvent ev = Current(again, uow).Events.Single();
+                Assert.Equal(GenderMix.Womens, ev.GenderMix);
+                Assert.Equal(25f, ev.EntryFee);
+                Assert.Equal("Kim Ode", ev.OperatorName);
+            }
+        }
+
+        [Fact]
+        public void CheckInsFromTheCompetitorListAreShownInTheCheckInLog()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Log Open", Weapon.Foil, CheckInState.Absent, "ABLE", "BAKER"));
+            Control evCtl = OpenEvent(window);
+            Answering(() => Command(evCtl, "ShowCompList"),
+                ("CompetitorListForm", f => Click(f, "butCheckInAll")),
+                Box(DialogResult.Yes),
+                ("CompetitorListForm", f => Click(f, "butClose")));
+
+            var rows = new System.Collections.Generic.List<string>();
+            Answering(() => Command(window, "CheckInLog"), ("CheckInLogForm", f =>
+            {
+                foreach (DataGridViewRow row in Control<DataGridView>(f, "grid").Rows)
+                    rows.Add(string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+                Click(f, "butClose");
+            }));
+            Assert.Equal(2, rows.Count);
+            Assert.Contains(rows, r => r.Contains("ABLE, F"));
+            Assert.Contains(rows, r => r.Contains("BAKER, F"));
+        }
+
+        [Fact]
+        public void InitialSeedingMovedByHandIsTheEventsSeeding()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Seed Open", Weapon.Foil, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE"));
+            Control evCtl = OpenEvent(window);
+            string moved = null;
+            Answering(() => Command(evCtl, "ViewSeeding"), ("InitialSeedingForm", f =>
+            {
+                var grid = Control<DataGridView>(f, "grid");
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                moved = ((Individual)grid.Rows[2].Tag).Fencer.LastName;
+                Click(f, "butUp");
+                Click(f, "butUp");
+                Click(f, "butOk");
+            }));
+            using (var uow = Uow())
+            {
+                FencingEvent ev = Current(window, uow).Events.Single();
+                Assert.True(ev.DidManualSeedChange);
+                var first = ev.CurrentRound.GetSeeding().OrderBy(s => s.Item2.Value).First().Item1;
+                Assert.Equal(moved, ((Individual)first).Fencer.LastName);
+            }
+        }
     }
 }
