@@ -95,6 +95,9 @@ namespace ValneTix.Tests
             return seen;
         }
 
+        // A text of the program's Strings resources, as its forms show it.
+        protected static string Text(string key) => (string)s_app.GetType("ValneTix.UI.Properties.Strings").GetProperty(key, kAll).GetValue(null);
+
         // A message box (Mono's MessageBoxForm) answered with the given button.
         protected static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
 
@@ -175,6 +178,37 @@ namespace ValneTix.Tests
                 int id = 2001;
                 foreach (string last in fencers)
                     ev.AddFencer(Fencer(uow, auth, last, "USA", id++), state);
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+                new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
+            }
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+            return file;
+        }
+
+        // An epee event of the given fencers, fenced to the end by direct elimination in which the
+        // first-named of each bout wins, as the round screens would record it.
+        protected static IndividualEvent FinishedEvent(Tournament t, IEnumerable<Person> fencers)
+        {
+            var ev = (IndividualEvent)t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, null, 0, null, null, null)) { Weapon = Weapon.Epee, DateAndTime = DateTime.Today });
+            var comps = fencers.Select(p => (Competitor)ev.AddFencer(p, CheckInState.CheckedIn)).ToList();
+            ((RegRound)ev.CurrentRound).SetInitialSeeding(comps);
+            ev.DidManualSeedChange = true;
+            var er = (EliminationRound)ev.StartNextRound(Rounds(NewRoundType.SingleElim));
+            for (EliminationBout b; (b = er.GetActiveBouts(false).FirstOrDefault()) != null;)
+                er.SetBoutScores(b, new BoutScore(15, true), new BoutScore(9, false), null, null);
+            ev.StartNextRound(Rounds(NewRoundType.None));
+            return ev;
+        }
+
+        // A tournament file of the given authority with one finished event of four fencers.
+        protected string FinishedTournament(string auth, string name)
+        {
+            string file = Path.Combine(m_dir, name + ".ftx4");
+            using (var uow = Uow())
+            {
+                var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth)) { Name = name, Venue = "Hall" };
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+                FinishedEvent(t, new[] { ("ALPHA", "FRA"), ("BRAVO", "ITA"), ("CHARLIE", "HUN"), ("DELTA", "USA") }.Select((f, i) => Fencer(uow, auth, f.Item1, f.Item2, 1001 + i)));
                 IoC.Resolve<ITournamentRepository>().Persist(uow, t);
                 new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
             }
