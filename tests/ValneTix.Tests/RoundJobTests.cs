@@ -41,5 +41,37 @@ namespace ValneTix.Tests
                 Assert.Equal(new[] { "Score typed wrong", "Wrong draw" }, ev.FIEChanges.OrderBy(c => c.Time).Select(c => c.Reason.Single()));
             }
         }
+
+        [Fact]
+        public void AFencerMovedToAnotherPoolInSetupChangesBothPools()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Layout Open", Weapon.Foil, CheckInState.CheckedIn,
+                "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
+            Control evCtl = OpenEvent(window);
+            // The test's member numbers are not USA Fencing's, so the program asks before it starts.
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
+                ("PoolRoundSetupForm", f =>
+                {
+                    var sizes = ((System.Collections.IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
+                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
+                    Click(f, "butOk");
+                }));
+            Control pools = Round(evCtl);
+            var layout = ((System.Collections.IEnumerable)Field(pools, "m_layoutPools")).Cast<Control>().First();
+            var comps = Control<ListView>(layout, "lvComps");
+            comps.Items[0].Selected = true;
+            Answering(() => comps.ContextMenuStrip.Items[0].PerformClick(), Ok("LayoutMoveToPoolForm"));
+            // The layout becomes the round's pools when setup is completed.
+            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+
+            using (var uow = Uow())
+            {
+                var pr = (PoolRound)Current(window, uow).Events.Single().CurrentRound;
+                Assert.Equal(new[] { 3, 5 }, pr.GetPools().Select(p => p.AllCompetitors.Count()));
+            }
+        }
     }
 }
