@@ -73,5 +73,40 @@ namespace ValneTix.Tests
                 Assert.Equal(new[] { 3, 5 }, pr.GetPools().Select(p => p.AllCompetitors.Count()));
             }
         }
+
+        [Fact]
+        public void TwoFencersSwappedInTheDrawExchangeTheirSeeds()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Draw Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE", "DAVIS"));
+            Control evCtl = OpenEvent(window);
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
+                Ok("ElimRoundOptionsForm"));
+            Control de = Round(evCtl);
+            System.Collections.Generic.Dictionary<string, int> before;
+            using (var uow = Uow())
+                before = SeedsByName((EliminationRound)Current(window, uow).Events.Single().CurrentRound);
+
+            // The list is in name order: ABLE and CHASE are picked.
+            Answering(() => Command(de, "SwapCompetitors"), ("SelectCompetitorForm", f =>
+            {
+                var list = Control<ListBox>(f, "lbComps");
+                list.SetSelected(0, true);
+                list.SetSelected(2, true);
+                Click(f, "butOk");
+            }));
+            using (var uow = Uow())
+            {
+                var after = SeedsByName((EliminationRound)Current(window, uow).Events.Single().CurrentRound);
+                Assert.Equal(before["ABLE"], after["CHASE"]);
+                Assert.Equal(before["CHASE"], after["ABLE"]);
+                Assert.Equal(before["BAKER"], after["BAKER"]);
+            }
+        }
+
+        private static System.Collections.Generic.Dictionary<string, int> SeedsByName(EliminationRound er) =>
+            er.SeededCompetitors.ToDictionary(c => ((Individual)c).Fencer.LastName, c => er.GetSeed(c).Value);
     }
 }
