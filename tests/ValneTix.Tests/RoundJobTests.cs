@@ -78,13 +78,7 @@ namespace ValneTix.Tests
         public void TwoFencersSwappedInTheDrawExchangeTheirSeeds()
         {
             var window = NewMainWindow(SavedTournament("USFA", "Draw Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE", "DAVIS"));
-            Control evCtl = OpenEvent(window);
-            Answering(() => Command(evCtl, "StartEvent"),
-                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
-                Ok("InitialSeedingForm"),
-                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
-                Ok("ElimRoundOptionsForm"));
-            Control de = Round(evCtl);
+            Control de = Round(StartDE(window));
             System.Collections.Generic.Dictionary<string, int> before;
             using (var uow = Uow())
                 before = SeedsByName((EliminationRound)Current(window, uow).Events.Single().CurrentRound);
@@ -108,5 +102,40 @@ namespace ValneTix.Tests
 
         private static System.Collections.Generic.Dictionary<string, int> SeedsByName(EliminationRound er) =>
             er.SeededCompetitors.ToDictionary(c => ((Individual)c).Fencer.LastName, c => er.GetSeed(c).Value);
+
+        [Fact]
+        public void FinishingAnEventOfSixAwardsTheWinnerAnERating()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Rated Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER"));
+            Control evCtl = StartDE(window);
+            Answering(() => Command(Round(evCtl), "RandomScores"), Box(DialogResult.Yes));
+
+            var awards = new System.Collections.Generic.List<string>();
+            Answering(() => Command(evCtl, "FinishEvent"),
+                ("AwardRatingsForm", f => { awards.AddRange(Control<ListBox>(f, "lbAwards").Items.Cast<string>()); Click(f, "butOk"); }),
+                Box(DialogResult.Yes),
+                // The last event finished: the end-of-tournament tasks are offered.
+                ("FinishTournForm", f => f.Close()));
+            using (var uow = Uow())
+            {
+                FencingEvent ev = Current(window, uow).Events.Single();
+                Assert.True(ev.IsFinished);
+                var rated = Assert.Single(((ResultsRound)ev.CurrentRound).AwardedRatings);
+                Assert.StartsWith("E", rated.Value.StrVal);
+                Assert.Contains(rated.Key.Fencer.LastName, Assert.Single(awards).ToUpper());
+            }
+        }
+
+        // Opens the event and starts it with a direct-elimination round.
+        private static Control StartDE(Form window)
+        {
+            Control evCtl = OpenEvent(window);
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
+                Ok("ElimRoundOptionsForm"));
+            return evCtl;
+        }
     }
 }
