@@ -101,6 +101,16 @@ namespace ValneTix.Tests
         // A message box (Mono's MessageBoxForm) answered with the given button.
         protected static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
 
+        // Mono's open or save file dialog, answered with a full path typed into its file-name box.
+        protected static (string, Action<Form>) FileChosen(string path) => ("DialogForm", f =>
+        {
+            var all = Descendants(f).ToList();
+            all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            all.OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
+        });
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
         // A message box whose text must hold the given words, answered with OK.
         protected static (string, Action<Form>) Message(string words) => ("MessageBoxForm", f =>
         {
@@ -159,7 +169,7 @@ namespace ValneTix.Tests
         {
             var p = new Person { FirstName = "F", LastName = last, IsMale = true, BirthDate = new DateTime(1990, 1, 1), FIEID = id,
                 Country = IoC.Resolve<ICountryRepository>().GetByAbbr(uow, country) };
-            p.AddOrUpdateMembership(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth), "M" + id, new DateTime(2030, 7, 31), true, false);
+            p.AddOrUpdateMembership(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth), (100000000 + id).ToString(), new DateTime(2030, 7, 31), true, false);
             IoC.Resolve<IPersonRepository>().Persist(uow, p);
             return p;
         }

@@ -199,5 +199,34 @@ namespace ValneTix.Tests
                 Assert.Equal(moved, ((Individual)first).Fencer.LastName);
             }
         }
+
+        [Fact]
+        public void EndOfTournamentTasksWriteTheHtmlResultsAndTheUsaFencingResultsFile()
+        {
+            var window = NewMainWindow(FinishedTournament("USFA", "Final Open"));
+            string folder = Directory.CreateDirectory(Path.Combine(m_dir, "html")).FullName;
+            string usfa = Path.Combine(m_dir, "usfa-results.xml");
+            Answering(() => Command(window, "FinishTourn"),
+                ("FinishTournForm", f => Click(f, "butHtml")),
+                ("BulkReportExportForm", f =>
+                {
+                    Type(f, "txtFolder", folder);
+                    var events = Control<CheckedListBox>(f, "clbEvents");
+                    for (int i = 0; i < events.Items.Count; i++)
+                        events.SetItemChecked(i, true);
+                    Click(f, "butOk");
+                }),
+                Box(DialogResult.OK),
+                ("FinishTournForm", f => Click(f, "butUsfa")),
+                ("SelectEventsForm", f => Click(f, "butOk")),
+                FileChosen(usfa),
+                Box(DialogResult.OK),
+                ("FinishTournForm", f => Click(f, "butClose")));
+
+            Assert.Contains("ALPHA", File.ReadAllText(Assert.Single(Directory.GetFiles(folder, "*.html"))));
+            // The results file names each fencer by member number.
+            string results = System.Xml.Linq.XDocument.Load(usfa).ToString();
+            Assert.All(new[] { "100001001", "100001002", "100001003", "100001004" }, m => Assert.Contains(m, results));
+        }
     }
 }
