@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Windows.Forms;
 using ValneTix.Model.Core;
+using ValneTix.Model.Repository;
+using ValneTix.Common;
 using Xunit;
 
 namespace ValneTix.Tests
@@ -47,18 +49,7 @@ namespace ValneTix.Tests
         {
             var window = NewMainWindow(SavedTournament("USFA", "Layout Open", Weapon.Foil, CheckInState.CheckedIn,
                 "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
-            Control evCtl = OpenEvent(window);
-            // The test's member numbers are not USA Fencing's, so the program asks before it starts.
-            Answering(() => Command(evCtl, "StartEvent"),
-                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
-                Ok("InitialSeedingForm"),
-                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
-                ("PoolRoundSetupForm", f =>
-                {
-                    var sizes = ((System.Collections.IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
-                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
-                    Click(f, "butOk");
-                }));
+            Control evCtl = StartPools(window);
             Control pools = Round(evCtl);
             var layout = ((System.Collections.IEnumerable)Field(pools, "m_layoutPools")).Cast<Control>().First();
             var comps = Control<ListView>(layout, "lvComps");
@@ -135,6 +126,58 @@ namespace ValneTix.Tests
                 Ok("InitialSeedingForm"),
                 ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
                 Ok("ElimRoundOptionsForm"));
+            return evCtl;
+        }
+
+        [Fact]
+        public void PoolStripsFromARangeAndDrawnRefereesAreStoredWithThePools()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Strip Open", Weapon.Foil, CheckInState.CheckedIn,
+                "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
+            // Two referees of the tournament list work the event's first round.
+            using (var uow = Uow())
+            {
+                Tournament t = Current(window, uow);
+                FencingEvent ev = t.Events.Single();
+                foreach (string last in new[] { "REFONE", "REFTWO" })
+                    ev.CurrentRound.AddReferee(t.AddReferee(Fencer(uow, "USFA", last, "USA", 3000 + last.Length)));
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+            }
+            Control evCtl = StartPools(window);
+            Control pools = Round(evCtl);
+            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+
+            Answering(() => Command(pools, "AssignStrips"), ("AssignPoolStripsForm", f =>
+            {
+                Type(f, "txtStrips", "5-6");
+                Click(f, "butApplyStrips");
+                Click(f, "butOk");
+            }));
+            Answering(() => Command(pools, "AssignRefs"), ("AssignPoolRefsForm", f => { Click(f, "butDraw"); Click(f, "butOk"); }));
+
+            using (var uow = Uow())
+            {
+                var pr = (PoolRound)Current(window, uow).Events.Single().CurrentRound;
+                Assert.Equal(new[] { "5", "6" }, pr.GetPools().OrderBy(p => p.PoolNum).Select(p => p.StripNum));
+                Assert.Equal(new[] { "REFONE", "REFTWO" }, pr.GetPools().Select(p => p.Referee1.Person.LastName).OrderBy(n => n));
+            }
+        }
+
+        // Opens the event and starts it with two pools, in setup.
+        private static Control StartPools(Form window)
+        {
+            Control evCtl = OpenEvent(window);
+            // The test's member numbers are not USA Fencing's, so the program asks before it starts.
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
+                ("PoolRoundSetupForm", f =>
+                {
+                    var sizes = ((System.Collections.IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
+                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
+                    Click(f, "butOk");
+                }));
             return evCtl;
         }
     }
