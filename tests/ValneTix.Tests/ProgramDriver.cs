@@ -109,6 +109,14 @@ namespace ValneTix.Tests
             all.OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
         });
 
+        // Mono's folder dialog, answered with the given folder.
+        protected static (string, Action<Form>) FolderChosen(string path) => ("DialogForm", f =>
+        {
+            object dialog = Field(f, "owner");
+            dialog.GetType().GetField("selectedPath", kAll).SetValue(dialog, path);
+            f.DialogResult = DialogResult.OK;
+        });
+
         private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
         // A message box whose text must hold the given words, answered with OK.

@@ -130,7 +130,7 @@ namespace ValneTix.Tests
         }
 
         [Fact]
-        public void PoolStripsFromARangeAndDrawnRefereesAreStoredWithThePools()
+        public void PoolStripsAndDrawnRefereesAreStoredWithThePoolsAndReportedInTheRefereeReports()
         {
             var window = NewMainWindow(SavedTournament("USFA", "Strip Open", Weapon.Foil, CheckInState.CheckedIn,
                 "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
@@ -161,6 +161,17 @@ namespace ValneTix.Tests
                 Assert.Equal(new[] { "5", "6" }, pr.GetPools().OrderBy(p => p.PoolNum).Select(p => p.StripNum));
                 Assert.Equal(new[] { "REFONE", "REFTWO" }, pr.GetPools().Select(p => p.Referee1.Person.LastName).OrderBy(n => n));
             }
+
+            // Reports > Referee hours and Referee usage list both referees.
+            string hours = System.IO.Path.Combine(m_dir, "hours.xls");
+            Answering(() => Command(window, "RefHoursReport"), FileChosen(hours));
+            var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(System.IO.File.OpenRead(hours)).GetSheetAt(0);
+            string cells = string.Join(" ", Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()));
+            Assert.Contains("REFONE", cells);
+            Assert.Contains("REFTWO", cells);
+            Answering(() => Command(window, "RefUsageReport"), FolderChosen(m_dir));
+            string usage = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(m_dir, "*.csv").First());
+            Assert.Contains("REFONE", usage);
         }
 
         // Opens the event and starts it with two pools, in setup.
