@@ -1,0 +1,195 @@
+using System.Linq;
+using System.Windows.Forms;
+using ValneTix.Model.Core;
+using ValneTix.Model.Repository;
+using ValneTix.Common;
+using Xunit;
+
+namespace ValneTix.Tests
+{
+    /// <summary>
+    /// Jobs of the round screens that change an event already under way, each run from the real
+    /// MainWindow's event tab as a user would.
+    /// </summary>
+    [Collection("LocalDatabase")]
+    public class RoundJobTests : ProgramDriver
+    {
+        [Fact]
+        public void UnfinishingAndAbortingAnFieEventTakeAReasonAndGoBackARoundEach()
+        {
+            var window = NewMainWindow(FinishedTournament("FIE", "Satellite"));
+            Control evCtl = OpenEvent(window);
+
+            // A change report with no reason is refused by the program's own warning.
+            Answering(() => Command(evCtl, "UnfinishEvent"),
+                Box(DialogResult.Yes),
+                ("FIEChangeReportForm", f => Click(f, "butOk")),
+                Box(DialogResult.OK),
+                ("FIEChangeReportForm", f => { Type(f, "txtOther", "Score typed wrong"); Click(f, "butOk"); }));
+            using (var uow = Uow())
+            {
+                FencingEvent ev = Current(window, uow).Events.Single();
+                Assert.False(ev.IsFinished);
+                Assert.IsType<EliminationRound>(ev.CurrentRound);
+            }
+
+            Answering(() => Command(evCtl, "AbortRound"),
+                ("AbortRoundForm", f => { Type(f, "txtVerify", Text("AbortRoundForm_Verify")); Click(f, "butOk"); }),
+                ("FIEChangeReportForm", f => { Type(f, "txtOther", "Wrong draw"); Click(f, "butOk"); }));
+            using (var uow = Uow())
+            {
+                FencingEvent ev = Current(window, uow).Events.Single();
+                Assert.IsType<RegRound>(ev.CurrentRound);
+                Assert.Equal(new[] { "Score typed wrong", "Wrong draw" }, ev.FIEChanges.OrderBy(c => c.Time).Select(c => c.Reason.Single()));
+            }
+        }
+
+        [Fact]
+        public void AFencerMovedToAnotherPoolInSetupChangesBothPools()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Layout Open", Weapon.Foil, CheckInState.CheckedIn,
+                "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
+            Control evCtl = StartPools(window);
+            Control pools = Round(evCtl);
+            var layout = ((System.Collections.IEnumerable)Field(pools, "m_layoutPools")).Cast<Control>().First();
+            var comps = Control<ListView>(layout, "lvComps");
+            comps.Items[0].Selected = true;
+            Answering(() => comps.ContextMenuStrip.Items[0].PerformClick(), Ok("LayoutMoveToPoolForm"));
+            // The layout becomes the round's pools when setup is completed.
+            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+
+            using (var uow = Uow())
+            {
+                var pr = (PoolRound)Current(window, uow).Events.Single().CurrentRound;
+                Assert.Equal(new[] { 3, 5 }, pr.GetPools().Select(p => p.AllCompetitors.Count()));
+            }
+        }
+
+        [Fact]
+        public void TwoFencersSwappedInTheDrawExchangeTheirSeeds()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Draw Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE", "DAVIS"));
+            Control de = Round(StartDE(window));
+            System.Collections.Generic.Dictionary<string, int> before;
+            using (var uow = Uow())
+                before = SeedsByName((EliminationRound)Current(window, uow).Events.Single().CurrentRound);
+
+            // The list is in name order: ABLE and CHASE are picked.
+            Answering(() => Command(de, "SwapCompetitors"), ("SelectCompetitorForm", f =>
+            {
+                var list = Control<ListBox>(f, "lbComps");
+                list.SetSelected(0, true);
+                list.SetSelected(2, true);
+                Click(f, "butOk");
+            }));
+            using (var uow = Uow())
+            {
+                var after = SeedsByName((EliminationRound)Current(window, uow).Events.Single().CurrentRound);
+                Assert.Equal(before["ABLE"], after["CHASE"]);
+                Assert.Equal(before["CHASE"], after["ABLE"]);
+                Assert.Equal(before["BAKER"], after["BAKER"]);
+            }
+        }
+
+        private static System.Collections.Generic.Dictionary<string, int> SeedsByName(EliminationRound er) =>
+            er.SeededCompetitors.ToDictionary(c => ((Individual)c).Fencer.LastName, c => er.GetSeed(c).Value);
+
+        [Fact]
+        public void FinishingAnEventOfSixAwardsTheWinnerAnERating()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Rated Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER"));
+            Control evCtl = StartDE(window);
+            Answering(() => Command(Round(evCtl), "RandomScores"), Box(DialogResult.Yes));
+
+            var awards = new System.Collections.Generic.List<string>();
+            Answering(() => Command(evCtl, "FinishEvent"),
+                ("AwardRatingsForm", f => { awards.AddRange(Control<ListBox>(f, "lbAwards").Items.Cast<string>()); Click(f, "butOk"); }),
+                Box(DialogResult.Yes),
+                // The last event finished: the end-of-tournament tasks are offered.
+                ("FinishTournForm", f => f.Close()));
+            using (var uow = Uow())
+            {
+                FencingEvent ev = Current(window, uow).Events.Single();
+                Assert.True(ev.IsFinished);
+                var rated = Assert.Single(((ResultsRound)ev.CurrentRound).AwardedRatings);
+                Assert.StartsWith("E", rated.Value.StrVal);
+                Assert.Contains(rated.Key.Fencer.LastName, Assert.Single(awards).ToUpper());
+            }
+        }
+
+        // Opens the event and starts it with a direct-elimination round.
+        private static Control StartDE(Form window)
+        {
+            Control evCtl = OpenEvent(window);
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
+                Ok("ElimRoundOptionsForm"));
+            return evCtl;
+        }
+
+        [Fact]
+        public void PoolStripsAndDrawnRefereesAreStoredWithThePoolsAndReportedInTheRefereeReports()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Strip Open", Weapon.Foil, CheckInState.CheckedIn,
+                "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
+            // Two referees of the tournament list work the event's first round.
+            using (var uow = Uow())
+            {
+                Tournament t = Current(window, uow);
+                FencingEvent ev = t.Events.Single();
+                foreach (string last in new[] { "REFONE", "REFTWO" })
+                    ev.CurrentRound.AddReferee(t.AddReferee(Fencer(uow, "USFA", last, "USA", 3000 + last.Length)));
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+            }
+            Control evCtl = StartPools(window);
+            Control pools = Round(evCtl);
+            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+
+            Answering(() => Command(pools, "AssignStrips"), ("AssignPoolStripsForm", f =>
+            {
+                Type(f, "txtStrips", "5-6");
+                Click(f, "butApplyStrips");
+                Click(f, "butOk");
+            }));
+            Answering(() => Command(pools, "AssignRefs"), ("AssignPoolRefsForm", f => { Click(f, "butDraw"); Click(f, "butOk"); }));
+
+            using (var uow = Uow())
+            {
+                var pr = (PoolRound)Current(window, uow).Events.Single().CurrentRound;
+                Assert.Equal(new[] { "5", "6" }, pr.GetPools().OrderBy(p => p.PoolNum).Select(p => p.StripNum));
+                Assert.Equal(new[] { "REFONE", "REFTWO" }, pr.GetPools().Select(p => p.Referee1.Person.LastName).OrderBy(n => n));
+            }
+
+            // Reports > Referee hours and Referee usage list both referees.
+            string hours = System.IO.Path.Combine(m_dir, "hours.xls");
+            Answering(() => Command(window, "RefHoursReport"), FileChosen(hours));
+            var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(System.IO.File.OpenRead(hours)).GetSheetAt(0);
+            string cells = string.Join(" ", Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()));
+            Assert.Contains("REFONE", cells);
+            Assert.Contains("REFTWO", cells);
+            Answering(() => Command(window, "RefUsageReport"), FolderChosen(m_dir));
+            string usage = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(m_dir, "*.csv").First());
+            Assert.Contains("REFONE", usage);
+        }
+
+        // Opens the event and starts it with two pools, in setup.
+        private static Control StartPools(Form window)
+        {
+            Control evCtl = OpenEvent(window);
+            // The test's member numbers are not USA Fencing's, so the program asks before it starts.
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
+                ("PoolRoundSetupForm", f =>
+                {
+                    var sizes = ((System.Collections.IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
+                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
+                    Click(f, "butOk");
+                }));
+            return evCtl;
+        }
+    }
+}
