@@ -176,5 +176,16 @@ namespace ValneTix.Tests
             Assert.Equal("5", results.GetSeed(S(1)).ToString());
             Assert.Equal(12, results.SeededCompetitors.Count());
         }
+
+        [Fact]
+        public void RandomScoresOfATenTouchEliminationStayWithinTen()
+        {
+            var er = (EliminationRound)NewEvent(8).StartNextRound(Responder(NewRoundType.SingleElim));
+            er.ScoreSheet = ScoreSheetType.TenTouch;
+            er.FillWithRandomScores(false);
+            var bouts = er.Trees.SelectMany(t => t.Tables).SelectMany(tt => tt.Bouts).ToList();
+            Assert.Equal(7, bouts.Count(b => b.Completed));
+            Assert.All(bouts, b => Assert.Equal(10, Math.Max(b.Score1.Score, b.Score2.Score)));
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace ValneTix.Tests
     /// Local database in a temp folder, no licence file (trial: one event of at most 16).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class RoundScreenTests : IDisposable
+    public partial class RoundScreenTests : IDisposable
     {
         private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
         private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;

@@ -306,11 +306,26 @@ namespace ValneTix.Tests
 
             var window = NewMainWindow(file);
             string outDir = Directory.CreateDirectory(Path.Combine(m_dir, "fie-out")).FullName;
-            Answering(() => Command(window, "ExportToFIE"),
-                ("ExportFIEResultsForm", f => { Type(f, "txtFolder", outDir); Click(f, "butOk"); }),
-                ("StringListForm", f => f.Close()));
+            // Exported where it is afternoon now, so the file's time must be on the 24-hour clock.
+            int offset = (15 - DateTime.UtcNow.Hour + 33) % 24 - 9;
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+            TimeZoneInfo.ClearCachedData();
+            int hour = DateTime.Now.Hour;
+            try
+            {
+                Answering(() => Command(window, "ExportToFIE"),
+                    ("ExportFIEResultsForm", f => { Type(f, "txtFolder", outDir); Click(f, "butOk"); }),
+                    ("StringListForm", f => f.Close()));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
 
             XDocument x = XDocument.Load(Assert.Single(Directory.GetFiles(outDir, "*.xml")));
+            Assert.Equal(hour, DateTime.ParseExact((string)x.Root.Attribute("DateFichierXML"), "dd.MM.yyyy HH:mm", null).Hour);
             Assert.Equal("CompetitionIndividuelle", x.Root.Name.LocalName);
             var fencers = x.Descendants("Tireurs").Single().Elements("Tireur").ToList();
             Assert.Equal(new[] { "ALPHA", "BRAVO", "CHARLIE", "DELTA" }, fencers.Select(f => (string)f.Attribute("Nom")).OrderBy(n => n));

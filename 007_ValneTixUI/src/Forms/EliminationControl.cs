@@ -195,6 +195,7 @@ namespace ValneTix.UI.Forms
                 item.Enabled = bEditable || item == mnuPrint || item == mnuView || item == cbFind;
             mnuTeams.Visible = er.ParentEvent.IsTeam;
 
+            butRestartTimer.Visible = m_pres.CanRestartTimer;
             holdPanel.Visible = er.IsHeld;
             holdTimer.Enabled = er.IsHeld;
             m_bUpdating = false;
@@ -545,6 +546,7 @@ namespace ValneTix.UI.Forms
         private FlowLayoutPanel holdPanel;
         private Label lblHold;
         private Button butPauseResume;
+        private ToolStripButton butRestartTimer;
         private DEView deView;
         private ContextMenuStrip boutMenu;
         private ToolStripMenuItem mnuSetupTeamMatch;
@@ -615,7 +617,9 @@ namespace ValneTix.UI.Forms
             AddItem(mnuTeams, "Mobile team setup...", "MobileTeamSetup");
             mnuTools = new ToolStripDropDownButton("Tools");
             AddItem(mnuTools, "Send brackets", "SendDTBrackets");
-            toolStrip.Items.AddRange(new ToolStripItem[] { cbTree, cbTable, mnuBouts, mnuReferees, mnuPrint, mnuView, mnuTeams, mnuTools,
+            butRestartTimer = new ToolStripButton("Restart timer") { Tag = "RestartTimer", Name = "butRestartTimer" };
+            butRestartTimer.Click += new EventHandler(OnControlCommand);
+            toolStrip.Items.AddRange(new ToolStripItem[] { cbTree, cbTable, mnuBouts, mnuReferees, mnuPrint, mnuView, mnuTeams, mnuTools, butRestartTimer,
                 new ToolStripLabel(Strings.Button_Search), cbFind });
 
             holdPanel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, BackColor = System.Drawing.Color.LightYellow, Visible = false };
@@ -625,7 +629,6 @@ namespace ValneTix.UI.Forms
             AddHoldButton("-1", "SubtractHoldMinute");
             butPauseResume = AddHoldButton(Strings.EliminationControl_Pause, "PauseResumeHold");
             AddHoldButton(Strings.EliminationControl_PostNow, "ReleaseHold");
-            AddHoldButton("Restart timer", "RestartTimer");
             holdTimer = new Timer(components) { Interval = 1000 };
 
             boutMenu = new ContextMenuStrip(components);

@@ -649,7 +649,8 @@ namespace ValneTix.Model.Core
         /// </summary>
         public virtual void FillWithRandomScores(bool bCurTableOnly)
         {
-            int maxScore = ParentEvent.Type == EventType.Team ? 45 : 15;
+            int maxScore = ScoreSheet switch { ScoreSheetType.FifteenTouch => 15, ScoreSheetType.TenTouch => 10, ScoreSheetType.TwelveTouch => 12,
+                ScoreSheetType.EightTouch => 8, ScoreSheetType.SixTouch => 6, ScoreSheetType.Best2Of3 => 5, _ => 45 };
             List<EliminationBout> bouts;
             do
             {

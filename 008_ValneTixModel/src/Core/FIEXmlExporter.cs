@@ -2152,7 +2152,7 @@ namespace ValneTix.Model.Core
 
             m_writer.WriteAttributeString( "TitreLong", exParams.TournamentName );
             // This is the export time, not the event time.
-            m_writer.WriteAttributeString( "DateFichierXML", DateTime.Now.ToString( "dd.MM.yyyy hh:mm" ) );
+            m_writer.WriteAttributeString( "DateFichierXML", DateTime.Now.ToString( "dd.MM.yyyy HH:mm" ) );
 
             if ( !string.IsNullOrEmpty( ev.AltName ) )
                 m_writer.WriteAttributeString( "AltName", ev.AltName );
