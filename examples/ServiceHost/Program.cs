@@ -34,6 +34,8 @@ namespace ServiceHost
                 PathManager.AppDataPath = Path.GetFullPath(args[2]);
                 Directory.CreateDirectory(PathManager.AppDataPath);
             }
+            // The licence as the desktop program's AppInitializer loads it (no file: a trial).
+            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
 
             IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
             var db = (MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>();
@@ -44,6 +46,13 @@ namespace ServiceHost
             using (var uow = db.CreateUnitOfWork())
             {
                 long tournID = new XmlTournamentFileManager("4.0").LoadTournament(tournFile, false, false, false, false, null, uow);
+                // 0 is nothing loaded: with no one to ask, fencers or clubs of the file that only
+                // resemble ones the database folder already holds abandon the load.
+                if (tournID == 0)
+                {
+                    Console.Error.WriteLine("Not loaded: {0} has fencers or clubs like ones already in {1}; use another database folder.", tournFile, PathManager.AppDataPath);
+                    return 1;
+                }
                 Console.WriteLine("Loaded tournament {0} from {1}", tournID, tournFile);
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -169,6 +170,87 @@ namespace ValneTix.Tests
         {
             var feedEvent = m_svc.Get("tournaments").Single()["Feeds"].Single()["Events"].Single();
             return "pools/" + m_svc.Get("rounds/" + feedEvent["RoundID"] + "/pools").Single()["ID"] + "/bouts";
+        }
+    }
+
+    /// <summary>
+    /// examples/ServiceHost itself, run as the README says, each time on a new database folder.
+    /// </summary>
+    public class ServiceHostProgramTests : IDisposable
+    {
+        private readonly string m_folder = Path.Combine(Path.GetTempPath(), "ValneTix.ServiceHost." + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_folder, true); } catch (IOException) { }
+        }
+
+        // Starts the host on a free port; url is where it serves, once its output says so.
+        private Process Host(string file, out string url)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "examples")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            var psi = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" {2} \"{3}\"",
+                Path.Combine(root, "examples", "ServiceHost", "bin", "Debug", "net48", "ServiceHost.exe"), file, url, m_folder))
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            return Process.Start(psi);
+        }
+
+        private static string Sample(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+
+        [Fact]
+        public void EliminationBoutScorePostedAnswersOkAndIsReadBack()
+        {
+            using (Process host = Host(Sample("SampleElimination.ftx"), out string url))
+            using (var client = new HttpClient { BaseAddress = new Uri(url + "api/v1/") })
+            {
+                try
+                {
+                    Assert.StartsWith("Loaded tournament 1", host.StandardOutput.ReadLine());
+                    Assert.StartsWith("Serving", host.StandardOutput.ReadLine());
+                    client.DefaultRequestHeaders.Add("X-ApiKey", "aaaaaaaa-aaaa-9000-0000-000000000000");
+                    var bout = JToken.Parse(client.GetStringAsync("bouts/1").Result);
+                    string score = string.Format("{{\"IsPoolBout\":false,\"WinnerCompetitorID\":{0},\"WinnerScore\":15,\"LoserCompetitorID\":{1},\"LoserScore\":11}}",
+                        bout["BottomCompetitor"]["ID"], bout["TopCompetitor"]["ID"]);
+
+                    var response = client.PostAsync("bouts/1", new StringContent(score, Encoding.UTF8, "application/json")).Result;
+                    Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                    var readBack = JToken.Parse(client.GetStringAsync("bouts/1").Result);
+                    Assert.Equal("15 - 11", (string)readBack["Score"]);
+                    Assert.Equal((long)bout["BottomCompetitor"]["ID"], (long)readBack["Winner"]["ID"]);
+                }
+                finally
+                {
+                    host.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void TournamentWhoseFencerOnlyResemblesOneOfTheFolderIsNotLoadedAndTheHostSaysSo()
+        {
+            using (Process first = Host(Sample("SampleTournament.ftx"), out string _))
+            {
+                Assert.StartsWith("Loaded tournament 1", first.StandardOutput.ReadLine());
+                first.Kill();
+            }
+            // Another ALPHA: the loader would ask whether she is Anna, but the host has no one to ask.
+            string other = Path.Combine(m_folder, "other.ftx");
+            File.WriteAllText(other, File.ReadAllText(Sample("SampleTournament.ftx")).Replace("<FirstName>Anna<", "<FirstName>Ada<"));
+            using (Process second = Host(other, out string _))
+            {
+                bool exited = second.WaitForExit(30000);
+                if (!exited)
+                    second.Kill();
+                Assert.True(exited, "the host went on serving nothing");
+                Assert.Equal(1, second.ExitCode);
+                Assert.StartsWith("Not loaded", second.StandardError.ReadToEnd());
+            }
         }
     }
 }
