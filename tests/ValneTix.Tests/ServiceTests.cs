@@ -32,6 +32,7 @@ namespace ValneTix.Tests
             PathManager.Initialize(exeDir, typeof(ServiceHostFixture).Assembly.GetName().Version);
             PathManager.AppDataPath = m_folder;
             Directory.CreateDirectory(m_folder);
+            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
 
             IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
             var db = (MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>();
