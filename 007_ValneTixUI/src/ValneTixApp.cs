@@ -10,6 +10,8 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace ValneTix.UI
 {
     /// <summary>
@@ -171,6 +173,10 @@ namespace ValneTix.UI
                         // A start failure is only logged, so the app still runs without the web
                         // service.
                         webApp = WebApp.Start<WSConfig>(opt);
+
+                        // The local monitor connects to this host, so it starts once the host runs.
+                        if (!AppInitializer.UseServer)
+                            NorroRelProcess.Start();
                     }
                     catch (Exception ex)
                     {

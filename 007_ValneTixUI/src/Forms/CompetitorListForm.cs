@@ -116,6 +116,20 @@ namespace ValneTix.UI.Forms
                 Strings.CompetitorListForm_Scratched, m_pres.NumScratched);
         }
 
+        /// <summary>
+        /// While dual-screen check-in is on, the competitor being checked in sees the entry on the
+        /// second screen until the next check-in or until this list closes.
+        /// </summary>
+        private void ShowOnSecondScreen(Competitor c)
+        {
+            Screen scr = Screen.AllScreens.FirstOrDefault(s => !s.Primary);
+            if (!MainWindow.DualScreenCheckIn || scr == null)
+                return;
+            foreach (Form f in OwnedForms.OfType<DualScreenConfirmCheckInForm>().ToList())
+                f.Close();
+            new DualScreenConfirmCheckInForm(c, scr).Show(this);
+        }
+
         private void RefreshRow(DataGridViewRow row)
         {
             m_bFilling = true;
@@ -156,7 +170,11 @@ namespace ValneTix.UI.Forms
                 case GridColumnID.CheckIn:
                     // A refused change (for example past a post-start scratch) puts the old state back.
                     if (m_pres.OnChangeCheckInState(c, (CheckInState)cell.Value))
+                    {
                         m_pres.OnSaveChanges();
+                        if ((CheckInState)cell.Value == CheckInState.CheckedIn)
+                            ShowOnSecondScreen(c);
+                    }
                     RefreshRow(row);
                     UpdateCounts();
                     return;
@@ -319,6 +337,7 @@ namespace ValneTix.UI.Forms
 
         public bool ConfirmQuickCheckIn(Competitor c, string note, bool bNoMem, bool bRegFee, bool bNeedDOB)
         {
+            ShowOnSecondScreen(c);
             if (string.IsNullOrEmpty(note) && !bNoMem && !bRegFee && !bNeedDOB)
                 return true;
 

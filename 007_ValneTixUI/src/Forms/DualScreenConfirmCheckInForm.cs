@@ -27,6 +27,7 @@ namespace ValneTix.UI.Forms
 
             // Centering changes only X, and the visitor's row shifts change only Y, so the two do
             // not conflict.
+            CenterControl( lblEventName );
             CenterControl( panelInd );
             CenterControl( panelTeam );
             CenterControl( lblMsg1 );

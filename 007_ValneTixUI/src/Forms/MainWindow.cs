@@ -375,6 +375,9 @@ namespace ValneTix.UI.Forms {
 			mnuToolsSendODF.Visible = m_pres.IsGamesMode;
 			mnuToolsResetDatabase.Enabled = !AppInitializer.UseServer;
 			mnuToolsMoveDatabase.Enabled = !AppInitializer.UseServer;
+			foreach (ToolStripItem item in mnuTools.DropDownItems)
+				if ("ManageFeeds".Equals(item.Tag) || "RemoteMonitors".Equals(item.Tag))
+					item.Enabled = bLoaded;
 		}
 
 		private void mnuHelp_DropDownOpening(object sender, EventArgs e)
@@ -404,6 +407,7 @@ namespace ValneTix.UI.Forms {
 			catch (Exception ex)
 			{
 				m_log.Warn("Unable to open the log folder", ex);
+				UIUtil.ShowError(PathManager.AppDataPath + "\n\n" + ex.Message, "LogFolder");
 			}
 		}
 
@@ -471,6 +475,8 @@ namespace ValneTix.UI.Forms {
 		{
 			UIPreferences.LastTournamentFile = fname;
 			m_lastSave = DateTime.Now;
+			// The title names the file, which Save as (or a first save) has changed.
+			m_pres.UpdateMainViewCommand();
 		}
 
 		private void OnTournamentFileLoadFailed(Exception ex)
@@ -584,7 +590,11 @@ namespace ValneTix.UI.Forms {
 			{
 				FencingEvent ev = t.GetEvent(ctl.EventID);
 				if (ev != null)
+				{
+					// A rename or a gender or age change alters the tab's caption too.
+					tabControlMain.SelectedTab.Text = EventNameBuilder.Build(ev);
 					ctl.UpdateView(uow, ev);
+				}
 			}
 		}
 
@@ -1326,7 +1336,9 @@ namespace ValneTix.UI.Forms {
 
 		public void ShowAgeLimits(IEnumerable<AgeLimit> ageLimits, Authority auth)
 		{
-			IEnumerable<string> lines = ageLimits.Select(a => a.ToString());
+			// Each age by its name and the birth years it takes this season; no lower bound leaves the first year empty.
+			IEnumerable<string> lines = ageLimits.Select(a => a.Name + " (" + a.Abbreviation + "): " +
+				(a.MinYearAdj == 0 ? "" : a.GetMinBirthdate(DateTime.Today, 0).Year.ToString()) + " - " + a.GetMaxBirthdate(DateTime.Today, 0).Year);
 			using (StringListForm dlg = new StringListForm(new ReportHeader(auth == null ? Strings.General_Age : auth.Name, null, null), lines))
 				dlg.ShowDialog(this);
 		}
