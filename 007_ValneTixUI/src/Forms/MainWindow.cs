@@ -475,8 +475,9 @@ namespace ValneTix.UI.Forms {
 		{
 			UIPreferences.LastTournamentFile = fname;
 			m_lastSave = DateTime.Now;
-			// The title names the file, which Save as (or a first save) has changed.
-			m_pres.UpdateMainViewCommand();
+			// Save as (or a first save) changes the file the title names; a plain save or autosave leaves the view alone.
+			if (!Text.EndsWith("[" + Path.GetFileName(fname) + "]", StringComparison.Ordinal))
+				m_pres.UpdateMainViewCommand();
 		}
 
 		private void OnTournamentFileLoadFailed(Exception ex)
