@@ -228,5 +228,22 @@ namespace ValneTix.Tests
             string results = System.Xml.Linq.XDocument.Load(usfa).ToString();
             Assert.All(new[] { "100001001", "100001002", "100001003", "100001004" }, m => Assert.Contains(m, results));
         }
+
+        [Fact]
+        public void HelpItemsEndInTheProgramsOwnMessagesWhereNoGuideOrBrowserIsThere()
+        {
+            var window = NewMainWindow("");
+            // No user guide or chart file ships in the help folder, and no browser is installed.
+            Answering(() => Command(window, "UsersGuide"), Message(Text("MainWindow_UsersGuideNotFound")));
+            Answering(() => Command(window, "ClassChart"), Message(Text("MainWindow_Unable_to_find_the_USFA_Event_Classification_chart")));
+            Answering(() => Command(window, "FredWebsite"), Message(Text("MainWindow_UnableToAccessFred")));
+            // The licence screen of a trial says no licence is installed.
+            Answering(() => Command(window, "LicenseInfo"), ("LicenseInfoForm", f =>
+            {
+                Assert.Equal(Text("LicenseInfoForm_NoLicenseInstalled"), Control<Label>(f, "lblName").Text);
+                Click(f, "butClose");
+            }));
+            Answering(() => Command(window, "About"), Ok("AboutBox"));
+        }
     }
 }
