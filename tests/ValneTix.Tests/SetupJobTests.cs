@@ -114,7 +114,8 @@ namespace ValneTix.Tests
             IoC.Resolve<ITournamentRepository>().ResetAll();
             var window = NewMainWindow(file);
 
-            Answering(() => Command(window, "SetupJOs"), ("StringListYesNoForm", f => Click(f, "butYes")), Box(DialogResult.OK));
+            Answering(() => Command(window, "SetupJOs"), ("StringListYesNoForm", f => Click(f, "butYes")),
+                Message(string.Format(Text("MainWindow__0__events_updated_"), 1)));
             using (var uow = Uow())
                 Assert.True(Current(window, uow).Events.Single().IsQualifier);
 
@@ -125,7 +126,7 @@ namespace ValneTix.Tests
         }
 
         [Fact]
-        public void ScoreboardFeedAndRemoteMonitorAreKeptWhenTheTournamentIsSavedAndReopened()
+        public void ScoreboardFeedIsSavedWithTheTournamentAndARemoteMonitorShowsIt()
         {
             string file = SavedTournament("USFA", "Feed Open", Weapon.Epee);
             var window = NewMainWindow(file);
@@ -143,7 +144,8 @@ namespace ValneTix.Tests
                 Ok("SelectFeedForm"),
                 Ok("RemoteControlForm"));
 
-            // The monitor shows the feed; monitors are kept in the database, not in the file.
+            // The monitor shows the feed. Monitors live in the local database, not in the file (closing
+            // the tournament empties that database, so they are not there after the reopen).
             using (var uow = Uow())
                 Assert.Equal(Current(window, uow).Feeds.Single().ID, IoC.Resolve<IRemoteMonitorConfigRepository>().GetByCode(uow, "HALL1").FeedID);
 
