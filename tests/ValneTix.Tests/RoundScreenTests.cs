@@ -231,6 +231,16 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void TheRegistrationSettingsScrollDownToTheirLastButtonAtTheOpeningSize()
+        {
+            Control reg = Round(OpenEvent(RegisteredTournament()));
+            var panel = (ScrollableControl)Field(reg, "settingsPanel");
+            var last = (Control)Field(reg, "butPreAssignStrips");
+            Assert.True(panel.ClientSize.Height < last.Bottom);
+            Assert.True(panel.DisplayRectangle.Bottom >= last.Bottom);
+        }
+
+        [Fact]
         public void CheckedInFencersArePooledAndAWrongScoreIsRefusedThenThePoolGivesItsResults()
         {
             Control evCtl = OpenEvent(RegisteredTournament());

@@ -524,7 +524,8 @@ namespace ValneTix.UI.Forms
         private T AddSetting<T>(string label, T ctl, string tag, bool bFullWidth = false) where T : Control
         {
             ctl.Tag = tag;
-            ctl.Dock = DockStyle.Fill;
+            // Anchored, not docked: Mono leaves docked controls out of the panel's scroll range.
+            ctl.Anchor = AnchorStyles.Left | AnchorStyles.Right;
             ctl.Name = tag;
             int row = settingsPanel.RowCount++;
             settingsPanel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
