@@ -87,6 +87,9 @@ namespace ValneTix.UI
         /// </summary>
         public static string MakeShortName(Referee r, bool bWithCountry)
         {
+            // A card given with no referee has none to name.
+            if (r == null)
+                return "";
             string name = MakeShortName(r.Person);
             if (bWithCountry && r.Country != null)
                 name += " (" + r.Country.Abbreviation + ")";

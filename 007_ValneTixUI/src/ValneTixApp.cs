@@ -7,6 +7,7 @@ using log4net;
 using Microsoft.Owin.Hosting;
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -325,8 +326,21 @@ namespace ValneTix.UI
             }
 
             FTExceptionHandler.HandleException(e.Exception, false, "AppGeneral");
-            // Exit the app
-            Application.Exit();
+            // Exit the app. Under Mono an Exit made inside a dialog's modal loop leaves the main
+            // loop running, so the open dialogs are closed one at a time before the Exit.
+            var exitTimer = new System.Windows.Forms.Timer { Interval = 10 };
+            exitTimer.Tick += (s, a) =>
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dlg != null)
+                    dlg.Close();
+                else
+                {
+                    exitTimer.Stop();
+                    Application.Exit();
+                }
+            };
+            exitTimer.Start();
         }
 
         public bool ShowLoginSplash(bool bCheckInOnly, out string serverName, out string userName, out string password, TestConnectionFunc func)

@@ -121,13 +121,13 @@ namespace ValneTix.Tests
 
         // A tournament file with one foil event and seven registered fencers, none checked in yet;
         // with entered false the fencers are only in the fencer database.
-        private string RegisteredTournament(bool entered = true)
+        private string RegisteredTournament(bool entered = true, string auth = "USFA")
         {
             string file = Path.Combine(m_dir, "Round Open.ftx4");
             using (var uow = Uow())
             {
                 var tourns = IoC.Resolve<ITournamentRepository>();
-                var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA")) { Name = "Round Open" };
+                var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth)) { Name = "Round Open" };
                 tourns.Persist(uow, t);
                 t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = Weapon.Foil, DateAndTime = DateTime.Today });
                 var ev = (IndividualEvent)t.Events.Single();
@@ -164,20 +164,21 @@ namespace ValneTix.Tests
         private static FencingEvent Event(IUnitOfWork uow) => IoC.Resolve<ITournamentRepository>().GetByHideState(uow, false).Single().Events.Single();
 
         // Checks everyone in from the competitor list, then starts the event with one pool of all.
-        private static Control StartPools(Control evCtl)
+        private static Control StartPools(Control evCtl, bool fie = false)
         {
             Answering(() => Command(evCtl, "ShowCompList"),
                 ("CompetitorListForm", f => Click(f, "butCheckInAll")),
                 Box(DialogResult.Yes),
                 ("CompetitorListForm", f => Click(f, "butClose")));
 
-            Answering(() => Command(evCtl, "StartEvent"),
+            Answering(() => Command(evCtl, "StartEvent"), new (string, Action<Form>)[] {
                 ("ExpiredMembershipsForm", f => Click(f, "butStartAnyway")),
                 Ok("InitialSeedingForm"),
                 ("SelectNextRoundForm", f => { ((RadioButton)Field(f, "butPools")).Checked = true; Click(f, "butOk"); }),
-                Ok("PoolRoundSetupForm"));
+                Ok("PoolRoundSetupForm") }.Skip(fie ? 1 : 0).ToArray());
             Control pools = Round(evCtl);
-            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+            // Under FIE rules a pool with no strip or time is asked about first.
+            Answering(() => Command(pools, "CompleteSetup"), new[] { Box(DialogResult.Yes), Box(DialogResult.Yes) }.Skip(fie ? 0 : 1).ToArray());
             return pools;
         }
 
@@ -198,6 +199,40 @@ namespace ValneTix.Tests
                     if (r != c)
                         TypeScore(grid, r, c, r < c ? "V" : "2");
         }
+
+        // Scores the pool, promotes everyone and starts a tableau.
+        private static Control StartElimination(Control evCtl, bool fie = false)
+        {
+            ScoreWholePool(Field(StartPools(evCtl, fie), "poolGrid"));
+            Answering(() => Command(evCtl, "StartNextRound"),
+                Ok("PoolRoundResultsForm"),
+                ("SelectNextRoundForm", f => { ((RadioButton)Field(f, "butDE")).Checked = true; Click(f, "butOk"); }),
+                Ok("ElimRoundOptionsForm"));
+            return Round(evCtl);
+        }
+
+        // Gives the bouts of the tableau's first table strips 1 to 4 from 10:00.
+        private static void AssignStrips(Control elim)
+        {
+            Answering(() => Command(elim, "AssignStrips"),
+                ("AssignElimStripsForm", f =>
+                {
+                    DataGridViewRow row = ((DataGridView)Field(f, "grid")).Rows[0];
+                    row.Cells[2].Value = "1-4";
+                    row.Cells[3].Value = "10:00";
+                    Click(f, "butOk");
+                }));
+        }
+
+        // Clicks bout bn of the tableau's first table, as the mouse does.
+        private static void ClickFirstTableBout(Control elim, int bn, params (string form, Action<Form> user)[] steps)
+        {
+            var view = (Control)Field(elim, "deView");
+            Answering(() => Call(view, "canvas_MouseClick", Field(view, "m_canvas"), new MouseEventArgs(MouseButtons.Left, 1, 105, 32 + bn * 72 + 36, 0)), steps);
+        }
+
+        private static List<EliminationBout> FirstTable(IUnitOfWork uow) =>
+            ((EliminationRound)Event(uow).CurrentRound).Trees.First().Tables.First().Bouts.ToList();
 
         private static List<string> PoolOrder(object grid) =>
             ((PoolViewModel)Field(grid, "m_pool")).Competitors.Select(c => c.Name).ToList();
@@ -326,6 +361,110 @@ namespace ValneTix.Tests
             Assert.Equal(new[] { order[4], order[6] }.OrderBy(n => n), rows.Where(r => r.place == "3T").Select(r => r.name).OrderBy(n => n));
             using (var uow = Uow())
                 Assert.True(Event(uow).IsFinished);
+        }
+
+        [Fact]
+        public void PromotionChangedBelowAllAfterThePoolsIsShownInTheRanking()
+        {
+            Control evCtl = OpenEvent(RegisteredTournament());
+            ScoreWholePool(Field(StartPools(evCtl), "poolGrid"));
+            List<string> status = null;
+            Answering(() => Command(evCtl, "StartNextRound"),
+                ("PoolRoundResultsForm", f => Click(f, "butChange")),
+                ("ChangePromotionForm", f => { ((NumericUpDown)Field(Field(f, "promoCtl"), "numPromote")).Value = 5; Click(f, "butOk"); }),
+                ("PoolRoundResultsForm", f =>
+                {
+                    status = ((DataGridView)Field(f, "gridSeeding")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["PoolStatus"].Value.ToString()).ToList();
+                    Click(f, "butCancel");
+                }));
+            Assert.Equal(new[] { 5, 2 }, status.GroupBy(st => st).Select(g => g.Count()));
+        }
+
+        [Fact]
+        public void PenaltyCardGivenInAPoolWithNoRefereeIsListed()
+        {
+            Control evCtl = OpenEvent(RegisteredTournament());
+            object grid = Field(StartPools(evCtl), "poolGrid");
+            List<string> reasons = null;
+            Answering(() => ((Button)Field(grid, "butCards")).PerformClick(),
+                ("PenaltyCardsForm", f =>
+                {
+                    ((TextBox)Field(f, "txtReason")).Text = "Delay";
+                    Click(f, "butAdd");
+                    reasons = ((DataGridView)Field(f, "gridCards")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()).ToList();
+                    Click(f, "butOk");
+                }));
+            Assert.Equal(new[] { "Delay" }, reasons);
+        }
+
+        [Fact]
+        public void EliminationBoutsNotPrintedYetAreOfferedForPrinting()
+        {
+            Control elim = StartElimination(OpenEvent(RegisteredTournament()));
+            AssignStrips(elim);
+            Answering(() => Command(elim, "PrintBouts"),
+                ("ElimBoutPrintingForm", f => Click(f, "butPrint")),
+                ("CoolPrintPreviewDialog", f => f.Close()));
+            using (var uow = Uow())
+                Assert.Equal(new[] { false, true, true, true }, FirstTable(uow).Select(b => b.IsPrinted));
+        }
+
+        [Fact]
+        public void RefereeAssignmentOffersTheSelectedBoutsSet()
+        {
+            Control elim = StartElimination(OpenEvent(RegisteredTournament()));
+            AssignStrips(elim);
+            List<string> sets = null;
+            Answering(() => Command(elim, "AssignRefs"),
+                ("AssignElimRefsForm", f => { sets = ((ComboBox)Field(f, "cbTables")).Items.Cast<object>().Select(i => i.ToString()).ToList(); f.Close(); }));
+            Assert.Contains("User selected bouts", sets);
+        }
+
+        [Fact]
+        public void ScoreOverTheMaximumIsWarnedOnceAndTheBoutCanBeCancelled()
+        {
+            Control elim = StartElimination(OpenEvent(RegisteredTournament()));
+            ClickFirstTableBout(elim, 1,
+                ("EditElimBoutScoreForm", f =>
+                {
+                    object sc = Field(f, "m_scoreControl");
+                    ((TextBox)Field(sc, "txtTopScore")).Text = "16";
+                    ((TextBox)Field(sc, "txtBotScore")).Focus();
+                }),
+                Box(DialogResult.OK),
+                ("EditElimBoutScoreForm", f => { ((Button)Field(f, "butCancel")).Focus(); Click(f, "butCancel"); }));
+            using (var uow = Uow())
+                Assert.False(FirstTable(uow)[1].Completed);
+        }
+
+        [Fact]
+        public void LeftHandedFencerShownOnTopOfAnFIEBoutKeepsTheScoreTypedForHim()
+        {
+            Control elim = StartElimination(OpenEvent(RegisteredTournament(auth: "FIE")), true);
+            const int bn = 1;
+            // The left-hander is the bout's first competitor (the seeding decides who that is).
+            using (var uow = Uow())
+            {
+                EliminationBout b = FirstTable(uow)[bn];
+                b.Competitor1.EventFencers.Single().Fencer.IsLeftHanded = true;
+                b.Competitor2.EventFencers.Single().Fencer.IsLeftHanded = false;
+                Assert.True(b.LeftySwapped);
+            }
+            string top = null;
+            ClickFirstTableBout(elim, bn,
+                ("EditElimBoutScoreForm", f =>
+                {
+                    object sc = Field(f, "m_scoreControl");
+                    top = (string)sc.GetType().GetProperty("TopName").GetValue(sc);
+                    ((TextBox)Field(sc, "txtTopScore")).Text = "13";
+                    ((TextBox)Field(sc, "txtBotScore")).Text = "15";
+                    Click(f, "butSave");
+                }));
+            using (var uow = Uow())
+            {
+                EliminationBout bout = FirstTable(uow)[bn];
+                Assert.Equal(13, (top.StartsWith(((Individual)bout.Competitor1).Fencer.LastName) ? bout.Score1 : bout.Score2).Score);
+            }
         }
     }
 }

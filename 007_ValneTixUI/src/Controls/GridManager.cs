@@ -474,7 +474,10 @@ namespace ValneTix.UI.Controls
 
         public void SetCellBackgroundColor(DataGridViewRow row, GridColumnID id, Color color)
         {
-            row.Cells[GetColumn(id).Index].Style.BackColor = color;
+            // Rows are coloured for every column a grid might have, as SetCellValue fills them.
+            DataGridViewColumn col = GetColumn(id);
+            if (col != null)
+                row.Cells[col.Index].Style.BackColor = color;
         }
 
         public void SetCellForegroundColor(DataGridViewRow row, GridColumnID id, Color color)

@@ -166,7 +166,8 @@ namespace ValneTix.UI.Forms
         }
 
         /// <summary>
-        /// Warns and selects the box when it holds a score above the round's maximum.
+        /// Warns and empties the box when it holds a score above the round's maximum, so leaving
+        /// it again (to correct it, or to cancel) does not repeat the warning.
         /// </summary>
         protected void CheckScoreOverMax(TextBox tb)
         {
@@ -177,7 +178,7 @@ namespace ValneTix.UI.Forms
             if (score > m_pres.MaxScore)
             {
                 UIUtil.ShowWarning(String.Format(Strings.ElimScoreControlBase_ValidScoreRange, 0, m_pres.MaxScore));
-                tb.SelectAll();
+                tb.Text = "";
                 tb.Select();
             }
         }
