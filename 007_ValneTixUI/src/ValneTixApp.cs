@@ -327,18 +327,23 @@ namespace ValneTix.UI
 
             FTExceptionHandler.HandleException(e.Exception, false, "AppGeneral");
             // Exit the app. Under Mono an Exit made inside a dialog's modal loop leaves the main
-            // loop running, so the open dialogs are closed one at a time before the Exit.
+            // loop running, so the open dialogs are closed one at a time first, and the Exit is
+            // posted on twice through the main window so that it runs once their loops have ended.
             var exitTimer = new System.Windows.Forms.Timer { Interval = 10 };
             exitTimer.Tick += (s, a) =>
             {
                 Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
                 if (dlg != null)
-                    dlg.Close();
-                else
                 {
-                    exitTimer.Stop();
-                    Application.Exit();
+                    dlg.Close();
+                    return;
                 }
+                exitTimer.Stop();
+                Form main = Application.OpenForms.Cast<Form>().FirstOrDefault();
+                if (main == null)
+                    Application.Exit();
+                else
+                    main.BeginInvoke(new Action(() => main.BeginInvoke(new Action(Application.Exit))));
             };
             exitTimer.Start();
         }

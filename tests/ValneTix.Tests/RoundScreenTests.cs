@@ -466,5 +466,50 @@ namespace ValneTix.Tests
                 Assert.Equal(13, (top.StartsWith(((Individual)bout.Competitor1).Fencer.LastName) ? bout.Score1 : bout.Score2).Score);
             }
         }
+
+        [Fact]
+        public void AnUnexpectedErrorInsideADialogEndsTheProgram()
+        {
+            Control evCtl = OpenEvent(RegisteredTournament());
+            Form window = m_windows.Last();
+            MethodInfo handler = s_app.GetType("ValneTix.UI.ValneTixApp").GetMethod("Application_ThreadException", kAll);
+            var seen = new List<string>();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            Func<Form> top = () => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            // One timer per step, as a timer does not tick again while its own handler waits in a dialog.
+            using (var open = new Timer { Interval = 50 })
+            using (var raise = new Timer { Interval = 50 })
+            using (var user = new Timer { Interval = 50 })
+            {
+                open.Tick += (s, e) => { open.Stop(); Command(evCtl, "ShowCompList"); };
+                raise.Tick += (s, e) =>
+                {
+                    if (top()?.GetType().Name != "CompetitorListForm")
+                        return;
+                    raise.Stop();
+                    seen.Add("error in CompetitorListForm");
+                    handler.Invoke(null, new object[] { top(), new System.Threading.ThreadExceptionEventArgs(new InvalidOperationException("test")) });
+                };
+                user.Tick += (s, e) =>
+                {
+                    if (watch.Elapsed > TimeSpan.FromSeconds(20))
+                        throw new TimeoutException("The program still runs after " + string.Join(", ", seen));
+                    string name = top()?.GetType().Name;
+                    if (name == "FTExceptionDialog")
+                        top().Close();
+                    else if (name == "MessageBoxForm")
+                        top().DialogResult = DialogResult.No;    // leave the tournament unsaved
+                    else
+                        return;
+                    seen.Add(name);
+                };
+                open.Start();
+                raise.Start();
+                user.Start();
+                Application.Run(window);
+            }
+            Assert.Equal(new[] { "error in CompetitorListForm", "FTExceptionDialog", "MessageBoxForm" }, seen);
+            Assert.True(window.IsDisposed);
+        }
     }
 }
