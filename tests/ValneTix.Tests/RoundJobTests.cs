@@ -191,5 +191,38 @@ namespace ValneTix.Tests
                 }));
             return evCtl;
         }
+
+        [Fact]
+        public void TableauStripsAndDrawnRefereesAreStoredWithTheBouts()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Tableau Open", Weapon.Epee, CheckInState.CheckedIn,
+                "ABLE", "BAKER", "CHASE", "DAVIS", "EVANS", "FOSTER", "GRANT", "HAYES"));
+            using (var uow = Uow())
+            {
+                Tournament t = Current(window, uow);
+                FencingEvent ev = t.Events.Single();
+                foreach (string last in new[] { "REFONE", "REFTWO", "REFTHREE", "REFFOUR" })
+                    ev.CurrentRound.AddReferee(t.AddReferee(Fencer(uow, "USFA", last, "USA", 3000 + last.Length * 10 + last[3])));
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+            }
+            Control de = Round(StartDE(window));
+
+            Answering(() => Command(de, "AssignStrips"), ("AssignElimStripsForm", f =>
+            {
+                // The draw pairs referees with the bouts that start together.
+                Control<DataGridView>(f, "grid").Rows[0].Cells[2].Value = "1-4";
+                Control<DataGridView>(f, "grid").Rows[0].Cells[3].Value = "10:00";
+                Click(f, "butOk");
+            }), Box(DialogResult.No));
+            Answering(() => Command(de, "AssignRefs"), ("AssignElimRefsForm", f => { Click(f, "butDraw"); Click(f, "butOk"); }));
+
+            using (var uow = Uow())
+            {
+                var er = (EliminationRound)Current(window, uow).Events.Single().CurrentRound;
+                var bouts = er.Trees.Single().Tables.First().Bouts.ToList();
+                Assert.Equal(new[] { "1", "2", "3", "4" }, bouts.Select(b => b.StripNum).OrderBy(n => n));
+                Assert.Equal(4, bouts.Select(b => b.Referee1?.Person.LastName).Where(n => n != null).Distinct().Count());
+            }
+        }
     }
 }
