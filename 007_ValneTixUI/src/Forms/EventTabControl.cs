@@ -46,10 +46,11 @@ namespace ValneTix.UI.Forms
             if (bNew)
             {
                 page = new TabPage(title) { Tag = eventID };
+                // Placed (and sized) before it is filled: adding the first page selects it at once.
+                TabPages.Add(page);
                 Control content = createContent();
                 content.Dock = DockStyle.Fill;
                 page.Controls.Add(content);
-                TabPages.Add(page);
             }
             else
             {
