@@ -1,12 +1,16 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using ValneTix.Model.Core;
 using Xunit;
 
 namespace ValneTix.Tests
 {
     /// <summary>
-    /// The pool list of a pool round that a tournament file brings in with its pools made.
+    /// The pool lists of a pool round: the round screen's, for a round a tournament file brings in
+    /// with its pools made, and Print pools', offered once setup has made the pools.
     /// </summary>
     [Collection("LocalDatabase")]
     public class PoolListTests : ProgramDriver
@@ -18,6 +22,34 @@ namespace ValneTix.Tests
             Control pools = Round(OpenEvent(window));
             Assert.Equal("PoolControl", pools.GetType().Name);
             Assert.Equal(0, Control<ListBox>(pools, "lbPools").SelectedIndex);
+        }
+            [Fact]
+        public void PrintPoolsIsOfferedOnlyOnceSetupHasMadeThePools()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Setup Open", Weapon.Foil, CheckInState.CheckedIn, "A", "B", "C", "D", "E", "F"));
+            Control evCtl = OpenEvent(window);
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
+                ("PoolRoundSetupForm", f =>
+                {
+                    var sizes = ((IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
+                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
+                    Click(f, "butOk");
+                }));
+            Control pools = Round(evCtl);
+            ToolStripItem print = Control<ToolStripDropDownButton>(pools, "mnuPrint").DropDownItems["mnuPrintPools"];
+            // In setup the round has only its temporary pools: no score sheets to print yet.
+            Assert.False(print.Available);
+
+            Answering(() => Command(pools, "CompleteSetup"), Box(DialogResult.Yes));
+            Assert.True(print.Available);
+            Answering(() => print.PerformClick(), ("PrintPoolsForm", f =>
+            {
+                Assert.Equal(new[] { "Pool num 1", "Pool num 2" }, Control<CheckedListBox>(f, "lbPools").CheckedItems.Cast<string>().ToArray());
+                f.Close();
+            }));
         }
     }
 }

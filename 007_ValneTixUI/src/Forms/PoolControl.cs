@@ -780,7 +780,7 @@ namespace ValneTix.UI.Forms
             AddItem(mnuReferees, Strings.PoolControl_ClearReferees, "ClearRefs");
             AddItem(mnuReferees, Strings.AssignPoolRefsForm_Referee_Pool_Assignments, "ViewRefPoolAssignments");
             AddItem(mnuPrint, "Print pool...", "PrintSinglePool", scoreItems);
-            AddItem(mnuPrint, "Print pools...", "PrintPools");
+            AddItem(mnuPrint, "Print pools...", "PrintPools", scoreItems);
             AddItem(mnuPrint, Strings.PoolBoutTicketPrintDocument_PoolBoutTicketPrintDocument_Pool_Bout_Tickets, "PrintBoutTickets", scoreItems);
             AddItem(mnuPrint, Strings.PoolControl_Print_Bout_Labels, "PrintPoolLabels", scoreItems);
             AddItem(mnuPrint, "Layout summary", "PrintLayoutSummary");
