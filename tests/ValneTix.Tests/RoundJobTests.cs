@@ -224,5 +224,25 @@ namespace ValneTix.Tests
                 Assert.Equal(4, bouts.Select(b => b.Referee1?.Person.LastName).Where(n => n != null).Distinct().Count());
             }
         }
+
+        [Fact]
+        public void AContinuationEventTakesTheFencersPickedByGender()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Repechage Open", Weapon.Foil, CheckInState.CheckedIn, "ABLE", "BAKER", "CHASE", "DAVIS"));
+            Control evCtl = StartDE(window);
+            // Fewer than two fencers picked is refused with the program's warning.
+            Answering(() => Command(evCtl, "CreateContinuation"),
+                ("ContinuingEventForm", f => Click(f, "butOk")),
+                Box(DialogResult.OK),
+                ("ContinuingEventForm", f => { Control<ComboBox>(f, "cbSelect").SelectedItem = GenderMix.Mens; Click(f, "butOk"); }));
+            using (var uow = Uow())
+            {
+                var events = Current(window, uow).Events.ToList();
+                Assert.Equal(2, events.Count);
+                FencingEvent added = events.Single(e => !e.IsStarted);
+                Assert.Equal(GenderMix.Mens, added.GenderMix);
+                Assert.Equal(new[] { "ABLE", "BAKER", "CHASE", "DAVIS" }, added.AllCompetitors.Select(c => ((Individual)c).Fencer.LastName).OrderBy(n => n));
+            }
+        }
     }
 }
