@@ -12,7 +12,6 @@ using ValneTix.Common;
 using ValneTix.Data;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
-using ValneTix.Presenters;
 using Xunit;
 
 namespace ValneTix.Tests
