@@ -4,14 +4,12 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CoolPrintPreview;
 using ValneTix.Common;
 using ValneTix.Data;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
-using ValneTix.Presenters;
 using ValneTix.UI.Forms;
 using Xunit;
 
@@ -23,87 +21,12 @@ namespace ValneTix.Tests
     /// would. Local database in a temp folder, no licence file (trial).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class DatabaseReportTests : IDisposable
+    public class DatabaseReportTests : ProgramDriver
     {
-        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtdbrep-" + Guid.NewGuid());
-        private readonly List<Form> m_windows = new List<Form>();
-
         public DatabaseReportTests()
         {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
-            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
             ValneTix.UI.UIPreferences.DefaultAuthAbbr = "USFA";
         }
-
-        public void Dispose()
-        {
-            m_windows.ForEach(w => w.Dispose());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
-        }
-
-        private static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, kAll | BindingFlags.DeclaredOnly);
-                if (f != null)
-                    return f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
-        private static void Click(Form f, string button) => ((Button)Field(f, button)).PerformClick();
-
-        private static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
-
-        /// <summary>
-        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
-        /// form's type and what the user does there.
-        /// </summary>
-        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
-        {
-            var todo = new Queue<(string form, Action<Form> user)>(steps);
-            var seen = new List<string>();
-            var idle = System.Diagnostics.Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
-                    {
-                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
-                        {
-                            seen.Add("unexpected " + top.GetType().Name);
-                            top.Close();
-                            idle.Restart();
-                        }
-                        return;
-                    }
-                    idle.Restart();
-                    var step = todo.Dequeue();
-                    seen.Add(step.form);
-                    top.BeginInvoke(new Action(() => step.user(top)));
-                };
-                timer.Start();
-                act();
-            }
-            Assert.Equal(steps.Select(st => st.form), seen);
-        }
-
-        private static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
 
         private static Person Person(IUnitOfWork uow, string last, string country = null)
         {
@@ -122,7 +45,7 @@ namespace ValneTix.Tests
         {
             Action<Form> select = f =>
             {
-                var rows = ((DataGridView)Field(f, grid)).Rows.Cast<DataGridViewRow>().ToList();
+                var rows = (Control<DataGridView>(f, grid)).Rows.Cast<DataGridViewRow>().ToList();
                 rows.ForEach(r => r.Selected = name(r.Tag) == deleted);
                 Click(f, "butDelete");
             };
@@ -187,16 +110,7 @@ namespace ValneTix.Tests
                 new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
             }
             IoC.Resolve<ITournamentRepository>().ResetAll();
-            var window = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), file, false);
-            m_windows.Add(window);
-            Answering(window.Show);
-            return window;
-        }
-
-        private static bool Command(Form window, string tag)
-        {
-            object map = Field(window, "m_commandMap");
-            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
+            return NewMainWindow(file);
         }
 
         [Fact]
@@ -218,7 +132,7 @@ namespace ValneTix.Tests
             Form window = OpenTournament(("DUPONT", "FRA"), ("ROSSI", "ITA"));
             using (var uow = Uow())
             {
-                Tournament t = ((MainWindowPresenter)Field(window, "m_pres")).GetTournament(uow);
+                Tournament t = Current(window, uow);
                 Person[] people = t.Events.Single().AllCompetitors.Cast<Individual>().Select(i => i.Fencer).OrderBy(p => p.LastName).ToArray();
                 t.RecordPersonChange(people[0], PersonChangeField.FirstName, "F", "Marie");
                 t.RecordPersonChange(people[1], PersonChangeField.Gender, "Male", "Female");
@@ -227,7 +141,7 @@ namespace ValneTix.Tests
             Answering(() => Command(window, "FencerChangeReport"),
                 ("SyncLogDisplayForm", f =>
                 {
-                    rows = ((DataGridView)Field(f, "gridChanges")).Rows.Cast<DataGridViewRow>()
+                    rows = Control<DataGridView>(f, "gridChanges").Rows.Cast<DataGridViewRow>()
                         .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).OrderBy(s => s).ToList();
                     f.Close();
                 }));

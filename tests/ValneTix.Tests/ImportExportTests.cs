@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Moq;
 using ValneTix.Common;
 using ValneTix.Data;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
-using ValneTix.Presenters;
 using Xunit;
 
 namespace ValneTix.Tests
@@ -21,106 +18,8 @@ namespace ValneTix.Tests
     /// through the FIE export. Dialogs, file dialogs included, are answered by a timer.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class ImportExportTests : IDisposable
+    public class ImportExportTests : ProgramDriver
     {
-        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtimp-" + Guid.NewGuid());
-        private readonly List<Form> m_windows = new List<Form>();
-
-        public ImportExportTests()
-        {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
-            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
-        }
-
-        public void Dispose()
-        {
-            m_windows.ForEach(w => w.Dispose());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
-        }
-
-        private static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, kAll | BindingFlags.DeclaredOnly);
-                if (f != null)
-                    return f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
-        private static void Click(Form f, string button) => ((Button)Field(f, button)).PerformClick();
-
-        // Runs act while a timer answers the modal forms it opens, in the order of the steps.
-        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
-        {
-            var todo = new Queue<(string form, Action<Form> user)>(steps);
-            var seen = new List<string>();
-            var idle = System.Diagnostics.Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
-                    {
-                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
-                        {
-                            seen.Add("unexpected " + top.GetType().Name + " " + top.Text);
-                            top.Close();
-                            idle.Restart();
-                        }
-                        return;
-                    }
-                    idle.Restart();
-                    var step = todo.Dequeue();
-                    seen.Add(step.form);
-                    top.BeginInvoke(new Action(() => step.user(top)));
-                };
-                timer.Start();
-                act();
-            }
-            Assert.True(todo.Count == 0 && !seen.Any(f => f.StartsWith("unexpected")), "answered: " + string.Join(", ", seen));
-        }
-
-        // The open-file dialog (Mono's DialogForm of the OpenFileDialog): the user types the path and opens it.
-        private static (string, Action<Form>) OpenFile(string path) => ("DialogForm", f =>
-        {
-            object dlg = Field(f, "owner");
-            ((ComboBox)Field(dlg, "fileNameComboBox")).Text = path;
-            ((Button)Field(dlg, "openSaveButton")).PerformClick();
-        });
-
-        private Form NewMainWindow(string importFile)
-        {
-            var w = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), importFile, false);
-            m_windows.Add(w);
-            Answering(w.Show);
-            return w;
-        }
-
-        private static bool Command(Form window, string tag)
-        {
-            object map = Field(window, "m_commandMap");
-            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
-        }
-
-        private static Tournament Current(Form window, IUnitOfWork uow) => ((MainWindowPresenter)Field(window, "m_pres")).GetTournament(uow);
-
-        private static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
-
         // Each fencer of the tournament's only event: last name → (club in the event, rating in the event).
         private static Dictionary<string, (string, string)> Entries(Tournament t) =>
             t.Events.Single().AllCompetitors.SelectMany(c => c.EventFencers).ToDictionary(ef => ef.Fencer.LastName,
@@ -152,7 +51,7 @@ namespace ValneTix.Tests
         {
             var window = NewMainWindow("");
             Answering(() => Command(window, "NewUsfaTourn"),
-                OpenFile(UsfaFile("first.xml", (101, "ARCHER", 5001, "A25"), (102, "BOWMAN", 5002, "B24"))));
+                FileChosen(UsfaFile("first.xml", (101, "ARCHER", 5001, "A25"), (102, "BOWMAN", 5002, "B24"))));
             using (var uow = Uow())
             {
                 Tournament t = Current(window, uow);
@@ -162,7 +61,7 @@ namespace ValneTix.Tests
             }
 
             Answering(() => Command(window, "ReimportComps"),
-                OpenFile(UsfaFile("second.xml", (101, "ARCHER", 5001, "A25"), (102, "BOWMAN", 5002, "B24"), (103, "CUTLER", 5001, "C23"))),
+                FileChosen(UsfaFile("second.xml", (101, "ARCHER", 5001, "A25"), (102, "BOWMAN", 5002, "B24"), (103, "CUTLER", 5001, "C23"))),
                 ("SyncLogDisplayForm", f => f.Close()));
             using (var uow = Uow())
             {
@@ -189,7 +88,7 @@ namespace ValneTix.Tests
             var window = NewMainWindow("");
             Answering(() => Command(window, "NewFredTourn"),
                 ("AskFredImportForm", f => { f.GetType().GetField("m_frdFile", kAll).SetValue(f, frd); f.DialogResult = DialogResult.OK; }),
-                ("MessageBoxForm", f => f.DialogResult = DialogResult.OK));
+                Box(DialogResult.OK));
             using (var uow = Uow())
             {
                 Tournament t = Current(window, uow);
@@ -212,7 +111,7 @@ namespace ValneTix.Tests
             IoC.Resolve<ITournamentRepository>().ResetAll();
 
             var window = NewMainWindow(file);
-            Assert.Equal("USA", ((Label)Field(window, "lblLocation")).Text);
+            Assert.Equal("USA", Control<Label>(window, "lblLocation").Text);
         }
 
         [Fact]
@@ -229,13 +128,13 @@ namespace ValneTix.Tests
             Answering(() => Command(window, "NewFIETourn"),
                 ("EditTournamentForm", f =>
                 {
-                    ((TextBox)Field(f, "txtName")).Text = "Grand Prix";
-                    var auths = (ComboBox)Field(f, "cbAuthority");
+                    Type(f, "txtName", "Grand Prix");
+                    var auths = Control<ComboBox>(f, "cbAuthority");
                     auths.SelectedItem = auths.Items.Cast<Authority>().Single(a => a.Abbreviation == "FIE");
                     Click(f, "butOk");
                 }),
                 ("ImportFIEEventForm", f => Click(f, "butAdd")),
-                OpenFile(entries),
+                FileChosen(entries),
                 ("ImportFIEEventForm", f => Click(f, "butOk")));
             using (var uow = Uow())
             {
@@ -243,17 +142,13 @@ namespace ValneTix.Tests
                 var ev = t.Events.Single();
                 foreach (Competitor c in ev.AllCompetitors.ToList())
                     ev.SetCheckInState(c.EventFencers.Single().Fencer, CheckInState.CheckedIn);
-                var r = new Mock<IChangeRoundResponder>();
-                r.SetReturnsDefault(true);
-                r.Setup(x => x.OnSelectNextRound(It.IsAny<NewRoundParams>(), It.IsAny<int>(), It.IsAny<TeamType>(), It.IsAny<bool>()))
-                    .Callback((NewRoundParams p, int n, TeamType tt, bool m) => p.RoundType = NewRoundType.SingleElim).Returns(true);
-                Assert.NotNull(ev.StartNextRound(r.Object));
+                Assert.NotNull(ev.StartNextRound(Rounds(NewRoundType.SingleElim)));
                 IoC.Resolve<ITournamentRepository>().Persist(uow, t);
             }
 
             string outDir = Directory.CreateDirectory(Path.Combine(m_dir, "fie-out")).FullName;
             Answering(() => Command(window, "ExportToFIE"),
-                ("ExportFIEResultsForm", f => { ((TextBox)Field(f, "txtFolder")).Text = outDir; Click(f, "butOk"); }),
+                ("ExportFIEResultsForm", f => { Type(f, "txtFolder", outDir); Click(f, "butOk"); }),
                 ("StringListForm", f => f.Close()));
             var nations = XDocument.Load(Path.Combine(outDir, "4412.xml")).Descendants("Tireurs").Single().Elements("Tireur").ToDictionary(x => (string)x.Attribute("Nom"), x => (string)x.Attribute("Nation"));
             Assert.Equal("ESP", nations["GARCIA"]);

@@ -23,93 +23,14 @@ namespace ValneTix.Tests
     /// temp folder, no licence file (trial).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class MainWindowItemTests : IDisposable
+    public class MainWindowItemTests : ProgramDriver
     {
-        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtitems-" + Guid.NewGuid());
-        private readonly List<Form> m_windows = new List<Form>();
-
-        public MainWindowItemTests()
-        {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
-            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
-        }
-
-        public void Dispose()
-        {
-            m_windows.ForEach(w => w.Dispose());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
-        }
-
-        private static object Field(object o, string name) => o.GetType().GetField(name, kAll).GetValue(o);
-
-        // Runs a command by its tag in a window's or event control's command map, as a click does.
-        private static bool Command(object owner, string tag)
-        {
-            object map = Field(owner, "m_commandMap");
-            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
-        }
-
-        /// <summary>
-        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
-        /// form's type and what the user does there.
-        /// </summary>
-        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
-        {
-            var todo = new Queue<(string form, Action<Form> user)>(steps);
-            var seen = new List<string>();
-            var idle = System.Diagnostics.Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
-                    {
-                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
-                        {
-                            seen.Add("unexpected " + top.GetType().Name);
-                            top.Close();
-                            idle.Restart();
-                        }
-                        return;
-                    }
-                    idle.Restart();
-                    var step = todo.Dequeue();
-                    seen.Add(step.form);
-                    top.BeginInvoke(new Action(() => step.user(top)));
-                };
-                timer.Start();
-                act();
-            }
-            Assert.True(todo.Count == 0 && !seen.Any(f => f.StartsWith("unexpected")), "answered: " + string.Join(", ", seen) + "; not shown: " + string.Join(", ", todo.Select(t => t.form)));
-        }
-
-        private Form NewMainWindow(string importFile)
-        {
-            var w = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), importFile, false);
-            m_windows.Add(w);
-            Answering(w.Show);
-            return w;
-        }
-
         // A one-event (foil) tournament of the given fencers, absent, saved as a file of the program's
         // own format; the database is then emptied, as a new process would have it.
         private string SavedTournament(string name, params string[] fencers)
         {
             string file = Path.Combine(m_dir, name + ".ftx4");
-            using (var uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork())
+            using (var uow = Uow())
             {
                 var tourns = IoC.Resolve<ITournamentRepository>();
                 var usfa = IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA");
@@ -128,14 +49,6 @@ namespace ValneTix.Tests
             }
             IoC.Resolve<ITournamentRepository>().ResetAll();
             return file;
-        }
-
-        // Opens the first event of the list in its tab and returns the tab's event control.
-        private static Control OpenFirstEvent(Form window)
-        {
-            ((ListBox)Field(window, "lbEvents")).SelectedIndex = 0;
-            Assert.True(Command(window, "ShowEvent"));
-            return ((TabControl)Field(window, "tabControlMain")).SelectedTab.Controls[0];
         }
 
         [Fact]
@@ -183,14 +96,14 @@ namespace ValneTix.Tests
             Screen second = Screen.AllScreens.First(s => !s.Primary);
 
             var window = NewMainWindow(SavedTournament("Dual Open", "ALPHA", "BRAVO"));
-            Control ev = OpenFirstEvent(window);
+            Control ev = OpenEvent(window);
             Assert.True(Command(window, "DualScreen"));
             var shown = new List<string>();
             try
             {
                 Action<Form, string> checkIn = (list, member) =>
                 {
-                    ((TextBox)Field(list, "txtQuickCheckIn")).Text = member;
+                    Type(list, "txtQuickCheckIn", member);
                     list.GetType().GetMethod("txtQuickCheckIn_KeyDown", kAll).Invoke(list, new object[] { null, new KeyEventArgs(Keys.Enter) });
                     var duals = list.OwnedForms.Where(f => f.GetType().Name == "DualScreenConfirmCheckInForm" && !f.IsDisposed).ToList();
                     shown.Add(duals.Count == 1 && duals[0].Bounds == second.Bounds ? ((Label)Field(duals[0], "lblIndName")).Text : duals.Count + " on the second screen");
@@ -212,7 +125,7 @@ namespace ValneTix.Tests
             var window = NewMainWindow("");
             string[] lines = null;
             Answering(() => Command(window, "AgeChart"),
-                ("StringListForm", f => { lines = ((TextBox)Field(f, "txtStrings")).Lines; f.Close(); }));
+                ("StringListForm", f => { lines = Control<TextBox>(f, "txtStrings").Lines; f.Close(); }));
             Assert.Contains(lines, l => Regex.IsMatch(l, @"^Cadet \(CDT\): \d{4} - \d{4}$"));
             // No lower bound: only the last birth year.
             Assert.Contains(lines, l => Regex.IsMatch(l, @"^Senior \(SR\): +- \d{4}$"));
@@ -244,23 +157,15 @@ namespace ValneTix.Tests
             var window = NewMainWindow(SavedTournament("Bay Cup"));
             Assert.Contains("[Bay Cup.ftx4]", window.Text);
             string renamed = Path.Combine(m_dir, "Bay Cup final.ftx4");
-            // Mono's save dialog takes the full path typed into its file-name box.
-            Answering(() => Command(window, "SaveTournAs"), ("DialogForm", f =>
-            {
-                var all = new List<Control>();
-                for (var todo = new Stack<Control>(new[] { (Control)f }); todo.Count > 0;)
-                    foreach (Control c in todo.Pop().Controls) { all.Add(c); todo.Push(c); }
-                all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = renamed;
-                all.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            }));
+            Answering(() => Command(window, "SaveTournAs"), FileChosen(renamed));
             Assert.True(File.Exists(renamed));
             Assert.Contains("[Bay Cup final.ftx4]", window.Text);
 
-            Control ev = OpenFirstEvent(window);
-            var tabs = (TabControl)Field(window, "tabControlMain");
+            Control ev = OpenEvent(window);
+            var tabs = Control<TabControl>(window, "tabControlMain");
             Assert.Equal("Mixed Foil", tabs.SelectedTab.Text);
             Answering(() => Command(ev, "EditEventName"),
-                ("EventNameForm", f => { ((TextBox)Field(f, "txtName")).Text = "Bay Foil"; ((Button)Field(f, "butOk")).PerformClick(); }));
+                ("EventNameForm", f => { Type(f, "txtName", "Bay Foil"); Click(f, "butOk"); }));
             Assert.Equal("Bay Foil", tabs.SelectedTab.Text);
         }
     }

@@ -19,37 +19,21 @@ namespace ValneTix.Tests
     /// are answered by a timer as a user would. Local database in a temp folder.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class RegistrationTests : IDisposable
+    public class RegistrationTests : ProgramDriver
     {
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtreg-" + Guid.NewGuid());
         private readonly IUnitOfWork m_uow;
 
         public RegistrationTests()
         {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, typeof(ValneTix.UI.AppMain).Assembly.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
             ValneTix.UI.UIPreferences.DefaultAuthAbbr = "USFA";
             ValneTix.UI.UIPreferences.DefaultCountryAbbr = "USA";
-            m_uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+            m_uow = Uow();
         }
 
         private static T R<T>() => IoC.Resolve<T>();
 
-        private static object Field(object o, string name)
+        // A field of o or of its base classes: the import wizards' controls are ImportCsvWizard's.
+        private static new object Field(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {
@@ -60,43 +44,7 @@ namespace ValneTix.Tests
             throw new MissingFieldException(o.GetType().Name, name);
         }
 
-        private static void Click(Form f, string button) => ((Button)Field(f, button)).PerformClick();
-
-        /// <summary>
-        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
-        /// form's type and what the user does there.
-        /// </summary>
-        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
-        {
-            var todo = new Queue<(string form, Action<Form> user)>(steps);
-            var expected = steps.Select(st => st.form).ToList();
-            var seen = new List<string>();
-            var idle = System.Diagnostics.Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
-                    {
-                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
-                        {
-                            seen.Add("unexpected " + top.GetType().Name);
-                            top.Close();
-                            idle.Restart();
-                        }
-                        return;
-                    }
-                    idle.Restart();
-                    var step = todo.Dequeue();
-                    seen.Add(step.form);
-                    top.BeginInvoke(new Action(() => step.user(top)));
-                };
-                timer.Start();
-                act();
-            }
-            Assert.Equal(expected, seen);
-        }
+        private static new void Click(Control f, string button) => ((Button)Field(f, button)).PerformClick();
 
         // Walks a CSV import wizard of the given number of pages with Next: the "none of the above"
         // layout, the file, the column mapping as guessed from the header, then Finish and Close
@@ -129,9 +77,9 @@ namespace ValneTix.Tests
                         id = f.EditedClubID;
                     }
                 },
-                ("EditClubForm", f => { ((TextBox)Field(f, "txtName")).Text = "  "; ((TextBox)Field(f, "txtAbbr")).Text = "SALPHA"; Click(f, "butOk"); }),
-                ("MessageBoxForm", f => f.DialogResult = DialogResult.OK),
-                ("EditClubForm", f => { ((TextBox)Field(f, "txtName")).Text = "Salle Alpha"; ((TextBox)Field(f, "txtLocation")).Text = "Lyon"; Click(f, "butOk"); }));
+                ("EditClubForm", f => { Type(f, "txtName", "  "); Type(f, "txtAbbr", "SALPHA"); Click(f, "butOk"); }),
+                Box(DialogResult.OK),
+                ("EditClubForm", f => { Type(f, "txtName", "Salle Alpha"); Type(f, "txtLocation", "Lyon"); Click(f, "butOk"); }));
 
             Assert.Equal(DialogResult.OK, result);
             Assert.NotEqual(0, id);

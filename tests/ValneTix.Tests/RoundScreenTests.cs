@@ -21,103 +21,14 @@ namespace ValneTix.Tests
     /// Local database in a temp folder, no licence file (trial: one event of at most 16).
     /// </summary>
     [Collection("LocalDatabase")]
-    public partial class RoundScreenTests : IDisposable
+    public partial class RoundScreenTests : ProgramDriver
     {
-        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         private const int kFencers = 7;
 
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtround-" + Guid.NewGuid());
-        private readonly List<Form> m_windows = new List<Form>();
         private readonly List<string> m_names = new List<string>();
-
-        public RoundScreenTests()
-        {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
-            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
-        }
-
-        public void Dispose()
-        {
-            m_windows.ForEach(w => w.Dispose());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
-        }
-
-        private static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, kAll | BindingFlags.DeclaredOnly);
-                if (f != null)
-                    return f.GetValue(f.IsStatic ? null : o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
 
         private static object Call(object o, string method, params object[] args) =>
             o.GetType().GetMethod(method, kAll).Invoke(o, args);
-
-        private static void Click(Form f, string button) => ((Button)Field(f, button)).PerformClick();
-
-        // Runs a command by its tag through the command map of a window or control, as a click on
-        // its button does.
-        private static bool Command(object owner, string tag)
-        {
-            object map = Field(owner, "m_commandMap");
-            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
-        }
-
-        /// <summary>
-        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
-        /// form's type and what the user does there.
-        /// </summary>
-        private static void Answering(Action act, params (string form, Action<Form> user)[] steps)
-        {
-            var todo = new Queue<(string form, Action<Form> user)>(steps);
-            var expected = steps.Select(st => st.form).ToList();
-            var seen = new List<string>();
-            var idle = System.Diagnostics.Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
-                    {
-                        // A form nobody expected is closed after a while, so the test fails instead of waiting.
-                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
-                        {
-                            seen.Add("unexpected " + top.GetType().Name);
-                            top.Close();
-                            idle.Restart();
-                        }
-                        return;
-                    }
-                    idle.Restart();
-                    var step = todo.Dequeue();
-                    seen.Add(step.form);
-                    top.BeginInvoke(new Action(() => step.user(top)));
-                };
-                timer.Start();
-                act();
-            }
-            Assert.Equal(expected, seen);
-        }
-
-        private static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
-
-        private static (string, Action<Form>) Ok(string form) => (form, f => Click(f, "butOk"));
-
-        private static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
 
         // A tournament file with one foil event and seven registered fencers, none checked in yet;
         // with entered false the fencers are only in the fencer database.
@@ -145,21 +56,9 @@ namespace ValneTix.Tests
             return file;
         }
 
-        private Control OpenEvent(string file)
-        {
-            var window = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), file, false);
-            m_windows.Add(window);
-            Answering(window.Show);
-            ((ListBox)Field(window, "lbEvents")).SelectedIndex = 0;
-            Assert.True(Command(window, "ShowEvent"));
-            object tabs = Field(window, "tabControlMain");
-            return (Control)tabs.GetType().GetProperty("SelectedContent").GetValue(tabs);
-        }
+        private Control OpenEvent(string file) => OpenEvent(NewMainWindow(file));
 
         private static TabControl Rounds(Control eventControl) => (TabControl)Field(eventControl, "tabControlRounds");
-
-        // The round control shown in the selected round tab.
-        private static Control Round(Control eventControl) => (Control)Field(Rounds(eventControl).SelectedTab, "m_roundControl");
 
         private static FencingEvent Event(IUnitOfWork uow) => IoC.Resolve<ITournamentRepository>().GetByHideState(uow, false).Single().Events.Single();
 

@@ -20,39 +20,10 @@ namespace ValneTix.Tests
     /// closed by a timer, so nothing waits for a user.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class StartTests : IDisposable
+    public class StartTests : ProgramDriver
     {
-        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtstart-" + Guid.NewGuid());
-        private readonly List<Form> m_windows = new List<Form>();
-
-        public StartTests()
-        {
-            Directory.CreateDirectory(m_dir);
-            // AppInitializer.Initialize for a local database, with AppData moved to the temp folder.
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
-            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
-        }
-
-        public void Dispose()
-        {
-            m_windows.ForEach(w => w.Dispose());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
-        }
-
-        private static object Field(object o, string name) => o.GetType().GetField(name, kAll).GetValue(o);
-
-        private Form NewMainWindow(string importFile)
+        // A main window started with importFile as the program's first argument, not shown yet.
+        private Form HiddenMainWindow(string importFile)
         {
             var w = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), importFile, false);
             m_windows.Add(w);
@@ -91,7 +62,7 @@ namespace ValneTix.Tests
         private Exception Start(Form window, out List<string> dialogs)
         {
             Exception failure = null;
-            ((MainWindowPresenter)Field(window, "m_pres")).OnTournamentFileLoadFailed += ex => failure = ex;
+            Pres(window).OnTournamentFileLoadFailed += ex => failure = ex;
             dialogs = Dismissing(window.Show);
             return failure;
         }
@@ -102,7 +73,7 @@ namespace ValneTix.Tests
         {
             string file = Path.Combine(m_dir, name);
             var tourns = IoC.Resolve<ITournamentRepository>();
-            using (var uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork())
+            using (var uow = Uow())
             {
                 var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA")) { Name = name, Venue = "Hall" };
                 tourns.Persist(uow, t);
@@ -118,7 +89,7 @@ namespace ValneTix.Tests
 
         private static int TournamentsInDatabase()
         {
-            using (var uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork())
+            using (var uow = Uow())
                 return new[] { false, true }.Sum(hidden => IoC.Resolve<ITournamentRepository>().GetByHideState(uow, hidden).Count());
         }
 
@@ -137,15 +108,15 @@ namespace ValneTix.Tests
             string team = SaveTournament("team.ftx", true);
             foreach (var refused in new[] { Tuple.Create(two, FTErrorCode.License_TrialTooManyEvents), Tuple.Create(team, FTErrorCode.License_TrialNoTeam) })
             {
-                var window = NewMainWindow(refused.Item1);
+                var window = HiddenMainWindow(refused.Item1);
                 Assert.Equal(refused.Item2, Assert.IsType<FTException>(Start(window, out var dialogs)).ErrorCode);
                 Assert.Single(dialogs);
-                Assert.False(((MainWindowPresenter)Field(window, "m_pres")).IsTournamentLoaded);
+                Assert.False(Pres(window).IsTournamentLoaded);
                 Assert.Equal(0, TournamentsInDatabase());
             }
 
             // With one event open, the New event button is refused instead of opening the wizard.
-            var single = NewMainWindow(SaveTournament("one.ftx", false));
+            var single = HiddenMainWindow(SaveTournament("one.ftx", false));
             Assert.Null(Start(single, out _));
             object map = Field(single, "m_commandMap");
             bool ran = true;
@@ -158,8 +129,8 @@ namespace ValneTix.Tests
         [Fact]
         public void EveryMenuItemAndButtonTagNamesAPresenterCommand()
         {
-            var window = NewMainWindow("");
-            var pres = (MainWindowPresenter)Field(window, "m_pres");
+            var window = HiddenMainWindow("");
+            var pres = Pres(window);
             var commands = (IDictionary)Field(Field(window, "m_commandMap"), "m_commands");
 
             // Two menu items run their own handlers (open a web page, open the log folder).
@@ -202,11 +173,11 @@ namespace ValneTix.Tests
         public void TournamentFileOnCommandLineOpensAndItsEventsShow()
         {
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleTournament.ftx");
-            var window = NewMainWindow(file);
+            var window = HiddenMainWindow(file);
             Assert.Null(Start(window, out var dialogs));
             Assert.Empty(dialogs);
 
-            var pres = (MainWindowPresenter)Field(window, "m_pres");
+            var pres = Pres(window);
             Assert.True(pres.IsTournamentLoaded);
             Assert.Equal(file, pres.TournamentFile);
             Assert.Contains("Service Host Open", window.Text);

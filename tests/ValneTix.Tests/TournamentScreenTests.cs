@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Moq;
@@ -21,167 +20,8 @@ namespace ValneTix.Tests
     /// Local database in a temp folder, no licence file (trial).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class TournamentScreenTests : IDisposable
+    public class TournamentScreenTests : ProgramDriver
     {
-        private static readonly Assembly s_app = typeof(ValneTix.UI.AppMain).Assembly;
-        private const BindingFlags kAll = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vttourn-" + Guid.NewGuid());
-        private readonly List<Form> m_windows = new List<Form>();
-
-        public TournamentScreenTests()
-        {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, s_app.GetName().Version);
-            PathManager.AppDataPath = m_dir;
-            StringRepository.SetProvider(new ValneTix.UI.ModelStrings());
-            ClientLicenseManager.Initialize(PathManager.AppDataPath, "4.0");
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            ((MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>()).InitDatabase(PathManager.AppDataPath);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
-            typeof(AppInitializer).GetMethod("LoadRuleFiles", kAll).Invoke(null, null);
-        }
-
-        public void Dispose()
-        {
-            m_windows.ForEach(w => w.Dispose());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { }
-        }
-
-        private static object Field(object o, string name) => o.GetType().GetField(name, kAll).GetValue(o);
-
-        private static T Control<T>(Form f, string name) => (T)Field(f, name);
-
-        private static void Type(Form f, string textBox, string text) => Control<TextBox>(f, textBox).Text = text;
-
-        private static void Click(Form f, string button) => Control<Button>(f, button).PerformClick();
-
-        /// <summary>
-        /// Runs act while a timer answers the modal forms it opens, in order: each step names the
-        /// form's type and what the user does there. Returns the type names of the forms answered.
-        /// </summary>
-        private static List<string> Answering(Action act, params (string form, Action<Form> user)[] steps)
-        {
-            var todo = new Queue<(string form, Action<Form> user)>(steps);
-            var seen = new List<string>();
-            var idle = System.Diagnostics.Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (top == null || todo.Count == 0 || top.GetType().Name != todo.Peek().form)
-                    {
-                        // A form nobody expected: closed after a while, so the test fails instead of waiting.
-                        if (top != null && idle.Elapsed > TimeSpan.FromSeconds(10))
-                        {
-                            seen.Add("unexpected " + top.GetType().Name + " " + string.Join(" ", top.GetType().GetFields(kAll).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(top))));
-                            top.Close();
-                            idle.Restart();
-                        }
-                        return;
-                    }
-                    idle.Restart();
-                    var step = todo.Dequeue();
-                    seen.Add(step.form);
-                    // Run from the message loop, not in the tick: Mono fires no tick while one runs,
-                    // and the user's click may open the next dialog.
-                    top.BeginInvoke(new Action(() => step.user(top)));
-                };
-                timer.Start();
-                act();
-            }
-            Assert.True(todo.Count == 0 && !seen.Any(f => f.StartsWith("unexpected")), "answered: " + string.Join(", ", seen) + "; not shown: " + string.Join(", ", todo.Select(t => t.form)));
-            return seen;
-        }
-
-        // A message box (Mono's MessageBoxForm) answered with the given button.
-        private static (string, Action<Form>) Box(DialogResult answer) => ("MessageBoxForm", f => f.DialogResult = answer);
-
-        private Form NewMainWindow(string importFile)
-        {
-            var w = (Form)Activator.CreateInstance(s_app.GetType("ValneTix.UI.Forms.MainWindow"), importFile, false);
-            m_windows.Add(w);
-            Answering(w.Show);
-            return w;
-        }
-
-        private static MainWindowPresenter Pres(Form window) => (MainWindowPresenter)Field(window, "m_pres");
-
-        // Runs a main-window command by its tag, as a click on its button or menu item does.
-        private static bool Command(Form window, string tag)
-        {
-            object map = Field(window, "m_commandMap");
-            return (bool)map.GetType().GetMethod("InvokeCommand").Invoke(map, new object[] { tag });
-        }
-
-        private static Tournament Current(Form window, IUnitOfWork uow) => Pres(window).GetTournament(uow);
-
-        private static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();
-
-        private static Tournament NewTournament(IUnitOfWork uow, string name, params Weapon[] events)
-        {
-            var tourns = IoC.Resolve<ITournamentRepository>();
-            var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA")) { Name = name, Venue = "Hall" };
-            tourns.Persist(uow, t);
-            foreach (Weapon w in events)
-                t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = w, DateAndTime = DateTime.Today });
-            tourns.Persist(uow, t);
-            return t;
-        }
-
-        // A one-event tournament saved as a file of the program's own format; the database is then
-        // emptied, as a new process would have it.
-        private string SavedTournament(string name)
-        {
-            string file = Path.Combine(m_dir, name + ".ftx4");
-            using (var uow = Uow())
-                new XmlTournamentFileManager("4.0").SaveTournament(file, NewTournament(uow, name, Weapon.Foil), uow);
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            return file;
-        }
-
-        // An epee event of the given fencers, fenced to the end by direct elimination in which the
-        // first-named of each bout wins, as the round screens would record it.
-        private static IndividualEvent FinishedEvent(Tournament t, IEnumerable<Person> fencers)
-        {
-            var ev = (IndividualEvent)t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, null, 0, null, null, null)) { Weapon = Weapon.Epee, DateAndTime = DateTime.Today });
-            var comps = fencers.Select(p => (Competitor)ev.AddFencer(p, CheckInState.CheckedIn)).ToList();
-            ((RegRound)ev.CurrentRound).SetInitialSeeding(comps);
-            ev.DidManualSeedChange = true;
-            var er = (EliminationRound)ev.StartNextRound(Rounds(NewRoundType.SingleElim));
-            for (EliminationBout b; (b = er.GetActiveBouts(false).FirstOrDefault()) != null;)
-                er.SetBoutScores(b, new BoutScore(15, true), new BoutScore(9, false), null, null);
-            ev.StartNextRound(Rounds(NewRoundType.None));
-            return ev;
-        }
-
-        // The answers of the round dialogs: the next round is of the given type.
-        private static IChangeRoundResponder Rounds(NewRoundType next)
-        {
-            var r = new Mock<IChangeRoundResponder>();
-            // Any other question (e.g. a fencer whose eligibility is unknown) is answered yes.
-            r.SetReturnsDefault(true);
-            bool keep;
-            r.Setup(x => x.OnShowInitialSeeding(It.IsAny<FencingEvent>(), out keep)).Returns(true);
-            r.Setup(x => x.OnSelectNextRound(It.IsAny<NewRoundParams>(), It.IsAny<int>(), It.IsAny<TeamType>(), It.IsAny<bool>()))
-                .Callback((NewRoundParams p, int n, TeamType tt, bool m) => p.RoundType = next).Returns(true);
-            r.Setup(x => x.OnSelectElimOptions(It.IsAny<int>(), It.IsAny<FencingEvent>(), It.IsAny<NewRoundParams>())).Returns(true);
-            r.Setup(x => x.OnConfirmFinishEvent()).Returns(true);
-            return r.Object;
-        }
-
-        private static Person Fencer(IUnitOfWork uow, string auth, string last, string country, int id)
-        {
-            var p = new Person { FirstName = "F", LastName = last, IsMale = true, BirthDate = new DateTime(1990, 1, 1), FIEID = id,
-                Country = IoC.Resolve<ICountryRepository>().GetByAbbr(uow, country) };
-            p.AddOrUpdateMembership(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth), "M" + id, new DateTime(2030, 7, 31), true, false);
-            IoC.Resolve<IPersonRepository>().Persist(uow, p);
-            return p;
-        }
-
         [Fact]
         public void NewTournamentRefusesAnEmptyNameThenOpensWithTheEventOfTheWizard()
         {
@@ -208,7 +48,7 @@ namespace ValneTix.Tests
         [Fact]
         public void EditedDetailsAreSavedAndComeBackWhenTheFileIsOpenedAgain()
         {
-            string file = SavedTournament("Autumn Cup");
+            string file = SavedTournament("USFA", "Autumn Cup", Weapon.Foil);
             var window = NewMainWindow(file);
             Assert.True(Pres(window).IsTournamentLoaded);
 
@@ -238,7 +78,7 @@ namespace ValneTix.Tests
         [Fact]
         public void CancelEventAsksFirstAndOnlyYesRemovesTheEvent()
         {
-            var window = NewMainWindow(SavedTournament("Winter Open"));
+            var window = NewMainWindow(SavedTournament("USFA", "Winter Open", Weapon.Foil));
             var list = Control<ListBox>(window, "lbEvents");
             list.SelectedIndex = 0;
 
@@ -258,7 +98,7 @@ namespace ValneTix.Tests
             long tournID;
             using (var uow = Uow())
             {
-                Tournament t = NewTournament(uow, "Two Events", Weapon.Epee, Weapon.Epee);
+                Tournament t = NewTournament(uow, "USFA", "Two Events", Weapon.Epee, Weapon.Epee);
                 int n = 0;
                 foreach (FencingEvent ev in t.Events)
                     for (int i = 0; i < 2; i++, n++)
@@ -293,18 +133,7 @@ namespace ValneTix.Tests
         [Fact]
         public void FieResultsOfAFinishedEventAreExportedFromTheFileMenuAndReadBack()
         {
-            string file = Path.Combine(m_dir, "fie.ftx4");
-            using (var uow = Uow())
-            {
-                var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "FIE")) { Name = "Grand Prix", Venue = "Hall" };
-                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
-                FinishedEvent(t, new[] { ("ALPHA", "FRA"), ("BRAVO", "ITA"), ("CHARLIE", "HUN"), ("DELTA", "USA") }.Select((f, i) => Fencer(uow, "FIE", f.Item1, f.Item2, 1001 + i)));
-                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
-                new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
-            }
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-
-            var window = NewMainWindow(file);
+            var window = NewMainWindow(FinishedTournament("FIE", "Grand Prix"));
             string outDir = Directory.CreateDirectory(Path.Combine(m_dir, "fie-out")).FullName;
             // Exported where it is afternoon now, so the file's time must be on the 24-hour clock.
             int offset = (15 - DateTime.UtcNow.Hour + 33) % 24 - 9;
