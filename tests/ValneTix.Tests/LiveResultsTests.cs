@@ -20,31 +20,20 @@ namespace ValneTix.Tests
     /// published to a folder, qualifications awarded when the event finishes, quick ID and reset.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class LiveResultsTests : IDisposable
+    public class LiveResultsTests : ProgramDriver
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "vtlive-" + Guid.NewGuid());
-        private readonly MemoryDatabase m_db;
         private readonly IUnitOfWork m_uow;
 
         public LiveResultsTests()
         {
-            Directory.CreateDirectory(m_dir);
-            PathManager.Initialize(AppDomain.CurrentDomain.BaseDirectory, new Version(4, 0));
-            PathManager.AppDataPath = m_dir;
-            IoC.Register<MemoryDatabase, IUnitOfWorkFactory>(true);
-            m_db = (MemoryDatabase)IoC.Resolve<IUnitOfWorkFactory>();
-            m_db.InitDatabase(m_dir);
-            R<ITournamentRepository>().ResetAll();
-            DatabaseDefaults.Update();
-            AuthDataFactory.Initialize();
             QualificationRules.Initialize(PathManager.LocateDataFile("UsfaQualRules.xml"));
-            m_uow = m_db.CreateUnitOfWork();
+            m_uow = Uow();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             m_uow.Dispose();
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
 
         private static T R<T>() => IoC.Resolve<T>();
@@ -242,7 +231,7 @@ namespace ValneTix.Tests
             Assert.True(pres.ResetDatabaseCommand());
             resp.Verify(r => r.ShowResetDatabaseSuccess(), Times.Once());
             Assert.True(File.Exists(oldFile));
-            using (var uow = m_db.CreateUnitOfWork())
+            using (var uow = Uow())
                 Assert.NotEqual(oldID, uow.DatabaseID);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,22 +22,12 @@ namespace ValneTix.Tests
             Assert.Equal("PoolControl", pools.GetType().Name);
             Assert.Equal(0, Control<ListBox>(pools, "lbPools").SelectedIndex);
         }
-            [Fact]
+
+        [Fact]
         public void PrintPoolsIsOfferedOnlyOnceSetupHasMadeThePools()
         {
             var window = NewMainWindow(SavedTournament("USFA", "Setup Open", Weapon.Foil, CheckInState.CheckedIn, "A", "B", "C", "D", "E", "F"));
-            Control evCtl = OpenEvent(window);
-            Answering(() => Command(evCtl, "StartEvent"),
-                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
-                Ok("InitialSeedingForm"),
-                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
-                ("PoolRoundSetupForm", f =>
-                {
-                    var sizes = ((IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
-                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
-                    Click(f, "butOk");
-                }));
-            Control pools = Round(evCtl);
+            Control pools = Round(StartPools(window));
             ToolStripItem print = Control<ToolStripDropDownButton>(pools, "mnuPrint").DropDownItems["mnuPrintPools"];
             // In setup the round has only its temporary pools: no score sheets to print yet.
             Assert.False(print.Available);

@@ -156,6 +156,24 @@ namespace ValneTix.Tests
         // The round control shown in the event's selected round tab.
         protected static Control Round(Control eventControl) => (Control)Field(Control<TabControl>(eventControl, "tabControlRounds").SelectedTab, "m_roundControl");
 
+        // Opens the event and starts it with two pools, in setup.
+        protected static Control StartPools(Form window)
+        {
+            Control evCtl = OpenEvent(window);
+            // The test's member numbers are not USA Fencing's, so the program asks before it starts.
+            Answering(() => Command(evCtl, "StartEvent"),
+                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
+                Ok("InitialSeedingForm"),
+                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
+                ("PoolRoundSetupForm", f =>
+                {
+                    var sizes = ((System.Collections.IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
+                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
+                    Click(f, "butOk");
+                }));
+            return evCtl;
+        }
+
         protected static (string, Action<Form>) Ok(string form) => (form, f => Click(f, "butOk"));
 
         protected static IUnitOfWork Uow() => IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork();

@@ -174,24 +174,6 @@ namespace ValneTix.Tests
             Assert.Contains("REFONE", usage);
         }
 
-        // Opens the event and starts it with two pools, in setup.
-        private static Control StartPools(Form window)
-        {
-            Control evCtl = OpenEvent(window);
-            // The test's member numbers are not USA Fencing's, so the program asks before it starts.
-            Answering(() => Command(evCtl, "StartEvent"),
-                ("IneligibleFencerForm", f => Click(f, "butStartAnyway")),
-                Ok("InitialSeedingForm"),
-                ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butPools").Checked = true; Click(f, "butOk"); }),
-                ("PoolRoundSetupForm", f =>
-                {
-                    var sizes = ((System.Collections.IEnumerable)Field(f, "m_sizeSets")).Cast<PoolSizeSet>().ToList();
-                    Control<ListBox>(f, "lbPools").SelectedIndex = sizes.FindIndex(ss => ss.Pool1Count + ss.Pool2Count == 2);
-                    Click(f, "butOk");
-                }));
-            return evCtl;
-        }
-
         [Fact]
         public void TableauStripsAndDrawnRefereesAreStoredWithTheBouts()
         {
