@@ -139,7 +139,7 @@ namespace ValneTix.Tests
                 box.Text = "200002";
                 f.GetType().GetMethod("txtQuickCheckIn_KeyDown", kAll).Invoke(f, new object[] { box, new KeyEventArgs(Keys.Enter) });
             }));
-            steps.Add(("MessageBoxForm", f => f.DialogResult = DialogResult.Yes));
+            steps.Add(Box(DialogResult.Yes));
             steps.Add(("CompetitorListForm", f => Click(f, "butClose")));
             Answering(() => { using (var f = new CompetitorListForm(m_uow, t.ID, ev.ID)) f.ShowDialog(); }, steps.ToArray());
 
