@@ -68,23 +68,7 @@ namespace ValneTix.Presenters
     /// </summary>
     public int MaxScore
     {
-      get
-      {
-        if (this.m_round.ScoreSheet == ScoreSheetType.FifteenTouch)
-          return 15;
-        else if (m_round.ScoreSheet == ScoreSheetType.TenTouch)
-          return 10;
-        else if (m_round.ScoreSheet == ScoreSheetType.TwelveTouch)
-          return 12;
-        else if (m_round.ScoreSheet == ScoreSheetType.EightTouch)
-          return 8;
-        else if (m_round.ScoreSheet == ScoreSheetType.SixTouch)
-          return 6;
-        else if (m_round.ScoreSheet == ScoreSheetType.Best2Of3)
-          return 5;
-        else
-          return 45;
-      }
+      get { return m_round.MaxBoutScore; }
     }
 
 

@@ -395,6 +395,30 @@ namespace ValneTix.Model.Core
         /// </summary>
         public virtual bool IsEditable => m_bEditable;
 
+        /// <summary>
+        /// The maximum score for any bout in the round, as its score sheet allows.
+        /// </summary>
+        public virtual int MaxBoutScore
+        {
+            get
+            {
+                if (m_ssType == ScoreSheetType.FifteenTouch)
+                    return 15;
+                else if (m_ssType == ScoreSheetType.TenTouch)
+                    return 10;
+                else if (m_ssType == ScoreSheetType.TwelveTouch)
+                    return 12;
+                else if (m_ssType == ScoreSheetType.EightTouch)
+                    return 8;
+                else if (m_ssType == ScoreSheetType.SixTouch)
+                    return 6;
+                else if (m_ssType == ScoreSheetType.Best2Of3)
+                    return 5;
+                else
+                    return 45;
+            }
+        }
+
         public virtual ScoreSheetType ScoreSheet
         {
             get { return m_ssType; }
@@ -649,8 +673,7 @@ namespace ValneTix.Model.Core
         /// </summary>
         public virtual void FillWithRandomScores(bool bCurTableOnly)
         {
-            int maxScore = ScoreSheet switch { ScoreSheetType.FifteenTouch => 15, ScoreSheetType.TenTouch => 10, ScoreSheetType.TwelveTouch => 12,
-                ScoreSheetType.EightTouch => 8, ScoreSheetType.SixTouch => 6, ScoreSheetType.Best2Of3 => 5, _ => 45 };
+            int maxScore = MaxBoutScore;
             List<EliminationBout> bouts;
             do
             {
