@@ -187,5 +187,16 @@ namespace ValneTix.Tests
             Assert.Equal(7, bouts.Count(b => b.Completed));
             Assert.All(bouts, b => Assert.Equal(10, Math.Max(b.Score1.Score, b.Score2.Score)));
         }
+
+        [Fact]
+        public void AllPlacesFencedTablesRefuseTooFewCompetitorsNamingTheirOwnSize()
+        {
+            var resp = new Mock<IChangeRoundResponder>();
+            Assert.False(new AllPlacesFenced8(null).ValidateStart(4, resp.Object));
+            Assert.False(new AllPlacesFenced16(null).ValidateStart(8, resp.Object));
+            Assert.True(new AllPlacesFenced16(null).ValidateStart(9, resp.Object));
+            resp.Verify(r => r.OnTooFewApfCompetitors(8, 5));
+            resp.Verify(r => r.OnTooFewApfCompetitors(16, 9));
+        }
     }
 }

@@ -71,7 +71,7 @@ namespace ValneTix.Model.Core {
     /// </summary>
     public override bool ValidateStart(int numActive, IChangeRoundResponder resp) {
       if(numActive <= 8) {
-        resp.OnTooFewApfCompetitors(8, 9);
+        resp.OnTooFewApfCompetitors(16, 9);
         return false;
       }
       return true;
