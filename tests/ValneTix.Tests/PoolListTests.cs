@@ -36,7 +36,7 @@ namespace ValneTix.Tests
             Assert.True(print.Available);
             Answering(() => print.PerformClick(), ("PrintPoolsForm", f =>
             {
-                Assert.Equal(new[] { "Pool num 1", "Pool num 2" }, Control<CheckedListBox>(f, "lbPools").CheckedItems.Cast<string>().ToArray());
+                Assert.Equal(new[] { "Pool 1", "Pool 2" }, Control<CheckedListBox>(f, "lbPools").CheckedItems.Cast<string>().ToArray());
                 f.Close();
             }));
         }
