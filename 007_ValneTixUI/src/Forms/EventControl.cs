@@ -617,7 +617,7 @@ namespace ValneTix.UI.Forms
         #region Component Designer generated code
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Panel buttonPanel;
+        private System.Windows.Forms.FlowLayoutPanel buttonPanel;
         private System.Windows.Forms.Button butMarkTime;
         private System.Windows.Forms.Button butAbortRound;
         private System.Windows.Forms.Button butCompetitors;
@@ -647,7 +647,7 @@ namespace ValneTix.UI.Forms
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EventControl));
-            this.buttonPanel = new System.Windows.Forms.Panel();
+            this.buttonPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.butCreateContinuationEvent = new System.Windows.Forms.Button();
             this.butEventFormat = new System.Windows.Forms.Button();
             this.butRoundRefs = new System.Windows.Forms.Button();
@@ -670,18 +670,18 @@ namespace ValneTix.UI.Forms
 
             resources.ApplyResources(this.buttonPanel, "buttonPanel");
             this.buttonPanel.BackColor = System.Drawing.SystemColors.ControlDark;
-            this.buttonPanel.Controls.Add(this.butCreateContinuationEvent);
-            this.buttonPanel.Controls.Add(this.butEventFormat);
-            this.buttonPanel.Controls.Add(this.butRoundRefs);
-            this.buttonPanel.Controls.Add(this.butUnfinishEvent);
-            this.buttonPanel.Controls.Add(this.butMarkTime);
-            this.buttonPanel.Controls.Add(this.butAbortRound);
-            this.buttonPanel.Controls.Add(this.butCompetitors);
-            this.buttonPanel.Controls.Add(this.butViewSeeding);
-            this.buttonPanel.Controls.Add(this.butEventNotes);
-            this.buttonPanel.Controls.Add(this.butFinishEvent);
-            this.buttonPanel.Controls.Add(this.butStartEvent);
             this.buttonPanel.Controls.Add(this.butStartRound);
+            this.buttonPanel.Controls.Add(this.butStartEvent);
+            this.buttonPanel.Controls.Add(this.butFinishEvent);
+            this.buttonPanel.Controls.Add(this.butEventNotes);
+            this.buttonPanel.Controls.Add(this.butViewSeeding);
+            this.buttonPanel.Controls.Add(this.butCompetitors);
+            this.buttonPanel.Controls.Add(this.butAbortRound);
+            this.buttonPanel.Controls.Add(this.butMarkTime);
+            this.buttonPanel.Controls.Add(this.butUnfinishEvent);
+            this.buttonPanel.Controls.Add(this.butRoundRefs);
+            this.buttonPanel.Controls.Add(this.butEventFormat);
+            this.buttonPanel.Controls.Add(this.butCreateContinuationEvent);
             this.buttonPanel.Name = "buttonPanel";
 
             resources.ApplyResources(this.butCreateContinuationEvent, "butCreateContinuationEvent");
