@@ -181,15 +181,6 @@ namespace ValneTix.UI.Forms {
 			m_commandMap.ProcessControlEvent(sender);
 		}
 
-		/// <summary>
-		/// Says that the screen a command needs is not in the program yet.
-		/// </summary>
-		private static void ShowScreenMissing(string screen)
-		{
-			m_log.WarnFormat("Screen not available: {0}", screen);
-			UIUtil.ShowWarning(screen + ": this screen is not available yet.");
-		}
-
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
