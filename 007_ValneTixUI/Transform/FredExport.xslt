@@ -38,6 +38,7 @@
       <xsl:for-each select="ft:ExternalDatabase/ft:ArrayOfFencer/ft:Fencer">
         <Competitor CompetitorID="{ft:FredID}" FirstName="{ft:FirstName}" LastName="{ft:LastName}" Gender="{ft:Gender}">
           <xsl:if test="ft:BirthDate != ''"><xsl:attribute name="BirthDate"><xsl:value-of select="substring(ft:BirthDate, 1, 10)"/></xsl:attribute></xsl:if>
+          <xsl:for-each select="key('club', ft:Club1)"><xsl:attribute name="ClubID"><xsl:value-of select="ft:FredID"/></xsl:attribute></xsl:for-each>
           <xsl:for-each select="ft:ArrayOfMembership/ft:Membership[1]"><xsl:attribute name="MemberNumber"><xsl:value-of select="."/></xsl:attribute></xsl:for-each>
         </Competitor>
       </xsl:for-each>

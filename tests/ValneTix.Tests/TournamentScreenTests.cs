@@ -174,9 +174,10 @@ namespace ValneTix.Tests
     </Event>
   </Tournament>
   <Club ClubID=""7"" Name=""Blade Club"" Abbrev=""BLADE""/>
+  <Club ClubID=""8"" Name=""Point Club"" Abbrev=""POINT""/>
   <Competitor CompetitorID=""1"" FirstName=""Ada"" LastName=""ARCHER"" Gender=""F"" ClubID=""7"" MemberNumber=""100201""/>
   <Competitor CompetitorID=""2"" FirstName=""Bo"" LastName=""BOWMAN"" Gender=""M""/>
-  <Competitor CompetitorID=""3"" FirstName=""Cy"" LastName=""CUTLER"" Gender=""M""/>
+  <Competitor CompetitorID=""3"" FirstName=""Cy"" LastName=""CUTLER"" Gender=""M"" ClubID=""8""/>
   <Competitor CompetitorID=""4"" FirstName=""Di"" LastName=""DYER"" Gender=""F""/>
 </FencingData>");
             var window = NewMainWindow("");
@@ -222,6 +223,9 @@ namespace ValneTix.Tests
             Assert.Equal(4, places.Count);
             // ARCHER, seeded first, won every bout.
             Assert.Equal("1", places["1"]);
+            // Each competitor names its club, if it has one.
+            var clubs = root.Elements(fred + "Competitor").ToDictionary(c => (string)c.Attribute("CompetitorID"), c => (string)c.Attribute("ClubID"));
+            Assert.Equal(new[] { "7", null, "8", null }, new[] { "1", "2", "3", "4" }.Select(id => clubs[id]));
             // A results file is not taken for a pre-registration.
             var e = Assert.Throws<FTException>(() => FredFileConverter.ConvertFrdToFtx4(results, new Dictionary<string, string> { { "USFA", "USFA" } }, "USFA", Mock.Of<IImportFREDTournResponder>()));
             Assert.Equal(FTErrorCode.Fred_IsResultsFile, e.ErrorCode);
