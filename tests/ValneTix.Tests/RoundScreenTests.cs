@@ -333,15 +333,29 @@ namespace ValneTix.Tests
         public void ScoreOverTheMaximumIsWarnedOnceAndTheBoutCanBeCancelled()
         {
             Control elim = StartElimination(OpenEvent(RegisteredTournament()));
+            TextBox top = null;
+            Control active = null;
+            bool focused = false;
             ClickFirstTableBout(elim, 1,
                 ("EditElimBoutScoreForm", f =>
                 {
                     object sc = Field(f, "m_scoreControl");
-                    ((TextBox)Field(sc, "txtTopScore")).Text = "16";
+                    top = (TextBox)Field(sc, "txtTopScore");
+                    top.Text = "16";
                     ((TextBox)Field(sc, "txtBotScore")).Focus();
                 }),
                 Box(DialogResult.OK),
-                ("EditElimBoutScoreForm", f => { ((Button)Field(f, "butCancel")).Focus(); Click(f, "butCancel"); }));
+                ("EditElimBoutScoreForm", f =>
+                {
+                    // The emptied box has the focus, so the corrected score goes into it.
+                    Application.DoEvents();
+                    for (active = f.ActiveControl; active is ContainerControl cc && cc.ActiveControl != null; active = cc.ActiveControl) { }
+                    focused = top.Focused;
+                    ((Button)Field(f, "butCancel")).Focus();
+                    Click(f, "butCancel");
+                }));
+            Assert.Same(top, active);
+            Assert.True(focused);
             using (var uow = Uow())
                 Assert.False(FirstTable(uow)[1].Completed);
         }

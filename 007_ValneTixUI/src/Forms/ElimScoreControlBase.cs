@@ -167,7 +167,10 @@ namespace ValneTix.UI.Forms
 
         /// <summary>
         /// Warns and empties the box when it holds a score above the round's maximum, so leaving
-        /// it again (to correct it, or to cancel) does not repeat the warning.
+        /// it again (to correct it, or to cancel) does not repeat the warning. The box takes the
+        /// focus back once the focus has moved on. A click that moved it leaves the mouse captured
+        /// by the clicked control (its button came up in the warning), so the box takes and
+        /// releases the capture first.
         /// </summary>
         protected void CheckScoreOverMax(TextBox tb)
         {
@@ -179,7 +182,12 @@ namespace ValneTix.UI.Forms
             {
                 UIUtil.ShowWarning(String.Format(Strings.ElimScoreControlBase_ValidScoreRange, 0, m_pres.MaxScore));
                 tb.Text = "";
-                tb.Select();
+                BeginInvoke(new Action(() =>
+                {
+                    tb.Capture = true;
+                    tb.Capture = false;
+                    tb.Focus();
+                }));
             }
         }
 
