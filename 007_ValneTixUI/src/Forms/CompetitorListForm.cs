@@ -500,7 +500,7 @@ namespace ValneTix.UI.Forms
             this.butImportXml = BottomButton(Strings.RegRoundControl_Import_FIE_XML, 2, this.butImportXml_Click);
             this.butCheckInAll = BottomButton(Strings.CompetitorListForm_CheckInAll, 3, this.butCheckInAll_Click);
             this.butRemove = BottomButton(Strings.CompetitorListForm_RemoveScratched, 4, this.butRemove_Click);
-            this.butCheckMem = BottomButton(Strings.MemCheck_DoCheck, 5, this.butCheckMem_Click);
+            this.butCheckMem = BottomButton(Strings.MemCheck_MemCheck, 5, this.butCheckMem_Click);
             this.butPrint = BottomButton(Strings.Button_Print, 6, this.butPrint_Click);
             this.butPrintTeamForms = BottomButton(Strings.CompetitorListForm_PrintTeamForms, 7, this.butPrintTeamForms_Click);
             this.butClose = BottomButton(Strings.Button_Close, 8, null);
