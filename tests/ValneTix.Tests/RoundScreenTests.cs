@@ -334,12 +334,13 @@ namespace ValneTix.Tests
         {
             Control elim = StartElimination(OpenEvent(RegisteredTournament()));
             TextBox top = null;
+            object sc = null;
             Control active = null;
             bool focused = false;
             ClickFirstTableBout(elim, 1,
                 ("EditElimBoutScoreForm", f =>
                 {
-                    object sc = Field(f, "m_scoreControl");
+                    sc = Field(f, "m_scoreControl");
                     top = (TextBox)Field(sc, "txtTopScore");
                     top.Text = "16";
                     ((TextBox)Field(sc, "txtBotScore")).Focus();
@@ -351,6 +352,8 @@ namespace ValneTix.Tests
                     Application.DoEvents();
                     for (active = f.ActiveControl; active is ContainerControl cc && cc.ActiveControl != null; active = cc.ActiveControl) { }
                     focused = top.Focused;
+                    // The release of an Enter that closed the warning reaches the emptied box and leaves the form open.
+                    sc.GetType().GetMethod("txtScore_KeyUp", kAll).Invoke(sc, new object[] { top, new KeyEventArgs(Keys.Enter) });
                     ((Button)Field(f, "butCancel")).Focus();
                     Click(f, "butCancel");
                 }));

@@ -20,6 +20,7 @@ namespace ValneTix.UI.Forms
         protected TextBox m_firstScoreBox;
         private readonly Button m_butNext;
         private bool m_bUpdatingRefs;
+        private bool m_bWarnedOverMax;
 
         /// <summary>
         /// For the designer only.
@@ -157,11 +158,14 @@ namespace ValneTix.UI.Forms
         #endregion
 
         /// <summary>
-        /// Enter in a score box moves on, as the Next button does.
+        /// Enter in a score box moves on, as the Next button does; the release of an Enter that
+        /// closed the over-maximum warning does not.
         /// </summary>
         protected virtual void txtScore_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter && m_butNext != null && m_butNext.Enabled)
+            bool bWarned = m_bWarnedOverMax;
+            m_bWarnedOverMax = false;
+            if (e.KeyCode == Keys.Enter && !bWarned && m_butNext != null && m_butNext.Enabled)
                 m_butNext.PerformClick();
         }
 
@@ -182,6 +186,7 @@ namespace ValneTix.UI.Forms
             {
                 UIUtil.ShowWarning(String.Format(Strings.ElimScoreControlBase_ValidScoreRange, 0, m_pres.MaxScore));
                 tb.Text = "";
+                m_bWarnedOverMax = true;
                 BeginInvoke(new Action(() =>
                 {
                     tb.Capture = true;
