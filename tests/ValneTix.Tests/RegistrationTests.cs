@@ -149,5 +149,28 @@ namespace ValneTix.Tests
             Assert.Equal(CheckInState.CheckedIn, states["Martin"]);
             Assert.NotEqual(CheckInState.CheckedIn, states["Dupont"]);
         }
+
+        [Fact]
+        public void EventSummaryAndCompetitorListShowTheirTextsWhole()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Open", Weapon.Epee, CheckInState.CheckedIn, "Wolfeschlegelstein",
+                "Featherstonehaugh", "Cholmondeley-Warner", "Ashburnham", "Mountbatten", "Abercrombie", "Fitzwilliam", "Vanderbilt"));
+            Control evCtl = OpenEvent(window);
+            Assert.Equal("Seed By Rank", Control<Button>(Round(evCtl), "butSeeding").Text);
+            // Each column as wide as its heading and contents, each button as its text; the row holds
+            // every button, the team event's too.
+            var cut = new List<string>();
+            Answering(() => Command(evCtl, "ShowCompList"), ("CompetitorListForm", f =>
+            {
+                cut.AddRange(Control<DataGridView>(f, "grid").Columns.Cast<DataGridViewColumn>()
+                    .Where(c => c.Visible && c.Width < c.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true)).Select(c => c.HeaderText));
+                var row = Control<FlowLayoutPanel>(f, "buttonPanel");
+                cut.AddRange(row.Controls.Cast<Button>().Where(b => b.Visible && b.Width < b.PreferredSize.Width).Select(b => b.Text));
+                if (row.Controls.Cast<Button>().Sum(b => b.PreferredSize.Width + b.Margin.Horizontal) > row.ClientSize.Width)
+                    cut.Add("the button row");
+                Click(f, "butClose");
+            }));
+            Assert.Empty(cut);
+        }
     }
 }

@@ -74,6 +74,8 @@ namespace ValneTix.UI.Forms
             m_gridMgr.AddCurrencyColumn(GridColumnID.EventPaid, true, Strings.GridColumnHeader_EventPaid, Strings.GridColumnDesc_EventPaid);
             m_logic.SetupGrid(m_gridMgr);
             m_logic.UpdateGridColumns(m_gridMgr, m_pres.CurEvent);
+            // Each column is as wide as its heading and contents; the grid scrolls sideways.
+            m_gridMgr.ResizeColumnsToContents();
             UpdateClubLists();
 
             PopulateGrid();
@@ -458,6 +460,7 @@ namespace ValneTix.UI.Forms
         private TextBox txtQuickCheckIn;
         private DataGridView grid;
         private Button butAdd, butImport, butImportXml, butCheckInAll, butRemove, butCheckMem, butPrint, butPrintTeamForms, butClose;
+        private FlowLayoutPanel buttonPanel;
 
         private void InitializeComponent()
         {
@@ -476,12 +479,12 @@ namespace ValneTix.UI.Forms
             // lblQuickCheckIn, txtQuickCheckIn: Enter checks in the fencer with that member number
             // 
             this.lblQuickCheckIn.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.lblQuickCheckIn.Location = new System.Drawing.Point(640, 12);
+            this.lblQuickCheckIn.Location = new System.Drawing.Point(680, 12);
             this.lblQuickCheckIn.Size = new System.Drawing.Size(150, 20);
             this.lblQuickCheckIn.Text = Strings.GridColumnHeader_CheckIn + " #";
             this.lblQuickCheckIn.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.txtQuickCheckIn.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.txtQuickCheckIn.Location = new System.Drawing.Point(796, 10);
+            this.txtQuickCheckIn.Location = new System.Drawing.Point(836, 10);
             this.txtQuickCheckIn.Size = new System.Drawing.Size(152, 21);
             this.txtQuickCheckIn.KeyDown += new KeyEventHandler(this.txtQuickCheckIn_KeyDown);
             // 
@@ -491,29 +494,35 @@ namespace ValneTix.UI.Forms
             this.grid.BackgroundColor = System.Drawing.SystemColors.Control;
             this.grid.Location = new System.Drawing.Point(12, 40);
             this.grid.Name = "grid";
-            this.grid.Size = new System.Drawing.Size(936, 460);
+            this.grid.Size = new System.Drawing.Size(976, 460);
             // 
             // the buttons along the bottom
             // 
-            this.butAdd = BottomButton(Strings.CompetitorListForm_AddCompetitors, 0, this.butAdd_Click);
-            this.butImport = BottomButton(Strings.Button_Import, 1, this.butImport_Click);
-            this.butImportXml = BottomButton(Strings.RegRoundControl_Import_FIE_XML, 2, this.butImportXml_Click);
-            this.butCheckInAll = BottomButton(Strings.CompetitorListForm_CheckInAll, 3, this.butCheckInAll_Click);
-            this.butRemove = BottomButton(Strings.CompetitorListForm_RemoveScratched, 4, this.butRemove_Click);
-            this.butCheckMem = BottomButton(Strings.MemCheck_MemCheck, 5, this.butCheckMem_Click);
-            this.butPrint = BottomButton(Strings.Button_Print, 6, this.butPrint_Click);
-            this.butPrintTeamForms = BottomButton(Strings.CompetitorListForm_PrintTeamForms, 7, this.butPrintTeamForms_Click);
-            this.butClose = BottomButton(Strings.Button_Close, 8, null);
+            this.buttonPanel = new FlowLayoutPanel();
+            this.buttonPanel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.buttonPanel.Location = new System.Drawing.Point(9, 509);
+            this.buttonPanel.Size = new System.Drawing.Size(982, 36);
+            this.buttonPanel.WrapContents = false;
+            this.butAdd = BottomButton(Strings.CompetitorListForm_AddCompetitors, this.butAdd_Click);
+            this.butImport = BottomButton(Strings.Button_Import, this.butImport_Click);
+            this.butImportXml = BottomButton(Strings.RegRoundControl_Import_FIE_XML, this.butImportXml_Click);
+            this.butCheckInAll = BottomButton(Strings.CompetitorListForm_CheckInAll, this.butCheckInAll_Click);
+            this.butRemove = BottomButton(Strings.CompetitorListForm_RemoveScratched, this.butRemove_Click);
+            this.butCheckMem = BottomButton(Strings.MemCheck_MemCheck, this.butCheckMem_Click);
+            this.butPrint = BottomButton(Strings.Button_Print, this.butPrint_Click);
+            this.butPrintTeamForms = BottomButton(Strings.CompetitorListForm_PrintTeamForms, this.butPrintTeamForms_Click);
+            this.butClose = BottomButton(Strings.Button_Close, null);
             this.butClose.DialogResult = DialogResult.OK;
             // 
             // CompetitorListForm
             // 
             this.CancelButton = this.butClose;
-            this.ClientSize = new System.Drawing.Size(960, 550);
+            this.ClientSize = new System.Drawing.Size(1000, 550);
             this.Controls.Add(this.lblCounts);
             this.Controls.Add(this.lblQuickCheckIn);
             this.Controls.Add(this.txtQuickCheckIn);
             this.Controls.Add(this.grid);
+            this.Controls.Add(this.buttonPanel);
             this.MinimizeBox = false;
             this.Name = "CompetitorListForm";
             this.ShowIcon = false;
@@ -526,16 +535,16 @@ namespace ValneTix.UI.Forms
             this.PerformLayout();
         }
 
-        private Button BottomButton(string text, int pos, EventHandler click)
+        private Button BottomButton(string text, EventHandler click)
         {
+            // Each button is as wide as its text, the row in the order they are made.
             Button but = new Button();
-            but.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            but.Location = new System.Drawing.Point(12 + pos * 104, 512);
-            but.Size = new System.Drawing.Size(100, 28);
+            but.AutoSize = true;
+            but.MinimumSize = new System.Drawing.Size(75, 28);
             but.Text = text;
             if (click != null)
                 but.Click += click;
-            this.Controls.Add(but);
+            this.buttonPanel.Controls.Add(but);
             return but;
         }
 

@@ -455,7 +455,7 @@ namespace ValneTix.UI.Forms
 
         public bool ConfirmReleaseHold()
         {
-            return UIUtil.ShowYesNoPrompt(Strings.EliminationControl_PostNow, Strings.EliminationControl_PostNow, false);
+            return UIUtil.ShowYesNoPrompt(Strings.EliminationControl_ConfirmPostNow, Strings.EliminationControl_PostNow, false);
         }
 
         public bool ShowSetMatchOrder(EliminationRound er)

@@ -263,7 +263,7 @@ namespace ValneTix.UI.Forms
             if (cbWheelchair.SelectedItem != null)
                 nep.Wheelchair = (WheelchairCategory)cbWheelchair.SelectedItem;
 
-            lblSeedMethod.Text = nep.SeedStrategy == null ? "" : nep.SeedStrategy.SeedStratType.ToString();
+            lblSeedMethod.Text = nep.SeedStrategy == null ? "" : SeedStrategyForm.TypeName(nep.SeedStrategy.SeedStratType);
 
             cbQualRule.Items.Clear();
             foreach (QualificationRule rule in QualificationRules.GetAllRules(dtEvent.Value))

@@ -339,7 +339,7 @@ namespace ValneTix.UI.Forms
 
         public void ShowNoMovableCompetitorsWarning()
         {
-            UIUtil.ShowWarning(Strings.PoolControl_MoveCompetitors);
+            UIUtil.ShowWarning(Strings.PoolControl_NoMovableCompetitors);
         }
 
         public Competitor GetCompetitorMove(PoolData srcPool, PoolRound pr, out PoolData destPool, out Competitor swapWith)

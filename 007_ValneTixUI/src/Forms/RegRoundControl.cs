@@ -186,7 +186,7 @@ namespace ValneTix.UI.Forms
                 cbMatchOrder.Enabled = ev.TeamType == TeamType.SixWeapon && !bStarted;
 
                 SeedStrategy ss = ev.SeedStrategy;
-                butSeeding.Text = ss == null ? "..." : ss.SeedStratType.ToString()
+                butSeeding.Text = ss == null ? "..." : SeedStrategyForm.TypeName(ss.SeedStratType)
                     + (ss.PrimaryPointList == null ? "" : " (" + ss.PrimaryPointList.Name + ")");
 
                 // Settings that decide the seeding and format only change before the start.

@@ -979,6 +979,12 @@ namespace ValneTix.UI.Properties {
             }
         }
         
+        public static string PoolControl_NoMovableCompetitors {
+            get {
+                return ResourceManager.GetString("PoolControl_NoMovableCompetitors", resourceCulture);
+            }
+        }
+        
         public static string PoolControl_MoveCompetitors {
             get {
                 return ResourceManager.GetString("PoolControl_MoveCompetitors", resourceCulture);

@@ -1075,6 +1075,12 @@ namespace ValneTix.UI.Properties {
             }
         }
 
+        public static string EliminationControl_ConfirmPostNow {
+            get {
+                return ResourceManager.GetString("EliminationControl_ConfirmPostNow", resourceCulture);
+            }
+        }
+        
         public static string EliminationControl_PostNow {
             get {
                 return ResourceManager.GetString("EliminationControl_PostNow", resourceCulture);
