@@ -24,7 +24,7 @@ namespace ValneTix.Common
         /// <returns></returns>
         public static string Format(System.Version ver)
         {
-            if (ver.Build == 0)
+            if (ver.Build <= 0)
             {
                 return string.Format("{0}.{1}", ver.Major, ver.Minor);
             }
