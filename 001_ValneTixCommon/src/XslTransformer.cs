@@ -84,10 +84,20 @@ namespace ValneTix.Common
                 // It will seem complete yet might throw a MemberGroup error every now then.
                 // We get rid of the created file here to prevent that from happening so we
                 // won't have extra files floating around later.
+                if (xtw != null)
+                {
+                    try
+                    {
+                        xtw.Close();
+                    }
+                    catch
+                    {
+                    }
+                    xtw = null;
+                }
                 if (File.Exists(dest))
                 {
-                    // Deleting may fail while the writer still holds the file open; it is closed
-                    // only in finally, after this.
+                    // The writer is closed above so that the file can be deleted.
                     try
                     {
                         File.Delete(dest);
