@@ -182,7 +182,7 @@ namespace NorroRel
 
 				// Reapplies localized text and layout to the form and then to every nested
 				// control, matched by control name.
-				var resources = new ComponentResourceManager(typeof(DisplayOptionsForm));
+				var resources = new ComponentResourceManager(typeof(ProgramOptionsForm));
 				SuspendAllLayout(this);	// Do this to avoid moving things around too much
 				resources.ApplyResources(this, "$this");
 
