@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Web;
 using System.Xml.Xsl;
@@ -39,7 +40,7 @@ namespace NorroRel.Rendering
         htmlMsg = String.Format("<div>{0}</div>", HttpUtility.HtmlEncode(msg));
       htmlMsg = htmlMsg.Replace("\r\n", "<br/>");
 
-      return String.Format("<html> \r\n" +
+      return String.Format(CultureInfo.InvariantCulture, "<html> \r\n" +
                               "<head>\r\n" +
                               "  <link rel=\"stylesheet\" type=\"text/css\" href=\"{0}\\Styles\\default.css\" />\r\n" +
                               "</head>\r\n" +
