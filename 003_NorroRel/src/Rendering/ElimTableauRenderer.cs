@@ -152,7 +152,7 @@ namespace NorroRel.Rendering
                 // Make sure we never pass a part size that is too big (and nothing is displayed)
                 if (mainTableStartSize > 128 && cfm.PartNum > 8)
                     cfm.PartNum = 8;
-                else if (mainTableStartSize > 8 && cfm.PartNum > 4)
+                else if (mainTableStartSize > 8 && mainTableStartSize <= 128 && cfm.PartNum > 4)
                     cfm.PartNum = 4;
                 else if (mainTableStartSize <= 8)
                     cfm.PartNum = 1;
