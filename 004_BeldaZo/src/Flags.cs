@@ -206,15 +206,15 @@ namespace BeldaZo
         {
             try
             {
-                // The stream is disposed right after decoding; on .NET Framework a Bitmap built
-                // from a stream generally needs that stream kept open for later saving, which
-                // SaveToFile does.
+                // The stream is disposed right after decoding; the decoded image is copied so the
+                // returned Bitmap does not depend on the stream when SaveToFile saves it later.
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
                 {
                     // A null stream means no resource by that name exists; this is reported as
                     // null without logging.
                     if (stream != null)
-                        return new Bitmap(stream);
+                        using (Bitmap decoded = new Bitmap(stream))
+                            return new Bitmap(decoded);
                 }
             }
             catch (Exception ex)
