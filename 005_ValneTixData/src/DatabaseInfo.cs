@@ -40,7 +40,7 @@ namespace ValneTix.Data
         [NotNull]
         public virtual Version Version
         {
-            get { return new Version(m_verMajor, m_verMinor, m_verBuild); }
+            get { return m_verBuild < 0 ? new Version(m_verMajor, m_verMinor) : new Version(m_verMajor, m_verMinor, m_verBuild); }
         }
 
         public virtual DateTime ApplyDate { get { return m_applyDate; } }
