@@ -162,11 +162,19 @@ namespace ValneTix.Data
       // The tournament is written to a temporary file first and copied afterwards, so a failing
       // write leaves the existing file at fname untouched.
       string tmpPath = Path.GetTempFileName();
-      FTX4Writer writer = new FTX4Writer();
-      writer.SaveTournament(tmpPath, m_appVer, t, uow.DatabaseID, null, false, false, false);
+      try
+      {
+        FTX4Writer writer = new FTX4Writer();
+        writer.SaveTournament(tmpPath, m_appVer, t, uow.DatabaseID, null, false, false, false);
 
-      // copy the tmp file to the actual file path
-      FileUtil.CopyFile(tmpPath, fname);
+        // copy the tmp file to the actual file path
+        FileUtil.CopyFile(tmpPath, fname);
+      }
+      finally
+      {
+        try { File.Delete(tmpPath); }
+        catch (IOException) { }
+      }
       // Set only after the copy returns; if writing or copying throws, LastSave keeps its old
       // value.
       m_lastSave = DateTime.UtcNow;
