@@ -1143,6 +1143,11 @@ namespace ValneTix.Data
             catch (Exception e)
             {
                 s_log.Error("Unable to connect to the database", e);
+                if (m_sqlConn != null)
+                {
+                    m_sqlConn.Close();
+                    m_sqlConn = null;
+                }
                 // The copy succeeded, but we couldn't connect.  Try to restore the backup to the previous database state.
                 try
                 {
