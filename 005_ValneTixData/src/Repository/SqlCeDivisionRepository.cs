@@ -89,8 +89,7 @@ namespace ValneTix.Data.Repository
 
         /// <summary>
         /// Only name and abbreviation are written; the authority column is never changed here.
-        /// Neither cache is touched, so the old abbreviation key in s_cacheByAbbr still points to
-        /// this object after a rename.
+        /// After a save, s_cacheByAbbr holds this object only under its current abbreviation.
         /// </summary>
         protected override void Update(IUnitOfWork uow, Division obj)
         {
@@ -121,6 +120,21 @@ namespace ValneTix.Data.Repository
                     trans.Commit();
                 }
             }
+
+            // Re-key the abbreviation cache so only the current abbreviation maps to this object.
+            List<string> staleKeys = new List<string>();
+            foreach (KeyValuePair<string, Division> entry in s_cacheByAbbr)
+            {
+                if (ReferenceEquals(entry.Value, obj))
+                {
+                    staleKeys.Add(entry.Key);
+                }
+            }
+            foreach (string staleKey in staleKeys)
+            {
+                s_cacheByAbbr.Remove(staleKey);
+            }
+            s_cacheByAbbr[obj.AuthDivAbbr] = obj;
         }
 
         /// <summary>
