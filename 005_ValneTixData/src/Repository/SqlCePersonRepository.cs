@@ -684,16 +684,16 @@ namespace ValneTix.Data.Repository
                     else if (psc.BirthYearTo != null && psc.BirthYearFrom == null)
                     {
                         where.Append(where.Length == 0 ? "WHERE " : " AND ");
-                        where.AppendFormat("(per.{0} IS NULL OR per.{0} < @date)",
+                        where.AppendFormat("(per.{0} IS NULL OR per.{0} <= @date)",
                                            kBirthDateColName);
-                        AddParameter(cmd, "@date", new DateTime(psc.BirthYearTo.Value, 1, 1));
+                        AddParameter(cmd, "@date", new DateTime(psc.BirthYearTo.Value, 12, 31));
                     }
                     else if (psc.BirthYearFrom != null && psc.BirthYearTo == null)
                     {
                         where.Append(where.Length == 0 ? "WHERE " : " AND ");
-                        where.AppendFormat("(per.{0} IS NULL OR per.{0} > @date)",
+                        where.AppendFormat("(per.{0} IS NULL OR per.{0} >= @date)",
                                            kBirthDateColName);
-                        AddParameter(cmd, "@date", new DateTime(psc.BirthYearFrom.Value, 12, 31));
+                        AddParameter(cmd, "@date", new DateTime(psc.BirthYearFrom.Value, 1, 1));
                     }
 
                     string memberJoin = "";
