@@ -475,6 +475,7 @@ namespace SelbeNo.Controllers.v1
 				return false;
 			}
 
+			bool bBoutScoreIDsAreCompetitors = false;
 			if (bs.WinnerCompetitorID == 0 && !string.IsNullOrEmpty(bs.WinnerCompetitorGuid) )
 			{
 				Guid winnerGuid;
@@ -483,6 +484,7 @@ namespace SelbeNo.Controllers.v1
 					s_log.ErrorFormat("SetPoolBoutScore: Failed for bout ID #{0}, invalid winner guid '{1}'", bout.ID, bs.WinnerCompetitorGuid);
 					return false;
 				}
+				bBoutScoreIDsAreCompetitors = true;
 
 				if (bout.Competitor1.Guid == winnerGuid)
 				{
@@ -523,7 +525,7 @@ namespace SelbeNo.Controllers.v1
 				}
 			}
 
-			if (pool.ParentRound.ParentEvent.Type == ValneTix.Model.Core.EventType.Team)
+			if (pool.ParentRound.ParentEvent.Type == ValneTix.Model.Core.EventType.Team && !bBoutScoreIDsAreCompetitors)
 			{
 				if (bout.Competitor1.EventFencers.SingleOrDefault(f => f.Fencer.ID == bs.WinnerCompetitorID) != null)
 				{
@@ -644,6 +646,7 @@ namespace SelbeNo.Controllers.v1
 					s_log.ErrorFormat("SetElimBoutScore: Failed for bout ID #{0}, invalid winner guid '{1}'", bout.ID, bs.WinnerCompetitorGuid);
 					return false;
 				}
+				bBoutScoreIDsAreCompetitors = true;
 
 				if (bout.Competitor1.Guid == winnerGuid)
 				{
