@@ -44,8 +44,8 @@ namespace ValneTix.Service.DTO
 			Guid = t.Guid.ToString("N").ToUpper();
 			Name = t.Name;
 			Venue = t.Venue;
-			// Both authority fields are filled from the abbreviation.
-			AuthorityName = t.Authority.Abbreviation;
+			// Authority fields carry the full name and the abbreviation.
+			AuthorityName = t.Authority.Name;
 			AuthorityAbbr = t.Authority.Abbreviation;
 			StartDate = t.StartDate;
 			EndDate = t.EndDate;
