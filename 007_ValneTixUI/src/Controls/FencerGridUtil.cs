@@ -101,14 +101,18 @@ namespace ValneTix.UI.Controls
             switch (colNum)
             {
                 case GridColumnID.WeaponRating:
+                    // The weapon comes from the event, so a grid opened without one has no weapon
+                    // to store the rating under.
+                    if (ev == null)
+                    {
+                        break;
+                    }
                     // An empty cell or the factory's unrated text both mean "no rating", so either
                     // one clears the stored rating for this authority instead of being parsed.
                     string strRating = cell.FormattedValue as string;
                     if (string.IsNullOrEmpty(strRating) ||
                         strRating == m_authData.WeaponRatingFactory.UnratedStr)
                     {
-                        // The weapon comes from the event, so this column only has meaning in an
-                        // event grid where ev is set.
                         pres.OnClearWeaponRating(per, ev.Weapon, m_authData.AuthAbbr);
                     }
                     else
