@@ -647,8 +647,8 @@ namespace ValneTix.UI.Forms
 
 		private void butCancel_Click(object sender, EventArgs e)
 		{
-			// The cancellation is recorded whenever DidNewDraw is set, with no UseFIERules check.
-			if (m_pres.DidNewDraw)
+			// The cancellation is recorded whenever DidNewDraw is set and the event uses FIE rules.
+			if (m_pres.DidNewDraw && m_pres.Event.Authority.UseFIERules)
 			{
 				var changeReport = new FIEChangeReport(m_pres.Event);
 				changeReport.LogCancelElimRefDraw(m_pres.GoldAndBronze ? Properties.Strings.AssignElimFinalRefsForm_Gold_Bronze : Properties.Strings.FIEChangeReport_Semifinal_Final);
