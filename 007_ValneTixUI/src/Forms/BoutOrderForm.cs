@@ -149,7 +149,7 @@ namespace ValneTix.UI.Forms
 
                 // The fencer with more lefties is listed first by swapping numbers, names and
                 // affiliations together. On a tie, the stored order is kept.
-                if (c1.NumLeftys > c2.NumLeftys)
+                if (c2.NumLeftys > c1.NumLeftys)
                 {
                     sBout = string.Format(Strings.BoutOrderForm_OrderItem,
                        cn2, cn1,
@@ -292,7 +292,7 @@ namespace ValneTix.UI.Forms
             // 
             this.AcceptButton = this.butOk;
             resources.ApplyResources(this, "$this");
-            this.CancelButton = this.butOk;
+            this.CancelButton = this.butCancel;
             this.ControlBox = false;
             this.Controls.Add(this.butChangeOrder);
             this.Controls.Add(this.butCancel);
