@@ -85,7 +85,7 @@ namespace ValneTix.UI.Forms
         {
             get
             {
-                if (rbDontComb.Checked)
+                if (!rbCombine.Checked)
                     return 0;
 
                 // This returns 0 when not combining, otherwise the spinner value.
