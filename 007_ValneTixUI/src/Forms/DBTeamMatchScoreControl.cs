@@ -246,7 +246,7 @@ namespace ValneTix.UI.Forms
                     }
                     else if (res2 != null && actualFencer == res2)
                     {
-                        cbName.SelectedIndex = 2;
+                        cbName.SelectedIndex = cbName.Items.Count - 1;
                     }
                     else
                     {
