@@ -832,7 +832,7 @@ namespace ValneTix.UI.Forms
 
             // Clubs are appended without checking length, so an empty club still makes later parts
             // start with " / ".
-            if (m_renderTarget.DrawDivisions && comp.Division.Abbreviation.Length > 0)
+            if (m_renderTarget.DrawDivisions && comp.Division != null && comp.Division.Abbreviation.Length > 0)
             {
                 if (bAddSep)
                 {
@@ -842,7 +842,7 @@ namespace ValneTix.UI.Forms
                 bAddSep = true;
             }
 
-            if (m_renderTarget.DrawCountries && comp.Country.Abbreviation.Length > 0)
+            if (m_renderTarget.DrawCountries && comp.Country != null && comp.Country.Abbreviation.Length > 0)
             {
                 if (bAddSep)
                 {
