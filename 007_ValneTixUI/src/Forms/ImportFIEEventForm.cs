@@ -375,14 +375,13 @@ namespace ValneTix.UI.Forms {
                     } else {
                         if(ili.DisplayString == Strings.ImportFIEEventForm_Team_Ranking) {
                             UIUtil.ShowWarning(Strings.ImportFIEEventForm_The_team_ranking_option_is_only_valid_for_team_events_);
-                            // Falls back to the first entry in the list. That entry is a real
-                            // point list whenever the presenter returned any, or a newly created
-                            // list once one has been inserted.
-                            m_gridMgr.SetCellValue(row, GridColumnID.PointListName, m_pointLists.First());
+                            // Falls back to the first real point list in the list, or leaves the
+                            // cell empty when there is none yet.
+                            m_gridMgr.SetCellValue(row, GridColumnID.PointListName, m_pointLists.FirstOrDefault(x => x.Value != null));
                         } else if(ili.Value == null) {
                             var newPl = EditNewPointList();
                             if(newPl == null) {
-                                m_gridMgr.SetCellValue(row, GridColumnID.PointListName, m_pointLists.First());
+                                m_gridMgr.SetCellValue(row, GridColumnID.PointListName, m_pointLists.FirstOrDefault(x => x.Value != null));
                             } else {
                                 ItemInList<PointList> newIli = new ItemInList<PointList>(newPl, newPl.Name);
                                 // The new list goes to the front, ahead of the two null-valued
@@ -438,7 +437,8 @@ namespace ValneTix.UI.Forms {
                 iei.Age = m_gridMgr.GetCellValue<AgeLimit>(row, GridColumnID.AgeLimit);
                 iei.Weapon = m_gridMgr.GetCellValue<ItemInList<Weapon>>(row, GridColumnID.Weapon).Value;
                 iei.Gender = m_gridMgr.GetCellValue<ItemInList<GenderMix>>(row, GridColumnID.Gender).Value;
-                iei.PointList = m_gridMgr.GetCellValue<ItemInList<PointList>>(row, GridColumnID.PointListName).Value;
+                ItemInList<PointList> plItem = m_gridMgr.GetCellValue<ItemInList<PointList>>(row, GridColumnID.PointListName);
+                iei.PointList = plItem != null ? plItem.Value : null;
             }
             // Events reported as failed are dropped from both the presenter and the grid. The user
             // can then retry with what remains.
