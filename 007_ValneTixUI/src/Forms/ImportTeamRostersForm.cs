@@ -67,11 +67,11 @@ namespace ValneTix.UI.Forms
 
     void RefreshTeamList()
       {
-      // Every team is re-added checked, whatever its Import flag is; only the OK button copies the
+      // Every team is re-added checked according to its Import flag; only the OK button copies the
       // check states into Import.
       lbTeams.Items.Clear();
       foreach (ImportedSchoolTeam team in m_teams)
-        lbTeams.Items.Add(team, true);
+        lbTeams.Items.Add(team, team.Import);
       }
 
     void butBrowseXml_Click(object sender, EventArgs e)
@@ -370,6 +370,8 @@ namespace ValneTix.UI.Forms
       // The roster file's elements carry no namespace. The shared namespace is restored at the end
       // of the method.
       XmlUtil.FTNamespace = "";
+      try
+        {
       var doc = XDocument.Load(txtXmlPath.Text);
 
       var root = XmlUtil.GetElement(doc, "SchoolRosters");
@@ -425,7 +427,11 @@ namespace ValneTix.UI.Forms
         }
 
       m_teams = m_teams.OrderBy(t => t.SchoolName).ToList();
-      XmlUtil.RestoreNamespace();
+        }
+      finally
+        {
+        XmlUtil.RestoreNamespace();
+        }
       }
 
     private ImportedSchoolTeam CreateTestTeam(int teamNum)
