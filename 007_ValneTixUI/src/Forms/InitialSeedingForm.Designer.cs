@@ -393,7 +393,7 @@ namespace ValneTix.UI.Forms
             // 
             resources.ApplyResources(this, "$this");
             this.AcceptButton = this.butOk;
-            this.CancelButton = this.butOk;
+            this.CancelButton = this.butCancel;
             this.ControlBox = false;
             this.Controls.Add(this.butPdf);
             this.Controls.Add(this.panelGrid);
