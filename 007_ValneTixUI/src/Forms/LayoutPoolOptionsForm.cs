@@ -176,7 +176,9 @@ namespace ValneTix.UI.Forms
             m_poolOpts.TopSeedInLargestPool = chkTopSeedBigPools.Checked;
 
             m_poolOpts.UseGroupedPools = chkGroupedPools.Checked;
-            m_poolOpts.TeammateType = (AffiliationType)cbTeammates.SelectedItem;
+            if( cbTeammates.SelectedItem != null ) {
+                m_poolOpts.TeammateType = (AffiliationType)cbTeammates.SelectedItem;
+            }
 
             m_poolOpts.UseOptimizedAlgorithm = chkUseOptimizedAlg.Checked;
 
