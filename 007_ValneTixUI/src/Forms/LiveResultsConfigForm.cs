@@ -378,7 +378,10 @@ namespace ValneTix.UI.Forms
       var transports = new List<ILiveResultTransport>();
       if(chkUseFtp.Checked)
       {
-        uint port = uint.Parse(txtFtpPort.Text.Trim());
+        uint port;
+        // An entry that does not parse keeps the stored port.
+        if (!uint.TryParse(txtFtpPort.Text.Trim(), out port))
+          port = FtpTransport.Port;
         FtpTransport.HostName = txtFtpHostName.Text.Trim();
         FtpTransport.Port = port;
         FtpTransport.Username = txtFtpUsername.Text.Trim();
