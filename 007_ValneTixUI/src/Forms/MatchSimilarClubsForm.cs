@@ -179,7 +179,7 @@ namespace ValneTix.UI.Forms {
             while (m_curIndex > 0) {
                 m_curIndex--;
                 ExternalClub nextClub = m_allExtClubs[m_curIndex];
-                if (m_toMatchList[nextClub].Any()) {
+                if (m_toMatchList[nextClub].Any() || m_curIndex == 0) {
                     UpdateForm();
                     if (lvMatches.Items.Count > 0) {
                         break;
