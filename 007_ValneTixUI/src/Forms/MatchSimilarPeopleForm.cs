@@ -257,7 +257,7 @@ namespace ValneTix.UI.Forms
             {
                 this.m_curIndex--;
                 var curExtPer = this.m_allExtPers[this.m_curIndex];
-                if (this.m_matchList[curExtPer].Any())
+                if (this.m_matchList[curExtPer].Any() || this.m_curIndex == 0)
                 {
                     UpdateForm();
                     if (this.lvMatches.Items.Count > 0)
