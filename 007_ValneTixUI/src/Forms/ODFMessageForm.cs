@@ -39,6 +39,7 @@ namespace ValneTix.UI.Forms
             // Initialize UI.
             this.InitializeComponent();
             FontFixer.FixFonts(this);
+            chkDanger_CheckedChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
