@@ -452,6 +452,7 @@ namespace ValneTix.UI.Forms
       {
         m_txtScoreLeft[i].Text = ((i + 1) * 5).ToString();
       }
+      UpdateForm(true);
     }
 
     private void but30right_Click(object sender, EventArgs e)
@@ -460,6 +461,7 @@ namespace ValneTix.UI.Forms
       {
         m_txtScoreRight[i].Text = ((i + 1) * 5).ToString();
       }
+      UpdateForm(true);
     }
 
     /// <summary>
