@@ -845,9 +845,9 @@ namespace ValneTix.UI.Forms
 		private enum ScoreBoxDir { Up, Down, Left, Right };
 		private void MoveToScoreBox(ScoreBoxDir dir)
 		{
-			// With fewer than two fencers there is no off-diagonal cell, and the search loops
-			// below would never stop.
-			if( m_pool.PoolSize < 2 ) { return; }
+			// With fewer than two fencers free of a WDX there is no selectable cell, and the
+			// search loops below would never stop.
+			if( m_pool.Competitors.Count(c => !c.WDX.HasValue) < 2 ) { return; }
 
 			// The cell is recovered from the score box position because LeaveScoreBox has already
 			// reset m_curEditRow/Col to 0. This depends on EditDX/EditDY staying within one box
