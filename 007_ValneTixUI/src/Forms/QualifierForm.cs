@@ -197,8 +197,8 @@ namespace ValneTix.UI.Forms
 			if (curRule.PointsPercent == 0)
 			{
 				var fencers = m_awarder.MustFenceOff;
-				// The fence-off button needs at least two tied fencers.
-				butFenceOffs.Enabled = fencers.Count > 1;
+				// The fence-off button is available whenever any tied fencer remains.
+				butFenceOffs.Enabled = fencers.Count > 0;
 				foreach (var comp in fencers)
 				{
 					// Each fence-off line names the awarder's current qualifying event, the same
