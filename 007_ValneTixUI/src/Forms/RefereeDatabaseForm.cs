@@ -320,6 +320,7 @@ namespace ValneTix.UI.Forms
             IEnumerable<FencingClub> clubs = m_pres.OnGetClubs();
             m_rscMgr.RefreshClubList(clubs);
             m_gridMgr.SetComboBoxColumnItems(GridColumnID.ClubName, clubs, "Name");
+            m_gridMgr.SetComboBoxColumnItems(GridColumnID.Club2Name, clubs, "Name");
 
             this.Cursor = Cursors.Default;
         }
