@@ -64,6 +64,8 @@ namespace ValneTix.UI.Forms
             m_gridMgr.SetSortColumn(GridColumnID.FullName);
             m_gridMgr.ReSortGrid();
             gridRefs.ClearSelection();
+            // A PIN typed in the grid goes into the working copy, as a generated one does.
+            gridRefs.CellValueChanged += gridRefs_CellValueChanged;
         }
 
 
@@ -111,6 +113,16 @@ namespace ValneTix.UI.Forms
 
                 m_gridMgr.SetCellValue(row, GridColumnID.ColOrdinal1, newPin.ToString());
             }
+        }
+
+        private void gridRefs_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridViewCell cell = GridManager.GetCell(gridRefs, e.RowIndex, e.ColumnIndex);
+            if (cell == null || !Equals(cell.OwningColumn.Tag, GridColumnID.ColOrdinal1))
+                return;
+            int pin;
+            // A cell left empty, or holding no number, means no PIN.
+            m_refPins[(Referee)cell.OwningRow.Tag] = int.TryParse(Convert.ToString(cell.Value), out pin) ? pin : (int?)null;
         }
 
         /// <summary>
