@@ -111,7 +111,10 @@ namespace ValneTix.UI.Forms
                 RemoteMonitorConfig cfg = new RemoteMonitorConfig(
                     frm.Code, frm.DeviceType);
                 m_pres.AddConfig(cfg);
+                RemoteMonitorConfig cur = m_curIndex == -1 ? null : lbConfigs.Items[m_curIndex] as RemoteMonitorConfig;
                 lbConfigs.Items.Add(cfg);
+                if (cur != null)
+                    m_curIndex = lbConfigs.Items.IndexOf(cur);
                 // The list is sorted, so the new item's index is unknown and it is selected by
                 // reference. The change handler saves the previously selected config before
                 // loading this one.
@@ -405,6 +408,7 @@ namespace ValneTix.UI.Forms
 
             chkSwapTeamSides.Checked = cfg.SwapTeamSides;
 
+            cbLanguage.SelectedIndex = -1;
             foreach (CultureInfo c in cbLanguage.Items)
             {
                 if (c.Name == cfg.Language)
