@@ -83,9 +83,10 @@ namespace ValneTix.UI.Forms
             m_gridMgr.SetColumnReadOnly(GridColumnID.Country, true);
 
             // Setting the index fires cbLists_SelectedIndexChanged, which already fills the grid,
-            // so the following call fills it a second time. This line throws if the tournament has
-            // no point lists.
-            cbLists.SelectedIndex = 0;
+            // so the following call fills it a second time. The index is only set when the
+            // tournament has point lists.
+            if (cbLists.Items.Count > 0)
+                cbLists.SelectedIndex = 0;
             SelectPointList();
 
             butExportAll.Visible = false;
