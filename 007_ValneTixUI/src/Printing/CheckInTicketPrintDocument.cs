@@ -117,9 +117,12 @@ namespace ValneTix.UI.Printing {
       if (m_compIndex >= (m_groupedComps[m_groupIndex]).Count) {
         ++m_groupIndex;
         m_compIndex = 0;
+        while (m_groupIndex < m_groupedComps.Count && (m_groupedComps[m_groupIndex]).Count == 0) {
+          ++m_groupIndex;
+        }
       }
 
-      // The job ends when all groups are used or when the next group is empty.
+      // The job ends when all groups are used. Empty groups are skipped.
       ppea.HasMorePages = m_groupIndex < m_groupedComps.Count && m_compIndex < (m_groupedComps[m_groupIndex]).Count;
     }
   }
