@@ -107,6 +107,7 @@ namespace ValneTix.UI.Printing
         {
             // Country order is by abbreviation. The keys are sorted again on every page, and
             // m_countryIndex picks the country for this page.
+            if (m_fencersByCountry.Count == 0) { ev.HasMorePages = false; return; }
             var countries = m_fencersByCountry.Keys.OrderBy(x => x.Abbreviation).ToList().ElementAt(m_countryIndex);
             // Fencers are sorted by last name, then first name, and numbered from 1 in that order.
             var fencers = m_fencersByCountry[countries].OrderBy(f => f.Fencer.LastName).ThenBy(f => f.Fencer.FirstName).ToList();
