@@ -469,12 +469,12 @@ namespace ValneTix.UI.Printing
             
             // A team without a named captain shows the team name on the captain line.
             string leftCaptain =
-((m_match == null) ? "" :
+((teamLeft == null) ? "" :
     (string.IsNullOrEmpty(teamLeft.Captain) ? 
         teamLeft.Name :
         teamLeft.Captain));
             string rightCaptain =
-((m_match == null) ? "" :
+((teamRight == null) ? "" :
     (string.IsNullOrEmpty(teamRight.Captain) ? 
         teamRight.Name :
         teamRight.Captain));
