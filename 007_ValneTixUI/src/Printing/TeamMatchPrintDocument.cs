@@ -352,8 +352,8 @@ namespace ValneTix.UI.Printing
 				if (fencer == null)
 				{
 					// With no fencer assigned, the slot number comes from the fixed match order.
-					// The left column uses the 4-5-6 order when the right team is 1-2-3.
-					num = m_match == null || m_match.RightIs123 ?
+					// The left column uses the 4-5-6 order when the team printed on the right is 1-2-3.
+					num = (m_match == null || m_match.RightIs123) != swapped ?
 						TeamMatch.MatchOrder456[bout].ToString() : TeamMatch.MatchOrder123[bout].ToString();
 					name = "";
 				}
@@ -478,8 +478,8 @@ namespace ValneTix.UI.Printing
 				if (fencer == null)
 				{
 					// This mirrors the left column: the right column uses the 1-2-3 order when the
-					// right team is 1-2-3.
-					num = m_match == null || m_match.RightIs123 ?
+					// team printed on the right is 1-2-3.
+					num = (m_match == null || m_match.RightIs123) != swapped ?
 						TeamMatch.MatchOrder123[bout].ToString() : TeamMatch.MatchOrder456[bout].ToString();
 					name = "";
 				}
@@ -689,8 +689,7 @@ namespace ValneTix.UI.Printing
 
 		/// <summary>
 		/// Seed is read from the event's second round, and 0 is returned if the event has fewer
-		/// than two rounds. The seed from that round must have a value, because .Value on an empty
-		/// nullable throws.
+		/// than two rounds.
 		/// </summary>
 		private int GetInitialSeed(Competitor c)
 		{
