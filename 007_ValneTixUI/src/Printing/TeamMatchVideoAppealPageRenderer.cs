@@ -158,10 +158,10 @@ namespace ValneTix.UI.Printing
                           2.0f * appealRowHeight,
                           (appealIdx + 1).ToString(),
                           appeal?.Score ?? "",
-                         appeal == null ? "FL  FR  Ref  VR  DT" : VideoAppeal.GetRequestorString(appeal.RequestBy),
-                         appeal == null ? "L  R  S  N  A" : VideoAppeal.GetOpinionString(appeal.RefOpinion),
-                         appeal == null ? "L  R  S  N  A" : VideoAppeal.GetOpinionString(appeal.VidOpinion),
-                         appeal == null ? "L  R  S  N  A" : VideoAppeal.GetOpinionString(appeal.FinalDecision));
+                         appeal == null ? "FL  FR  Ref  VR  DT" : SwapSideCode(VideoAppeal.GetRequestorString(appeal.RequestBy), bSwap),
+                         appeal == null ? "L  R  S  N  A" : SwapSideCode(VideoAppeal.GetOpinionString(appeal.RefOpinion), bSwap),
+                         appeal == null ? "L  R  S  N  A" : SwapSideCode(VideoAppeal.GetOpinionString(appeal.VidOpinion), bSwap),
+                         appeal == null ? "L  R  S  N  A" : SwapSideCode(VideoAppeal.GetOpinionString(appeal.FinalDecision), bSwap));
 
             }
 
@@ -224,6 +224,23 @@ namespace ValneTix.UI.Printing
                 {
                     xP += column;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Exchanges the left and right legend codes when the sides are swapped.
+        /// </summary>
+        private static string SwapSideCode(string code, bool bSwap)
+        {
+            if (!bSwap)
+                return code;
+            switch (code)
+            {
+                case "FL": return "FR";
+                case "FR": return "FL";
+                case "L": return "R";
+                case "R": return "L";
+                default: return code;
             }
         }
 
