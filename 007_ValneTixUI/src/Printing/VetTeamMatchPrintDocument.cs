@@ -371,7 +371,7 @@ namespace ValneTix.UI.Printing
 			// The notes box spans the age, fencer and video columns. The final score box spans
 			// touches and score. The returned height is ignored because yPos is reset to top for
 			// the right grid, and only the right side's height moves yPos on.
-			DrawNotesAndFinalScoreBox(teamLeft, ev.Graphics, yPos, kPenaltiesHeight, leftX, 32 + scoreWidth + 32, leftXTouches, scoreText);
+			DrawNotesAndFinalScoreBox(teamLeft, ev.Graphics, yPos, kPenaltiesHeight, leftX, 32 + scoreWidth + 32, leftXVideo, scoreText);
 
 			// now draw the right team
 			yPos = top;
