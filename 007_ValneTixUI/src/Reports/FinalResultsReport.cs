@@ -23,9 +23,9 @@ namespace ValneTix.UI.Reports
             // matched.
             if (authData.HasDivisions && bShowDivs) AddStringColumn(Strings.General_Division);
             AddStringColumn(ev.ParentTournament.UseCountryRegion ? Strings.General_CountryRegion : Strings.General_Country);
-            // Birthdate is offered only for non-individual events, and each row then reads the
-            // first event fencer of the team.
-            if (!bIsIndividual && bShowBirthdate) AddStringColumn(Strings.General_Birthdate);
+            // Birthdate is offered only for individual events, and each row then reads the
+            // competitor's event fencer.
+            if (bIsIndividual && bShowBirthdate) AddStringColumn(Strings.General_Birthdate);
 
             foreach (var res in ev.GetFinalResults(GenderMix.Mixed))
             {
@@ -48,7 +48,7 @@ namespace ValneTix.UI.Reports
                     // country-or-region heading choice above.
                     vals.Add(AINConverter.Instance.GetCountryAbbr(res));
                     // A missing birthdate yields an empty cell instead of a formatted date.
-                    if (!bIsIndividual && bShowBirthdate) vals.Add(res.Competitor.EventFencers.First().Fencer.BirthDate == null ? "" : res.Competitor.EventFencers.First().Fencer.BirthDate.Value.ToShortDateString());
+                    if (bIsIndividual && bShowBirthdate) vals.Add(res.Competitor.EventFencers.First().Fencer.BirthDate == null ? "" : res.Competitor.EventFencers.First().Fencer.BirthDate.Value.ToShortDateString());
                     object[] row = vals.ToArray();
                     AddRowData(row);
                 }
