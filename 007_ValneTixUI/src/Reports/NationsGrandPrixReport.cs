@@ -76,7 +76,7 @@ namespace ValneTix.UI.Reports
                 AddRowData(row.ToArray());
 
                 prevScore = myScore;
-                prevPlace = place;
+                prevPlace = (int) row[0];
                 place += 1;
             }
         }
