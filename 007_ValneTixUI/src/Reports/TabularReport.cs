@@ -70,7 +70,7 @@ namespace ValneTix.UI.Reports
                 return "";
 
             // Suppress data of type single that is ~0
-            if ((m_reportData.Columns[colNum].DataType == typeof(float)) && ((float)(m_reportData.Rows[rowNum][colNum]) < 0.0001F))
+            if ((m_reportData.Columns[colNum].DataType == typeof(float)) && (Math.Abs((float)(m_reportData.Rows[rowNum][colNum])) < 0.0001F))
                 return "";
 
             return m_reportData.Rows[rowNum][colNum].ToString();
