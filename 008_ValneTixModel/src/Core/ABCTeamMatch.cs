@@ -107,7 +107,7 @@ namespace ValneTix.Model.Core
 
         /// <summary>
         /// Encounter 0 is slot C, 1 is slot B, and any other index is slot A, matching the order
-        /// GetScores uses. When team 1 is on the left, team 1's fencer goes in the right-hand
+        /// GetScores uses. When team 1 is on the left, team 1's fencer goes in the left-hand
         /// place.
         /// </summary>
         public virtual ITeamEncounter GetEncounter(int index)
