@@ -613,7 +613,7 @@ namespace ValneTix.Model.Core {
     /// <summary>
     /// Halves from callRoomFrom down to 2 and keeps whichever ABCD tables exist. For example, 64
     /// gives 64, 32, 16, 8, 4 and 2. Repechage trees are added only when the call room starts above
-    /// the table that feeds them: H above 2, IJ and K above 4, and EFG, L, MN and O above 16.
+    /// the table that feeds them: H above 2, IJ and K above 4, and EFG, L, MN and O above 8.
     /// </summary>
     public override List<ITreeTable> GetCallRoomTables(int callRoomFrom) {
       var tables = new List<ITreeTable>();
@@ -632,7 +632,7 @@ namespace ValneTix.Model.Core {
           tables.AddRange(TreeK.Tables);
         }
       }
-      if(callRoomFrom > 16 && TreeEFG != null) {
+      if(callRoomFrom > 8 && TreeEFG != null) {
         tables.AddRange(TreeEFG.Tables.ToList());
         if(TreeL != null) {
           tables.AddRange(TreeL.Tables);
