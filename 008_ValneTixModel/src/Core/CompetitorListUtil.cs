@@ -177,8 +177,8 @@ namespace ValneTix.Model.Core
 				count -= (startIndex + count) - list.Count;
 			for (int i = startIndex; i < startIndex + count; ++i)
 			{
-				// j is drawn from the whole slice on every step, not just from i onward.
-				int j = startIndex + RandomNumber.Next(count);
+				// j is drawn from i onward, up to the end of the slice.
+				int j = i + RandomNumber.Next(startIndex + count - i);
 				Swap(list, i, j);
 			}
 		}
