@@ -495,9 +495,9 @@ namespace ValneTix.Model.Core
                                         memNum = null;
                                         continue;
                                     }
-                                    // The membership is still added under m_memAuthority, not
-                                    // under the country's authority a2. a2 only serves as an
-                                    // existence check.
+                                    // The membership is then added under the country's
+                                    // authority a2 rather than m_memAuthority.
+                                    auth = a2;
                                     memNum = memNum.Substring(3);
                                 }
 
