@@ -1078,7 +1078,7 @@ namespace ValneTix.Model.Core
 							}
 							// A declined tie-break undoes the finish of the current round so the
 							// event stays on that round.
-							if (!resp.BreakTieAtTopNByes(tie, byes, newRoundParams.NumByesToNextRound, numByes, bResults, currRound))
+							if (resp == null || !resp.BreakTieAtTopNByes(tie, byes, newRoundParams.NumByesToNextRound, numByes, bResults, currRound))
 							{
 								currRound.UnfinishRound();
 								return null;
@@ -1170,7 +1170,7 @@ namespace ValneTix.Model.Core
 			lock (m_rounds)
 			{
 				Round currRound = CurrentRound;
-				if (currRound == null)
+				if (currRound == null || m_rounds.Count < 2)
 					return;
 
 				// The removed round is cleaned up first; CurrentRound then refers to the prior
