@@ -54,7 +54,7 @@ namespace ValneTix.Model.Core
 		public IEnumerable<FredTournament> GetTournaments(int numTourn)
 		{
 			var list = new List<FredTournament>();
-			var pageCount = numTourn / 20;
+			var pageCount = (numTourn + 19) / 20;
 			for( var pageIndex = 0; pageIndex < pageCount; pageIndex++ )
 			{
 				var client = new WebClient();
