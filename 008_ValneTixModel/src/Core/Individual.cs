@@ -148,12 +148,27 @@ namespace ValneTix.Model.Core
 		}
 
 		/// <summary>
-		/// bRankingsOnly is ignored; the rating, ranks and affiliations are always all refreshed.
+		/// When bRankingsOnly is set, only the rating and ranks are refreshed; otherwise affiliations are refreshed too.
 		/// </summary>
 		public override void Snapshot(bool bRankingsOnly)
 		{
 			foreach (EventFencer ef in m_evFencers)
+			{
+				// EventFencer.Snapshot always refreshes affiliations, so a rankings-only snapshot
+				// puts the entry-time ones back afterwards.
+				FencingClub club1 = ef.Club1InEvent;
+				FencingClub club2 = ef.Club2InEvent;
+				Division div = ef.DivisionInEvent;
+				Country country = ef.CountryInEvent;
 				ef.Snapshot(ParentEvent, false);
+				if (bRankingsOnly)
+				{
+					ef.Club1InEvent = club1;
+					ef.Club2InEvent = club2;
+					ef.DivisionInEvent = div;
+					ef.CountryInEvent = country;
+				}
+			}
 		}
 
 		public virtual WeaponRating RatingInEvent
