@@ -92,7 +92,7 @@ namespace ValneTix.Model.Core
             FencingClub fc, Dictionary<FencingClub, int> clubCountsInRound)
         {
             // The limits are built on the first call and cached. Counts passed on later calls are
-            // ignored until the object is rebuilt.
+            // ignored until new layout results are saved.
             InitClubLimits(clubCountsInRound);
             // A club missing from the counts gets no lower limit (0) and, in GetMaxPerPool, no
             // upper limit (Int32.MaxValue).
@@ -151,7 +151,7 @@ namespace ValneTix.Model.Core
             {
                 // The number of pools comes from the current pool set. If this runs before
                 // SaveLayoutResults fills the pools, the count is 0 and an empty dictionary is
-                // cached for good.
+                // cached until SaveLayoutResults runs.
                 int poolCount = m_tempPools.Count;
                 if (poolCount > 0)
                 {
@@ -223,9 +223,12 @@ namespace ValneTix.Model.Core
             TemporaryPool[] pools, List<String> logList, bool bUseClub2,
             int minPoolSize, int maxPoolSize)
         {
-            // Replaces the pools rather than merging them. The cached limit dictionaries are not
-            // cleared here.
+            // Replaces the pools rather than merging them. The cached limit dictionaries are
+            // cleared here so they are rebuilt for the new pool set.
             m_tempPools.Clear();
+            m_clubLimits = null;
+            m_divLimits = null;
+            m_countryLimits = null;
             foreach (TemporaryPool pool in pools)
             {
                 m_tempPools.Add(pool);
