@@ -40,8 +40,8 @@ namespace ValneTix.Model.Core
 
     private bool OnReadLine(IList<string> fields, long linenum)
     {
-      string memNum = fields[0];
-      string note = fields[1];
+      string memNum = fields.Count > 0 ? fields[0] : null;
+      string note = fields.Count > 1 ? fields[1] : null;
 
       // Every row returns true, so a bad or unknown row is logged and reading goes on.
       if (string.IsNullOrEmpty(memNum) || string.IsNullOrEmpty(note))
