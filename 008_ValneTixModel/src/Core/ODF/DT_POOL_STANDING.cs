@@ -64,8 +64,8 @@ namespace ValneTix.Model.Core.ODF
                     m_writer.WriteAttributeString("For", result.TouchesScored.ToString());
                     m_writer.WriteAttributeString("Against", result.TouchesReceived.ToString());
                     m_writer.WriteAttributeString("Diff", result.Indicator.ToString());
-                    // Formatted with two decimals using the current culture's number format.
-                    m_writer.WriteAttributeString("Ratio", result.WinPercentage.ToString("0.00"));
+                    // Formatted with two decimals using the invariant culture's number format.
+                    m_writer.WriteAttributeString("Ratio", result.WinPercentage.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
                 }
                 
                 m_writer.WriteStartElement("ExtendedResults");
