@@ -655,21 +655,29 @@ namespace ValneTix.Model.Core
                 foreach (var res in rsltList)
                     res.Send();
                 
-                // Medal messages here are created without ValidateSend, so they are sent even if
-                // those types are listed in OmitODF or posting is disabled.
+                // Medal messages here are gated separately by ValidateSend, as in FinishEvent.
                 foreach (var ev in medaList)
                 {
-                    var doc = new DT_MEDALLISTS(uow, ev.ParentTournament);
-                    doc.Create(ev);
-                    doc.Send();
+                    if (ValidateSend(ev.ParentTournament, ODFDocumentType.DT_MEDALLISTS))
+                    {
+                        var doc = new DT_MEDALLISTS(uow, ev.ParentTournament);
+                        doc.Create(ev);
+                        doc.Send();
+                    }
 
-                    var doc2 = new DT_MEDALLISTS_DISCIPLINE(uow, ev.ParentTournament);
-                    doc2.Create();
-                    doc2.Send();
+                    if (ValidateSend(ev.ParentTournament, ODFDocumentType.DT_MEDALLISTS_DISCIPLINE))
+                    {
+                        var doc2 = new DT_MEDALLISTS_DISCIPLINE(uow, ev.ParentTournament);
+                        doc2.Create();
+                        doc2.Send();
+                    }
 
-                    var doc3 = new DT_MEDALS(uow, ev.ParentTournament);
-                    doc3.Create(ev);
-                    doc3.Send();
+                    if (ValidateSend(ev.ParentTournament, ODFDocumentType.DT_MEDALS))
+                    {
+                        var doc3 = new DT_MEDALS(uow, ev.ParentTournament);
+                        doc3.Create(ev);
+                        doc3.Send();
+                    }
                 }
             }
             catch (Exception ex)
