@@ -17,7 +17,7 @@ namespace ValneTix.Model.Core
 	{
 		/// <summary>
 		/// A single client is shared by all posts, so the headers set below apply to every later
-		/// request, including other tournaments.
+		/// request until the next post resets them.
 		/// </summary>
 		private static readonly HttpClient s_client = new HttpClient();
 		private static readonly ILog s_log = LogManager.GetLogger(typeof(ODFWebClient));
@@ -39,6 +39,8 @@ namespace ValneTix.Model.Core
 				return;
 			}
 
+			s_client.DefaultRequestHeaders.Remove("x-micro-odf");
+			s_client.DefaultRequestHeaders.Authorization = null;
 			if (!String.IsNullOrEmpty(msg.Tournament.ODFSettings.Token))
 			{
 				if (msg.Tournament.ODFSettings.Branding == "Microplus")
@@ -50,7 +52,7 @@ namespace ValneTix.Model.Core
 				}
 				else
 				{
-					// When no token is set, any header set by an earlier post is left in place.
+					// When no token is set, no credential header is sent.
 					s_client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", msg.Tournament.ODFSettings.Token);
 				}
 			}
@@ -80,7 +82,7 @@ namespace ValneTix.Model.Core
 							return $"Sent {msg.DocumentType} to {url}";
 						}
 					}
-					catch (HttpRequestException ex)
+					catch (Exception ex)
 					{
 						var errorMessage = $"Exception publishing {msg.DocumentType} to {url}: msg={ex.Message}, xml={msg.Xml}";
 						s_log.Error(errorMessage, ex);
