@@ -1464,9 +1464,11 @@ namespace ValneTix.Model.Core
                     ret.TouchesScored += m.Score2C.Score;
                     ret.TouchesReceived += m.Score1C.Score;
                 }
+                else
+                    continue;
 
-                // BoutsFenced goes up once for every match that has an ABC team match, whether or
-                // not the fencer appeared in it.
+                // BoutsFenced goes up once for every match in which the fencer appeared in a
+                // fenced position.
                 ++ret.BoutsFenced;
             }
 
