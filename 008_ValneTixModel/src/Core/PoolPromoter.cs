@@ -76,6 +76,7 @@ namespace ValneTix.Model.Core
             // numbers do not build on an earlier fence-off reorder or manual moves.
             m_allResults.Clear();
             m_allResults.AddRange(m_origResults);
+            var prevSeeds = m_origResults.Select(r => r.SeedOut).ToList();
             // Seeds must be assigned before randomizing, because RandomizeTiedSeeds finds tied
             // runs by comparing SeedOut.
             AssignSeeds(m_allResults, m_firstSeedNum);
@@ -85,6 +86,10 @@ namespace ValneTix.Model.Core
             // the promoted and eliminated lists keep their previous contents.
             if (!intRes.HasValue)
             {
+                for (int k = 0; k < m_origResults.Count; k++)
+                {
+                    m_origResults[k].SeedOut = prevSeeds[k];
+                }
                 return true;
             }
             num = intRes.Value;
