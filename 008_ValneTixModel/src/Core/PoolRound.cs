@@ -532,9 +532,12 @@ namespace ValneTix.Model.Core
                     if (prFormat != null && prFormat.NumToCombine <= availableRds)
                         numConsecRds = prFormat.NumToCombine;
 
-                    (numConsecRds, bUseBoutResults) = responder.OnCombinePoolResults(ParentEvent, availableRds, numConsecRds, out bool bRetry);
-                    if (bRetry)
-                        return null;
+                    if (responder != null)
+                    {
+                        (numConsecRds, bUseBoutResults) = responder.OnCombinePoolResults(ParentEvent, availableRds, numConsecRds, out bool bRetry);
+                        if (bRetry)
+                            return null;
+                    }
                 }
             }
             IEnumerable<PoolResult> curRes;
@@ -559,7 +562,7 @@ namespace ValneTix.Model.Core
             // Keeps the count from before the responder's promotion step, so a later rise in
             // promoted competitors can be detected.
             int numToPromote = m_numToPromote;
-			bCancel = responder.OnPoolPromotion(promoter);
+			bCancel = responder?.OnPoolPromotion(promoter) ?? false;
 			if (bCancel)
 				return null;
 
@@ -567,7 +570,7 @@ namespace ValneTix.Model.Core
             // can't be automatically assigned to one so a warning must be displayed
             if (!string.IsNullOrEmpty(m_nextRoundStrips) && promoter.Promoted.Count() > numToPromote)
             {
-                responder.OnPromotionChangedAssignedStripsWarning(numToPromote, promoter.Promoted.Count());
+                responder?.OnPromotionChangedAssignedStripsWarning(numToPromote, promoter.Promoted.Count());
             }
 
             m_numToCombine = numConsecRds;
