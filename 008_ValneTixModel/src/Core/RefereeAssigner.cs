@@ -103,7 +103,7 @@ namespace ValneTix.Model.Core
 				}
 
 				s_log.DebugFormat("Pick best ref for group {0} at {1}", rag.GroupNum, rag.ScheduledTime);
-				// Untimed groups have no clash list, so any referee may be picked for them.
+				// Untimed groups have no clash list, so any referee not already in the group may be picked for them.
 				List<Referee> concurrentRefs = rag.ScheduledTime.HasValue ? refsByTime[rag.ScheduledTime.Value.DropSeconds().TimeOfDay] : null;
 				Referee bestRef = PickBestRef(rag, groupsToAssign, concurrentRefs, allRefs, numberOfTimesRefUsed, maxUsePerRef, bCheckClubs, bCheckDivs, bCheckCountries, bConflictWithOtherRefs, bRefs);
 				if (bestRef != null)
@@ -162,6 +162,12 @@ namespace ValneTix.Model.Core
 				if (refsAtThisTime != null && refsAtThisTime.Contains(r))
 				{
 					s_log.DebugFormat("{0}, {1} ({2}): already in use at this time", r.Person.LastName, r.Person.FirstName, GetRefCountryList(r));
+					continue;
+				}
+
+				// eliminate refs already seated in this group
+				if (rag.AllReferees.Contains(r))
+				{
 					continue;
 				}
 
