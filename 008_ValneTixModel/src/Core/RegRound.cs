@@ -15,15 +15,15 @@ namespace ValneTix.Model.Core
         public RegRound(FencingEvent ev, IDictionary<Competitor, Seed> seeds)
             : base(ev, 0, seeds, Guid.NewGuid())
         {
-            // Both constructors start the round as finished, and FinishRound sets the flag again
+            // Both constructors start the round as unfinished, and FinishRound sets the flag
             // after its checks pass.
-            m_bFinished = true;
+            m_bFinished = false;
         }
 
         public RegRound(FencingEvent ev, IDictionary<Competitor, Seed> seeds, Guid guid)
             : base(ev, 0, seeds, guid)
         {
-            m_bFinished = true;
+            m_bFinished = false;
         }
 
         #region Round implementation
