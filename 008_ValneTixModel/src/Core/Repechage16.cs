@@ -182,8 +182,8 @@ namespace ValneTix.Model.Core
             if (fgTable.AllCompetitorsKnown)
             {
                 var k5Table = TreeEFG.GetTableOfSize(2);
-                // Assumes a fence-off tree exists whenever the table of 4 is full.
-                var fenceTable = FenceOffTree.Tables.First();
+                // The fence-off table is null when no fence-off tree was created.
+                var fenceTable = FenceOffTree == null ? null : FenceOffTree.Tables.First();
                 retVal.Add (new TreeTableSet(fgTable, k5Table, fenceTable, TreeTableSet.TableSetType.SemisAndFinal));
             }
 
@@ -273,8 +273,8 @@ namespace ValneTix.Model.Core
                 if (TreeD.AnyTableBoutsFenced(0))
                     bClearD = true;
             }
-            // Unlike the clear path, an AB or C change here does not also ask about EFG.
-            if (t == TreeD)
+            // As in the clear path, an AB or C change that reseeds D also asks about EFG.
+            if (bClearD || t == TreeD)
             {
                 if (TreeEFG.AnyTableBoutsFenced(0))
                     bClearEFG = true;
