@@ -104,11 +104,11 @@ namespace ValneTix.Model.Core
 
             // figure out how big the ABC subtree is
             int ABCnum = 8;
-            // Doubles from 8 until the table holds everyone. For example, 20 competitors give
-            // ABCnum 32 and ABCsize 3, and 50 give 64 and 4. ABCsize is the number of tables in
-            // ABC, and its last table is always the table of 8.
+            // Doubles from 8 until the table holds everyone, and at least up to 32. For example,
+            // 20 competitors give ABCnum 32 and ABCsize 3, and 50 give 64 and 4. ABCsize is the
+            // number of tables in ABC, and its last table is always the table of 8.
             int ABCsize = 1;
-            while (ABCnum < numCompetitors)
+            while (ABCnum < numCompetitors || ABCsize < 3)
             {
                 ABCnum *= 2;
                 ABCsize++;
@@ -236,7 +236,8 @@ namespace ValneTix.Model.Core
             if (HIJTableOf4.AllCompetitorsKnown)
             {
                 TreeTable HIJtableOf2 = TreeHIJ.GetTableOfSize(2);
-                TreeTable TreeFenceOffBird = FenceOffTree.Tables.First();
+                // The fence-off table is null when no fence-off tree was created.
+                TreeTable TreeFenceOffBird = FenceOffTree?.Tables.First();
                 ret.Add(new TreeTableSet(HIJTableOf4, HIJtableOf2, TreeFenceOffBird,
                     TreeTableSet.TableSetType.SemisAndFinal));
             }
