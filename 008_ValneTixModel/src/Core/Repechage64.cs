@@ -74,10 +74,10 @@ namespace ValneTix.Model.Core
         public override bool ValidateStart(int numActive, IChangeRoundResponder resp)
         {
             // see how many competitors are active
-            if (numActive <= 8)
+            if (numActive <= 32)
             {
-                // Nine or more active competitors are needed; with eight or fewer the responder is
-                // told and the round is not started.
+                // More than 32 active competitors are needed so that AB has at least two tables;
+                // with 32 or fewer the responder is told and the round is not started.
                 resp.OnTooFewRepCompetitors();
                 return false;
             }
@@ -262,12 +262,11 @@ namespace ValneTix.Model.Core
             tables.Add(new TreeTableSet(bronzeTable, null, null, TreeTableSet.TableSetType.SingleTable));
 
             // The gold-and-bronze set is only offered once both bronze bouts have their
-            // competitors. It dereferences FenceOffTree, so it assumes a fence-off tree exists
-            // whenever this point is reached.
+            // competitors. Without a fence-off tree the fence-off table is left null.
             if (bronzeTable.AllCompetitorsKnown)
             {
                 var finalTable = TreeLMN.GetTableOfSize(2);
-                var fenceOffTable = FenceOffTree.Tables.First();
+                var fenceOffTable = FenceOffTree?.Tables.First();
 
                 tables.Add(new TreeTableSet(null, finalTable, fenceOffTable, TreeTableSet.TableSetType.GoldAndBronze));
             }
