@@ -49,7 +49,7 @@ namespace ValneTix.Model.Core
                     var x1 = fx.Fencer.BirthDate ?? DateTime.MinValue;
                     var y1 = fy.Fencer.BirthDate ?? DateTime.MinValue;
                     // For veteran events a birth date decides every remaining tie, older first.
-                    return y1.CompareTo(x1);
+                    return x1.CompareTo(y1);
                 }
 
                 // Tie break #4 is alphabetical order (if event uses FIE rules)
