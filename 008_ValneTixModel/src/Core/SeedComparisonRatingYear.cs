@@ -42,7 +42,7 @@ namespace ValneTix.Model.Core
                 var ydate = eventFencerY.Fencer.BirthDate ?? DateTime.MinValue;
                 // The older fencer sorts first when rating years are equal in this veteran world
                 // championship case.
-                return ydate.CompareTo(xdate);
+                return xdate.CompareTo(ydate);
             }
 
             // More recent rating year first; no rating counts as year 0 and goes last.
