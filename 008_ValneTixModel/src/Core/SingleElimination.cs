@@ -74,8 +74,8 @@ namespace ValneTix.Model.Core
             int apfTable1Index = 0;
             // Counts the halvings from the full bracket down to the ending table. For example,
             // minPower2 32 and EndDETable 8 give index 2. If EndDETable is not a power of two
-            // reached by halving, the loop never stops.
-            for (int ts = minPower2; ts != bootLastRounds; ts /= 2)
+            // reached by halving, the count stops at the first table not larger than EndDETable.
+            for (int ts = minPower2; ts > bootLastRounds; ts /= 2)
                 apfTable1Index++;
 
 
