@@ -487,8 +487,8 @@ namespace ValneTix.Model.Core
                 Team tmpT = m_teamLeft;
                 m_teamLeft = m_teamRight;
                 m_teamRight = tmpT;
-                // After the swap the left team holds positions 1–3.
-                m_bRight123 = false;
+                // After the swap each side holds the positions the other side held.
+                m_bRight123 = !m_bRight123;
 
                 EventFencer tmpEF = m_fencerLeftAlt;
                 m_fencerLeftAlt = m_fencerRightAlt;
