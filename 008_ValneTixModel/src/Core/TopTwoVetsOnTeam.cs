@@ -30,9 +30,9 @@ namespace ValneTix.Model.Core
             List<FinalResult> allVet40Mens = GetFinalResults(tourn, currentVetAge, ev.GenderMix, ev.Weapon);
             List<FinalResult> allVet50Mens = GetFinalResults(tourn, olderVetAge, ev.GenderMix, ev.Weapon);
             // Both slots start one past the last V40 place, so with 20 results they start at 21.
-            // When there are no V40 results, both slots start at 0.
-            int teammateValue1 = allVet40Mens == null ? 0 : allVet40Mens.Count + 1;
-            int teammateVal2 = allVet40Mens == null ? 0 : allVet40Mens.Count + 1;
+            // When there are no V40 results, both slots start one past the last V50 place, or at 0 when neither has results.
+            int teammateValue1 = allVet40Mens != null ? allVet40Mens.Count + 1 : (allVet50Mens != null ? allVet50Mens.Count + 1 : 0);
+            int teammateVal2 = teammateValue1;
 
             //this should update the competitor's universal rank in the event
             foreach (EventFencer mem in t.EventFencers)
