@@ -1717,6 +1717,9 @@ namespace ValneTix.Model.Core
 				m_ranks.Remove( r );
 			}
 
+			if (toClear.Any())
+				RecordChange( false );
+
 			// Return list of fencers affected
 			return toClear.Select( r => r.Fencer ).ToList();
 		}
