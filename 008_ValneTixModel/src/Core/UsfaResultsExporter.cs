@@ -18,9 +18,10 @@ namespace ValneTix.Model.Core
 	{
 		public bool WriteResults(Tournament t, IEnumerable<FencingEvent> events, string fname, string ftVer)
 		{
-			// Errors are reset on each call, but the used-referee and missing-member lists persist
-			// across calls on the same instance.
+			// Errors and the used-referee and missing-member lists are reset on each call.
 			m_errors = new List<string>();
+			m_usedRefs = new List<Referee>();
+			m_missingMemberNums = new List<Person>();
 			m_bWasFromUSFA = (t.ExternalIDType == "USFA");
 
 			// only output results from finished events
