@@ -469,7 +469,7 @@ namespace ValneTix.Model.Core
                             extPer.PhotoURL = val;
                             break;
                         case "RegistrationFeePaid":
-                            extPer.RegFeePaid = float.Parse( val );
+                            extPer.RegFeePaid = float.Parse( val, System.Globalization.CultureInfo.InvariantCulture );
                             break;
                     }
                 }
@@ -1103,7 +1103,7 @@ namespace ValneTix.Model.Core
 
                             if ( regNode.Attributes["EventFeePaid"] != null )
                             {
-                                it.FeePaid = float.Parse( regNode.Attributes["EventFeePaid"].Value );
+                                it.FeePaid = float.Parse( regNode.Attributes["EventFeePaid"].Value, System.Globalization.CultureInfo.InvariantCulture );
                             }
 
                             XmlNodeList fencerNodes = regNode.SelectNodes( "usfa:TeamFencer", m_nsm );
@@ -1149,7 +1149,7 @@ namespace ValneTix.Model.Core
                             float? feePaid = null;
                             if ( regNode.Attributes["EventFeePaid"] != null )
                             {
-                                feePaid = float.Parse( regNode.Attributes["EventFeePaid"].Value );
+                                feePaid = float.Parse( regNode.Attributes["EventFeePaid"].Value, System.Globalization.CultureInfo.InvariantCulture );
                             }
 
                             // Registrations for people who were not imported are ignored. A
