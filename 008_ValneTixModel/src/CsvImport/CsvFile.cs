@@ -41,7 +41,10 @@ namespace ValneTix.Model.CsvImport
           {
             throw new Exception(StringRepository.GetString(StringCode.CsvHeaderMissing));
           }
-          for (int i = 0; i < header.Values.Count; i++)
+          int columnCount = header.Values.Count;
+          foreach (int key in expectedHeader.Keys)
+            columnCount = Math.Max(columnCount, key + 1);
+          for (int i = 0; i < columnCount; i++)
           {
             // Only positions present in expectedHeader with a non-empty name are checked; other
             // columns may hold anything.
