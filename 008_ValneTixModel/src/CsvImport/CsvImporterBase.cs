@@ -227,10 +227,9 @@ namespace ValneTix.Model.CsvImport
           xw.WriteStartElement("CsvFormat");
 
           xw.WriteAttributeString("authority", m_auth.Abbreviation);
-          // These are the importer's current semicolon and multi settings, not the format's own,
-          // so every saved user format gets the same values.
-          xw.WriteAttributeString("useSemicolons", m_bSemicolonSep.ToString());
-          xw.WriteAttributeString("multi", m_bMulti.ToString());
+          // These are the format's own semicolon and multi settings.
+          xw.WriteAttributeString("useSemicolons", format.SemicolonSep.ToString());
+          xw.WriteAttributeString("multi", format.Multi.ToString());
           xw.WriteElementString("Description", format.Description);
 
           xw.WriteStartElement("ColumnList");
