@@ -200,6 +200,15 @@ namespace ValneTix.Model.CsvImport
       // if member number not specified or no match found by member number, search by name.
       if (fencer == null)
       {
+        if (!string.IsNullOrEmpty(memNum))
+        {
+          var extraPersonInfo = GetPersonName(rowFields, lineNum);
+          if (extraPersonInfo != null)
+          {
+            firstName = extraPersonInfo.FirstName;
+            lastName = extraPersonInfo.LastName;
+          }
+        }
         // The first person whose first name or nickname matches wins, case-insensitively; later
         // namesakes are ignored.
         foreach (Person perMatch in m_perRep.GetByLastName(m_uow, lastName))
