@@ -410,9 +410,9 @@ namespace ValneTix.Model.DBSync
             IEnumerable<ClubSyncFields> differences = clubSync.Synchronize(extClub, ftClub);
             if (differences.Any())
             {
-                // Called only when there are differences, so resp must be non-null whenever a sync
-                // finds any.
-                if (resp.OnSynchronizeClub(m_uow, ftClub, extClub, differences, clubSync))
+                // Called only when there are differences; without a responder the club keeps its
+                // local values and is saved as it is.
+                if (resp != null && resp.OnSynchronizeClub(m_uow, ftClub, extClub, differences, clubSync))
                 {
                     return true;
                 }
