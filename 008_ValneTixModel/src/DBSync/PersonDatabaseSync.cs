@@ -422,7 +422,7 @@ namespace ValneTix.Model.DBSync
 			var changes = perSync.Synchronize(extPer, ftPer, m_clubMap);
 
 			// Don't save any information until the user has signed off on the changes
-			if (changes.Any() && resp.OnSynchronizePerson(m_uow, ftPer, extPer, changes, perSync, m_clubMap))
+			if (changes.Any() && resp != null && resp.OnSynchronizePerson(m_uow, ftPer, extPer, changes, perSync, m_clubMap))
 			{
 				return true;
 			}
