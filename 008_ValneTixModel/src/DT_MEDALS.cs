@@ -129,6 +129,7 @@ namespace ValneTix.Model {
                 var tie = place.Item2;
                 c.Rank = lastPlace;
                 c.RankTie = tie;
+                if (tie) lastCounts.RankTie = true;
 
                 lastCounts = c;
 
@@ -146,6 +147,7 @@ namespace ValneTix.Model {
                 var tie = place.Item2;
                 c.RankTotal = lastPlace;
                 c.RankTotalTie = tie;
+                if (tie) lastCounts.RankTotalTie = true;
 
                 lastCounts = c;
 
