@@ -62,16 +62,16 @@ namespace ValneTix.Model.LiveResults
 
             // Get CurRoundType
             Round curRound = ev.CurrentRound;
-            // A held elimination round has not begun, so the round before it is reported instead;
-            // this assumes a held elimination round is never first, since index 0 would ask for
-            // element -1.
+            // A held elimination round has not begun, so the round before it, if there is one, is
+            // reported instead.
             if(curRound.RoundType == RoundType.Elimination && curRound.IsHeld)
             {
                 // For elim rounds, the CurrentRound will be the elimination round before its even
                 //  been completed. So we want to show the previous pool round as current info.
                 var rList = ev.Rounds.ToList();
                 var idx = rList.IndexOf(curRound);
-                curRound = rList.ElementAt(idx - 1);
+                if(idx > 0)
+                    curRound = rList.ElementAt(idx - 1);
             }
 
             // Pool counts are only filled for a pool round that has left setup; otherwise NumPools
