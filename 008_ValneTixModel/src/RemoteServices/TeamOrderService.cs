@@ -55,8 +55,11 @@ namespace ValneTix.Model.RemoteServices
 		{
 			List<TeamOrderResponseDTO> output = new();
 
-			// Throws if RequestTeamOrders has not yet been called, since the list is null until
-			// then.
+			// Returns an empty list if RequestTeamOrders has not yet been called, since the list
+			// is null until then.
+			if (s_data == null)
+				return output;
+
 			foreach (var dto in s_data)
 			{
 				var t123 = new TeamOrderResponseDTO();
