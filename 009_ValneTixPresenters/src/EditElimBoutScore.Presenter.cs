@@ -143,6 +143,8 @@ namespace ValneTix.Presenters
     /// <returns>True if scores were set, false otherwise.</returns>
     public bool SetBoutScoresCommand()
     {
+      if (this.m_curBout == null)
+        return false;
       if (!this.m_round.IsEditable)
         return false;
 
@@ -554,10 +556,11 @@ namespace ValneTix.Presenters
           bool bBreakTie;
           bool bUseLeft;
 
-					// BreakTie is called with the competitors in swapped order for a lefty bout
-					// and its answer is inverted, so bUseLeft still points at bs1.
-					if (bIsLefty)
-						bUseLeft = !m_view.BreakTie(m_curBout.Competitor2, m_curBout.Competitor1, bs1.Score,
+					// BreakTie is called with the competitors in swapped order for a lefty bout of
+					// an individual event, so the left competitor matches bs1 and bUseLeft still
+					// points at bs1.
+					if (bIsLefty && !this.m_round.ParentEvent.IsTeam)
+						bUseLeft = m_view.BreakTie(m_curBout.Competitor2, m_curBout.Competitor1, bs1.Score,
 																			out bBreakTie);
 					else
 						bUseLeft = m_view.BreakTie(m_curBout.Competitor1, m_curBout.Competitor2, bs1.Score, 
