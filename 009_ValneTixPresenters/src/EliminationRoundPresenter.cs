@@ -287,7 +287,7 @@ namespace ValneTix.Presenters
                         // and printed changes are still saved.
                         if (er.ParentEvent.Authority.UseFIERules && newRef != bout.Referee1)
                             bAllowRefChange = m_view.ShowRefChangeFIEReport(er.ParentEvent, bout.Referee1, newRef, bout);
-                        if (bAllowRefChange)
+                        if (bAllowRefChange && newRef != bout.Referee1)
                         {
                             bout.Referee1 = newRef;
                             // A newly assigned referee has not signed, so any earlier signature
