@@ -771,6 +771,7 @@ namespace ValneTix.Presenters
                     // seed-1 competitor has a result, seeds 2,2,4 give 1,1,3.
                     var ties = 0;
                     var started = 1;
+                    int? prevSeedValue = null;
                     var currentSeeds = new List<Tuple<Competitor, Seed>>();
                     for (int i = 0; i < comps.Count; i++)
                     {
@@ -778,17 +779,17 @@ namespace ValneTix.Presenters
                         if (isSeeded.FirstOrDefault(ec => c.Item1 == ec.Item1) == null)
                         {
                             var seedValue = started;
-                            if (i > 0)
+                            if (prevSeedValue.HasValue)
                             {
-                                // Comparison is against the previous entry in the full seeding,
-                                // including a competitor skipped because it has a result.
-                                if (c.Item2.Value == comps[i - 1].Item2.Value)
+                                // Comparison is against the previous competitor without a result.
+                                if (c.Item2.Value == prevSeedValue.Value)
                                 {
                                     seedValue = ties;
                                 }
                             }
                             currentSeeds.Add(new Tuple<Competitor, Seed>(c.Item1, new Seed(seedValue)));
                             ties = seedValue;
+                            prevSeedValue = c.Item2.Value;
                             started++;
                         }
                     }
