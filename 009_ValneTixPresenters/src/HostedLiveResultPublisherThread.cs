@@ -116,6 +116,8 @@ namespace ValneTix.Presenters
         // Exceptions are logged and swallowed so the thread still ends and OnThreadShutdown still
         // reports back.
         m_log.Warn("Ignoring Exception during HLR publish", e);
+        if (string.IsNullOrEmpty(m_bPublishError))
+          m_bPublishError = string.IsNullOrEmpty(e.Message) ? e.GetType().Name : e.Message;
       }
       // Returning false ends the thread after this single pass.
       return false;
