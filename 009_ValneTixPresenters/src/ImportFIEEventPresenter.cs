@@ -411,6 +411,7 @@ namespace ValneTix.Presenters
             catch(Exception e)
             {
                 m_view.ShowImportDataError(fname, e.Message);
+                ei = null;
             }
             return ei;
         }
@@ -540,6 +541,8 @@ namespace ValneTix.Presenters
             {
                 FTException exc = new FTException(FTErrorCode.FIE_ImportError);
                 m_view.ShowImportFIEXmlError(exc);
+                if(ev != null)
+                    m_tournament.CancelEvent(ev, this.UnitOfWork);
             }
             return false;
         }
