@@ -134,10 +134,20 @@ namespace ValneTix.Presenters
                     m_view.AnnounceTournamentDeleted();
                 }
 
-                // This re-enters GetTournament through CloseTournamentCommand. The loop ends
-                // because that lookup fails again, returns null at the close step, and the ID is
-                // then cleared.
-                CloseTournamentCommand();
+                // Outside server mode CloseTournamentCommand would look the tournament up again,
+                // so the state is cleared here directly instead.
+                if (AppInitializer.UseServer)
+                {
+                    CloseTournamentCommand();
+                }
+
+                else
+                {
+                    m_curTournID = 0;
+                    m_curTournFile = string.Empty;
+
+                    UpdateMainViewCommand();
+                }
             }
 
             return tourn;
@@ -493,8 +503,8 @@ namespace ValneTix.Presenters
                 using (var uow = CreateUnitOfWork())
                 {
                     var tourn = GetTournament(uow);
-                    // The tournament has already vanished. GetTournament has re-entered this
-                    // method and cleared the state, so returning here is enough.
+                    // The tournament has already vanished. GetTournament has cleared the
+                    // state, so returning here is enough.
                     if (tourn == null) return true;
 
                     // Any change recorded after the last file save or load counts as unsaved work.
