@@ -161,6 +161,9 @@ namespace ValneTix.Presenters
                 if (match != null)
                 {
                     Guid teamGuid = Guid.Parse(dto.TeamGuid);
+                    // Orders for a team that is in neither side of the match are skipped.
+                    if (teamGuid != match.TeamLeft.Guid && teamGuid != match.TeamRight.Guid)
+                        continue;
 
                     Dictionary<TeamPositions, EventFencer> fensAtPos
                         = new Dictionary<TeamPositions, EventFencer>();
