@@ -84,11 +84,13 @@ namespace ValneTix.Presenters
         rmRepo.Persist(UnitOfWork, config);
       }
 
-      // Deletes come after the persists, so a config that was removed and then added again is
-      // persisted and then deleted. The removed list is never cleared, so a second save repeats
+      // Deletes come after the persists; a config that was removed and then added again is kept.
+      // The removed list is never cleared, so a second save repeats
       // the deletes.
       foreach (var config in m_removedConfigs)
       {
+        if (m_rmConfigs.Contains(config))
+          continue;
         rmRepo.Delete(UnitOfWork, config);
       }
 
