@@ -43,7 +43,7 @@ namespace NorroRel.Rendering
                 var paramList = new Dictionary<string, string>();
                 paramList.Add("bgClass", cfm.BackgroundClass);
                 // Two decimals, e.g. 1.5 becomes "1.50".
-                paramList.Add("fontSize", cfm.FontSize.ToString("0.00"));
+                paramList.Add("fontSize", cfm.FontSize.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
                 paramList.Add("isTeam", fev.IsTeamEvent.ToString().ToLower());
                 paramList.Add("rankType", fev.RankType.ToLower());
                 paramList.Add("showClubs", this.DisplayOptionSet(f, FeedDisplayOption.ShowClubs).ToString().ToLower());
