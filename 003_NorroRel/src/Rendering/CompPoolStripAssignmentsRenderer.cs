@@ -38,7 +38,7 @@ namespace NorroRel.Rendering
       {
         var parameters = new Dictionary<String, String>();
         parameters.Add("bgClass", cfm.BackgroundClass);
-        parameters.Add("fontSize", cfm.FontSize.ToString("0.00"));
+        parameters.Add("fontSize", cfm.FontSize.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
         parameters.Add("isPool", "true");
         parameters.Add("showTimes", DisplayOptionSet(f, FeedDisplayOption.ShowBoutTimes).ToString().ToLower());
         return TransformXml(xml, "StripAssignments.xslt", parameters, cfm.Language);
