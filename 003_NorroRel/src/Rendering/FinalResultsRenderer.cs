@@ -30,7 +30,7 @@ namespace NorroRel.Rendering
             var transformParams = new Dictionary<string, string>
             {
                 { "bgClass", cfm.BackgroundClass },
-                { "fontSize", cfm.FontSize.ToString("0.00") },
+                { "fontSize", cfm.FontSize.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) },
                 { "isTeam", fev.IsTeamEvent.ToString().ToLower() },
                 { "isQual", isQual.ToString().ToLower() },
                 { "isFinal", "true" },
