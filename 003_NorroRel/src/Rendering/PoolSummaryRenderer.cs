@@ -28,7 +28,7 @@ namespace NorroRel.Rendering
             var transformParams = new Dictionary<string, string>
             {
                 { "bgClass", cfm.BackgroundClass },
-                { "fontSize", cfm.FontSize.ToString("0.00") },
+                { "fontSize", cfm.FontSize.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) },
                 { "screenWidth", (screenWidth - 20).ToString() },
                 { "showStrips", DisplayOptionSet(f, FeedDisplayOption.ShowStrips).ToString().ToLower() },
                 { "showRefs", DisplayOptionSet(f, FeedDisplayOption.ShowReferees).ToString().ToLower() },
