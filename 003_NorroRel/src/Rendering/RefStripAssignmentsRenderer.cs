@@ -58,7 +58,7 @@ namespace NorroRel.Rendering
             var transformParams = new Dictionary<string, string>
             {
                 { "bgClass", cfm.BackgroundClass },
-                { "fontSize", cfm.FontSize.ToString("0.00") },
+                { "fontSize", cfm.FontSize.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) },
             };
 
             return TransformXml(reader, "RefStripAssignments.xslt", transformParams, cfm.Language);
