@@ -27,7 +27,7 @@ namespace NorroRel.Rendering
             var transformParams = new Dictionary<string, string>
             {
                 { "bgClass", cfm.BackgroundClass },
-                { "fontSize", cfm.FontSize.ToString("0.00") },
+                { "fontSize", cfm.FontSize.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) },
                 { "isTeam", fev.IsTeamEvent.ToString().ToLower() },
                 { "showClubs", DisplayOptionSet(f, FeedDisplayOption.ShowClubs).ToString().ToLower() },
                 { "showDivs", DisplayOptionSet(f, FeedDisplayOption.ShowDivisions).ToString().ToLower() },
