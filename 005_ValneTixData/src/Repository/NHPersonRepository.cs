@@ -316,18 +316,18 @@ namespace ValneTix.Data.Repository
 			else if (psc.BirthYearFrom == null && psc.BirthYearTo != null)
 			{
 				// born before
-				DateTime birthdate = new DateTime(psc.BirthYearTo.Value, 1, 1);
+				DateTime birthdate = new DateTime(psc.BirthYearTo.Value, 12, 31);
 				crit.Add(Restrictions.Or(
 					Restrictions.IsNull("per.m_birthDate"),
-					Restrictions.Lt("per.m_birthDate", birthdate)));
+					Restrictions.Le("per.m_birthDate", birthdate)));
 			}
 			else if (psc.BirthYearFrom != null && psc.BirthYearTo == null)
 			{
 				// born after
-				DateTime birthdate = new DateTime(psc.BirthYearFrom.Value, 12, 31);
+				DateTime birthdate = new DateTime(psc.BirthYearFrom.Value, 1, 1);
 				crit.Add(Restrictions.Or(
 					Restrictions.IsNull("per.m_birthDate"),
-					Restrictions.Gt("per.m_birthDate", birthdate)));
+					Restrictions.Ge("per.m_birthDate", birthdate)));
 			}
 
 			#endregion
