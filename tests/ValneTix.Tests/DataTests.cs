@@ -136,6 +136,19 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void BirthYearSearchWithOneBoundKeepsPeopleBornInThatYear()
+        {
+            using (var uow = Start(m_dir).CreateUnitOfWork())
+            {
+                var people = R<IPersonRepository>();
+                var anne = AddPerson(uow, "Anne", "Dupont", null);
+                // The fencer search passes "born before 1991" as To 1990 and "born after 1989" as From 1990.
+                Assert.Same(anne, people.Find(uow, new PersonSearchCriteria { LastName = "Dupont", BirthYearTo = 1990 }, 50).Single());
+                Assert.Same(anne, people.Find(uow, new PersonSearchCriteria { LastName = "Dupont", BirthYearFrom = 1990 }, 50).Single());
+            }
+        }
+
+        [Fact]
         public void FindStopsAtMaxResultsInLastNameOrderAndSearchesMemberNumbers()
         {
             using (var uow = Start(m_dir).CreateUnitOfWork())
