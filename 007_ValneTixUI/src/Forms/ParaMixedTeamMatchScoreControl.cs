@@ -363,8 +363,7 @@ namespace ValneTix.UI.Forms
     public event FinalScoreChangedFunc OnFinalScoreChanged;
 
     /// <summary>
-    /// Fills each left relay with its maximum (5, 10, 15, 20). No validation runs until a score box
-    /// loses focus.
+    /// Fills each left relay with its maximum (5, 10, 15, 20), then refreshes the form.
     /// </summary>
     private void but20Left_Click(object sender, EventArgs e)
     {
@@ -372,6 +371,7 @@ namespace ValneTix.UI.Forms
       {
         m_txtScoreLeft[i].Text = ((i+1)*5).ToString();
       }
+      UpdateForm(true);
     }
 
     private void but20right_Click(object sender, EventArgs e)
@@ -380,6 +380,7 @@ namespace ValneTix.UI.Forms
       {
         m_txtScoreRight[i].Text = ((i+1)*5).ToString();
       }
+      UpdateForm(true);
     }
 
   }
