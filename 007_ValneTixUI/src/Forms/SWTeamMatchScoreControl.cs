@@ -362,6 +362,7 @@ namespace ValneTix.UI.Forms
 				// Fills each leg with its largest allowed running total: 5, 10, 15, 20, 25, 30.
 				m_txtScoreLeft[ii].Text = ((ii + 1) * 5).ToString();
 			}
+			UpdateForm(true);
 		}
 
 		private void but45right_Click(object sender, EventArgs e)
@@ -370,6 +371,7 @@ namespace ValneTix.UI.Forms
 			{
 				m_txtScoreRight[ii].Text = ((ii + 1) * 5).ToString();
 			}
+			UpdateForm(true);
 		}
 
 		#endregion Event Handling
