@@ -92,6 +92,32 @@ namespace ValneTix.Tests
             }
         }
 
+        [Fact]
+        public void APinTypedInTheGridIsTheOneSaved()
+        {
+            var window = NewMainWindow(SavedTournament("USFA", "Pin Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER"));
+            Answering(() => Command(window, "TournRefs"),
+                ("TournRefereeListForm", f => Click(f, "butAdd")),
+                ("AddRefereeForm", f =>
+                {
+                    Type(f, "txtLastName", "BAKER");
+                    Click(f, "butSearch");
+                    Tick(Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single());
+                    Click(f, "butAdd");
+                }),
+                ("TournRefereeListForm", f => Click(f, "butPins")),
+                ("RefereePINForm", f =>
+                {
+                    DataGridViewRow row = Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single();
+                    row.Cells.Cast<DataGridViewCell>().Single(c => Equals(c.OwningColumn.Tag, GridColumnID.ColOrdinal1)).Value = "424242";
+                    Click(f, "butOk");
+                }),
+                ("TournRefereeListForm", f => Click(f, "butClose")));
+
+            using (var uow = Uow())
+                Assert.Equal(424242, Current(window, uow).Referees.Single().RefereePin);
+        }
+
         // Ticks the row's selection box, as a click in it does.
         private static void Tick(DataGridViewRow row) =>
             row.Cells.Cast<DataGridViewCell>().Single(c => Equals(c.OwningColumn.Tag, GridColumnID.Select)).Value = true;
