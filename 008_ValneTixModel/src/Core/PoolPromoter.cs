@@ -383,11 +383,11 @@ namespace ValneTix.Model.Core
             {
                 return;
             }
-            // Each position in the run is swapped with a random position in the same run, so only
-            // the order among equals changes.
+            // Each position in the run is swapped with a random later (or the same) position in
+            // the run, so only the order among equals changes.
             for (int i = startIndex; i < (startIndex + numSame); i++)
             {
-                int j = RandomNumber.Next(numSame) + startIndex;
+                int j = RandomNumber.Next(startIndex + numSame - i) + i;
                 if (j != i)
                 {
                     TempPoolResult res = list[i];
