@@ -202,7 +202,7 @@ namespace ValneTix.Model.Core
                         // The responder must return exactly numToPromoteCandidate fencers from
                         // tiedList; anything else, or null, is treated as cancelling the
                         // promotion.
-                        var promList = responder.BreakTieAtFixedPoolPromotion(tiedList, numToPromote, numToPromoteCandidate, m_round);
+                        var promList = responder?.BreakTieAtFixedPoolPromotion(tiedList, numToPromote, numToPromoteCandidate, m_round);
                         if (promList is null ||
                            promList.Count != numToPromoteCandidate)
                         {
