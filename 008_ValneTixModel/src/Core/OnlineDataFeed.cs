@@ -769,7 +769,7 @@ namespace ValneTix.Model.Core
                     m_writer.WriteAttributeString("For", poolResult.TouchesScored.ToString());
                     m_writer.WriteAttributeString("Against", poolResult.TouchesReceived.ToString());
                     m_writer.WriteAttributeString("Diff", poolResult.Indicator.ToString());
-                    m_writer.WriteAttributeString("Ratio", poolResult.WinPercentage.ToString("0.00"));
+                    m_writer.WriteAttributeString("Ratio", poolResult.WinPercentage.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 WriteCompetitor(comp, false, m_event, null, null);
