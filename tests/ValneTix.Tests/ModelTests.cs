@@ -189,6 +189,19 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void AllPlacesFenced16CallsThePlaces9To16BoutsToTheCallRoomFromTheTableOf16()
+        {
+            var r = Mock.Get(Responder(NewRoundType.AllPlacesFenced));
+            r.Setup(x => x.OnSelectNextRound(It.IsAny<NewRoundParams>(), It.IsAny<int>(), It.IsAny<TeamType>(), It.IsAny<bool>()))
+                .Callback((NewRoundParams p, int n, TeamType t, bool m) => { p.RoundType = NewRoundType.AllPlacesFenced; p.RepApfSize = 16; p.CallRoomFrom = 16; }).Returns(true);
+            var er = (EliminationRound)NewEvent(16).StartNextRound(r.Object);
+            var apf = (AllPlacesFenced16)er.Behavior;
+            foreach (EliminationBout b in apf.TreeABCD.GetTableOfSize(16).Bouts.ToList())
+                Win(er, b, b.Competitor1);
+            Assert.Equal(4, er.GetCallRoomData().Count(b => apf.TreeEFG.Tables.Contains(b.ParentTable)));
+        }
+
+        [Fact]
         public void AllPlacesFencedTablesRefuseTooFewCompetitorsNamingTheirOwnSize()
         {
             var resp = new Mock<IChangeRoundResponder>();
