@@ -211,5 +211,22 @@ namespace ValneTix.Tests
             resp.Verify(r => r.OnTooFewApfCompetitors(8, 5));
             resp.Verify(r => r.OnTooFewApfCompetitors(16, 9));
         }
+
+        [Fact]
+        public void AVeteranEventSeedsTheOlderOfTwoUnrankedFencersFirst()
+        {
+            Tournament t;
+            AgeLimit v40;
+            using (IUnitOfWork uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork())
+            {
+                t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, "USFA"));
+                v40 = IoC.Resolve<IAgeLimitRepository>().GetByAbbr(uow, t.Authority, "V40");
+            }
+            var ev = (IndividualEvent)t.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, null, 0, null, null, null)) { AgeLimit = v40 });
+            Competitor younger = ev.AddFencer(new Person { FirstName = "F", LastName = "YOUNGER", BirthDate = new DateTime(1975, 6, 1) }, CheckInState.CheckedIn);
+            Competitor older = ev.AddFencer(new Person { FirstName = "F", LastName = "OLDER", BirthDate = new DateTime(1960, 6, 1) }, CheckInState.CheckedIn);
+            ev.DoInitialSeeding(false, false);
+            Assert.Equal("1 2", ev.CurrentRound.GetSeed(older) + " " + ev.CurrentRound.GetSeed(younger));
+        }
     }
 }
