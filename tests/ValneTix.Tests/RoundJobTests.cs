@@ -1,8 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ValneTix.Model.Core;
 using ValneTix.Model.Repository;
 using ValneTix.Common;
+using ValneTix.Data;
+using ValneTix.Presenters;
+using Moq;
 using Xunit;
 
 namespace ValneTix.Tests
@@ -225,6 +231,72 @@ namespace ValneTix.Tests
                 Assert.Equal(GenderMix.Mens, added.GenderMix);
                 Assert.Equal(new[] { "ABLE", "BAKER", "CHASE", "DAVIS" }, added.AllCompetitors.Select(c => ((Individual)c).Fencer.LastName).OrderBy(n => n));
             }
+        }
+
+        [Fact]
+        public void AContinuationEventRenumbersTiedSeedsAfterAFencerAlreadyPlaced()
+        {
+            // Two pools of four with equal results give tied seeds 1,1,3,3,5,5,7,7 in the tableau.
+            // The first table is fenced, the first-listed top seed losing and the better seed
+            // winning the other bouts.
+            string file = Path.Combine(m_dir, "Tie Open.ftx4");
+            using (var uow = Uow())
+            {
+                Tournament t = NewTournament(uow, "USFA", "Tie Open", Weapon.Foil);
+                var ev = (IndividualEvent)t.Events.Single();
+                var comps = Enumerable.Range(1, 8).Select(i => (Competitor)ev.AddFencer(Fencer(uow, "USFA", "TIE" + i, "USA", 2100 + i), CheckInState.CheckedIn)).ToList();
+                ((RegRound)ev.CurrentRound).SetInitialSeeding(comps);
+                ev.DidManualSeedChange = true;
+                var r = new Mock<IChangeRoundResponder>();
+                bool keep;
+                r.SetupGet(x => x.UnitOfWork).Returns(uow);
+                r.Setup(x => x.OnShowInitialSeeding(It.IsAny<FencingEvent>(), out keep)).Returns(true);
+                r.Setup(x => x.OnIneligibleFencers(It.IsAny<Dictionary<Person, Eligibility>>(), It.IsAny<bool>())).Returns(true);
+                r.Setup(x => x.OnExpiredMemberships(It.IsAny<List<Person>>(), It.IsAny<bool>())).Returns(true);
+                r.Setup(x => x.OnSelectElimOptions(It.IsAny<int>(), It.IsAny<FencingEvent>(), It.IsAny<NewRoundParams>())).Returns(true);
+                NewRoundType next = NewRoundType.Pool;
+                r.Setup(x => x.OnSelectNextRound(It.IsAny<NewRoundParams>(), It.IsAny<int>(), It.IsAny<TeamType>(), It.IsAny<bool>()))
+                    .Callback((NewRoundParams p, int n, TeamType tt, bool m) => p.RoundType = next).Returns(true);
+                r.Setup(x => x.OnSelectPoolOptions(It.IsAny<PoolOptions>(), It.IsAny<IList<PoolSizeSet>>(), It.IsAny<int>(), It.IsAny<FencingEvent>(), It.IsAny<int>()))
+                    .Callback((PoolOptions po, IList<PoolSizeSet> sets, int n, FencingEvent e, int rn) => po.SizeSet = sets.First(x => x.NumPools == 2)).Returns(true);
+                var pr = (PoolRound)ev.StartNextRound(r.Object);
+                pr.EndSetupMode();
+                foreach (PoolData pd in pr.Pools)
+                    foreach (var (bout, pair) in pd.GetOrderedBouts())
+                    {
+                        Competitor c1 = pd.AllCompetitors.ElementAt(pair.CompetitorNum1 - 1), c2 = pd.AllCompetitors.ElementAt(pair.CompetitorNum2 - 1);
+                        bool top = comps.IndexOf(c1) < comps.IndexOf(c2);
+                        Assert.True(pd.SetScores(bout, c1, new BoutScore(top ? 5 : 2, top), c2, new BoutScore(top ? 2 : 5, !top)));
+                    }
+                next = NewRoundType.SingleElim;
+                var er = (EliminationRound)ev.StartNextRound(r.Object);
+                var seeding = er.GetSeeding().ToList();
+                Assert.Equal(new[] { 1, 1, 3, 3, 5, 5, 7, 7 }, seeding.Select(s => s.Item2.Value));
+                foreach (EliminationBout b in er.GetActiveBouts(false).ToList())
+                {
+                    Competitor loser = seeding.Select(x => x.Item1).Last(c => c == b.Competitor1 || c == b.Competitor2);
+                    if (loser != seeding[0].Item1 && (b.Competitor1 == seeding[0].Item1 || b.Competitor2 == seeding[0].Item1))
+                        loser = seeding[0].Item1;
+                    er.SetBoutScores(b, new BoutScore(b.Competitor1 == loser ? 9 : 15, b.Competitor1 != loser), new BoutScore(b.Competitor2 == loser ? 9 : 15, b.Competitor2 != loser), null, null);
+                }
+                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+                new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
+            }
+            IoC.Resolve<ITournamentRepository>().ResetAll();
+
+            var window = NewMainWindow(file);
+            Control evCtl = OpenEvent(window);
+            var places = new List<int>();
+            Answering(() => Command(evCtl, "CreateContinuation"), ("ContinuingEventForm", f =>
+            {
+                // Remaining fencers are the rows with an empty status.
+                foreach (DataGridViewRow row in Control<DataGridView>(f, "gridResults").Rows)
+                    if (string.IsNullOrEmpty(row.Cells.Cast<DataGridViewCell>().Last().Value as string))
+                        places.Add(((Tuple<Competitor, Seed>)row.Tag).Item2.Value);
+                Click(f, "butCancel");
+            }));
+            // The other top seed keeps place 1, and the remaining fencers are renumbered after it.
+            Assert.Equal(new[] { 1, 2, 2, 4 }, places.OrderBy(p => p));
         }
     }
 }
