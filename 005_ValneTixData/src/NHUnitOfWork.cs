@@ -97,7 +97,7 @@ namespace ValneTix.Data
             catch (NHibernate.HibernateException ex)
             {
                 s_log.Debug("NHUnitOfWork::EndTransaction(): Commit Failed!");
-                // Netherate behavior after a commit fails is:
+                // NHibernate behavior after a commit fails is:
                 //   Flush: Don't flush
                 //   TransactionContext: Purge everything added since BeginTransaction
                 //   Transaction: Purge everyting in this session
@@ -124,7 +124,7 @@ namespace ValneTix.Data
             catch
             {
                 s_log.Debug("NHUnitOfWork::EndTransaction(): Commit Failed, unknown exception!");
-                // Netherate behavior after a commit fails is:
+                // NHibernate behavior after a commit fails is:
                 //   Flush: Don't flush
                 //   TransactionContext: Purge everything added since BeginTransaction
                 //   Transaction: Purge everyting in this session
