@@ -119,8 +119,8 @@ namespace ValneTix.Model.Core
                 string tmp = (string)ruleElement.Attribute("NumToProtect") ?? "0";
                 if (string.Compare(tmp, "All", System.StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    // "All" becomes 9999, the same value as SeedStrategy.kProtectAll.
-                    numProt = 9999;
+                    // "All" becomes SeedStrategy.kProtectAll.
+                    numProt = SeedStrategy.kProtectAll;
                 }
                 else
                 {
