@@ -167,10 +167,10 @@ namespace ValneTix.Model.Core
                 medalCode = "1";
 
             DateTime? startTime = GetStartTimeLogical(bout.StartTime, parent.DateAndTime.Date);
-            var foo = new List<Competitor> { bout.Competitor1, bout.Competitor2 };
+            var competitors = new List<Competitor> { bout.Competitor1, bout.Competitor2 };
             WriteUnitData(parent, GetElimPhase(bout), GetElimBoutSequenceNum(bout), 0,
                 bout.Completed, bout.BoutActions.Any(), bout.BottomBye || bout.TopBye, startTime, 15, bout.StripNum, bNew,
-                medalCode, GetElimBoutName(bout), foo, forcedStatus);
+                medalCode, GetElimBoutName(bout), competitors, forcedStatus);
 
             EndCompetition();
             EndMessage();
@@ -526,10 +526,10 @@ namespace ValneTix.Model.Core
                         if (bout.ParentTable.TableSize == 2)
                             medalCode = "1";
                         DateTime? startTime = GetStartTimeLogical(bout.StartTime, er.ParentEvent.DateAndTime.Date);
-                        var foo = new List<Competitor> { bout.Competitor1, bout.Competitor2 };
+                        var competitors = new List<Competitor> { bout.Competitor1, bout.Competitor2 };
                         WriteUnitData(er.ParentEvent, ODFMessage.GetElimPhase(bout), GetElimBoutSequenceNum(bout), 0,
                             bout.Completed, bout.BoutActions.Any(), (bout.TopBye || bout.BottomBye), startTime, 15, bout.StripNum, false,
-                            medalCode, GetElimBoutName(bout), foo);
+                            medalCode, GetElimBoutName(bout), competitors);
                     }
                 }
             }
