@@ -173,7 +173,7 @@ namespace ValneTix.Presenters
 		public void OnCheckInByMemberNum( string memNum )
 		{
 			if( m_curEvent.Type == EventType.Team )
-				return; // Not applicable to team events (see Issue #261: Can't find a fencer/team at quick check-in)
+				return; // Not applicable to team events
 
 			if( String.IsNullOrEmpty( memNum ) )
 				return;

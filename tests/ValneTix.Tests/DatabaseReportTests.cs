@@ -17,7 +17,7 @@ namespace ValneTix.Tests
 {
     /// <summary>
     /// Deleting from the fencer, club and referee databases, and the entry checklists and fencer
-    /// changes reports of the main window (issue 21). Dialogs are answered by a timer as a user
+    /// changes reports of the main window. Dialogs are answered by a timer as a user
     /// would. Local database in a temp folder, no licence file (trial).
     /// </summary>
     [Collection("LocalDatabase")]

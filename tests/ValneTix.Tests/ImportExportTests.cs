@@ -13,7 +13,7 @@ using Xunit;
 namespace ValneTix.Tests
 {
     /// <summary>
-    /// Imports and exports (issue 20) from the real MainWindow: USA Fencing new tournament and
+    /// Imports and exports from the real MainWindow: USA Fencing new tournament and
     /// re-import, AskFRED import, a file's country on the tournament panel, an FIE entry's nation
     /// through the FIE export. Dialogs, file dialogs included, are answered by a timer.
     /// </summary>

@@ -17,7 +17,7 @@ using Xunit;
 namespace ValneTix.Tests
 {
     /// <summary>
-    /// Main-window items of issue 21 (menus, dual-screen check-in, age chart, log, titles) as a user
+    /// Main-window items (menus, dual-screen check-in, age chart, log, titles) as a user
     /// reaches them from the real MainWindow; dialogs are answered by a timer. Local database in a
     /// temp folder, no licence file (trial).
     /// </summary>

@@ -14,7 +14,7 @@ using Xunit;
 namespace ValneTix.Tests
 {
     /// <summary>
-    /// Registration and the local databases (issue 12) through the real forms and their presenters:
+    /// Registration and the local databases through the real forms and their presenters:
     /// the club editor, the fencer import wizard and the competitor list's quick check-in. Dialogs
     /// are answered by a timer as a user would. Local database in a temp folder.
     /// </summary>

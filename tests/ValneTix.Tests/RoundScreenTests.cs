@@ -15,7 +15,7 @@ using Xunit;
 namespace ValneTix.Tests
 {
     /// <summary>
-    /// The round screens (issue 10) as a user drives them in the real MainWindow: the event tab's
+    /// The round screens as a user drives them in the real MainWindow: the event tab's
     /// and the round tabs' command tags run the presenters, the pool grid takes typed scores, the
     /// tableau takes clicks, and the dialogs are answered by a timer as a user would.
     /// Local database in a temp folder, no licence file (trial: one event of at most 16).

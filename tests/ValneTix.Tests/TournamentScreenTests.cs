@@ -15,7 +15,7 @@ using Xunit;
 namespace ValneTix.Tests
 {
     /// <summary>
-    /// The tournament and event screens (issue 11) as a user reaches them from the real MainWindow:
+    /// The tournament and event screens as a user reaches them from the real MainWindow:
     /// its command tags run the presenter, whose dialogs are answered by a timer as a user would.
     /// Local database in a temp folder, no licence file (trial).
     /// </summary>

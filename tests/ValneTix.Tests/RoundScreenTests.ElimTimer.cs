@@ -6,7 +6,7 @@ namespace ValneTix.Tests
 {
     public partial class RoundScreenTests
     {
-        // The hold before the tableau is posted (issue 24): Restart timer is offered as the
+        // The hold before the tableau is posted: Restart timer is offered as the
         // presenter's CanRestartTimer says, so not while held and again once the hold has ended.
         [Fact]
         public void TheEliminationTimerIsRestartedOutsideAHoldOnly()
