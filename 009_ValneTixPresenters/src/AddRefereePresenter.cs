@@ -31,8 +31,7 @@ namespace ValneTix.Presenters
 		{
 			IPersonRepository pRepo = GetRepository<IPersonRepository>();
 			// maxResults caps how many matches come back from the repository.
-			IEnumerable<Person> persons = pRepo.Find(UnitOfWork, psc, maxResults);
-			return persons;
+			return pRepo.Find(UnitOfWork, psc, maxResults);
 		}
 
 		public void OnSaveChanges()

@@ -218,8 +218,7 @@ namespace ValneTix.Data.Repository
           {
             // Post-increment: returns the stored version and advances it, so successive calls for
             // the same document give 1, 2, 3 after the first export.
-            int versionNum = v.MessageVer++;
-            return versionNum;
+            return v.MessageVer++;
           }
         }
 

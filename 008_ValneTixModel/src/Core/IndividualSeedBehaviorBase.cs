@@ -173,8 +173,7 @@ namespace ValneTix.Model.Core
 		private static int ProtectedComparer(Competitor x, Competitor y)
 		{
 			var c = new SeedComparisonPrimaryPointRank();
-			int ret = c.Compare(x, y);
-			return ret;
+			return c.Compare(x, y);
 		}
 
 		private int MultiStepComparer(Competitor x, Competitor y)

@@ -214,8 +214,7 @@ namespace ValneTix.Model.Core
             {
                 byte[] bytes = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
                 // Yields 64 uppercase hex characters, e.g. bytes 0x0A,0xFF become "0AFF".
-                string hash = BitConverter.ToString(sha.ComputeHash(bytes)).Replace("-", "");
-                return hash;
+                return BitConverter.ToString(sha.ComputeHash(bytes)).Replace("-", "");
             }
         }
 

@@ -810,8 +810,7 @@ namespace SelbeNo.Controllers.v1
 						}
 					}
 
-					var quickInfo = new QuickInfoDTO(ev, pool, bout, errcode);
-					return quickInfo;
+					return new QuickInfoDTO(ev, pool, bout, errcode);
 				}
 			}
 			catch (FTDatabaseException)
