@@ -541,7 +541,7 @@ namespace ValneTix.Presenters
 			bool bIsLefty = m_curBout.ParentRound.ParentEvent.Authority.IsFIEOrConfederation
 											&& m_curBout.LeftySwapped;
 
-			// (Ticket #163.) If both fencers are defeated, decide who gets VPct first in case
+			// If both fencers are defeated, decide who gets VPct first in case
 			// they tie. In this case, create new scores.
 			if (bs1.Defeat && bs2.Defeat)
 			{

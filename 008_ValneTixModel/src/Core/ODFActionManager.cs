@@ -224,7 +224,7 @@ namespace ValneTix.Model.Core
             doc.CreateUpdateWithBouts(pool, bNew);
             doc.Send();
 
-            // Bug #1442: When Dorturn was configured (using Bones, not FT Server), when the "New Pools" button is clicked a second time (and the user changes the number of Pools),
+            // When Dorturn was configured (using Bones, not FT Server), when the "New Pools" button is clicked a second time (and the user changes the number of Pools),
             // a Pool Schedule is not generated for the second set of Pools.  But if the FT user then enters scores for the first set of Pools, then the Pool Schedules did get updated after the scores
             // were saved for the first set of Pools.
             // The fix was, after saving the changes to the Pools (as above), generate (and send) the Pool messages again, but this time without the Bouts.  This second SCHEDULE-UPDATE message fixed the
