@@ -449,7 +449,7 @@ namespace ValneTix.Presenters
         return;
 
       // Quick IDs run from 100 to 99999. An unparsable string was read as 0, so it lands here too.
-      if (quickID < 100 || quickID > 99999)
+      if (quickID < Tournament.kMinQuickID || quickID > Tournament.kMaxQuickID)
       {
         this.m_view.ShowQuickIDError();
         m_view.ClearCurrentBout();

@@ -62,10 +62,10 @@ namespace ValneTix.Model.RemoteServices
 
 			foreach (var dto in s_data)
 			{
-				var t123 = new TeamOrderResponseDTO();
+				var response = new TeamOrderResponseDTO();
 
-				t123.TeamMatchID = dto.TeamMatchID;
-				t123.TeamGuid = dto.TeamGuid;
+				response.TeamMatchID = dto.TeamMatchID;
+				response.TeamGuid = dto.TeamGuid;
 
 				// Get available team position numbers.
 				//
@@ -112,8 +112,8 @@ namespace ValneTix.Model.RemoteServices
 					dtos.Add(dto3);
 				}
 
-				t123.FencerPositions = dtos.ToArray();
-				output.Add(t123);
+				response.FencerPositions = dtos.ToArray();
+				output.Add(response);
 			}
 
 			return output;
