@@ -276,7 +276,7 @@ namespace ValneTix.UI.Printing
 
             // The fencer column gets what is left of a side after the number, video, touches and
             // score columns. For a 357-wide side: 357 - 32 - 32 - 64 - 50 = 179.
-            float notesWidth = leftSideWidth - 32f - 32f - kTouchesWidth- kScoreWidth;
+            float notesWidth = leftSideWidth - kNumWidth - kVideoWidth - kTouchesWidth- kScoreWidth;
             float xNumLeft = rect.Left;
             float xNameLeft = xNumLeft + kNumWidth;
             float xVideoLeft = xNameLeft + notesWidth;
@@ -361,7 +361,7 @@ namespace ValneTix.UI.Printing
             }
             // The notes box spans the number, fencer and video columns. The final score box starts
             // at the touches column.
-            DrawNotesAndFinalScoreBox(teamLeft, ev.Graphics, ypos, kPenaltiesHeight, xNumLeft, kNumWidth + notesWidth + 32f, xTouchesLeft, leftFinalScore);
+            DrawNotesAndFinalScoreBox(teamLeft, ev.Graphics, ypos, kPenaltiesHeight, xNumLeft, kNumWidth + notesWidth + kVideoWidth, xTouchesLeft, leftFinalScore);
             #endregion Left Team Score
 
             #region Right Team Score
@@ -443,7 +443,7 @@ namespace ValneTix.UI.Printing
             }
             // Only the right block's height advances ypos. Both blocks have the same height, so
             // either one would do.
-            ypos += DrawNotesAndFinalScoreBox(teamRight, ev.Graphics, ypos, kPenaltiesHeight, xVideoLeft, kNumWidth + notesWidth + 32f, xScoreLeft, rightFinalScore);
+            ypos += DrawNotesAndFinalScoreBox(teamRight, ev.Graphics, ypos, kPenaltiesHeight, xVideoLeft, kNumWidth + notesWidth + kVideoWidth, xScoreLeft, rightFinalScore);
             #endregion Right Team Score
 
             // Draw another spacer
