@@ -236,15 +236,16 @@ namespace ValneTix.Tests
             return ev;
         }
 
-        // A tournament file of the given authority with one finished event of four fencers.
-        protected string FinishedTournament(string auth, string name)
+        // A tournament file of the given authority with one finished event of the given fencers
+        // (last name, country), by default four.
+        protected string FinishedTournament(string auth, string name, params (string, string)[] fencers)
         {
             string file = Path.Combine(m_dir, name + ".ftx4");
             using (var uow = Uow())
             {
                 var t = new Tournament(IoC.Resolve<IAuthorityRepository>().GetByAbbr(uow, auth)) { Name = name, Venue = "Hall" };
                 IoC.Resolve<ITournamentRepository>().Persist(uow, t);
-                FinishedEvent(t, new[] { ("ALPHA", "FRA"), ("BRAVO", "ITA"), ("CHARLIE", "HUN"), ("DELTA", "USA") }.Select((f, i) => Fencer(uow, auth, f.Item1, f.Item2, 1001 + i)));
+                FinishedEvent(t, (fencers.Length > 0 ? fencers : new[] { ("ALPHA", "FRA"), ("BRAVO", "ITA"), ("CHARLIE", "HUN"), ("DELTA", "USA") }).Select((f, i) => Fencer(uow, auth, f.Item1, f.Item2, 1001 + i)));
                 IoC.Resolve<ITournamentRepository>().Persist(uow, t);
                 new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
             }

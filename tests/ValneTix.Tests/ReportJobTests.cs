@@ -79,17 +79,8 @@ namespace ValneTix.Tests
         [Fact]
         public void NationsGrandPrixGivesCountriesTiedOnPointsOnePlace()
         {
-            string file = Path.Combine(m_dir, "Nations Cup.ftx4");
-            using (var uow = Uow())
-            {
-                Tournament t = NewTournament(uow, "FIE", "Nations Cup");
-                // A tableau of eight from eight countries: places 1, 2, 3, 3 and four times 5.
-                FinishedEvent(t, new[] { "FRA", "ITA", "HUN", "USA", "GER", "ESP", "JPN", "KOR" }.Select((c, i) => Fencer(uow, "FIE", "NAT" + c, c, 4001 + i)));
-                IoC.Resolve<ITournamentRepository>().Persist(uow, t);
-                new XmlTournamentFileManager("4.0").SaveTournament(file, t, uow);
-            }
-            IoC.Resolve<ITournamentRepository>().ResetAll();
-            var window = NewMainWindow(file);
+            // A tableau of eight from eight countries: places 1, 2, 3, 3 and four times 5.
+            var window = NewMainWindow(FinishedTournament("FIE", "Nations Cup", new[] { "FRA", "ITA", "HUN", "USA", "GER", "ESP", "JPN", "KOR" }.Select(c => ("NAT" + c, c)).ToArray()));
 
             var places = new System.Collections.Generic.List<object>();
             Answering(() => Command(window, "NationsGrandPrix"), ("TabularReportForm", f =>

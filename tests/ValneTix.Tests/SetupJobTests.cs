@@ -65,7 +65,31 @@ namespace ValneTix.Tests
         [Fact]
         public void RefereesAddedToTheTournamentListAreGivenPins()
         {
-            var window = NewMainWindow(SavedTournament("USFA", "Ref Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER"));
+            var (lastName, pin) = RefereeAddedWithPin("Ref Open", f =>
+            {
+                Tick(Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single());
+                Click(f, "butSetPINs");
+            });
+            Assert.Equal("BAKER", lastName.ToUpper());
+            Assert.InRange(pin.Value, 100000, 999999);
+        }
+
+        [Fact]
+        public void APinTypedInTheGridIsTheOneSaved()
+        {
+            var (_, pin) = RefereeAddedWithPin("Pin Open", f =>
+            {
+                DataGridViewRow row = Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single();
+                row.Cells.Cast<DataGridViewCell>().Single(c => Equals(c.OwningColumn.Tag, GridColumnID.ColOrdinal1)).Value = "424242";
+            });
+            Assert.Equal(424242, pin);
+        }
+
+        // Adds BAKER to the tournament's referees, lets pins act in the PIN form before Ok, and
+        // returns the saved referee's last name and PIN.
+        private (string lastName, int? pin) RefereeAddedWithPin(string tournament, Action<Form> pins)
+        {
+            var window = NewMainWindow(SavedTournament("USFA", tournament, Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER"));
             Answering(() => Command(window, "TournRefs"),
                 ("TournRefereeListForm", f => Click(f, "butAdd")),
                 ("AddRefereeForm", f =>
@@ -78,8 +102,7 @@ namespace ValneTix.Tests
                 ("TournRefereeListForm", f => Click(f, "butPins")),
                 ("RefereePINForm", f =>
                 {
-                    Tick(Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single());
-                    Click(f, "butSetPINs");
+                    pins(f);
                     Click(f, "butOk");
                 }),
                 ("TournRefereeListForm", f => Click(f, "butClose")));
@@ -87,35 +110,8 @@ namespace ValneTix.Tests
             using (var uow = Uow())
             {
                 Referee r = Current(window, uow).Referees.Single();
-                Assert.Equal("BAKER", r.Person.LastName.ToUpper());
-                Assert.InRange(r.RefereePin.Value, 100000, 999999);
+                return (r.Person.LastName, r.RefereePin);
             }
-        }
-
-        [Fact]
-        public void APinTypedInTheGridIsTheOneSaved()
-        {
-            var window = NewMainWindow(SavedTournament("USFA", "Pin Open", Weapon.Saber, CheckInState.CheckedIn, "ABLE", "BAKER"));
-            Answering(() => Command(window, "TournRefs"),
-                ("TournRefereeListForm", f => Click(f, "butAdd")),
-                ("AddRefereeForm", f =>
-                {
-                    Type(f, "txtLastName", "BAKER");
-                    Click(f, "butSearch");
-                    Tick(Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single());
-                    Click(f, "butAdd");
-                }),
-                ("TournRefereeListForm", f => Click(f, "butPins")),
-                ("RefereePINForm", f =>
-                {
-                    DataGridViewRow row = Control<DataGridView>(f, "gridRefs").Rows.Cast<DataGridViewRow>().Single();
-                    row.Cells.Cast<DataGridViewCell>().Single(c => Equals(c.OwningColumn.Tag, GridColumnID.ColOrdinal1)).Value = "424242";
-                    Click(f, "butOk");
-                }),
-                ("TournRefereeListForm", f => Click(f, "butClose")));
-
-            using (var uow = Uow())
-                Assert.Equal(424242, Current(window, uow).Referees.Single().RefereePin);
         }
 
         // Ticks the row's selection box, as a click in it does.
