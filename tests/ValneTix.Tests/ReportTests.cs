@@ -21,7 +21,8 @@ namespace ValneTix.Tests
 {
     /// <summary>
     /// The desktop program's print documents and reports on an FIE event of 14 fencers: two pools,
-    /// then a tableau of 16, rendered to pages the way the print preview does. Needs a display.
+    /// then a tableau of 16, rendered to pages the way the print preview does; and the seeding
+    /// report of a team event after its pool. Needs a display.
     /// </summary>
     [Collection("LocalDatabase")]
     public class ReportTests : IDisposable
@@ -127,6 +128,30 @@ namespace ValneTix.Tests
             int Total(List<Bitmap> pages) => pages.Sum(Ink);
             Assert.True(Total(seeded) > Total(empty) + 200, "the fencers are not printed");
             Assert.True(Total(finished) > Total(seeded) + 200, "the results are not printed");
+        }
+
+        [Fact]
+        public void TeamSeedingAfterPoolsGivesAnExcludedTeamBlankPoolCells()
+        {
+            var ev = (TeamEvent)s_tourn.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, null, 0, null, null, null)) { IsTeamEvent = true, ScratchExcluded = false });
+            var teams = Enumerable.Range(1, 4).Select(i => new Team(ev) { Name = "TEAM" + i }).ToList();
+            teams.ForEach(t => ev.AddTeam(t, CheckInState.CheckedIn, false));
+            using (IUnitOfWork uow = IoC.Resolve<IUnitOfWorkFactory>().CreateUnitOfWork())
+                IoC.Resolve<ITournamentRepository>().Persist(uow, s_tourn);
+            ((RegRound)ev.CurrentRound).SetInitialSeeding(teams.Cast<Competitor>().ToList());
+            ev.DidManualSeedChange = true;
+            var pr = (PoolRound)ev.StartNextRound(Responder(NewRoundType.Pool));
+            pr.EndSetupMode();
+            pr.Pools.Single().FillWithRandomScores(5);
+            pr.WithdrawCompetitor(teams[3], WDXReason.Exclude);
+            var er = ev.StartNextRound(Responder(NewRoundType.SingleElim));
+
+            // The excluded team's row: five blank pool cells, then its note in the last column.
+            var report = new SeedOrderReport(er, pr.GetPoolResults(), false, false, false, false, false);
+            int row = Enumerable.Range(0, report.NumRows).Single(r => report.GetRowData(r, 1) == ValneTix.UI.Properties.Strings.General_TeamExcluded);
+            int v = Enumerable.Range(0, report.NumColumns).Single(c => report.GetColumnName(c) == "V");
+            Assert.Equal("", report.GetRowData(row, v));
+            Assert.NotEqual("", report.GetRowData(row, report.NumColumns - 1));
         }
 
         [Fact]

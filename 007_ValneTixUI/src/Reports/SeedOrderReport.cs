@@ -284,13 +284,19 @@ namespace ValneTix.UI.Reports
                             objArray.Add(team.TeamPoints.ToString());
                     }
 
-                    // Unlike the individual branch, an excluded team gets no pool cells here. When
-                    // poolResults is set, the notes value therefore lands in the V column and the
-                    // row is five cells short.
+                    // As in the individual branch, an excluded team gets five blank pool cells.
                     if (poolResults != null)
                     {
                         if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclude))
                             AddPoolResults(team, poolResults, objArray);
+                        else
+                        {
+                            objArray.Add("");
+                            objArray.Add("");
+                            objArray.Add("");
+                            objArray.Add("");
+                            objArray.Add("");
+                        }
                     }
 
                     bool bExempt = AddNotes(round, team, seed, objArray);
