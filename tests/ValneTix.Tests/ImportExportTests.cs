@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using ValneTix.Common;
 using ValneTix.Data;
 using ValneTix.Model.Core;
+using ValneTix.Model.DBSync;
 using ValneTix.Model.Repository;
 using Xunit;
 
@@ -15,7 +16,8 @@ namespace ValneTix.Tests
     /// <summary>
     /// Imports and exports from the real MainWindow: USA Fencing new tournament and
     /// re-import, AskFRED import, a file's country on the tournament panel, an FIE entry's nation
-    /// through the FIE export. Dialogs, file dialogs included, are answered by a timer.
+    /// through the FIE export; the import's list of similar people sorted by birth year. Dialogs,
+    /// file dialogs included, are answered by a timer.
     /// </summary>
     [Collection("LocalDatabase")]
     public class ImportExportTests : ProgramDriver
@@ -153,6 +155,20 @@ namespace ValneTix.Tests
             var nations = XDocument.Load(Path.Combine(outDir, "4412.xml")).Descendants("Tireurs").Single().Elements("Tireur").ToDictionary(x => (string)x.Attribute("Nom"), x => (string)x.Attribute("Nation"));
             Assert.Equal("ESP", nations["GARCIA"]);
             Assert.Equal("FRA", nations["DUBOIS"]);
+        }
+
+        [Fact]
+        public void SimilarPeopleClickedOnTheBirthYearListTheOldestFirst()
+        {
+            var similar = new[] { 1990, 1980, 2000 }.Select(y => new Person { FirstName = "F", LastName = "ROSS", BirthDate = new DateTime(y, 1, 1) }).ToList();
+            using (var form = new ValneTix.UI.Forms.MatchSimilarPeopleForm(new Dictionary<ExternalPerson, IEnumerable<Person>> { [new ExternalPerson { LastName = "ROSS" }] = similar },
+                new Dictionary<long, FencingClub>()))
+            {
+                form.Show();
+                var list = Control<ListView>(form, "lvMatches");
+                list.GetType().GetMethod("OnColumnClick", kAll).Invoke(list, new object[] { new ColumnClickEventArgs(6) });
+                Assert.Equal(new[] { "1980", "1990", "2000" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[6].Text));
+            }
         }
     }
 }

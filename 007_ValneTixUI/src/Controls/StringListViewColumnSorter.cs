@@ -61,9 +61,9 @@ namespace ValneTix.UI.Controls
                 }
             }
 			if(m_sortOrder == SortOrder.Ascending)
-				return num2.CompareTo(num1);
-			else
 				return num1.CompareTo(num2);
+			else
+				return num2.CompareTo(num1);
 		}
 	}
 
