@@ -178,6 +178,19 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void ARefereeTableSetHashChangesWhenAWinnerAdvancesIntoIt()
+        {
+            var er = (EliminationRound)NewEvent(8).StartNextRound(Responder(NewRoundType.SingleElim));
+            EliminationTree tree = er.GetTree(0);
+            EliminationBout semi = tree.GetTableOfSize(4).Bouts.First();
+            string Hash() => er.GetRefAssignmentTableSets().First(s => s.Bouts.Contains(semi)).GetTableSetHash();
+            string before = Hash();
+            EliminationBout quarter = tree.GetTableOfSize(8).Bouts.First();
+            Win(er, quarter, quarter.Competitor1);
+            Assert.NotEqual(before, Hash());
+        }
+
+        [Fact]
         public void RandomScoresOfATenTouchEliminationStayWithinTen()
         {
             var er = (EliminationRound)NewEvent(8).StartNextRound(Responder(NewRoundType.SingleElim));

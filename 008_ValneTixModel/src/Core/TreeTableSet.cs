@@ -194,20 +194,20 @@ namespace ValneTix.Model.Core
             // SHA256 is too strong of a hash for our needs here.  The CRC32 class would be perfect if it were
             // available in .NET.  However, SHA256 will do.
             StringBuilder sb = new StringBuilder();
-            // The hash rests only on bout QuickIDs and their order, so reordering tables changes
-            // it even with the same bouts.
+            // The hash rests on bout QuickIDs, their competitors' IDs and their order, so reordering
+            // tables changes it even with the same bouts.
             if (m_tables != null)
             {
                 foreach (TreeTable t in m_tables)
                 {
                     foreach (EliminationBout bout in t.Bouts)
-                        sb.Append(bout.QuickID.ToString() + ",");
+                        sb.Append(bout.QuickID.ToString() + ":" + bout.Competitor1?.ID + "-" + bout.Competitor2?.ID + ",");
                 }
             }
             else
             {
                 foreach (EliminationBout bout in m_bouts)
-                    sb.Append(bout.QuickID.ToString() + ",");
+                    sb.Append(bout.QuickID.ToString() + ":" + bout.Competitor1?.ID + "-" + bout.Competitor2?.ID + ",");
             }
 
             using(SHA256Managed sha = new SHA256Managed())
