@@ -151,6 +151,34 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void ATeamImportedWithAnUnknownDivisionKeepsTheCountryOfItsCountryColumn()
+        {
+            Authority usfa = R<IAuthorityRepository>().GetByAbbr(m_uow, "USFA");
+            m_uow.BeginTransaction();
+            foreach (var (last, num) in new[] { ("Dupont", "200001"), ("Martin", "200002"), ("Klein", "200003") })
+            {
+                var p = new Person { FirstName = "Eva", LastName = last, IsMale = false, BirthDate = new DateTime(1995, 1, 2) };
+                p.AddOrUpdateMembership(usfa, num, new DateTime(2030, 7, 31), true, false);
+                R<IPersonRepository>().Persist(m_uow, p);
+            }
+            var t = new Tournament(usfa) { Name = "Open", Venue = "Gym" };
+            var nep = new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { TeamType = TeamType.ABC, IsTeamEvent = true, DateAndTime = DateTime.Today.AddHours(18) };
+            var ev = t.AddNewEvent(nep);
+            R<ITournamentRepository>().Persist(m_uow, t);
+            m_uow.EndTransaction();
+            string csv = Path.Combine(m_dir, "teams.csv");
+            File.WriteAllText(csv, "Team Name,Country,Division,Fencer 1 Member,Fencer 2 Member,Fencer 3 Member\r\nLes Bleus,FRA,Nowhere,200001,200002,200003\r\n");
+
+            var steps = new List<(string, Action<Form>)> { ("CompetitorListForm", f => Click(f, "butImport")) };
+            steps.AddRange(Wizard("ImportEventRegWizard", csv, 5));
+            steps.Add(("CompetitorListForm", f => Click(f, "butClose")));
+            Answering(() => { using (var f = new CompetitorListForm(m_uow, t.ID, ev.ID)) f.ShowDialog(); }, steps.ToArray());
+
+            Team team = ((TeamEvent)R<ITournamentRepository>().GetByID(m_uow, t.ID).Events.Single()).AllTeams.Single();
+            Assert.Equal("FRA", team.Country?.Abbreviation);
+        }
+
+        [Fact]
         public void EventSummaryAndCompetitorListShowTheirTextsWhole()
         {
             var window = NewMainWindow(SavedTournament("USFA", "Open", Weapon.Epee, CheckInState.CheckedIn, "Wolfeschlegelstein",

@@ -264,9 +264,12 @@ namespace ValneTix.Model.CsvImport
                     //to support countries in Division column                    
                     if (div == null) {
                         ICountryRepository cRep = IoC.Resolve<ICountryRepository>();
-                        c = cRep.GetByName(m_uow, label);
-                        if (c == null) {
+                        Country labelCountry = cRep.GetByName(m_uow, label);
+                        if (labelCountry == null) {
                             m_warningList.Add(String.Format(StringRepository.GetString(StringCode.CsvDivisionUnknown), label, lineNum));
+                        }
+                        else {
+                            c = labelCountry;
                         }
                     }
                 }
