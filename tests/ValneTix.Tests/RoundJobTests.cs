@@ -15,7 +15,8 @@ namespace ValneTix.Tests
 {
     /// <summary>
     /// Jobs of the round screens that change an event already under way, each run from the real
-    /// MainWindow's event tab as a user would.
+    /// MainWindow's event tab as a user would; for team events, through the dialogs the round
+    /// screens open.
     /// </summary>
     [Collection("LocalDatabase")]
     public class RoundJobTests : ProgramDriver
@@ -120,6 +121,43 @@ namespace ValneTix.Tests
                 var rated = Assert.Single(((ResultsRound)ev.CurrentRound).AwardedRatings);
                 Assert.StartsWith("E", rated.Value.StrVal);
                 Assert.Contains(rated.Key.Fencer.LastName, Assert.Single(awards).ToUpper());
+            }
+        }
+
+        // A team event of the given type and four teams, seeded by hand, whose direct elimination
+        // the given responder starts. The trial opens no team event, so these are not run from the
+        // MainWindow.
+        private static EliminationRound TeamElimination(IUnitOfWork uow, string auth, TeamType type, IChangeRoundResponder resp)
+        {
+            Tournament t = NewTournament(uow, auth, type + " Cup");
+            var ev = (TeamEvent)t.AddNewEvent(new NewEventParams(null) { IsTeamEvent = true, TeamType = type, Weapon = Weapon.Epee, DateAndTime = DateTime.Today });
+            var teams = Enumerable.Range(1, 4).Select(i => new Team(ev) { Name = "TEAM" + i }).ToList();
+            teams.ForEach(team => ev.AddTeam(team, CheckInState.CheckedIn, false));
+            IoC.Resolve<ITournamentRepository>().Persist(uow, t);
+            ((RegRound)ev.CurrentRound).SetInitialSeeding(teams.Cast<Competitor>().ToList());
+            ev.DidManualSeedChange = true;
+            return (EliminationRound)ev.StartNextRound(resp);
+        }
+
+        [Fact]
+        public void ARelayEventsTableauUsesTheRelaySheetAndItsRoundOptionsShowIt()
+        {
+            using (var uow = Uow())
+            {
+                EliminationRound er = null;
+                Answering(() => er = TeamElimination(uow, "USFA", TeamType.Relay, new ValneTix.UI.Forms.ChangeRoundResponder(uow)),
+                    // The teams have no fencers: the program warns, and the user goes on.
+                    ("StringListYesNoForm", f => f.DialogResult = DialogResult.Yes),
+                    Ok("InitialSeedingForm"),
+                    ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
+                    Ok("ElimRoundOptionsForm"));
+                // The round options of the tableau show the sheet it was started with.
+                using (var form = new ValneTix.UI.Forms.LateElimRoundOptionsForm(er))
+                {
+                    form.Show();
+                    Assert.Equal(ScoreSheetType.TeamRelay, er.ScoreSheet);
+                    Assert.Equal(ScoreSheetType.TeamRelay, Control<ComboBox>(form, "cbScoresheet").SelectedValue);
+                }
             }
         }
 

@@ -30,11 +30,11 @@ namespace ValneTix.UI.Forms
 			{
 				if (pe.TeamType == TeamType.Relay)
 				{
-					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.Best5of9Team, Strings.ElimRoundOptionsForm_Best5of9));
+					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.TeamRelay, Strings.ScoreSheetType_TeamRelay));
 				}
 				else
 				{
-					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.TeamRelay, Strings.ScoreSheetType_TeamRelay));
+					sheets.Add(new ItemInList<ScoreSheetType>(ScoreSheetType.Best5of9Team, Strings.ElimRoundOptionsForm_Best5of9));
 				}
 			}
 			else
