@@ -124,15 +124,20 @@ namespace ValneTix.Tests
             }
         }
 
-        // A team event of the given type and four teams, seeded by hand, whose direct elimination
-        // the given responder starts. The trial opens no team event, so these are not run from the
-        // MainWindow.
+        // A team event of the given type and four teams of a man and a woman of each wheelchair
+        // class, seeded by hand, whose direct elimination the given responder starts. The trial
+        // opens no team event, so these are not run from the MainWindow.
         private static EliminationRound TeamElimination(IUnitOfWork uow, string auth, TeamType type, IChangeRoundResponder resp)
         {
             Tournament t = NewTournament(uow, auth, type + " Cup");
             var ev = (TeamEvent)t.AddNewEvent(new NewEventParams(null) { IsTeamEvent = true, TeamType = type, Weapon = Weapon.Epee, DateAndTime = DateTime.Today });
             var teams = Enumerable.Range(1, 4).Select(i => new Team(ev) { Name = "TEAM" + i }).ToList();
-            teams.ForEach(team => ev.AddTeam(team, CheckInState.CheckedIn, false));
+            foreach (Team team in teams)
+            {
+                for (int i = 0; i < 4; i++)
+                    team.AddFencer(new Person { FirstName = "F", LastName = team.Name + i, IsMale = i % 2 == 0, IWASClassification = i < 2 ? WheelchairCategory.A : WheelchairCategory.B });
+                ev.AddTeam(team, CheckInState.CheckedIn, false);
+            }
             IoC.Resolve<ITournamentRepository>().Persist(uow, t);
             ((RegRound)ev.CurrentRound).SetInitialSeeding(teams.Cast<Competitor>().ToList());
             ev.DidManualSeedChange = true;
@@ -146,8 +151,6 @@ namespace ValneTix.Tests
             {
                 EliminationRound er = null;
                 Answering(() => er = TeamElimination(uow, "USFA", TeamType.Relay, new ValneTix.UI.Forms.ChangeRoundResponder(uow)),
-                    // The teams have no fencers: the program warns, and the user goes on.
-                    ("StringListYesNoForm", f => f.DialogResult = DialogResult.Yes),
                     Ok("InitialSeedingForm"),
                     ("SelectNextRoundForm", f => { Control<RadioButton>(f, "butDE").Checked = true; Click(f, "butOk"); }),
                     Ok("ElimRoundOptionsForm"));
@@ -158,6 +161,32 @@ namespace ValneTix.Tests
                     Assert.Equal(ScoreSheetType.TeamRelay, er.ScoreSheet);
                     Assert.Equal(ScoreSheetType.TeamRelay, Control<ComboBox>(form, "cbScoresheet").SelectedValue);
                 }
+            }
+        }
+
+        [Fact]
+        public void AParaMixedMatchWithADuplicateOrderIsRefusedBeforeItsRefereeChangeIsLogged()
+        {
+            using (var uow = Uow())
+            {
+                EliminationRound er = TeamElimination(uow, "FIE", TeamType.ParaMixed, Rounds(NewRoundType.SingleElim));
+                er.AddReferee(er.ParentEvent.ParentTournament.AddReferee(Fencer(uow, "FIE", "REFONE", "FRA", 3001)));
+                var match = (ParaMixedTeamMatch)er.GetActiveBouts(false).First().ITeamMatch;
+                // A referee is chosen and two pairings put in the same bout: OK is refused; once the
+                // order is mended, OK asks for the change report, which is logged once.
+                using (var form = new ValneTix.UI.Forms.ParaMixedTeamMatchSetupForm(uow, match, "Match", false))
+                    Answering(() => form.ShowDialog(),
+                        ("ParaMixedTeamMatchSetupForm", f =>
+                        {
+                            Control<ComboBox>(f, "cbReferee1").SelectedIndex = 1;
+                            Control<ComboBox>(f, "cbMenA").SelectedIndex = Control<ComboBox>(f, "cbMenB").SelectedIndex;
+                            Click(f, "butOk");
+                        }),
+                        Box(DialogResult.OK),
+                        ("ParaMixedTeamMatchSetupForm", f => { Control<ComboBox>(f, "cbMenA").SelectedIndex = 3; Click(f, "butOk"); }),
+                        ("FIEChangeReportForm", f => { Type(f, "txtOther", "Referee ill"); Click(f, "butOk"); }));
+                Assert.Equal("REFONE", match.ParentBout.Referee1.Person.LastName);
+                Assert.Single(er.ParentEvent.FIEChanges);
             }
         }
 

@@ -237,12 +237,12 @@ namespace ValneTix.UI.Forms {
         }
 
         private void butOk_Click(object sender, EventArgs e) {
-            if (!ValidateRefChanges()) {
+            if (lblErr.Visible) {
+                UIUtil.ShowWarning(Properties.Strings.ParaMixedTeamMatchSetupForm_DuplicateOrder);
                 return;
             }
 
-            if (lblErr.Visible) {
-                UIUtil.ShowWarning(Properties.Strings.ParaMixedTeamMatchSetupForm_DuplicateOrder);
+            if (!ValidateRefChanges()) {
                 return;
             }
 

@@ -375,13 +375,13 @@ namespace ValneTix.UI.Forms
 
         private void butOk_Click(object sender, EventArgs e)
         {
-            if (!ValidateRefChanges()) return;
-
             if (lblErrLeft.Visible || lblErrRight.Visible)
             {
                 UIUtil.ShowWarning(Strings.TeamMatchSetupForm_You_cannot_have_duplicate_position_assignments_on_the_teams_);
                 return;
             }
+
+            if (!ValidateRefChanges()) return;
             if (SaveChanges())
                 DialogResult = System.Windows.Forms.DialogResult.OK;
         }
