@@ -187,6 +187,20 @@ namespace ValneTix.Tests
                         ("FIEChangeReportForm", f => { Type(f, "txtOther", "Referee ill"); Click(f, "butOk"); }));
                 Assert.Equal("REFONE", match.ParentBout.Referee1.Person.LastName);
                 Assert.Single(er.ParentEvent.FIEChanges);
+
+                // Printing with another referee and a duplicate order is refused before any change
+                // is logged.
+                using (var form = new ValneTix.UI.Forms.ParaMixedTeamMatchSetupForm(uow, match, "Match", false))
+                    Answering(() => form.ShowDialog(),
+                        ("ParaMixedTeamMatchSetupForm", f =>
+                        {
+                            Control<ComboBox>(f, "cbReferee1").SelectedIndex = 0;
+                            Control<ComboBox>(f, "cbMenA").SelectedIndex = Control<ComboBox>(f, "cbMenB").SelectedIndex;
+                            Click(Control<Control>(f, "printTeamScoresheetsControl1"), "butPrintScoresheets");
+                        }),
+                        Box(DialogResult.OK),
+                        ("ParaMixedTeamMatchSetupForm", f => f.Close()));
+                Assert.Single(er.ParentEvent.FIEChanges);
             }
         }
 

@@ -210,17 +210,17 @@ namespace ValneTix.UI.Forms {
 
         #region Event handlers
         private void butPrintScoresheet_Click(Int16 numCopies, Boolean bIncludeVideo, Boolean bPreview) {
-            // FIE change logging runs before saving, so the report compares the bout's current
-            // referees with the pending selection. If the user declines the report form, nothing
-            // is saved.
-            if (!ValidateRefChanges()) {
-                return;
-            }
-
             // The duplicate label doubles as the validity flag. Printing and OK are refused while
             // it is shown.
             if (lblErr.Visible) {
                 UIUtil.ShowWarning(Properties.Strings.ParaMixedTeamMatchSetupForm_DuplicateOrder);
+                return;
+            }
+
+            // FIE change logging runs before saving, so the report compares the bout's current
+            // referees with the pending selection. If the user declines the report form, nothing
+            // is saved.
+            if (!ValidateRefChanges()) {
                 return;
             }
 

@@ -339,8 +339,6 @@ namespace ValneTix.UI.Forms
 
         private void butPrintScoresheet_Click(short numCopies, bool bIncludeVideo, bool bPreview)
         {
-            if (!ValidateRefChanges()) return;
-
             // The visible warning label is the duplicate flag. OK and printing are refused while
             // either team shows it.
             if (lblErrLeft.Visible || lblErrRight.Visible)
@@ -348,6 +346,8 @@ namespace ValneTix.UI.Forms
                 UIUtil.ShowWarning(Strings.TeamMatchSetupForm_You_cannot_have_duplicate_position_assignments_on_the_teams_);
                 return;
             }
+
+            if (!ValidateRefChanges()) return;
             // Changes are saved before the document is built, so the scoresheet shows the
             // positions, referees, strip and time just entered.
             if (!SaveChanges())
