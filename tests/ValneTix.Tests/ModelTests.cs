@@ -226,6 +226,24 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void TheRefereeDrawMovesNoRefereeToAGroupWhereHeConflictsMore()
+        {
+            var ev = (IndividualEvent)s_tourn.AddNewEvent(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRank, null, 0, null, null, null)));
+            Country fra = new Country("France", "FRA"), ger = new Country("Germany", "GER");
+            Competitor[] Comps(params Country[] cs) => cs.Select(c => (Competitor)ev.AddFencer(new Person { FirstName = "F", LastName = c.Abbreviation, Country = c }, CheckInState.CheckedIn)).ToArray();
+            Referee Ref(Country c) => s_tourn.AddReferee(new Person { FirstName = "R", LastName = c?.Abbreviation ?? "NONE", Country = c });
+            // The French referee scores 4 in the first group, the German 12; in the second, 8 and 20.
+            var a = new RefAssignmentGroup(null, Comps(fra, ger, ger, ger)) { GroupNum = 1 };
+            var b = new RefAssignmentGroup(null, Comps(fra, fra, ger, ger, ger, ger, ger)) { GroupNum = 2 };
+            Referee rFra = Ref(fra), rGer = Ref(ger), rNone = Ref(null);
+            a.AddReferee(rFra);
+            a.AddReferee(rGer);
+            b.AddReferee(rNone);
+            RefereeAssigner.AssignRefs(new List<RefAssignmentGroup> { a, b }, new[] { rFra, rGer, rNone }, 2, 1, null, false, false, true, false, false, new List<Referee>());
+            Assert.Equal(new[] { rFra, rGer }, a.AllReferees);
+        }
+
+        [Fact]
         public void AVeteranEventSeedsTheOlderOfTwoUnrankedFencersFirst()
         {
             Tournament t;

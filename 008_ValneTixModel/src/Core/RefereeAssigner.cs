@@ -306,14 +306,16 @@ namespace ValneTix.Model.Core
 			// Move a ref into a better position
 			foreach (Referee confRef in confRefs)
 			{
+				int confRefScore = ComputeConflictScore(badGroup, confRef, bCheckOtherRefs, bCheckClubs, bCheckDivs, bCheckCountries, bRefs);
+
 				// Evaluate other groups
 				ValueSortedDictionary<RefAssignmentGroup, int> betterGroups = new ValueSortedDictionary<RefAssignmentGroup, int>();
 				foreach (RefAssignmentGroup rightGroup in groups)
 				{
 					int rightGroupScore = ComputeConflictScore(rightGroup, confRef, bCheckOtherRefs, bCheckClubs, bCheckDivs, bCheckCountries, bRefs);
 
-					// Compared with the whole group's score, not the referee's own score.
-					if (rightGroupScore < badScore)
+					// Compared with the referee's own score where he sits now.
+					if (rightGroupScore < confRefScore)
 					{
 						betterGroups.Add(rightGroup, rightGroupScore);
 					}
