@@ -34,15 +34,15 @@ namespace ValneTix.Data
         }
 
         /// <summary>
-        /// Throws while a transaction is open, so Dispose inside a using block fails unless
-        /// EndTransaction ran or failed first.
+        /// Rolls back a transaction that was never ended, as when a using block is left by an
+        /// exception, and then closes the session.
         /// </summary>
         private void Close()
         {
             if (m_curTrans != null)
             {
                 s_log.Fatal("NHUnitOfWork::Close(): A transaction has not been ended!");
-                throw new FTDatabaseException(FTErrorCode.NHibernate_TransactionUnended);
+                RollbackTransaction();
             }
             if (m_session != null)
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Moq;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Criterion;
@@ -79,6 +80,23 @@ namespace ValneTix.Tests
                 Assert.Empty(failures);
                 Assert.True(compiled >= 80, compiled + " queries compiled");
             }
+        }
+
+        [Fact]
+        public void DisposeWithATransactionOpenRollsItBackAndClosesTheSession()
+        {
+            Mock<ITransaction> trans = new Mock<ITransaction>();
+            Mock<ISession> session = new Mock<ISession>();
+            session.Setup(s => s.BeginTransaction()).Returns(trans.Object);
+            Mock<ISessionFactory> sf = new Mock<ISessionFactory>();
+            sf.Setup(f => f.OpenSession()).Returns(session.Object);
+
+            // As a using block left by an exception between BeginTransaction and EndTransaction.
+            NHUnitOfWork uow = new NHUnitOfWork(sf.Object, Guid.Empty);
+            uow.BeginTransaction();
+            uow.Dispose();
+            trans.Verify(t => t.Rollback());
+            session.Verify(s => s.Close());
         }
 
         private static object Arg(Type t, IUnitOfWork uow)
