@@ -272,7 +272,6 @@ namespace ValneTix.Common
                 if (bLeftBorder)
                 {
                     style.BorderLeft = BorderStyle.Thin;
-                    style.BorderRight = BorderStyle.Thin;
                 }
                 if (bRightBorder)
                 {

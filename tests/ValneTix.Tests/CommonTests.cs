@@ -67,6 +67,32 @@ namespace ValneTix.Tests
             }
         }
 
+        private class LeftBorderXls : XlsFile
+        {
+            public void StyleLeftBorderOnly(int col, int row)
+            {
+                SetCellStyle(col, row, CreateStyle(false, false, false, false, true, false, false));
+            }
+        }
+
+        [Fact]
+        public void XlsFileLeftBorderStyleLeavesTheRightSideBare()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            LeftBorderXls xls = new LeftBorderXls();
+            xls.CreateWorksheet("Sheet", true);
+            xls.SetCellValue(1, 1, "Name");
+            xls.StyleLeftBorderOnly(1, 1);
+            xls.Save(file);
+
+            using (FileStream fs = File.OpenRead(file))
+            {
+                var style = new HSSFWorkbook(fs).GetSheetAt(0).GetRow(0).GetCell(0).CellStyle;
+                Assert.Equal(NPOI.SS.UserModel.BorderStyle.Thin, style.BorderLeft);
+                Assert.Equal(NPOI.SS.UserModel.BorderStyle.None, style.BorderRight);
+            }
+        }
+
         [Fact]
         public void XmlUtilReadsRequiredAndOptionalValues()
         {
