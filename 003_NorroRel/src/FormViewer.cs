@@ -30,8 +30,8 @@ namespace NorroRel
             InitializeComponent();
             m_allLangs = CultureManager.GetAvailableCultures().ToList();
             cbLanguage.Items.AddRange(m_allLangs.ToArray());
-            // This fires cbLanguage_SelectedIndexChanged, which returns early because no preview
-            // exists yet.
+            // This fires cbLanguage_SelectedIndexChanged, which sets the UI culture and returns
+            // early because no preview exists yet.
             cbLanguage.SelectedItem = CultureManager.CurrentCulture;
           
             // Items are Type objects, shown by Name and sorted.
@@ -94,9 +94,6 @@ namespace NorroRel
 
         private void cbLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (m_curForm == null)
-                return;
-
             CultureInfo ci = cbLanguage.SelectedItem as CultureInfo;
 
             if (ci == null)
@@ -104,9 +101,12 @@ namespace NorroRel
 
             // Because the culture is already set here, ChangeLanguage sees it as equal and does
             // not reapply resources. The new language reaches the preview through the reopen
-            // below.
+            // below, or the next preview opened if none is open yet.
             if(!object.Equals(ci, Thread.CurrentThread.CurrentUICulture))
                  Thread.CurrentThread.CurrentUICulture = ci;
+
+            if (m_curForm == null)
+                return;
 
             ChangeLanguage(ci);
             lbForms_SelectedIndexChanged(null, null);

@@ -97,10 +97,6 @@ namespace ValneTix.UI.Forms
 
         private void cbLanguage_SelectedIndexChanged(Object sender, EventArgs e)
         {
-            // With no preview open, nothing changes, not even the thread culture.
-            if( this.m_curForm == null )
-                return;
-
             CultureInfo curInfo = this.cbLanguage.SelectedItem as CultureInfo;
             if( curInfo == null )
                 return;
@@ -109,6 +105,10 @@ namespace ValneTix.UI.Forms
             // CurrentUICulture when the new instance is constructed.
             if( !Object.Equals( curInfo, Thread.CurrentThread.CurrentUICulture ) )
                 Thread.CurrentThread.CurrentUICulture = curInfo;
+
+            // With no preview open, the culture waits for the next preview opened.
+            if( this.m_curForm == null )
+                return;
 
             this.ChangeLanguage( curInfo );
 
