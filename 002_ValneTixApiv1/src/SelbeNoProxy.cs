@@ -198,7 +198,7 @@ namespace ValneTix.Api.v1
 				todaysEvents = todaysEvents.Where(e => e.IsToday && !e.IsFinished && e.IsStarted).ToList();
 				foreach (Event e in todaysEvents)
 				{
-					boutList.AddRange(GetCurrentRoundEliminationBouts(e.ID));
+					boutList.AddRange(GetCurrentRoundEliminationBouts(e.ID).Where(b => b.Winner == null));
 				}
 			}
 			return boutList;

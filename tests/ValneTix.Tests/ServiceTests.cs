@@ -233,6 +233,33 @@ namespace ValneTix.Tests
         }
 
         [Fact]
+        public void TodaysUnfencedEliminationBoutsLeaveOutAFencedBout()
+        {
+            Directory.CreateDirectory(m_folder);
+            string today = Path.Combine(m_folder, "today.ftx");
+            File.WriteAllText(today, File.ReadAllText(Sample("SampleElimination.ftx"))
+                .Replace("<DateTime>2026-02-07T", "<DateTime>" + DateTime.Today.ToString("yyyy-MM-dd") + "T"));
+            using (Process host = Host(today, out string url))
+            {
+                try
+                {
+                    Assert.StartsWith("Loaded tournament 1", host.StandardOutput.ReadLine());
+                    Assert.StartsWith("Serving", host.StandardOutput.ReadLine());
+                    var api = ValneTix.Api.SelbeNoFactory.GetServiceV1(url, "aaaaaaaa-aaaa-9000-0000-000000000000");
+                    Assert.Contains(1L, api.GetTodayUnfencedEliminationBouts(1).Select(b => b.BoutID));
+                    var bout = api.GetEliminationBout(1);
+                    Assert.True(api.SetElimBoutScores(1, bout.BottomCompetitor.ID, bout.TopCompetitor.ID, 15, 11));
+
+                    Assert.DoesNotContain(1L, api.GetTodayUnfencedEliminationBouts(1).Select(b => b.BoutID));
+                }
+                finally
+                {
+                    host.Kill();
+                }
+            }
+        }
+
+        [Fact]
         public void TournamentWhoseFencerOnlyResemblesOneOfTheFolderIsNotLoadedAndTheHostSaysSo()
         {
             using (Process first = Host(Sample("SampleTournament.ftx"), out string _))
