@@ -112,8 +112,8 @@ namespace ValneTix.Tests
             Assert.Equal("Rapier House", Assert.Single(R<IClubRepository>().GetAllAlphabetical(m_uow)).Name);
         }
 
-        [Fact]
-        public void RegistrationsImportedIntoAnEventAreCheckedInByMemberNumber()
+        // Three USFA members (200001 Dupont, 200002 Martin, 200003 Klein) and a tournament holding one event.
+        private (Tournament, FencingEvent) EventWithMembers(NewEventParams nep)
         {
             Authority usfa = R<IAuthorityRepository>().GetByAbbr(m_uow, "USFA");
             m_uow.BeginTransaction();
@@ -124,10 +124,16 @@ namespace ValneTix.Tests
                 R<IPersonRepository>().Persist(m_uow, p);
             }
             var t = new Tournament(usfa) { Name = "Open", Venue = "Gym" };
-            var nep = new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = Weapon.Foil, DateAndTime = DateTime.Today.AddHours(18) };
             var ev = t.AddNewEvent(nep);
             R<ITournamentRepository>().Persist(m_uow, t);
             m_uow.EndTransaction();
+            return (t, ev);
+        }
+
+        [Fact]
+        public void RegistrationsImportedIntoAnEventAreCheckedInByMemberNumber()
+        {
+            var (t, ev) = EventWithMembers(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { Weapon = Weapon.Foil, DateAndTime = DateTime.Today.AddHours(18) });
             string csv = Path.Combine(m_dir, "registrations.csv");
             File.WriteAllText(csv, "Member\r\n200001\r\n200002\r\n");
 
@@ -153,19 +159,7 @@ namespace ValneTix.Tests
         [Fact]
         public void ATeamImportedWithAnUnknownDivisionKeepsTheCountryOfItsCountryColumn()
         {
-            Authority usfa = R<IAuthorityRepository>().GetByAbbr(m_uow, "USFA");
-            m_uow.BeginTransaction();
-            foreach (var (last, num) in new[] { ("Dupont", "200001"), ("Martin", "200002"), ("Klein", "200003") })
-            {
-                var p = new Person { FirstName = "Eva", LastName = last, IsMale = false, BirthDate = new DateTime(1995, 1, 2) };
-                p.AddOrUpdateMembership(usfa, num, new DateTime(2030, 7, 31), true, false);
-                R<IPersonRepository>().Persist(m_uow, p);
-            }
-            var t = new Tournament(usfa) { Name = "Open", Venue = "Gym" };
-            var nep = new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { TeamType = TeamType.ABC, IsTeamEvent = true, DateAndTime = DateTime.Today.AddHours(18) };
-            var ev = t.AddNewEvent(nep);
-            R<ITournamentRepository>().Persist(m_uow, t);
-            m_uow.EndTransaction();
+            var (t, ev) = EventWithMembers(new NewEventParams(new SeedStrategy(SeedStrategyType.SeedByRating, null, 0, null, null, null)) { TeamType = TeamType.ABC, IsTeamEvent = true, DateAndTime = DateTime.Today.AddHours(18) });
             string csv = Path.Combine(m_dir, "teams.csv");
             File.WriteAllText(csv, "Team Name,Country,Division,Fencer 1 Member,Fencer 2 Member,Fencer 3 Member\r\nLes Bleus,FRA,Nowhere,200001,200002,200003\r\n");
 
