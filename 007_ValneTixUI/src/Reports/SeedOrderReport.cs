@@ -172,13 +172,7 @@ namespace ValneTix.UI.Reports
                         if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclude))
                             AddPoolResults(fencer, poolResults, objArray);
                         else
-                        {
-                            objArray.Add("");
-                            objArray.Add("");
-                            objArray.Add("");
-                            objArray.Add("");
-                            objArray.Add("");
-                        }
+                            AddBlankPoolResults(objArray);
                     }
 
                     bool bExempt = AddNotes(round, fencer, seed, objArray);
@@ -290,13 +284,7 @@ namespace ValneTix.UI.Reports
                         if ((s.Item3.HasValue == false) || (s.Item3.Value != WDXReason.Exclude))
                             AddPoolResults(team, poolResults, objArray);
                         else
-                        {
-                            objArray.Add("");
-                            objArray.Add("");
-                            objArray.Add("");
-                            objArray.Add("");
-                            objArray.Add("");
-                        }
+                            AddBlankPoolResults(objArray);
                     }
 
                     bool bExempt = AddNotes(round, team, seed, objArray);
@@ -309,6 +297,16 @@ namespace ValneTix.UI.Reports
             return null;
         }
 
+        // Five blanks, one each for V, V/M, TS, TR and Ind.
+        private static void AddBlankPoolResults(List<object> args)
+        {
+            args.Add("");
+            args.Add("");
+            args.Add("");
+            args.Add("");
+            args.Add("");
+        }
+
         /// <summary>
         /// Appends exactly five cells: V, V/M, TS, TR and Ind. A competitor with no matching result
         /// gets five blanks, so the columns stay aligned.
@@ -319,11 +317,7 @@ namespace ValneTix.UI.Reports
 
             if (pr == null)
             {
-                args.Add("");
-                args.Add("");
-                args.Add("");
-                args.Add("");
-                args.Add("");
+                AddBlankPoolResults(args);
                 return;
             }
 
